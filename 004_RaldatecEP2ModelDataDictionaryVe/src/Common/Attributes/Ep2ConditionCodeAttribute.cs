@@ -1,0 +1,98 @@
+using Raldatec.EP2.Model.Common;
+using System;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
+{
+    /// <summary>
+    /// AllowMultiple lets one property carry several condition codes, each with its own predicate,
+    /// direction and deviation filter.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
+    public class Ep2ConditionCodeAttribute : Attribute
+    {
+        private readonly IWhen @when;
+        private readonly Enums.Ep2ConditionCode ep2Condition;
+        private readonly Enums.Direction direction;
+        private readonly Deviations deviations;
+
+        /// <summary>
+        /// The predicate decides from the whole container whether this condition code applies.
+        /// </summary>
+        public interface IWhen
+        {
+            bool DoesApply(Ep2Container instance);
+        }
+
+        /// <summary>
+        /// Without a predicate type the nested Always class is used, so the code applies whenever
+        /// the deviation filter passes.
+        /// </summary>
+        public Ep2ConditionCodeAttribute(Enums.Ep2ConditionCode ep2ConditionCode, Enums.Direction direction = Enums.Direction.Any, Deviations deviations = Deviations.None) : this(typeof(Always), ep2ConditionCode, direction, deviations)
+        {
+
+        }
+
+        public Ep2ConditionCodeAttribute(Type iWhen, Enums.Ep2ConditionCode ep2ConditionCode, Deviations deviations) : this(iWhen, ep2ConditionCode, Enums.Direction.Any, deviations)
+        {
+            
+        }
+
+        public Ep2ConditionCodeAttribute(Type iWhen, Enums.Ep2ConditionCode ep2ConditionCode, Enums.Direction direction = Enums.Direction.Any): this(iWhen, ep2ConditionCode, direction, 0)
+        {
+        }
+
+        /// <summary>
+        /// The predicate type needs a public parameterless constructor, because
+        /// Activator.CreateInstance builds one instance per attribute instance.
+        /// </summary>
+        public Ep2ConditionCodeAttribute(Type iWhen, Enums.Ep2ConditionCode ep2ConditionCode, Enums.Direction direction, Deviations deviations)
+        {
+            // Rejects a type that does not implement IWhen before anything is instantiated.
+            if (!typeof(IWhen).IsAssignableFrom(iWhen))
+            {
+                throw new ArgumentOutOfRangeException($"{iWhen.FullName} does not implement {typeof(IWhen).FullName}");
+            }
+
+            @when = (IWhen)Activator.CreateInstance(iWhen);
+
+            ep2Condition = ep2ConditionCode;
+            this.direction = direction;
+            this.deviations = deviations;
+        }
+
+        /// <summary>
+        /// Returns null when the predicate fails or when the deviation filter does not match.
+        /// </summary>
+        public Enums.Ep2ConditionCode? GetConditionCode(Ep2Container instance, Deviations activeDeviations)
+        {
+            if (@when.DoesApply(instance))
+            {
+                // None applies under every active set; otherwise all flags of this attribute must
+                // be active. Example: an attribute for A|B does not apply when only A is active.
+                if (deviations == Deviations.None || activeDeviations.HasFlag(deviations))
+                {
+                    return ep2Condition;
+                }
+            }
+
+            return null;
+        }
+
+        public Enums.Direction GetDirection()
+        {
+            return direction;
+        }
+
+        #region "Def. implementations of IWhen interface"
+
+        private class Always : IWhen
+        {
+            public bool DoesApply(Ep2Container instance)
+            {
+                return true;
+            }
+        }
+
+        #endregion
+    }
+}

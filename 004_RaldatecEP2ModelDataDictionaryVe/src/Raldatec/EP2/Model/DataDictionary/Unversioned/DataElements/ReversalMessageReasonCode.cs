@@ -1,0 +1,17 @@
+namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
+{
+    /// <summary>
+    /// Implicit values run from 0 to 3; inserting a member in the middle renumbers the members
+    /// after it.
+    /// </summary>
+    public enum ReversalMessageReasonCode : short
+    {
+        TriggeredByAttendantOrPos,
+
+        TriggeredByTerminal,
+
+        CancelReservation,
+
+        DeferredReversal
+    }
+}

@@ -1,0 +1,46 @@
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using System.ComponentModel.DataAnnotations;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container
+{
+	/// <summary>
+	/// Record Fuel
+	/// </summary>
+	[Ep2XmlItem(Name = "RecFuel")]
+	public class RecordFuel : Ep2Container
+	{
+		/// <summary>
+		/// Fuel Quantity
+		/// </summary>
+		[Range(-9999999, 9999999)]
+		[Ep2ConditionCode(Ep2ConditionCode.Optional)]
+		[Ep2XmlItem(Name = "Liter")]
+		public int? Liter { get; set; }
+
+		/// <summary>
+		/// Total Sales Value
+		/// </summary>
+		[Range(-1e16, 1e16)]
+		[Ep2ConditionCode(Ep2ConditionCode.Optional)]
+		[Ep2XmlItem(Name = "Price")]
+		public long? Price { get; set; }
+
+		/// <summary>
+		/// Product Description
+		/// </summary>
+		[MaxLength(80)]
+		[Ep2ConditionCode(Ep2ConditionCode.Optional)]
+		[Ep2XmlItem(Name = "ProdDescript")]
+		public string ProductDescription { get; set; }
+
+		/// <summary>
+		/// Unit Price
+		/// </summary>
+		[Range(-1e16, 1e16)]
+		[Ep2ConditionCode(Ep2ConditionCode.Optional)]
+		[Ep2XmlItem(Name = "UnitPrice")]
+		public long? UnitPrice { get; set; }
+	}
+}

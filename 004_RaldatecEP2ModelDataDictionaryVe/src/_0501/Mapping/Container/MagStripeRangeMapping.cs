@@ -1,0 +1,22 @@
+using AutoMapper;
+using AutoMapper.Configuration;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Container
+{
+    /// <summary>
+    /// Registers both directions of the 0501 magnetic stripe range mapping on the shared
+    /// configuration.
+    /// </summary>
+    public static class MagStripeRangeMapping
+    {
+        public static void CreateMap( MapperConfigurationExpression mapperCfg )
+        {
+            mapperCfg.CreateMap<Versioned._0501.Container.MagStripeRange, Unversioned.Container.MagStripeRange>();
+
+            // Parent link and extension data belong only to the versioned side and are not filled.
+            mapperCfg.CreateMap<Unversioned.Container.MagStripeRange, Versioned._0501.Container.MagStripeRange>()
+                     .ForMember(x => x.ParentContainer, opt => opt.Ignore())
+                     .ForMember(x => x.Ep2Extensions, opt => opt.Ignore());
+        }
+    }
+}

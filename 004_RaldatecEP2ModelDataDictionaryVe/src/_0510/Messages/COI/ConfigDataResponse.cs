@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Xml;
+using Raldatec.EP2.Model.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container;
+using Raldatec.EP2.Model.ValidationApi.ConditionCode;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.COI
+{
+    /// <summary>
+    /// Configuration data response. All data blocks are optional, so the acquirer returns only what
+    /// was requested.
+    /// </summary>
+    [Ep2XmlItem(Name = "cfgdatarsp")]
+    public class ConfigDataResponse : Ep2Container
+    {
+        #region Part 18 Table_8_4_36
+
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        public short MessageNumber { get; set; }
+
+        [Range(0d, 99999999999d)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "AcqID")]
+        public long AcquirerId { get; set; }
+
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        public AcquirerInitServerData AcquirerInitServerData { get; set; }
+
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        public AdminData AdminData { get; set; }
+
+        /// <summary>
+        /// Each AID is kept as raw bytes and serialized as an AID element inside ListAID.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlByteArrayListItem(Name = "ListAID", ListItemXmlName = "AID")]
+        public List<byte[]> ListOfAids { get; set; }
+
+        [Range(0d, 99999999999d)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "SCID")]
+        public long SCId { get; set; }
+
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        public TerminalConfigData TerminalConfigData { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel.DataAnnotations;
+using System.Xml;
+using Raldatec.EP2.Model.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.SICONFIG
+{
+    /// <summary>
+    /// Notification naming which configuration to remove for the terminal identified by TrmID and
+    /// SCID.
+    /// </summary>
+    [Ep2XmlItem(Name = "remcfgdatantf")]
+    public class RemoveConfigDataNotification : Ep2Container
+    {
+        /// <summary>
+        /// Optional attribute with no namespace, 0 to 9999.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Optional)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        [Range(0, 9999)]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// Mandatory, unlike the data blocks in the configuration response; the nested container is
+        /// validated too.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        [ValidateEp2Container]
+        public RemoveConfigData RemoveConfigData { get; set; }
+
+        /// <summary>
+        /// Four uppercase letters or digits, then four digits.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        [RegularExpression("^[A-Z0-9]{4}[0-9]{4}$")]
+        [Ep2XmlItem(Name = "TrmID")]
+        public string TerminalId { get; set; }
+
+        /// <summary>
+        /// At most eleven decimal digits, which needs long.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        [Ep2XmlItem(Name = "SCID")]
+        [Range(0d, 99999999999d)]
+        public long SCId { get; set; }
+    }
+}

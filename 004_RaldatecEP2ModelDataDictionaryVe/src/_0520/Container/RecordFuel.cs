@@ -1,0 +1,49 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using Raldatec.EP2.Model.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container
+{
+    /// <summary>
+    /// #C_CONTAINER_RecFuel
+    /// </summary>
+    [Ep2XmlItem(Name = "RecFuel")]
+    public class RecordFuel : Ep2Container
+    {
+        /// <summary>
+        /// #F_DE_5449
+        /// </summary>
+        [Range(-9999999, 9999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "Liter")]
+        public int? Liter { get; set; }
+
+        /// <summary>
+        /// #F_DE_4512
+        /// </summary>
+        [Range(-1e16, 1e16)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "Price")]
+        public long? Price { get; set; }
+
+        /// <summary>
+        /// #F_DE_4513
+        /// </summary>
+        [MaxLength(80)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "ProdDescript")]
+        public string ProductDescription { get; set; }
+
+        /// <summary>
+        /// #F_DE_4515
+        /// </summary>
+        [Range(-1e16, 1e16)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "UnitPrice")]
+        public long? UnitPrice { get; set; }
+    }
+}

@@ -1,0 +1,82 @@
+using Raldatec.EP2.Common.Conversion;
+using Raldatec.EP2.Common.Extension;
+using Raldatec.EP2.Model.DataDictionary.DomainTypes;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
+using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Container
+{
+    using System;
+    using Versioned._0530.Container;
+    using AutoMapper;
+    using AutoMapper.Configuration;
+
+    /// <summary>
+    /// Registers both mapping directions for the contactless limit container between the 0530
+    /// format and the release-neutral model.
+    /// </summary>
+    public static class TerminalContactlessLimitMapping
+    {
+        public static void CreateMap(MapperConfigurationExpression mapperCfg, IEp2ModelLogger logger)
+        {
+            // Members the 0530 record lacks are ignored so they stay unset instead of failing
+            // configuration validation.
+            mapperCfg.CreateMap<Versioned._0530.Container.TerminalContactlessLimit, Unversioned.Container.TerminalContactlessLimit>()
+                  .ForMember(x => x.ContactlessApplicationPrgramId, opt => { opt.Ignore(); })
+                  .ForMember(x => x.ContactlessStatusCheckSupportFlag, opt => { opt.Ignore(); })
+                  .ForMember(x => x.TerminalCashAdvanceCtlessFloorLimit, opt => { opt.Ignore(); })
+                  .ForMember(x => x.TerminalCashAdvanceCtlessCvmLimit, opt => { opt.Ignore(); })
+                  .ForMember(x => x.TerminalCashbackCtlessCvmLimit, opt => { opt.Ignore(); })
+                  .ForMember(x => x.TerminalCashbackCtlessFloorLimit, opt => { opt.Ignore(); })
+                  .ForMember(x => x.ContactlessTrxLimitOnDevice, opt => { opt.Ignore(); })
+                  .ForMember(x => x.ContactlessTrxLimitNoOnDevice, opt => { opt.Ignore(); })
+        
+                  .ForMember(x => x.ZeroAmountAllowedFlag, opt => { opt.Ignore(); })
+                  .ForMember(x => x.TerminalContactlessCvmLimit, opt =>
+                  {
+                      // BitConverter.ToInt64 reads eight bytes from index 0, so an array shorter
+                      // than eight bytes throws ArgumentException and a null array throws
+                      // ArgumentNullException. Byte order follows the machine, usually
+                      // little-endian.
+                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessCvmLimit, 0));
+                  })
+                  .ForMember(x => x.TerminalContactlessFloorLimit, opt =>
+                  {
+                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessFloorLimit, 0));
+                  })
+                  .ForMember(x => x.TerminalContactlessTrxLimit, opt =>
+                  {
+                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessTrxLimit, 0));
+                  });
+
+            // The reverse direction writes amounts back as four-byte arrays, so an array read here
+            // is not necessarily the same length as one written out.
+            mapperCfg.CreateMap<Unversioned.Container.TerminalContactlessLimit, Versioned._0530.Container.TerminalContactlessLimit>()
+                .ForMember(x => x.TerminalContactlessCvmLimit, opt =>
+                {
+                    // ConvertToFourLengthByteArray receives the logger, so it can report
+                    // conversion problems during mapping.
+                    opt.MapFrom(y => y.TerminalContactlessCvmLimit.ConvertToFourLengthByteArray(logger));
+                })
+                .ForMember(x => x.TerminalContactlessFloorLimit, opt =>
+                {
+                    opt.MapFrom(y => y.TerminalContactlessFloorLimit.ConvertToFourLengthByteArray(logger));
+                })
+
+                .ForMember(x => x.TerminalContactlessFloorLimitInternational, opt =>
+                {
+                    // The neutral model supplies no international floor limit, so this member
+                    // stays unset.
+                    opt.Ignore();
+                })
+
+                .ForMember(x => x.TerminalContactlessTrxLimit, opt =>
+                {
+                    opt.MapFrom(y => y.TerminalContactlessTrxLimit.ConvertToFourLengthByteArray(logger));
+                })
+                // AutoMapper throws Exception customer's guid not equal to parent's guid in reverse mapping.
+                .ForMember(x => x.Ep2Extensions, opt => { opt.Ignore(); })
+                .ForMember(x => x.ParentContainer, opt => { opt.Ignore(); });
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SICONFIG
+{
+    using System.ComponentModel.DataAnnotations;
+
+    using Raldatec.EP2.Model.Common;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+    /// <summary>
+    /// Root element "resettrmntf"; the identifiers alone form the whole notification.
+    /// </summary>
+    [Ep2XmlItem(Name = "resettrmntf")]
+    public class ResetTerminalNotification : Ep2Container
+    {
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = System.Xml.XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// Up to eleven digits, hence long rather than int.
+        /// </summary>
+        [Range(0, 99999999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "SCID")]
+        public long SCId { get; set; }
+
+        [RegularExpression("^[A-Z0-9]{4}[0-9]{4}$")]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "TrmID")]
+        public string TerminalId { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.COI
+{
+    using System.Collections.Generic;
+    using System.ComponentModel.DataAnnotations;
+    using System.Xml;
+    using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+    using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+    /// <summary>
+    /// [0531] Config Data Status Response container <see cref="Ep2Container"/>.
+    /// </summary>
+    [Ep2XmlItem(Name = "cfgdatarsp")]
+    public class ConfigDataStatusResponse : Ep2Container
+    {
+        /// <summary>
+        /// Gets or sets the message number.
+        /// </summary>
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// Gets or sets the acquirer id.
+        /// </summary>
+        [Range(0, 99999999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
+        [Ep2XmlItem(Name = "AcqID")]
+        public long AcquirerId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the acquirer init server data status.
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
+        public AcquirerInitServerDataStatus AcquirerInitServerDataStatus { get; set; }
+
+        /// <summary>
+        /// Gets or sets the admin data.
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
+        public AdminDataStatus AdminData { get; set; }
+
+        /// <summary>
+        /// Gets or sets the list of aids.
+        /// </summary>
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
+        [Ep2XmlByteArrayListItem(Name = "ListAID", ListItemXmlName = "AID")]
+        public List<byte[]> ListOfAids { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sales centre id.
+        /// </summary>
+        [Range(0, 99999999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
+        [Ep2XmlItem(Name = "SCID")]
+        public long SCId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the terminal configuration data status.
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
+        public TerminalConfigDataStatus TerminalConfigDataStatus { get; set; }
+    }
+}

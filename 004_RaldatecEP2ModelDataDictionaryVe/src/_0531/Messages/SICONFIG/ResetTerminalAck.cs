@@ -1,0 +1,51 @@
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
+{
+    using System.ComponentModel.DataAnnotations;
+    using System.Xml;
+    using Common;
+    using Common.Attributes;
+    using Enums = Common.Enums;
+
+    /// <summary>
+    /// Serialized as the "resettrmack" element, and it holds identifiers only. msgnum is an
+    /// attribute without namespace or prefix, limited to 0..9999. SCID goes up to 99999999999, more
+    /// than an int can hold, so it is a long. TrmID must be four upper-case alphanumerics followed
+    /// by four digits, for example "AB120042".
+    /// </summary>
+    [Ep2XmlItem(Name = "resettrmack")]
+    public class ResetTerminalAck : Ep2Container
+    {
+        /// <summary>
+        /// Gets or sets the message number.
+        /// </summary>
+        /// <value>
+        /// The message number.
+        /// </value>
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Enums.Ep2ConditionCode.Optional)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// Gets or sets the sc identifier.
+        /// </summary>
+        /// <value>
+        /// The sc identifier.
+        /// </value>
+        [Ep2ConditionCode(Enums.Ep2ConditionCode.Mandatory)]
+        [Range(0, 9_9999_9999_9)]
+        [Ep2XmlItem(Name = "SCID")]
+        public long SCId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the terminal identifier.
+        /// </summary>
+        /// <value>
+        /// The terminal identifier.
+        /// </value>
+        [Ep2ConditionCode(Enums.Ep2ConditionCode.Mandatory)]
+        [RegularExpression("^[A-Z0-9]{4}[0-9]{4}$")]
+        [Ep2XmlItem(Name = "TrmID")]
+        public string TerminalId { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
+using AutoMapper;
+using AutoMapper.Configuration;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
+{
+    /// <summary>
+    /// Registers both directions between the versioned and unversioned transaction range
+    /// containers.
+    /// </summary>
+    public static class TransactionRangeMapping
+    {
+        public static void CreateMap(MapperConfigurationExpression mapperCfg)
+        {
+            // Members map by matching names.
+            mapperCfg.CreateMap<TransactionRange, DataDictionary.Unversioned.Container.TransactionRange>();
+
+            // Extensions and parent link exist only on the versioned side. Ignoring them keeps
+            // them out of AutoMapper's unmapped-member check.
+            mapperCfg.CreateMap<DataDictionary.Unversioned.Container.TransactionRange, TransactionRange>()
+                .ForMember(x => x.Ep2Extensions, opt => { opt.Ignore(); })
+                .ForMember(x => x.ParentContainer, opt => { opt.Ignore(); });
+        }
+    }
+}

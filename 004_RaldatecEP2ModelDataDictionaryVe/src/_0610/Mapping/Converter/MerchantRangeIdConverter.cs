@@ -1,0 +1,21 @@
+using Raldatec.EP2.Model.Common;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Converter
+{
+    /// <summary>
+    /// Thin wrappers so mapping configurations can convert between merchant id and merchant range
+    /// id.
+    /// </summary>
+    public class MerchantRangeIdConverter
+    {
+        public static string ConvertToMerchantRangeId(string merchantId)
+        {
+            return Ep2Helper.ConvertMerchantIdToMerchantRangeId(merchantId);
+        }
+
+        public static string ConvertToMerchantId(string merchantRangeId)
+        {
+            return Ep2Helper.ConvertToMerchantId(merchantRangeId);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel.DataAnnotations;
+
+using Raldatec.EP2.Model.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.COI
+{
+    /// <summary>
+    /// Response wrapper; ConfigDataAck is the mandatory container and is validated recursively.
+    /// </summary>
+    [Ep2ResponseMessage]
+    public class ConfigDataAckMessage : Message
+    {
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        public ConfigDataAck ConfigDataAck { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+#region
+
+using System.ComponentModel.DataAnnotations;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using Raldatec.EP2.Model.Common;
+
+#endregion
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SIINIT
+{
+    /// <summary>
+    /// Response message that carries the configuration data notification.
+    /// </summary>
+    [Ep2ResponseMessage]
+    public class ConfigDataNotificationMessage : Message
+    {
+        /// <summary>
+        /// Mandatory, and validated as a nested container, so the rules on the inner properties are
+        /// checked as well.
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        public ConfigDataNotification ConfigDataNotification { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.COI
+{
+    [Ep2ResponseMessage]
+    public class ConfigDataStatusResponseMessage : Message
+    {
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
+        public ConfigDataStatusResponse ConfigDataStatusResponse { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using Raldatec.EP2.Model.Common;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI
+{
+    /// <summary>
+    /// Response wrapper for the configuration data acknowledgement. The nested container is
+    /// required and is validated as well.
+    /// </summary>
+    [Ep2ResponseMessage]
+    public class ConfigDataAckMessage : Message
+    {
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        public ConfigDataAck ConfigDataAck { get; set; }
+    }
+}

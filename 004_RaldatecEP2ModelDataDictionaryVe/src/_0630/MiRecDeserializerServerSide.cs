@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
+using Raldatec.EP2.Model.ModelRepository.Contract;
+using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
+using Raldatec.EP2.Model.Security;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630
+{
+	/// <summary>
+	/// Server-side deserializer for reconciliation advice file requests in this protocol version.
+	/// </summary>
+	public class MiRecDeserializerServerSide : IMiRecDeserializerServerSide
+	{
+		private readonly GenericMapper mapper;
+
+		private readonly IEp2ModelLogger logger;
+		private readonly IEp2ModelRepositorySerializer modelRepository;
+
+		public MiRecDeserializerServerSide(IEp2ModelRepositorySerializer modelRepository, IEp2ModelLogger logger, GenericMapper mapper)
+		{
+			this.logger = logger;
+			this.modelRepository = modelRepository;
+			this.mapper = mapper;
+		}
+
+		public ReconcilationAdviceFileRequest DeserializeRafRequest(XDocument request)
+		{
+			return DeserializeRafRequest<ReconcilationAdviceFileRequest>(request);
+		}
+
+		/// <summary>
+		/// The request carries no encrypted elements, so an empty list is passed instead of
+		/// decryption results.
+		/// </summary>
+		public T DeserializeRafRequest<T>(XDocument request)
+			where T : ReconcilationAdviceFileRequest, new()
+		{
+			var ep2Request = GenericEp2Serializer.Deserialize<Messages.MIREC.ReconciliationAdviceFileRequestMessage>(
+				logger, modelRepository, request, new List<EncryptedDataElementExpanded>());
+			return mapper.MapIncoming<T>(ep2Request);
+		}
+	}
+}

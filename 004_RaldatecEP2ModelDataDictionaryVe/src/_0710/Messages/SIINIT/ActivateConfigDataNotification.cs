@@ -1,0 +1,45 @@
+using System.ComponentModel.DataAnnotations;
+using System.Xml;
+using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+// ReSharper disable InconsistentNaming
+#pragma warning disable 1591
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SIINIT
+{
+    /// <summary>
+    /// Activate-config notification, element "actcfgdatantf". It has the same fields as its
+    /// acknowledgement.
+    /// </summary>
+    [Ep2XmlItem(Name = "actcfgdatantf")]
+    public class ActivateConfigDataNotification : Ep2Container
+    {
+        /// <summary>
+        /// The short default of 0 is indistinguishable from "not sent", since it is never null.
+        /// </summary>
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// Mandatory with up to 11 digits, which exceeds int, so it is a long.
+        /// </summary>
+        [Range(0, 99999999999.0)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "AcqID")]
+        public long AcquirerId { get; set; }
+
+        /// <summary>
+        /// Exactly 8 characters, the last four digits, e.g. "AB120001". An empty value fails
+        /// validation.
+        /// </summary>
+        [RegularExpression("^[A-Z0-9]{4}[0-9]{4}$")]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        [Ep2XmlItem(Name = "TrmID")]
+        public string TerminalId { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+
+// ReSharper disable InconsistentNaming
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SIINIT
+{
+    /// <summary>
+    /// Incoming response that ends the session.
+    /// </summary>
+    [Ep2ResponseMessage]
+    public class SessionEndMessage : Message
+    {
+        /// <summary>
+        /// Mandatory payload, validated recursively.
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
+        public SessionEnd SessionEnd { get; set; }
+    }
+}

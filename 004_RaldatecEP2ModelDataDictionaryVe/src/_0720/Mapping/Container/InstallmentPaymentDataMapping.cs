@@ -1,0 +1,99 @@
+using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Container.Asf;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
+using AutoMapper;
+using AutoMapper.Configuration;
+using System;
+using System.Linq;
+using AboContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
+using UboContainer = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0719.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0718.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0717.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0716.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0715.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0714.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0713.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0712.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0711.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0709.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0708.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0707.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0706.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0705.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0704.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0703.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0702.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0640.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0532.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0521.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0515.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0514.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0513.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0512.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0511.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0504.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0503.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0502.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0455.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0402.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0371.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0327.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0325.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0320.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0219.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0119.Container;
+using System.ComponentModel.DataAnnotations;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Container
+{
+    /// <summary>
+    /// Registers both directions of the instalment payment mapping for this protocol version. The
+    /// versioned container keeps one currency code and exponent beside plain fee and total values,
+    /// while the unversioned container carries each amount as an object with its own currency.
+    /// </summary>
+    public static class InstallmentPaymentDataMapping
+    {
+        /// <summary>
+        /// Adds both maps to the given configuration. Call it before the configuration is built,
+        /// because maps added afterwards are not used.
+        /// </summary>
+        public static void CreateMap(MapperConfigurationExpression mapperCfg)
+        {
+            //Map to unversioned
+            mapperCfg.CreateMap<AboContainer.InstallmentPaymentData, UboContainer.InstallmentPaymentData>()
+                .ForMember(x => x.Fee, opt => { opt.MapFrom(src => src.FeeAmount != null ? Ep2ContainerAmountConverter.Create(src.FeeAmount, src.CurrencyCode, src.CurrencyExponent) : null); })
+                .ForMember(x => x.TotalAmount, opt => { opt.MapFrom(src => src.TotalAmount != null ? Ep2ContainerAmountConverter.Create(src.TotalAmount, src.CurrencyCode, src.CurrencyExponent) : null); }); ;
+
+            //Map from unversioned
+            mapperCfg.CreateMap<UboContainer.InstallmentPaymentData, AboContainer.InstallmentPaymentData>()
+                .ForMember(x => x.AnnualPercentage, opt => { opt.MapFrom(src => src.AnnualPercentage); })
+                .ForMember(x => x.AnnualPercentageExponent, opt => { opt.MapFrom(src => src.AnnualPercentageExponent); })
+                .ForMember(x => x.CurrencyCode, opt => { opt.MapFrom(src => src.TotalAmount != null ? (Nullable<short>)src.TotalAmount.CurrencyCode : default(Nullable<short>)); })
+                .ForMember(x => x.CurrencyExponent, opt => { opt.MapFrom(src => src.TotalAmount != null ? src.TotalAmount.CurrencyExponent : default(Nullable<byte>)); })
+                .ForMember(x => x.FeeAmount, opt => { opt.MapFrom(src => src.Fee != null ? src.Fee.Value : default(Nullable<long>)); })
+                .ForMember(x => x.TotalAmount, opt => { opt.MapFrom(src => src.TotalAmount != null ? src.TotalAmount.Value : default(Nullable<long>)); })
+
+                .ForMember(x => x.ParentContainer, opt => {
+                    // The parent link is not held by the unversioned container, so it is left for
+                    // the code that builds the container tree to set. Ep2Extensions, just below,
+                    // is left unset for the same reason. Without these ignores, configuration
+                    // validation would flag both members as unmapped.
+                    opt.Ignore();
+                })
+                .ForMember(x => x.Ep2Extensions, opt => { opt.Ignore(); })
+                ;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.MIREC;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
+using Raldatec.EP2.Model.ModelRepository.Contract;
+using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
+using Raldatec.EP2.Model.Security;
+
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720
+{
+	/// <summary>
+	/// Reads reconciliation advice file requests on the host side.
+	/// </summary>
+	public class MiRecDeserializerServerSide : IMiRecDeserializerServerSide
+	{
+		private readonly IEp2ModelLogger logger;
+
+		private readonly GenericMapper mapper;
+
+		private readonly IEp2ModelRepositorySerializer modelRepository;
+
+		public MiRecDeserializerServerSide(IEp2ModelRepositorySerializer modelRepository, IEp2ModelLogger logger, GenericMapper mapper)
+		{
+			this.logger = logger;
+			this.modelRepository = modelRepository;
+			this.mapper = mapper;
+		}
+
+		public ReconcilationAdviceFileRequest DeserializeRafRequest(XDocument request)
+		{
+			return DeserializeRafRequest<ReconcilationAdviceFileRequest>(request);
+		}
+
+		public T DeserializeRafRequest<T>(XDocument request) where T : ReconcilationAdviceFileRequest, new()
+		{
+			// These requests are deserialised with no encrypted elements, so an empty list is
+			// passed.
+			var resultMessage =
+				GenericEp2Serializer.Deserialize<ReconciliationAdviceFileRequestMessage>(logger, modelRepository,
+					request, new List<EncryptedDataElementExpanded>());
+		    return mapper.MapIncoming<T>(resultMessage);	
+		}
+	}
+}

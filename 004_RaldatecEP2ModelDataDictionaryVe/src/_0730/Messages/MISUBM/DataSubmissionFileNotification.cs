@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Xml;
+using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
+
+// ReSharper disable once CheckNamespace
+namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MISUBM
+{
+    /// <summary>
+    /// Data submission file notification
+    /// </summary>
+    [Ep2XmlItem(Name = "dsfntf")]
+    public class DataSubmissionFileNotification : Ep2Container
+    {
+        #region Ep2Containers
+
+        /// <summary>
+        /// DSF detail
+        /// </summary>
+        [ValidateEp2Container]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        public DSFDetail DSFDetail { get; set; }
+
+        #endregion
+
+        #region Simple types
+
+        /// <summary>
+        /// Acquirer identifier
+        /// </summary>
+        /// <remarks>
+        /// Not in Data Dictionary specification
+        /// </remarks>   
+        [Range(0, 99999999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        [Ep2XmlItem(Name = "AcqID")]
+        public long AcquirerId { get; set; }
+
+        /// <summary>
+        /// Message number
+        /// </summary>
+        [Range(0, 9999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional)]
+        [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute)]
+        public short MessageNumber { get; set; }
+
+        /// <summary>
+        /// PMS identifier
+        /// </summary>
+        /// <remarks>
+        /// Not in Data Dictionary specification
+        /// </remarks>   
+        [Range(0, 99999999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional)]
+        [Ep2XmlItem(Name = "PMSID")]
+        public long? PmsId { get; set; }
+
+        /// <summary>
+        /// Terminal identifier
+        /// </summary>
+        [RegularExpression("^[A-Z0-9]{4}[0-9]{4}$")]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional)]
+        [Ep2XmlItem(Name = "TrmID")]
+        public string TerminalId { get; set; }
+
+        /// <summary>
+        /// DSF sequence counter
+        /// </summary>
+        [Range(0, 99999999)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
+        [Ep2XmlItem(Name = "DSFSeqCnt")]
+        public int? DSFSequenceCounter { get; set; }
+
+        #endregion
+    }
+}

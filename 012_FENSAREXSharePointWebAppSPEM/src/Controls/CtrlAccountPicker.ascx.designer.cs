@@ -1,0 +1,7 @@
+namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
+{
+    public partial class CtrlAccountPicker
+    {
+        protected global::System.Web.UI.WebControls.Panel PanelAccountPicker;
+    }
+}

@@ -1,0 +1,83 @@
+namespace FENSAREX.SharePoint.WebApp.SPEM.Controls {
+    public partial class CtrlSiteInfoGeneralDetails {
+        protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelGeneral;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelTitle;
+        public global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextTitle;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelName;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextName;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelDescription;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextDescription;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelCreated;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextCreated;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAuthor;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAuthor;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelSubSites;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextSubSites;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelLastItemModifiedDate;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextLastItemModifiedDate;
+
+        protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelSecurity;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelPermissions;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextPermissions;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAuthenticationMode;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAuthenticationMode;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAllowAnonymousAccess;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAllowAnonymousAccess;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelRequestAccessEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextRequestAccessEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelRequestAccessEmail;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextRequestAccessEmail;
+
+        protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelLookFeel;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelQuickLaunchEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextQuickLaunchEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelMasterUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextMasterUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelCustomMasterUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextCustomMasterUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAlternateHeader;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAlternateHeader;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAlternateCssUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAlternateCssUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelSiteLogoUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextSiteLogoUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelSiteLogoDescription;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextSiteLogoDescription;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelTheme;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextTheme;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelThemeCssUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextThemeCssUrl;
+
+        protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelMisc;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAllowRssFeeds;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAllowRssFeeds;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelAllWebTemplatesAllowed;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextAllWebTemplatesAllowed;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelIsADEmailEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextIsADEmailEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelNoCrawl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextNoCrawl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelPresenceEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextPresenceEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelProvisioned;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextProvisioned;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelPublicFolderRootUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextPublicFolderRootUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelTreeViewEnabled;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextTreeViewEnabled;
+
+        protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelTechnical;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelGuid;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextGuid;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelServerRelativeUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextServerRelativeUrl;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelLanguage;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextLanguage;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelLocale;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextLocale;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelIsADAccountCreationMode;
+        protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxTextIsADAccountCreationMode;
+    }
+}

@@ -1,0 +1,10 @@
+namespace FENSAREX.SharePoint.WebApp.SPEM
+{
+	public partial class Expired
+	{
+		protected global::DevExpress.Web.ASPxRoundPanel.ASPxRoundPanel DxRoundPanelMessage;
+		protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelErrorTitle;
+		protected global::DevExpress.Web.ASPxEditors.ASPxLabel DxLabelFooter;
+		protected global::DevExpress.Web.ASPxEditors.ASPxHyperLink DxHyperLinkSupport;
+	}
+}

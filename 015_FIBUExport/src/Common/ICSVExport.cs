@@ -1,0 +1,12 @@
+namespace FIBUExport.Common
+{
+    using Org.Mentalis.Utilities;
+
+    /// <summary>
+    /// Types that can render themselves as CSV lines for export.
+    /// </summary>
+    public interface ICSVExport
+    {
+        string GetCSVLines();
+    }
+}

@@ -1,0 +1,7 @@
+namespace FIBUExport.Connectivity
+{
+    public class InterSystemDefault : InterSystem
+    {
+
+    }
+}

@@ -1,0 +1,2 @@
+namespace ibex4.fontdatabase {
+}
