@@ -27,8 +27,20 @@ namespace Raldatec.EFTConnect.CcvEFT {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceContractAttribute(Namespace="urn:FibuSyncwsdl", ConfigurationName="Cstor.FibuSyncPortType")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="urn:FibuSyncwsdl", ConfigurationName="Cstor.FibuSyncPortType")]
     public interface FibuSyncPortType {
+        
+        /// <remarks/>
+        [System.ServiceModel.OperationContractAttribute(Action="GetUniqueID", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(Use=System.ServiceModel.OperationFormatUse.Encoded, Style=System.ServiceModel.OperationFormatStyle.Rpc)]
+        GetUniqueIDResponse GetUniqueID(GetUniqueIDRequest request);
+        
+        /// <remarks/>
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="GetUniqueID", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(Use=System.ServiceModel.OperationFormatUse.Encoded, Style=System.ServiceModel.OperationFormatStyle.Rpc)]
+        System.IAsyncResult BeginGetUniqueID(GetUniqueIDRequest request, System.AsyncCallback callback, object asyncState);
+        
+        GetUniqueIDResponse EndGetUniqueID(System.IAsyncResult result);
         
         /// <remarks/>
         [System.ServiceModel.OperationContractAttribute(Action="GetFinancialData", ReplyAction="*")]
@@ -36,9 +48,23 @@ namespace Raldatec.EFTConnect.CcvEFT {
         GetFinancialDataResponse GetFinancialData(GetFinancialDataRequest request);
         
         /// <remarks/>
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="GetFinancialData", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(Use=System.ServiceModel.OperationFormatUse.Encoded, Style=System.ServiceModel.OperationFormatStyle.Rpc)]
+        System.IAsyncResult BeginGetFinancialData(GetFinancialDataRequest request, System.AsyncCallback callback, object asyncState);
+        
+        GetFinancialDataResponse EndGetFinancialData(System.IAsyncResult result);
+        
+        /// <remarks/>
         [System.ServiceModel.OperationContractAttribute(Action="GetMerchantStructure", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(Use=System.ServiceModel.OperationFormatUse.Encoded, Style=System.ServiceModel.OperationFormatStyle.Rpc)]
         GetMerchantStructureResponse GetMerchantStructure(GetMerchantStructureRequest request);
+        
+        /// <remarks/>
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="GetMerchantStructure", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(Use=System.ServiceModel.OperationFormatUse.Encoded, Style=System.ServiceModel.OperationFormatStyle.Rpc)]
+        System.IAsyncResult BeginGetMerchantStructure(GetMerchantStructureRequest request, System.AsyncCallback callback, object asyncState);
+        
+        GetMerchantStructureResponse EndGetMerchantStructure(System.IAsyncResult result);
     }
     
     /// <remarks/>

@@ -27,7 +27,7 @@ namespace Raldatec.EFTConnect.InnocardEFT {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceContractAttribute(Namespace="urn:FibuSyncwsdl", ConfigurationName="Innocard.FibuSyncPortType")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="urn:FibuSyncwsdl", ConfigurationName="Innocard.FibuSyncPortType")]
     public interface FibuSyncPortType {
         
         /// <remarks/>
