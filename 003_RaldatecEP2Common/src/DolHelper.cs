@@ -38,14 +38,14 @@ namespace Raldatec.EP2.Common
                     {0x34, new DolMapping(0x34, DOLFormat.Binary, "CVMRes", DOLDataSource.Request)},
                     {0x39, new DolMapping(0x39, DOLFormat.Numeric, "POSEntry", DOLDataSource.Request)},
                     {0x21, new DolMapping(0x21, DOLFormat.Numeric, "TrxTime", DOLDataSource.Request)},
-                    {0x1C, new DolMapping(0x1C, DOLFormat.AlphaNumeric, "TrmId", DOLDataSource.Request)},
+                    {0x1C, new DolMapping(0x1C, DOLFormat.AlphaNumeric, "TrmID", DOLDataSource.Request)},
                 }
             }},
             {0x5F, new DolMapping(0x5F, DOLFormat.LargeTag)
             {
                 SubMappings = new Dictionary<byte, DolMapping>
                 {
-                    {0x24, new DolMapping(0x24, DOLFormat.Numeric, "AppExpDat", DOLDataSource.Request)},
+                    {0x24, new DolMapping(0x24, DOLFormat.Numeric, "AppExpDate", DOLDataSource.Request)},
                     {0x2A, new DolMapping(0x2A, DOLFormat.Numeric, "TrxCurrC", DOLDataSource.Request)},
                 }
             }},

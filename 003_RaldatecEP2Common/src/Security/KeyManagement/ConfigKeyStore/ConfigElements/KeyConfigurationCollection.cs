@@ -21,7 +21,7 @@ namespace Raldatec.EP2.Common.Security.KeyManagement.ConfigKeyStore.ConfigElemen
         /// </summary>
         protected override object GetElementKey(ConfigurationElement element)
         {
-            return ((KeyConfigurationElement)element).GetHashCode();
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(element); // object hash: ConfigurationElement.GetHashCode is content based
         }
 
         public new KeyConfigurationElement this[int idx]
