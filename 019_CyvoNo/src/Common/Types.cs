@@ -77,3 +77,13 @@ namespace CyvoNo.Common
         string RequestID { get; }
     }
 }
+
+namespace CyvoNo.Common
+{
+    /// <summary>
+    /// A request of one of the services' data operations (find, insert, ...), sent through Connector.Send.
+    /// </summary>
+    public interface IRequestType
+    {
+    }
+}

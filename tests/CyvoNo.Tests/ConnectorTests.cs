@@ -1,0 +1,121 @@
+using CyvoNo.Common;
+using CyvoNo.CustomerService;
+using CyvoNo.Data;
+using CyvoNo.DocumentService;
+using CyvoNo.PaymentService;
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+public class ConnectorTests : IDisposable
+{
+    private readonly AbacusServer.AbacusServer server;
+    private readonly Connector connector;
+    private readonly DocumentProxy documents;
+    private readonly CustomerProxy customers;
+    private readonly PaymentProxy payments;
+
+    public ConnectorTests()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        server = new AbacusServer.AbacusServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "abacus-data.xml"));
+        server.Start(port);
+
+        // endpoints come from App.config (port 40000); the Connector puts in the test server's port
+        connector = new Connector("7777", "fibu", "fibu-2024", "127.0.0.1", port);
+        documents = new DocumentProxy(connector);
+        customers = new CustomerProxy(connector);
+        payments = new PaymentProxy(connector);
+    }
+
+    public void Dispose()
+    {
+        server.Dispose();
+    }
+
+    [Fact]
+    public void LoginInsertPaymentReadBackLogout()
+    {
+        Assert.True(documents.Login());
+
+        DocumentComType document = documents.GetDocumentInfo(5001);
+        Assert.Equal(1001, document.CustomerNumber);
+        Assert.Equal(1500.00m, document.AmountOI);
+        Assert.Equal(new DateTime(2024, 2, 14), document.PaymentTerm.DeadlineAsDate);
+        Assert.Equal("MUSTER", customers.GetCustomerInfo(document.CustomerNumber).CodeName);
+
+        PaymentComType booked = payments.Insert(5001, 1000.00m, "CHF", new DateTime(2024, 2, 10), "Teilzahlung", 1001);
+        Assert.Equal(1000.00m, booked.Amount);
+        Assert.Equal(new DateTime(2024, 2, 10), booked.PaymentDate);
+        document = documents.GetDocumentInfo(5001);
+        Assert.Equal(500.00m, document.AmountOI);
+        Assert.Equal(StatusId.Offen, (StatusId)int.Parse(document.StatusIdentification));
+
+        payments.Insert(5001, 500.00m, "CHF", new DateTime(2024, 2, 12), "Restzahlung", 1001);
+        Assert.Equal(((int)StatusId.Erledigt).ToString(), documents.GetDocumentInfo(5001).StatusIdentification);
+
+        documents.Logout();
+        Assert.False(connector.HasLoginToken);
+    }
+
+    [Fact]
+    public void UnknownNumbersGiveNull()
+    {
+        Assert.Null(documents.GetDocumentInfo(4711));
+        Assert.Null(customers.GetCustomerInfo(4711));
+    }
+
+    [Fact]
+    public void WrongPasswordFailsWithTheServiceFaultCode()
+    {
+        Connector wrong = new Connector("7777", "fibu", "secret", "127.0.0.1", server.Port);
+        Exception ex = Assert.Throws<Exception>(() => new DocumentProxy(wrong).Login());
+        Assert.StartsWith("[8002] Login failed", ex.Message);
+        Assert.False(wrong.HasLoginToken);
+    }
+
+    [Fact]
+    public void RefusedPaymentThrowsAndLeavesTheDocumentOpen()
+    {
+        Exception ex = Assert.Throws<Exception>(() => payments.Insert(5002, 800.00m, "CHF", DateTime.Today, "Zahlung", 1001));
+        Assert.Contains("does not belong to customer 1001", ex.Message);
+        ex = Assert.Throws<Exception>(() => payments.Insert(5003, 120.00m, "EUR", DateTime.Today, "Zahlung", 1001));
+        Assert.Contains("not open", ex.Message);
+
+        Assert.Equal(800.00m, documents.GetDocumentInfo(5002).AmountOI);
+    }
+
+    [Fact]
+    public void InvalidSessionTokenIsReportedWithCode8001()
+    {
+        Assert.True(documents.Login());
+        connector.CurrentLoginToken = "expired";
+
+        Exception ex = Assert.Throws<Exception>(() => documents.GetDocumentInfo(5001));
+        Assert.StartsWith("[8001]", ex.Message);
+
+        connector.CurrentLoginToken = string.Empty;
+        Assert.NotNull(documents.GetDocumentInfo(5001));
+    }
+
+    [Fact]
+    public void DebitorDataSetLinksDocumentsToCustomerAndStatus()
+    {
+        DebitorDataSet set = new DebitorDataSet();
+        set.StatusTable.Rows.Add("1", "Offen");
+        set.CustomerTable.Rows.Add("1001", "MUSTER");
+        set.DocumentTable.Rows.Add("5001", "CHF", 1500m, 1500m, "1001", "1", new DateTime(2024, 2, 14), new DateTime(2024, 1, 15), "Rechnung");
+        set.DocumentTable.Rows.Add("5002", "CHF", 800m, 800m, "1002", "9", new DateTime(2024, 3, 2), new DateTime(2024, 2, 1), "ohne Kunde");
+
+        DebitorDataSet.DocumentTableRow row = (DebitorDataSet.DocumentTableRow)set.DocumentTable.Rows.Find("5001");
+        Assert.Equal("MUSTER", ((DebitorDataSet.CustomerTableRow)row.GetParentRow("FK_CustomerToDocument")).Name);
+        Assert.Equal("Offen", ((DebitorDataSet.StatusTableRow)row.GetParentRow("FK_StatusToDocument")).Name);
+        Assert.Null(set.DocumentTable.Rows.Find("5002").GetParentRow("FK_CustomerToDocument"));
+        Assert.Throws<System.Data.ConstraintException>(() => set.CustomerTable.Rows.Add("1001", "DOPPELT"));
+    }
+}
