@@ -1,4 +1,3 @@
-using FIBUExport.Logix.Forms;
 using System.Collections.Generic;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.AccountFolder;

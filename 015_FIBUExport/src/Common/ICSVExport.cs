@@ -1,6 +1,5 @@
 namespace FIBUExport.Common
 {
-    using Org.Mentalis.Utilities;
 
     /// <summary>
     /// Types that can render themselves as CSV lines for export.

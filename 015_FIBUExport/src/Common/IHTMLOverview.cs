@@ -1,6 +1,5 @@
 namespace FIBUExport.Common
 {
-    using Org.Mentalis.Utilities;
 
     /// <summary>
     /// Types that can render an HTML overview of their content.

@@ -1,6 +1,5 @@
 namespace FIBUExport.Common
 {
-    using Org.Mentalis.Utilities;
 
     /// <summary>
     /// Contains the rule processing results.

@@ -2,23 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using FIBUExport.Configuration.ConnectivityFolder;
-using FIBUExport.Configuration.CyvoNoivy;
 using FIBUExport.Configuration.Export.ESR;
-using FIBUExport.Configuration.Statement.Camt05x;
-using FIBUExport.Configuration.Statement.Camt05x.Ebics;
-using FIBUExport.Configuration.Statement.Dta;
-using FIBUExport.Configuration.Statement.Mt9xx;
-using FIBUExport.Configuration.Statement.Pain001;
-using FIBUExport.Configuration.Statement.Pain002;
-using FIBUExport.Configuration.Statement.V11Besr;
-using FIBUExport.Configuration.ExportFormat.CSV;
 using FIBUExport.Configuration.Export;
 using System.Text;
 using FIBULicence;
 using FIBUExport.Resources;
 using FIBUExport.Common;
 using System.Windows.Forms;
-using FIBUExport.UI.Windows;
 
 namespace FIBUExport.Configuration
 {

@@ -60,7 +60,7 @@ namespace FIBUExport.Connectivity
 				{
 					// The extractor is opened with the bare file name, not fullSourceFile, so it
 					// depends on how Util.Get7ZipExtractor resolves it.
-					using (SevenZipExtractor extractor = Util.Get7ZipExtractor(sourceFile))
+					using (SevenZipExtractor extractor = Common.Util.Get7ZipExtractor(sourceFile))
 					{
 						try
 						{

@@ -201,8 +201,8 @@ namespace FIBUExport.Connectivity
 		{
 			var logPath = MasterConfiguration.Instance.FibuPath.LOG_PATH;
 			var useProxy = FibuSyncConfiguration.Instance.Settings.UseProxy;
-			var proxyAddress = Util.GetProxyAddressOnly();
-			var proxyPort = Util.GetProxyPortNumber();
+			var proxyAddress = Common.Util.GetProxyAddressOnly();
+			var proxyPort = Common.Util.GetProxyPortNumber();
 			if (!init)
 			{
 				// Initialises without stored credentials so InBOXConfig exists before the password

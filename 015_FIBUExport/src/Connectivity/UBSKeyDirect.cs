@@ -1,5 +1,4 @@
 using FIBUExport.Common;
-using FIBUExport.Common.NetworkHandler;
 using FIBUExport.Configuration.ConnectivityFolder;
 using FIBUExport.Resources;
 using System;

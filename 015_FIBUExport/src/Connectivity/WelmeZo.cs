@@ -2,6 +2,7 @@ using Raldatec.Modules.WelmeZo;
 using Raldatec.Modules.WelmeZo.ELink;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
+using ConnectivityFolder = FIBUExport.Configuration.ConnectivityFolder;
 using SevenZip;
 using System;
 using System.Collections.Generic;
@@ -46,7 +47,7 @@ namespace FIBUExport.Connectivity
             this.dataLinkClient = new DataLinkClient(this.wsClient);
             this.dataLinkClient.ExtractFilesFromBytes += new DataLinkClient.ExtractDataHandler(extractZipFile);
             this.dataLinkClient.CompressFile += new DataLinkClient.CompressFileHandler(compressZipFile);
-            this.dataLinkClient.LoggingHandler += Util.LogXmlNetTraffic;
+            this.dataLinkClient.LoggingHandler += Common.Util.LogXmlNetTraffic;
 
             if (FibuSyncConfiguration.Instance.Settings.UseProxy)
                 this.dataLinkClient.ProxyAddress = FibuSyncConfiguration.Instance.Settings.Proxy;
@@ -54,12 +55,12 @@ namespace FIBUExport.Connectivity
 
         private long extractZipFile(byte[] data, string targetDirectory)
         {
-            return Util.ExtractFiles(new MemoryStream(data), targetDirectory);
+            return Common.Util.ExtractFiles(new MemoryStream(data), targetDirectory);
         }
 
         private byte[] compressZipFile(string fileFullName)
         {
-            return Util.CompressFiles(new[] { fileFullName }, SevenZip.OutArchiveFormat.Zip);
+            return Common.Util.CompressFiles(new[] { fileFullName }, SevenZip.OutArchiveFormat.Zip);
         }
 
 
@@ -236,8 +237,8 @@ namespace FIBUExport.Connectivity
             {
                 Certificate = cert,
                 LogonName = parameters[LogonNameKey],
-                Software = Util.SoftwareName,
-                Version = Util.ApplicationVersion.ToString(),
+                Software = Common.Util.SoftwareName,
+                Version = Common.Util.ApplicationVersion.ToString(),
                 LanguageCode = "DE"
             };
         }

@@ -4,7 +4,6 @@ using System.Text;
 using FIBUExport.Resources;
 using System.Xml.Serialization;
 using FIBUExport.Common;
-using FIBUExport.ConfigurationPanels;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 

@@ -104,7 +104,7 @@ namespace FIBUExport.Configuration.OrganizationFolder
                     // Needs CPCentral set, and for non-JAVELIN a LocationId of at least 15
                     // characters, or Substring throws. A failed parse leaves zero, so the
                     // derivation is retried on every read.
-                    if (this.CPCentral.EndpointPMS == EndpointPMS.JAVELIN)
+                    if (this.CPCentral.EndpointPMS == EndpointPMS.TopasPMS)
 						long.TryParse(this.branchId, out this.filialNummer);
 					else
 						long.TryParse(this.locationId.Substring(8, 7), out this.filialNummer);

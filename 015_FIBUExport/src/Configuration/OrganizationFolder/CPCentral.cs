@@ -28,7 +28,7 @@ namespace FIBUExport.Configuration.OrganizationFolder
 		{
             // JAVELIN is the default when no PMS is given, including for XML deserialization,
             // before SourcePMS is read.
-            this.EndpointPMS = EndpointPMS.JAVELIN;
+            this.EndpointPMS = EndpointPMS.TopasPMS;
             this.cpBranches = new Hashtable();
 		}
 

@@ -1,5 +1,3 @@
-using Abacus.Common;
-using EaFramework;
 using FIBUExport.Configuration;
 using FIBUExport.Resources;
 using FIBUExport.Transformation.Import;

@@ -169,7 +169,7 @@ namespace FIBUExport.Transformation.Export
             }
         }
 
-        public long GetAmountVAT(bool inKeyCurrency)
+        public long GetAmountVAT(bool inKeyCurrency = false)
         {
             return ExportHelper.GeAmountVAT(inKeyCurrency ? AmountInKeyCurrency : Amount, VATCode, VATExclusive);
         }

@@ -66,7 +66,7 @@ namespace FIBUExport.Transformation.Export
         /// The key-currency variants use the whole booking's key-currency amount, not this detail's
         /// share of it.
         /// </summary>
-        public long GetAmountVAT(bool inKeyCurrency)
+        public long GetAmountVAT(bool inKeyCurrency = false)
         {
             return ExportHelper.GeAmountVAT(inKeyCurrency ? booking.AmountInKeyCurrency : Amount, VATCode, VATExclusive);
         }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 
 using FIBUExport.Common;
-using FIBUExport.Common.Exceptions;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.Export.EFT;
 using FIBUExport.Configuration.ProductFolder;
@@ -221,7 +220,7 @@ namespace FIBUExport.Transformation.Export
 			bookingDateOrigin = bookingDate;
 
 			// Build booking date:
-			if (bookingRule.ConsolidationLevel != EFTConsolidationLevel.Transaction)
+			if (bookingRule.ConsolidationLevel != Configuration.Export.ConsolidationLevel.Transaction)
 			{
 				switch (bookingRule.PostingDateLevel)
 				{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Xml.Serialization;
-using FIBUExport.Transformation.Export.Manager;
 using FIBUExport.Transformation.Import;
 using FIBUExport.Common;
 

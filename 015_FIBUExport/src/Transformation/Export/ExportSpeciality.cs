@@ -27,7 +27,7 @@ namespace FIBUExport.Transformation.Export
             specialities.Add(speciality);
         }
 
-        public ExportSpeciality(ExpSpecType[] specials)
+        public ExportSpeciality(params ExpSpecType[] specials)
         {
             foreach (ExpSpecType special in specials)
             {

@@ -24,6 +24,6 @@ namespace FIBUExport.Transformation.Export
          * <param name="indexes">int[] as Array to handel a lot of indizies, the length of this array and the nameIDs is not checked</param>
          * <param name="nameIDs">String as Array to handel a lot of resource Ids</param>
          */
-        public OptionalElements(int[] indexes, string[] nameIDs) : base(false, indexes, nameIDs) { }
+        public OptionalElements(int[] indexes, params string[] nameIDs) : base(false, indexes, nameIDs) { }
     }
 }

@@ -8,17 +8,12 @@ using FIBUExport.Common;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.AccountFolder;
 using FIBUExport.Configuration.CurrencyFolder;
-using FIBUExport.Configuration.DocRefFolder;
 using FIBUExport.Configuration.Export;
 using FIBUExport.Configuration.Export.Swift;
-using FIBUExport.Configuration.JobFolder;
-using FIBUExport.Configuration.PaymentRuleFolder;
 using FIBUExport.Configuration.TemplateFolder;
 using FIBUExport.Configuration.VATCodeFolder;
-using FIBUExport.Internal;
 using FIBUExport.Resources;
 using FIBUExport.Transformation.Import;
-using FIBUExport.WelmeZo;
 
 namespace FIBUExport.Transformation.Export {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.SettleDataReceipts;
 namespace FIBUExport.Transformation.Import
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.Configuration.ProductFolder.FibutilFolder;
-using FIBUExport.Configuration.RulesorganizerFolder.RuleFolder;
 
 namespace FIBUExport.Transformation.Import
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.Export.EFT;
 using FIBUExport.Common;
-using FIBUExport.Transformation.Export.EFT;
 using FIBUExport.Transformation.Export;
 using FIBUExport.Configuration.AccountFolder;
 using FIBUExport.Configuration.OrganizationFolder;

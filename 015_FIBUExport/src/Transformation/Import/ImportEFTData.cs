@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.Export.EFT;
-using FIBUExport.Transformation.Export.EFT;
 using FIBUExport.Transformation.Import.EFT;
 
 namespace FIBUExport.Transformation.Import

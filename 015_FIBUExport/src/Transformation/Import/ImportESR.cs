@@ -2,6 +2,7 @@ using System.Collections;
 
 using FIBUExport.Common;
 using FIBUExport.Configuration;
+using FIBUExport.Configuration.OrganizationFolder;
 using FIBUExport.Resources;
 using FIBUExport.Transformation.Export;
 

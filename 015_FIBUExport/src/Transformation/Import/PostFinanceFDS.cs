@@ -1,9 +1,6 @@
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.Configuration.Exporter;
 using FIBUExport.Configuration.ProductFolder;
-using FIBUExport.Configuration.RulesorganizerFolder;
-using FIBUExport.Configuration.Transformers;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.XPath;
-using Raldatec.Modules.AxUtils;
 using System.Xml.Linq;
 using FIBUExport.Common;
 using FIBUExport.Configuration;

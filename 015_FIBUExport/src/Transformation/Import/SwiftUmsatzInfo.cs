@@ -96,7 +96,7 @@ namespace FIBUExport.Transformation.Import
                             // Only capture items that did not succeed are listed, so a failed
                             // child rule whose items all succeeded shows its header rows but no
                             // item rows.
-                            if (data.Status != RuleStatus.Successful)
+                            if (data.Status != RuleStatus.Success)
                             {
                                 detailsMessage.AppendLine(string.Format(
                             "<tr><td class=left>" + Resource.GetString("S549") + ":</td><td>{0}</td></tr>", data.CaptureRule.Alias));

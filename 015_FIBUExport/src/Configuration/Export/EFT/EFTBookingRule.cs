@@ -762,7 +762,7 @@ namespace FIBUExport.Configuration.Export.EFT
             html.AppendLine("<tr><td class=left>" + Resource.GetString("S131") + "</td><td>" + Resource.GetEnumString(this.EFTSource) + "</td></tr>");
             html.AppendLine("<tr><td class=left>" + Resource.GetString("S132") + "</td><td>" + Resource.GetEnumString(this.AmountSource) + "</td></tr>");
 
-            if (this.ConsolidationLevel != EFTPostingLevel.Transaction)
+            if (this.ConsolidationLevel != ConsolidationLevel.Transaction)
             {
                 html.AppendLine("<tr><td class=left>" + Resource.GetString("S1050") + "</td><td>" + Resource.GetEnumString(this.ConsolidationLevel) + "</td></tr>");
                 html.AppendLine("<tr><td class=left>" + Resource.GetString("S1051") + "</td><td>" + Resource.GetEnumString(this.PostingDateLevel) + "</td></tr>");

@@ -1,10 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using FIBUExport.Common;
-using FIBUExport.Controllers;
 using FIBUExport.Resources;
-using FIBUExport.Actions;
-using FIBUExport.ExceptionProcessing;
 using System.Security.Cryptography;
 
 namespace FIBUExport.Configuration.Export.ESR

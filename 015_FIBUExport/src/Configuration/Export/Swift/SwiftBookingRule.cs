@@ -1,13 +1,8 @@
 using FIBUExport.Common;
 using FIBUExport.Configuration.OperatorFolder;
-using FIBUExport.Configuration.Settings;
 using FIBUExport.Configuration.TemplateFolder;
 using FIBUExport.Resources;
-using FIBUExport.Setup.Sesam.ManualBooking;
 using FIBUExport.Transformation.Import;
-using FIBUExport.Transformation.Import.Data;
-using FIBUExport.Transformation.Import.Exception;
-using FIBUExport.Transformation.Import.Sales;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,12 +4,8 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Xml;
 using FIBUExport.Common;
-using FIBUExport.Controllers;
 using FIBUExport.Configuration.TemplateFolder;
-using FIBUExport.Forms;
-using FIBUExport.ExceptionProcessing;
 using FIBUExport.Resources;
-using FIBUExport.FieldTypes;
 using FIBUExport.Configuration.DataType;
 
 namespace FIBUExport.Configuration.Export.Swift

@@ -244,7 +244,7 @@ namespace FIBUExport.Transformation.Export.AbacusConnect
                         // is ignored unless that default is OPEN.
                         Enum.TryParse<CyvoNo.Common.StatusId>(document.StatusIdentification, out statusId);
 
-                        if (statusId != StatusId.OPEN)
+                        if (statusId != StatusId.Offen)
                             pDoc.Ignore = true;
 
                         pDoc.ReferenceData = document;

@@ -111,7 +111,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
             // always appended below.
             no1.SetAttribute("Single-Compound", "S");
             no1.SetAttribute("Type", "Normal");
-            no1.SetAttribute("Debit-Credit", booking.DCFlag == DCFlag.DEBIT? "D":"C");
+            no1.SetAttribute("Debit-Credit", booking.DCFlag == DCFlagType.Debit? "D":"C");
             no.AppendChild(no1);
 
             XmlElement no12 = doc.CreateElement("CLIENT-COMPANY");
@@ -201,7 +201,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
         {
             XmlElement no = doc.CreateElement("SINGLE-POSTING");
             no.SetAttribute("Type", "Normal");
-            no.SetAttribute("Debit-Credit", booking.DCFlag == DCFlag.DEBIT ? "D":"C");
+            no.SetAttribute("Debit-Credit", booking.DCFlag == DCFlagType.Debit ? "D":"C");
             XmlElement no1 = doc.CreateElement("SINGLE-POSTING-REFERENCE");
             XmlElement no11 = doc.CreateElement("Reference-No");
             no11.AppendChild(doc.CreateTextNode(detailBooking.VoucherNumberString));
@@ -255,7 +255,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
             // Add taxinfo when vat is supplied
             if (booking.VATRequired || detailBooking.VATRequired)
             {
-                VATCodeFolder.VATCode vatcode = (booking.VATRequired) ? booking.VATCode : detailBooking.VATCode;
+                Configuration.VATCodeFolder.VATCode vatcode = (booking.VATRequired) ? booking.VATCode : detailBooking.VATCode;
                 bool exclusive = booking.VATRequired ? booking.VATExclusive : detailBooking.VATExclusive;
                 XmlElement no31 = doc.CreateElement("TAX-INFO");
                 // "E" means the tax is exclusive and "I" inclusive.

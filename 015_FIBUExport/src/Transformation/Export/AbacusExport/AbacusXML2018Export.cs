@@ -143,7 +143,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 			collectiveInformation.AppendChild(type);
 
 			XmlElement debitCredit = doc.CreateElement("DebitCredit");
-			debitCredit.AppendChild(doc.CreateTextNode((booking.DCFlag == DCFlag.Debit) ? "D" : "C"));
+			debitCredit.AppendChild(doc.CreateTextNode((booking.DCFlag == DCFlagType.Debit) ? "D" : "C"));
 			collectiveInformation.AppendChild(debitCredit);
 
 			XmlElement client = doc.CreateElement("Client");
@@ -239,7 +239,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 			bookingDetail.AppendChild(type);
 
 			XmlElement debitCredit = doc.CreateElement("DebitCredit");
-			debitCredit.AppendChild(doc.CreateTextNode((booking.DCFlag == DCFlag.Debit) ? "D" : "C"));
+			debitCredit.AppendChild(doc.CreateTextNode((booking.DCFlag == DCFlagType.Debit) ? "D" : "C"));
 			bookingDetail.AppendChild(debitCredit);
 
 			XmlElement entryDate = doc.CreateElement("EntryDate");

@@ -139,7 +139,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 
 			XmlElement debitCredit = doc.CreateElement("DebitCredit");
 			// Any flag other than Debit is written as C.
-			debitCredit.AppendChild(doc.CreateTextNode(booking.DCFlag == DCFlag.Debit ? "D" : "C"));
+			debitCredit.AppendChild(doc.CreateTextNode(booking.DCFlag == DCFlagType.Debit ? "D" : "C"));
 			collectiveInformation.AppendChild(debitCredit);
 
 			XmlElement client = doc.CreateElement("Client");
@@ -225,7 +225,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 			XmlElement singleCount = doc.CreateElement("SingleCount");
 			// Cumulated bookings report a SingleCount of zero. Otherwise every posting carries the
 			// total number of detail lines of its booking, not a running index.
-			singleCount.AppendChild(doc.CreateTextNode(booking.Posting == PostMode.Cumulate ? "0" : booking.DetailBookings.Count.ToString()));
+			singleCount.AppendChild(doc.CreateTextNode(booking.Posting == PostingType.Simple ? "0" : booking.DetailBookings.Count.ToString()));
 			collectiveInformation.AppendChild(singleCount);
 
 			createSinglePosting(entry, detailBooking, booking);
@@ -241,7 +241,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 			singleInformation.AppendChild(type);
 
 			XmlElement debitCredit = doc.CreateElement("DebitCredit");
-			debitCredit.AppendChild(doc.CreateTextNode(booking.DCFlag == DCFlag.Debit ? "D" : "C"));
+			debitCredit.AppendChild(doc.CreateTextNode(booking.DCFlag == DCFlagType.Debit ? "D" : "C"));
 			singleInformation.AppendChild(debitCredit);
 
 			XmlElement bookingDate = doc.CreateElement("EntryDate");

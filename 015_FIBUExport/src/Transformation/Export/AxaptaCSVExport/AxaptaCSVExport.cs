@@ -56,7 +56,7 @@ namespace FIBUExport.Transformation.Export.AxaptaCSVExport
 						// The sign combines the booking side with the detail sign. Debit with 100
 						// gives "+", debit with -100 gives "-". Credit with 100 gives "-", credit
 						// with -100 gives "+".
-						if (booking.DCFlag == DCFlag.Debit)
+						if (booking.DCFlag == Configuration.DCFlagType.Debit)
 						{
 							if (detail.Amount < 0)
 							{

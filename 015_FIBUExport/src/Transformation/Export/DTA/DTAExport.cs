@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using FIBUExport.Configuration.Export.DTA;
-using FIBUExport.Transformation.Import.DTA.ImportDTAData;
+using static FIBUExport.Transformation.Import.DTA.ImportDTAData;
 
 namespace FIBUExport.Transformation.Export.DTA
 {

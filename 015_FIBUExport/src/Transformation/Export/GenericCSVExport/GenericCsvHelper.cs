@@ -41,7 +41,7 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
         {
             var inversedBooking = false;
 
-            if (booking.DCFlag == DebitCreditFlag.Debit)
+            if (booking.DCFlag == DCFlagType.Debit)
             {
                 if (detailBooking.Amount < 0)
                 {

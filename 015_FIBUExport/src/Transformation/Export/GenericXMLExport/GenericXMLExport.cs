@@ -9,7 +9,6 @@ using System.Xml;
 using System.IO;
 using FIBUExport.Configuration.VATCodeFolder;
 using System.Xml.Xsl;
-using FIBUExport.Transformation.Import.FileTransferMessages;
 
 namespace FIBUExport.Transformation.Export.GenericXMLExport
 {
@@ -134,7 +133,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
             compoundPosting.SetAttribute("Type", "Normal");
             // The debit/credit flag comes from the booking and is repeated on the single posting,
             // so both always carry the same side.
-            compoundPosting.SetAttribute("Debit-Credit", booking.DCFlag == DCFlag.Debit ? "D" : "C"); //Attribute (DEBIT-CREDIT)
+            compoundPosting.SetAttribute("Debit-Credit", booking.DCFlag == DCFlagType.Debit ? "D" : "C"); //Attribute (DEBIT-CREDIT)
 
             XmlElement slipKind = doc.CreateElement("GL-Currency");
             slipKind.AppendChild(doc.CreateTextNode(booking.Currency.ToString()));
@@ -203,7 +202,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
             // SINGLE POSTING
             XmlElement singlePosting = doc.CreateElement("SINGLE-POSTING");
             singlePosting.SetAttribute("Type", "Normal");
-            singlePosting.SetAttribute("Debit-Credit", booking.DCFlag == DCFlag.Debit ? "D" : "C"); //Attribute (DEBIT-CREDIT)
+            singlePosting.SetAttribute("Debit-Credit", booking.DCFlag == DCFlagType.Debit ? "D" : "C"); //Attribute (DEBIT-CREDIT)
 
             XmlElement singlePostingRef = doc.CreateElement("SINGLE-POSTING-REFERENCE");
             XmlElement refNo = doc.CreateElement("Reference-No");
@@ -498,6 +497,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
 
             // FileMode.Create overwrites any existing file at the target path.
             var dest = new FileStream(outputFilename, FileMode.Create);
+            foStream.Position = 0;
             fo.generate(foStream, output, false);
 
             // The buffer has to be rewound after generation, otherwise the read returns nothing

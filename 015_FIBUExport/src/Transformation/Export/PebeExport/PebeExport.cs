@@ -1,5 +1,6 @@
 using FIBUExport.Common;
 using FIBUExport.Configuration;
+using VATCodeFolder = FIBUExport.Configuration.VATCodeFolder;
 using FIBUExport.Resources;
 using System;
 using System.Collections;
@@ -108,7 +109,7 @@ namespace FIBUExport.Transformation.Export.PebeExport
 			// A null counterpart means the main booking line; otherwise the line is one split
 			// position.
 			bool detailCounterpart = (counterpart != null); // Aufteilung?
-			AccountFolder.Account acc = (detailCounterpart ? counterpart.Element1 : booking.Element1);
+			Configuration.AccountFolder.Account acc = (detailCounterpart ? counterpart.Element1 : booking.Element1);
 			string e2 = (detailCounterpart ? counterpart.Element2 : booking.Element2); // Kostenstelle
 			string e3 = (detailCounterpart ? counterpart.Element3 : booking.Element3); // UnterKto
 			VATCodeFolder.VATCode vatCode = (detailCounterpart ? counterpart.VATCode : booking.VATCode);

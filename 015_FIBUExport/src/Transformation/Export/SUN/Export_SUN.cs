@@ -6,7 +6,6 @@ using System.Text;
 
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.Controller;
 using FIBUExport.Resources;
 
 namespace FIBUExport.Transformation.Export.SUN

@@ -1,5 +1,6 @@
 using FIBUExport.Common;
 using FIBUExport.Configuration;
+using VATCodeFolder = FIBUExport.Configuration.VATCodeFolder;
 using FIBUExport.Resources;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Text;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
 using FIBUExport.Transformation.Export.SesamExport;
-using FIBUExport.Transformation.ExtractionStrategy;
 using FIBUExport.Resources;
 
 namespace FIBUExport.Transformation.Export.SesamSage50CSVExport 

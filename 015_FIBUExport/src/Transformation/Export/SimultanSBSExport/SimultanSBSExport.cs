@@ -4,11 +4,9 @@ using System.IO;
 using System.Text;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.Configuration.Setup;
 using FIBUExport.Configuration.VATCodeFolder;
 using FIBUExport.Resources;
 using FIBUExport.Transformation.Export.SesamExport;
-using FIBUExport.Transformation.ExtractionStrategy;
 
 namespace FIBUExport.Transformation.Export.SimultanSBSExport
 {

@@ -129,7 +129,7 @@ namespace FIBUExport.Transformation.Export.SorecoXpert
         {
             bool isCounterpart = counterpart != null;
 
-            AccountFolder.Account account = isCounterpart ? counterpart.Element1 : booking.Element1;
+            Configuration.AccountFolder.Account account = isCounterpart ? counterpart.Element1 : booking.Element1;
             VATCode vatCode = isCounterpart ? counterpart.VATCode : booking.VATCode;
             string element2 = isCounterpart ? counterpart.Element2 : booking.Element2;
             string element3 = isCounterpart ? counterpart.Element3 : booking.Element3;

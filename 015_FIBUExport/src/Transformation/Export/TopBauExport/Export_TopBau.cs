@@ -6,7 +6,6 @@ using System.Text;
 
 using FIBUExport.Common;
 using FIBUExport.Configuration;
-using FIBUExport.Controller;
 using FIBUExport.Resources;
 
 namespace FIBUExport.Transformation.Export.TopBauExport
@@ -85,7 +84,7 @@ namespace FIBUExport.Transformation.Export.TopBauExport
 
             string typ = TYP.RECORDTYPE;
 
-            VATCodeFolder.VATCode vatCode = null;
+            Configuration.VATCodeFolder.VATCode vatCode = null;
             string vatDebitCode = string.Empty;
             double vatRate = 0;
             bool vatExclusive = false;
@@ -95,7 +94,7 @@ namespace FIBUExport.Transformation.Export.TopBauExport
 			if (booking.VATRequired)
 			{
 			    vatCode = booking.VATCode;
-			    vatRate = booking.VATCode.Rate;
+			    vatRate = (double)booking.VATCode.Rate;
 			    vatDebitCode = booking.DCFlag == DCFlagType.Debit ? TYP.DEBIT : TYP.CREDIT;
 
 			    vatExclusive = booking.VATExclusive;
@@ -103,7 +102,7 @@ namespace FIBUExport.Transformation.Export.TopBauExport
 			else if (d.VATRequired)
 			{
 			    vatCode = d.VATCode;
-			    vatRate = d.VATCode.Rate;
+			    vatRate = (double)d.VATCode.Rate;
 			    vatDebitCode = booking.DCFlag == DCFlagType.Credit ? TYP.DEBIT : TYP.CREDIT;
 
 			    vatExclusive = d.VATExclusive;

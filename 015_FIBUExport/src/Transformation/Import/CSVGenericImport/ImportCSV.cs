@@ -10,8 +10,6 @@ using FIBUExport.Resources;
 using FIBUExport.Transformation.Export;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.Export;
-using FIBUExport.Configuration.Data.SepBankMessage;
-using FIBUExport.Configuration.Export.WebServices;
 using HtmlAgilityPack;
 using System.Windows.Forms;
 

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-namespace FIBUExport.Transformation.Import.Converter;
+namespace FIBUExport.Transformation.Import;
 
 /// <summary>
 /// Converts fixed-width settlement files into one semicolon-separated report. Record types are told
 /// apart by their first three characters; other lines are skipped.
 /// </summary>
-public class BsPayoneEPA
+public class BsPayoneEPA : IFileConverter
 {
 	/// <summary>
 	/// Two-digit card code read at offset 3 of a "510" record. A code not listed here prints as its

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using Raldatec.EFTConnect;
-using FIBUExport.Utils;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.Export.CSV;
 using FIBUExport.Configuration.OrganizationFolder;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FIBUExport.Utils;
 using FIBUExport.Configuration;
 using System.Xml.Linq;
 

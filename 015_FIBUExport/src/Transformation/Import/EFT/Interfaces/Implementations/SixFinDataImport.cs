@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml;
-using FIBUExport.Utils;
 using FIBUExport.Configuration;
 
 namespace FIBUExport.Transformation.Import.EFT.Interfaces.Implementations

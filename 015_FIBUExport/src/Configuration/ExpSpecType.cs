@@ -1,0 +1,14 @@
+namespace FIBUExport.Configuration
+{
+    /// <summary>
+    /// Requirements an export puts on the bookings it is given (ExportSpeciality).
+    /// </summary>
+    public enum ExpSpecType
+    {
+        FCurrRateRequired,
+        VATAccountRequired,
+        SingelCurrRequired,
+        LoaderRequired,
+        ClientIdSupport
+    }
+}

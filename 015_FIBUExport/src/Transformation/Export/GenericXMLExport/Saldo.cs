@@ -1,0 +1,32 @@
+using System.Globalization;
+
+namespace FIBUExport.Transformation.Export.GenericXMLExport
+{
+    /// <summary>
+    /// Running balance the PDF stylesheets keep while they list postings; handed to the XSLT as an
+    /// extension object, so its methods take and give XPath numbers and strings.
+    /// </summary>
+    public class Saldo
+    {
+        private decimal value;
+
+        public Saldo(decimal start)
+        {
+            this.value = start;
+        }
+
+        /// <summary>
+        /// Adds the amount and returns the new balance, formatted with two decimals.
+        /// </summary>
+        public string Add(double amount)
+        {
+            this.value += (decimal)amount;
+            return Get();
+        }
+
+        public string Get()
+        {
+            return this.value.ToString("0.00", CultureInfo.InvariantCulture);
+        }
+    }
+}

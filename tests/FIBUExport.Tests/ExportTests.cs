@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FIBUExport.Common;
+using FIBUExport.Configuration;
+using FIBUExport.Configuration.AccountFolder;
+using FIBUExport.Transformation.Export;
+using FIBUExport.Transformation.Import;
+using Xunit;
+
+public class ExportTests
+{
+    private static ImportEFT ImportedBookings()
+    {
+        FibuSyncConfiguration config = Fibu.Config;
+        List<MessageObject> messages = new List<MessageObject>();
+        return new ImportEFT(new ImportEFTData(Fibu.Input("six_settlement.xml")), config.EFTBookingStructure, ref messages);
+    }
+
+    private static string Run(Export export)
+    {
+        export.ImportStrategy = ImportedBookings();
+        List<MessageObject> messages = new List<MessageObject>();
+        string file = Fibu.Output("bookings_" + export.GetType().Name + export.FileNameExtension);
+        export.run(file, true, messages);
+        Assert.Equal(4, messages.Count(m => m.Title == "Booking exported"));
+        return File.ReadAllText(file);
+    }
+
+    [Fact]
+    public void WithoutALicenceNoExportIsOffered()
+    {
+        Assert.NotNull(Fibu.Config);
+        Assert.Empty(ExportHelper.Instance.getExportList());
+        Assert.Equal(26, ExportHelper.Instance.getSupportedExportImplementations().Length);
+    }
+
+    [Fact]
+    public void GenericCsvExportWritesOneLinePerBooking()
+    {
+        string[] lines = Run(new FIBUExport.Transformation.Export.GenericCSVExport.GenericCSVExport()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.StartsWith("100;2.0;", lines[0]);
+        Assert.Equal("200;20240303;0;1091;;;;;0;3200;;;;;15000;CHF;Visa 03.03.2024", lines[1]);
+        Assert.Equal("200;20240303;0;6840;;;;;0;1091;;;;;120;CHF;Commission MasterCard", lines[4]);
+        Assert.Equal("999", lines[5]);
+    }
+
+    [Fact]
+    public void AbacusXmlExportWritesOneEntryPerBooking()
+    {
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.LoadXml(Run(new FIBUExport.Transformation.Export.AbacusExport.AbacusXMLExport()));
+        Assert.Equal(4, doc.SelectNodes("//Transaction/Entry").Count);
+        Assert.Equal("7", doc.SelectSingleNode("//Task/Parameter/Mandant").InnerText);
+        Assert.Equal("2024-03-03", doc.SelectSingleNode("//Entry/CollectiveInformation/EntryDate").InnerText);
+    }
+
+    [Fact]
+    public void SesamSageCsvExportWritesBothSidesOfEachBooking()
+    {
+        string[] lines = Run(new FIBUExport.Transformation.Export.SesamSage50CSVExport.SesamSage50CSVExport()).TrimStart('\uFEFF').Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.Equal(9, lines.Length);
+        Assert.Equal("1,03.03.2024,1091,S,,3200,,0,0,,1,\"\",150.00,0.00,0.00,\"Visa 03.03.2024\",\"\",0,,0", lines[1]);
+        Assert.Equal("1,03.03.2024,3200,H,,1091,,0,0,,1,\"\",150.00,0.00,0.00,\"Visa 03.03.2024\",\"\",0,,0", lines[2]);
+    }
+
+    [Fact]
+    public void GenericXmlExportIsRenderedAsPdf()
+    {
+        FIBUExport.Transformation.Export.GenericXMLExport.GenericXMLExport export = new FIBUExport.Transformation.Export.GenericXMLExport.GenericXMLExport();
+        export.ImportStrategy = ImportedBookings();
+        string preview = MasterConfiguration.Instance.FibuPath.PREVIEW_PATH;
+        Directory.CreateDirectory(preview);
+        File.Copy(Fibu.Input("preview/fibu_booking_fo.xsl"), Path.Combine(preview, "fibu_booking_fo.xsl"), true);
+
+        string[] files = export.runPDF(Fibu.Output("bookings.pdf"), true, new List<MessageObject>(), "EFT bookings", "1091");
+
+        Assert.Equal(new[] { Fibu.Output("bookings.pdf") }, files);
+        byte[] pdf = File.ReadAllBytes(files[0]);
+        Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 4));
+    }
+
+    [Fact]
+    public void ExportWithoutVatRejectsABookingThatCarriesVat()
+    {
+        ImportEFT import = ImportedBookings();
+        Booking booking = (Booking)import.Bookings[0];
+        booking.VATCode = Fibu.Config.VATCodeStructure.VATCodes[0];
+        FIBUExport.Transformation.Export.GenericCSVExport.GenericCSVExport export = new FIBUExport.Transformation.Export.GenericCSVExport.GenericCSVExport();
+        export.ImportStrategy = import;
+
+        Exception ex = Assert.ThrowsAny<Exception>(() => export.run(Fibu.Output("vat.csv"), true, new List<MessageObject>()));
+        Assert.Contains("This export does not support VAT.", ex.Message);
+    }
+
+    [Theory]
+    [InlineData(500, DCFlagType.Debit, "1091", "3200")]
+    [InlineData(-500, DCFlagType.Debit, "3200", "1091")]
+    [InlineData(500, DCFlagType.Credit, "3200", "1091")]
+    [InlineData(-500, DCFlagType.Credit, "1091", "3200")]
+    public void NegativeAmountOrCreditFlagSwapsTheAccounts(long amount, DCFlagType flag, string debit, string credit)
+    {
+        Assert.Equal(debit, ExportHelper.GetDebit("1091", "3200", amount, flag));
+        Assert.Equal(credit, ExportHelper.GetCredit("1091", "3200", amount, flag));
+    }
+}
