@@ -29,6 +29,7 @@ namespace FENSAREX.SharePoint.Core.SPEM
     [Flags]
     public enum ReportExportFormat
     {
+        None = 0,
         CSV = 1,
         PDF = 2,
         RTF = 4,
@@ -50,7 +51,8 @@ namespace FENSAREX.SharePoint.Core.SPEM
         OneTime = 1,
         Daily = 2,
         Weekly = 3,
-        Monthly = 4
+        Monthly = 4,
+        Adhoc = 5
     } 
     #endregion
 
@@ -69,7 +71,8 @@ namespace FENSAREX.SharePoint.Core.SPEM
     public enum SharePointObjectType
     {
         List,
-        Item
+        Item,
+        SPWeb
     }
     #endregion
 }

@@ -14,7 +14,8 @@ namespace FENSAREX.SharePoint.Core.SPEM
         Web,
         List,
         Folder,
-        Item
+        Item,
+        WebSite
     }
 
     /// <summary>
@@ -33,6 +34,7 @@ namespace FENSAREX.SharePoint.Core.SPEM
     [Flags]
     public enum FeatureScheduleDestinationType
     {
+        None = 0,
         DocumentLibrary = 1,
         Email = 2,
     }

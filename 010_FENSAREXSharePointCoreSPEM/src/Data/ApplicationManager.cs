@@ -1840,7 +1840,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ShowAllMySites): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ShowAllMySites): {0}", ex.Message));
             }
 
             #endregion
@@ -1853,7 +1853,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ShowCentralAdminSite): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ShowCentralAdminSite): {0}", ex.Message));
             }
             #endregion
 
@@ -1865,7 +1865,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ShowMySiteHostSite): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ShowMySiteHostSite): {0}", ex.Message));
             }
             #endregion
 
@@ -1877,7 +1877,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ShowSSPSite): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ShowSSPSite): {0}", ex.Message));
             }
             #endregion
 
@@ -1896,7 +1896,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property ({0}): {1}", "DefaultTreeExpandLevel", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property ({0}): {1}", "DefaultTreeExpandLevel", ex.Message));
             }
             finally
             {
@@ -1913,7 +1913,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ShowFeatureMapping): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ShowFeatureMapping): {0}", ex.Message));
             }
             #endregion
 
@@ -1927,7 +1927,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (FeatureScheduleTimeoutMinutes): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (FeatureScheduleTimeoutMinutes): {0}", ex.Message));
             }
             #endregion
 
@@ -1939,7 +1939,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (ObjectPermissionManualTimeoutMinutes): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (ObjectPermissionManualTimeoutMinutes): {0}", ex.Message));
             }
             #endregion
 
@@ -1958,7 +1958,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             catch (Exception ex)
             {
                 SqlCommandTimeout = Core.SPEM.Common.SqlCommandTimeout;
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (SqlCommandTimeout): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (SqlCommandTimeout): {0}", ex.Message));
             }
 
             #endregion
@@ -1981,7 +1981,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             catch (Exception ex)
             {
                 MaxRecordCount = Common.MaxRecordCount;
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Application Property (MaxRecordCount): {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Application Property (MaxRecordCount): {0}", ex.Message));
             }
             #endregion
 
@@ -2017,7 +2017,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Farm Stats: {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Farm Stats: {0}", ex.Message));
             }
         }
 
@@ -2036,7 +2036,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading Features: {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading Features: {0}", ex.Message));
             }
         }
 
@@ -2093,7 +2093,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
             catch (Exception ex)
             {
-                Core.SPEM.ErrorManager.LogError(string.Format("Error Loading License: {0}", ex.Message));
+                ErrorManager.LogError(string.Format("Error Loading License: {0}", ex.Message));
             }
         }
 

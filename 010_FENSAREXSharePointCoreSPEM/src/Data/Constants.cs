@@ -91,7 +91,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         LoadSnapshot, 
         CompareSnapshot, 
         RevertSnapshot, 
-        Unknown
+        Unknown,
+        Create,
+        Compare,
+        Revert,
+        RevertAll,
+        None
     }
     #endregion
 
@@ -107,7 +112,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         /// </summary>
         File,
         Selection,
-        Unknown
+        Unknown,
+        ViewFile,
+        Tree,
+        Sites,
+        CurrentEnvironment,
+        AuditFile
     }
     #endregion
 
@@ -217,7 +227,23 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         DocLib,
         Folder,
         Item,
-        Unknown
+        Unknown,
+        SiteCollection,
+        SubSite,
+        WebApp,
+        ManagedPath,
+        RootFarm,
+        LibraryFolder,
+        WebClassic,
+        LibraryRootFolder,
+        LibraryItem,
+        Root,
+        Library,
+        SubWeb,
+        ListDocumentLibrary,
+        ListItem,
+        Sites,
+        Permissions
     }
     #endregion
 
@@ -239,7 +265,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         /// </summary>
         Inherit,
         Unique,
-        Unknown
+        Unknown,
+        Reset
     }
     #endregion
 

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Backup;
 using Microsoft.SharePoint.Utilities;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Data

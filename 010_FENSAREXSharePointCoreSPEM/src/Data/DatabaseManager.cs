@@ -6,7 +6,6 @@ using System.DirectoryServices;
 using System.Linq;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.WebPartPages;
 using FENSAREX.SharePoint.Core.SPEM.Security;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 
@@ -465,7 +464,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         /// selected web applications are queried whole, and then any database holding a selected
         /// site is queried for those sites only.
         /// </summary>
-        public DataTable GetDatabaseDistinctUsers(String accountLogin, String accountName, String accountEmail, ProcessOptions processOptions)
+        public DataTable GetDatabaseDistinctUsers(String accountLogin, String accountName, String accountEmail, ProcessOptions processOptions = null)
         {
             RevertToAppPool revert = new RevertToAppPool();
             revert.UseAppPoolIdentity();

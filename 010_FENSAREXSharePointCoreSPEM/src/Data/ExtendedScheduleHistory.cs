@@ -1,5 +1,4 @@
 using System;
-using Session = FENSAREX.SharePoint.Core.SPEM.Data.Session;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Data
 {

@@ -76,7 +76,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             {
                 missingValue = "Owner";
             }
-            else if (featureSchedule.ReportFormat == ReportFormat.None)
+            else if (featureSchedule.ReportFormat == ReportExportFormat.None)
             {
                 missingValue = "Report Format";
             }

@@ -106,7 +106,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             try
             {
                 //Disable schedules that use this feature
-                Processes.Process.DisableAllSchedulesByUserFeature(userFeatureID);
+                Process.DisableAllSchedulesByUserFeature(userFeatureID);
 
                 using (SqlCommand command = new SqlCommand("spem_DeleteUserFeature", DataConnection) { CommandType = CommandType.StoredProcedure })
                 {
@@ -1333,7 +1333,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     ExecuteCommand(command);
 
                     //Disable schedules the user owns
-                    Processes.Process.DisableAllSchedulesByOwner(userID);
+                    Process.DisableAllSchedulesByOwner(userID);
                 }
             }
             catch
@@ -1476,7 +1476,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     if (user.Active == false || user.Deleted == true )
                     {
                         //Disable schedules the user owns
-                        Processes.Process.DisableAllSchedulesByOwner(user.Login);
+                        Process.DisableAllSchedulesByOwner(user.Login);
                     }
 
                 }

@@ -10,14 +10,11 @@ using System.Xml.Linq;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.WebPartPages;
 
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Security;
-using Microsoft.SharePoint.Administration.Health;
 using System.Data.SqlClient;
-using FENSAREX.SharePoint.Core.SPEM.Queries.Usage;
 using System.Net.Mail;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Extensions

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Claims;
 using FENSAREX.SharePoint.Core.SPEM.Security;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Permissions
@@ -17,7 +16,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Permissions
         List, 
         Site,
         Personal,
-        InternalUseOnly
+        InternalUseOnly,
+        ListSPBase
     }
     #endregion
 

@@ -5,7 +5,6 @@ using FENSAREX.SharePoint.Core.SPEM.Data;
 using System.Security.Principal;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using System.Security.Permissions;
-using ibex35;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Xml;

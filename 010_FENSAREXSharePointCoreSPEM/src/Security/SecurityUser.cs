@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using FENSAREX.SharePoint.Core.SPEM.Properties;
-using FENSAREX.SharePoint.Core.SPEM.Search;
 using FENSAREX.SharePoint.Core.SPEM.Security;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;

@@ -2,7 +2,6 @@ using System.Data.Linq;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Data.Entity;
 using FENSAREX.SharePoint.Core.SPEM.Properties;
-using Session = FENSAREX.SharePoint.Core.SPEM.Data.Session;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Data.Entity
 {

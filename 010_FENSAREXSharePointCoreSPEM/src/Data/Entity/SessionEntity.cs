@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Session = FENSAREX.SharePoint.Core.SPEM.Data.Session;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Data.Entity
 {

@@ -1,0 +1,238 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Web;
+using FENSAREX.SharePoint.Core.SPEM.Data;
+
+namespace FENSAREX.SharePoint.Core.SPEM
+{
+    /// <summary>
+    /// Shared constants and small helpers: SharePoint version and paths, registry keys, account
+    /// type names, grid status texts, comparison colours and page messages.
+    /// </summary>
+    public static class Common
+    {
+        #region SharePoint version and paths
+
+        public const string SharePointVersion12 = "12";
+        public const string SharePointVersion14 = "14";
+
+        /// <summary>
+        /// Set process-wide by ApplicationManager from the farm build version; version 14 until then.
+        /// </summary>
+        public static string CurrentSharePointVersion = SharePointVersion14;
+
+        /// <summary>
+        /// The SharePoint installation folder ("hive") of the current version.
+        /// </summary>
+        public static string CurrentSharePointPath
+        {
+            get { return @"C:\Program Files\Common Files\Microsoft Shared\web server extensions\" + CurrentSharePointVersion; }
+        }
+
+        public const string MOSSRegistryPath = @"SOFTWARE\Microsoft\Office Server\12.0";
+        public const string MOSSBuildVersion = "BuildVersion";
+        public const string MOSSTemplatePath = "TemplatePath";
+        public const string MOSSRegistrySearchApplicationsPath = @"SOFTWARE\Microsoft\Office Server\12.0\Search\Applications";
+        public const string MOSSSearchApplicationDataSqlConnection = "DataSqlConnection";
+        public const string MOSSSearchApplicationSearchSqlConnection = "SearchSqlConnection";
+        public const string WSSRegistryPath = @"SOFTWARE\Microsoft\Shared Tools\Web Server Extensions\12.0";
+        public const string WSSBuildVersion = "Version";
+        public const string WSSTemplatePath = "Location";
+
+        #endregion
+
+        #region Settings
+
+        public const int SqlCommandTimeout = 180;
+        public const int MaxRecordCount = 500000;
+        public const string PropKeyNameSecurityConfig = "SecurityConfig";
+
+        /// <summary>
+        /// A tree expand level from 0 to 99 is kept; anything else gives the default.
+        /// </summary>
+        public static int CheckTreeExpandLevel(int treeExpandLevel, int defaultTreeExpandLevel)
+        {
+            if (treeExpandLevel < 0 || treeExpandLevel > 99)
+            {
+                return defaultTreeExpandLevel;
+            }
+            return treeExpandLevel;
+        }
+
+        public static int ConvertTreeExpandLevelString(string treeExpandLevel, int defaultTreeExpandLevel)
+        {
+            int level;
+            if (!int.TryParse(treeExpandLevel, out level))
+            {
+                return defaultTreeExpandLevel;
+            }
+            return CheckTreeExpandLevel(level, defaultTreeExpandLevel);
+        }
+
+        #endregion
+
+        #region Account and object types
+
+        public const string ADUser = "ADUser";
+        public const string ADGroup = "ADGroup";
+        public const string ADMember = "ADMember";
+        public const string SPGroup = "SPGroup";
+
+        public const string ObjectTypeSite = "Site";
+        public const string ObjectTypeList = "List";
+        public const string ObjectTypeItem = "Item";
+
+        public static readonly char[] SPGroupNameIllegalChars = { '\\', '/', ':', '*', '?', '"', '<', '>', '|' };
+        public const string SPGroupNameIllegalCharsErrorMessage = "A SharePoint group name cannot contain any of these characters: \\ / : * ? \" < > |";
+
+        #endregion
+
+        #region Grid status texts and comparison colours
+
+        public const string GridCompleted = "Completed";
+        public const string GridError = "Error";
+        public const string GridWarning = "Warning";
+        public const string GridSkipped = "Skipped";
+        public const string GridSelected = "Selected";
+        public const string GridNotSelected = "Not Selected";
+
+        public static readonly Color CompareColorMatchOk = Color.Green;
+        public static readonly Color CompareColorMatchDifferent = Color.Red;
+        public static readonly Color CompareColorMatchNone = Color.Gray;
+
+        #endregion
+
+        #region Application texts
+
+        public static string ApplicationTitle
+        {
+            get { return StaticStrings.ProductName; }
+        }
+
+        public static string ApplicationTagLine
+        {
+            get { return Resources.Common.ApplicationTagLine; }
+        }
+
+        public static string ApplicationUsagePageTypeDescription
+        {
+            get { return Resources.Common.ApplicationUsagePageTypeDescriptionText; }
+        }
+
+        public static string ApplicationActivityPageTypeDescription
+        {
+            get { return Resources.Common.ApplicationActivityPageTypeDescriptionText; }
+        }
+
+        public static string EXPORT_COPYRIGHT_STATEMENT
+        {
+            get { return string.Format("Generated by {0}", StaticStrings.ProductName); }
+        }
+
+        public static string GetPageTitle(string pageTitle)
+        {
+            return string.IsNullOrEmpty(pageTitle) ? ApplicationTitle : string.Format("{0} - {1}", pageTitle, ApplicationTitle);
+        }
+
+        public static string GetGeneralRequestIsBeingProcessedMessage(string featureTitle)
+        {
+            return string.Format(Resources.Common.GeneralRequestIsBeingProcessedMessage, featureTitle);
+        }
+
+        public static string GetCustomRequestIsBeingProcessedMessage(string message)
+        {
+            return string.Format(Resources.Common.CustomRequestIsBeingProcessedMessage, message);
+        }
+
+        /// <summary>
+        /// The title with characters not allowed in file names removed and the current time
+        /// appended, e.g. "Site Audit_20240131142501".
+        /// </summary>
+        public static string GetExportFileNameWithoutExtension(string title)
+        {
+            string name = title ?? string.Empty;
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                name = name.Replace(c.ToString(), string.Empty);
+            }
+            return string.Format("{0}_{1:yyyyMMddHHmmss}", name.Trim(), DateTime.Now);
+        }
+
+        #endregion
+
+        #region Urls
+
+        /// <summary>
+        /// The SharePoint permissions page of a web, of a list (item id empty) or of a list item.
+        /// </summary>
+        public static string GetPermissionsLinkUrl(string webUrl, string listGuid, string itemId)
+        {
+            string url = string.Format("{0}/_layouts/user.aspx", webUrl.TrimEnd('/'));
+            if (string.IsNullOrEmpty(listGuid))
+            {
+                return url;
+            }
+            if (string.IsNullOrEmpty(itemId))
+            {
+                return string.Format("{0}?obj={1},doclib&List={1}", url, listGuid);
+            }
+            return string.Format("{0}?obj={1},{2},LISTITEM&List={1}", url, listGuid, itemId);
+        }
+
+        /// <summary>
+        /// The site icon showing a user's access: green for full access or site admin, path for
+        /// access through a managed path, yellow for limited access only, red for none; unique or
+        /// inherited by whether the web holds its own security.
+        /// </summary>
+        public static string GetSiteUserAccessImageUrl(bool isSiteAdmin, bool hasAccess, bool hasLimitedAccess, bool hasPathAccess, Guid webGuid, Guid securityGuid)
+        {
+            bool unique = webGuid == securityGuid;
+            if (isSiteAdmin || hasAccess)
+            {
+                return unique ? ImagePath.SiteUniqueGreen : ImagePath.SiteInheritGreen;
+            }
+            if (hasPathAccess)
+            {
+                return unique ? ImagePath.SiteUniquePath : ImagePath.SiteInheritPath;
+            }
+            if (hasLimitedAccess)
+            {
+                return unique ? ImagePath.SiteUniqueYellow : ImagePath.SiteInheritYellow;
+            }
+            return unique ? ImagePath.SiteUniqueRed : ImagePath.SiteInheritRed;
+        }
+
+        #endregion
+
+        #region Errors and reports
+
+        /// <summary>
+        /// Logs the exception in the SPEM error table and returns the error page with its ErrorID;
+        /// when it cannot be logged, the error page gets the message itself.
+        /// </summary>
+        public static string LogExceptionAndDetermineRedirectUrl(Exception ex, string source, string title, User user, ApplicationManager appManager, string errorPageUrl)
+        {
+            Logger.Instance.Error(string.Format("Unhandled exception on page '{0}' ({1})", source, title), ex);
+            try
+            {
+                int errorId = appManager.LogError(user == null ? 0 : user.ID, source, ex.Message, ex.StackTrace);
+                return string.Format("{0}?ErrorID={1}", errorPageUrl, errorId);
+            }
+            catch
+            {
+                return string.Format("{0}?ErrorMessage={1}", errorPageUrl, HttpUtility.UrlEncode(ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// Hands the runtime key to the XSL-FO renderer before a PDF is made.
+        /// </summary>
+        public static void SetIbexRuntimeKey()
+        {
+            ibex4.licensing.Generator.setRuntimeKey("YOUR_IBEX_RUNTIME_KEY");
+        }
+
+        #endregion
+    }
+}
