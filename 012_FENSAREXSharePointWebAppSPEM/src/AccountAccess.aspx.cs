@@ -384,12 +384,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             {
                 if (SessionDataObject.AccountName.Length == 0)
                 {
-                    DxLabelAccountError.Text = Global.ADAccountNameNoInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.ADAccountNameNoInputErrorMessage;
                     retVal = false;
                 }
                 else if (SessionDataObject.AccountName.IndexOf('\\') == -1)
                 {
-                    DxLabelAccountError.Text = Global.ADAccountNameInvalidInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.ADAccountNameInvalidInputErrorMessage;
                     retVal = false;
                 }
             }
@@ -397,7 +397,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             {
                 if (SessionDataObject.AccountName.Length == 0)
                 {
-                    DxLabelAccountError.Text = Global.SPGroupNameNoInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.SPGroupNameNoInputErrorMessage;
                     retVal = false;
                 }
                 else if (SessionDataObject.AccountName.IndexOfAny(Common.SPGroupNameIllegalChars) > -1)
@@ -595,7 +595,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // not run.
             if (loginNameFilter.Length == 0 && titleFilter.Length == 0 && emailFilter.Length == 0)
             {
-                DxLabelUserSearchError.Text = Global.ADUserSearchMultiFieldNoInputErrorMessage;
+                DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchMultiFieldNoInputErrorMessage;
                 return;
             }
 
@@ -606,7 +606,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // so it keeps its earlier items.
             if (cleanedResults.Rows.Count > 1000)
             {
-                DxLabelUserSearchError.Text = Global.ADUserSearchTooManyResultsErrorMessage;
+                DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchTooManyResultsErrorMessage;
                 return;
             }
 
@@ -617,7 +617,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // message is shown as well.
             if (cleanedResults.Rows.Count == 0)
             {
-                DxLabelUserSearchError.Text = Global.ADUserSearchUserNotFoundErrorMessage;
+                DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchUserNotFoundErrorMessage;
             }
         }
 
@@ -640,7 +640,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // search, an empty group result sets no message.
             if (cleanedResults.Rows.Count > 1000)
             {
-                DxLabelSPGroupSearchError.Text = Global.SPUserSearchTooManyResultsErrorMessage;
+                DxLabelSPGroupSearchError.Text = Assets.Resources.Global.SPUserSearchTooManyResultsErrorMessage;
                 return;
             }
 
@@ -676,7 +676,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // A run needs at least one site selected in the tree.
             if (SessionDataObject.ProcessOptions.HasItems == false)
             {
-                DxLabelSitesError.Text = Global.ReportObjectSelectionErrorMessage;
+                DxLabelSitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
                 DxTreeViewMain.ResetTreeView();
                 return;
             }
@@ -790,7 +790,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                featureSchedule.DestinationType = FeatureScheduleDestinationType.File;
+                featureSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Process.SaveFeatureSchedule(featureSchedule);

@@ -400,10 +400,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         
             switch (e.Item.Name)
             {
-                case "ExportCSV": exportFormat = ReportExportFormat.Csv; break;
-                case "ExportPDF": exportFormat = ReportExportFormat.Pdf; break;
-                case "ExportRTF": exportFormat = ReportExportFormat.Rtf; break;
-                case "ExportXLS": exportFormat = ReportExportFormat.Xls; break;
+                case "ExportCSV": exportFormat = ReportExportFormat.CSV; break;
+                case "ExportPDF": exportFormat = ReportExportFormat.PDF; break;
+                case "ExportRTF": exportFormat = ReportExportFormat.RTF; break;
+                case "ExportXLS": exportFormat = ReportExportFormat.XLS; break;
                 // Only the four named export items are handled. Any other menu item name throws.
                 default: throw new NotSupportedException();
             }
@@ -459,10 +459,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         
             switch (e.Item.Name)
             {
-                case "ExportCSV": exportFormat = ReportExportFormat.Csv; break;
-                case "ExportPDF": exportFormat = ReportExportFormat.Pdf; break;
-                case "ExportRTF": exportFormat = ReportExportFormat.Rtf; break;
-                case "ExportXLS": exportFormat = ReportExportFormat.Xls; break;
+                case "ExportCSV": exportFormat = ReportExportFormat.CSV; break;
+                case "ExportPDF": exportFormat = ReportExportFormat.PDF; break;
+                case "ExportRTF": exportFormat = ReportExportFormat.RTF; break;
+                case "ExportXLS": exportFormat = ReportExportFormat.XLS; break;
                 default: throw new NotSupportedException();
             }
             
@@ -506,10 +506,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         
             switch (e.Item.Name)
             {
-                case "ExportCSV": exportFormat = ReportExportFormat.Csv; break;
-                case "ExportPDF": exportFormat = ReportExportFormat.Pdf; break;
-                case "ExportRTF": exportFormat = ReportExportFormat.Rtf; break;
-                case "ExportXLS": exportFormat = ReportExportFormat.Xls; break;
+                case "ExportCSV": exportFormat = ReportExportFormat.CSV; break;
+                case "ExportPDF": exportFormat = ReportExportFormat.PDF; break;
+                case "ExportRTF": exportFormat = ReportExportFormat.RTF; break;
+                case "ExportXLS": exportFormat = ReportExportFormat.XLS; break;
                 default: throw new NotSupportedException();
             }
             

@@ -25,7 +25,6 @@ using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
-using FENSAREX.SharePoint.WebApp.SPEM.Providers;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 using FENSAREX.SharePoint.WebApp.SPEM.XmlReports;
 using FENSAREX.SharePoint.WebApp.SPEM.XtraReports;
@@ -337,12 +336,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             {
                 if (this.SessionDataObject.AccountName.Length == 0)
                 {
-                    DxLabelAccountError.Text = Global.ADAccountNameNoInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.ADAccountNameNoInputErrorMessage;
                     bSuccess = false;
                 }
                 else if (this.SessionDataObject.AccountName.IndexOf('\\') == -1)
                 {
-                    DxLabelAccountError.Text = Global.ADAccountNameInvalidInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.ADAccountNameInvalidInputErrorMessage;
                     bSuccess = false;
                 }
             }
@@ -350,7 +349,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             {
                 if (this.SessionDataObject.AccountName.Length == 0)
                 {
-                    DxLabelAccountError.Text = Global.SPGroupNameNoInputErrorMessage;
+                    DxLabelAccountError.Text = Assets.Resources.Global.SPGroupNameNoInputErrorMessage;
                     bSuccess = false;
                 }
                 else if (this.SessionDataObject.AccountName.IndexOfAny(Common.SPGroupNameIllegalChars) > -1)
@@ -654,7 +653,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // At least one of login, title or email is required before the database is queried.
             if (sLoginName.Length == 0 && sTitleName.Length == 0 && sEmailName.Length == 0)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchMultiFieldNoInputErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchMultiFieldNoInputErrorMessage;
                 return;
             }
 
@@ -665,7 +664,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (dtNoDups.Rows.Count > 1000)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchTooManyResultsErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchTooManyResultsErrorMessage;
                 return;
             }
 
@@ -676,7 +675,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // message is shown.
             if (dtNoDups.Rows.Count == 0)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchUserNotFoundErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchUserNotFoundErrorMessage;
             }
         }
 
@@ -686,7 +685,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (sGroupName.Length == 0)
             {
-                this.DxLabelSPGroupSearchError.Text = Global.SPGroupNameNoInputErrorMessage;
+                this.DxLabelSPGroupSearchError.Text = Assets.Resources.Global.SPGroupNameNoInputErrorMessage;
                 return;
             }
 
@@ -698,7 +697,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // Unlike the user search, an empty group result shows an empty list with no message.
             if (dtNoDups.Rows.Count > 1000)
             {
-                this.DxLabelSPGroupSearchError.Text = Global.SPUserSearchTooManyResultsErrorMessage;
+                this.DxLabelSPGroupSearchError.Text = Assets.Resources.Global.SPUserSearchTooManyResultsErrorMessage;
                 return;
             }
 
@@ -731,7 +730,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // Running with no sites or collections ticked is refused.
             if (!this.SessionDataObject.ProcessOptions.HasItems)
             {
-                this.DxLabelSitesError.Text = Global.ReportObjectSelectionErrorMessage;
+                this.DxLabelSitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
                 return;
             }
@@ -838,7 +837,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 // The tree export captures the nodes currently loaded in DxTreeViewResults.
                 // Branches never expanded in virtual mode are not in the PDF.
                 string tempReportName =
-                    AccountSecurityRpt.ExportAllReportTitle + " - " + Asset_Res.AccountSecurity.TreeViewReportTitle;
+                    Assets.Resources.AccountSecurityRpt.ExportAllReportTitle + " - " + Asset_Res.AccountSecurity.TreeViewReportTitle;
 
                 AccountSecurityTreeViewXml tempReportXml = new AccountSecurityTreeViewXml(tempReportName,
                     new AccountSecurityTreeViewReportParameters(this.DxLabelAccountName.Text, 

@@ -6,7 +6,6 @@ using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using Microsoft.SharePoint;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
 using FENSAREX.SharePoint.WebApp.SPEM.Controls;
-using FENSAREX.SharePoint.Core.SPEM.Audit;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {

@@ -10,8 +10,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
     using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
     using Data = FENSAREX.SharePoint.Core.SPEM.Data;
     using Security = FENSAREX.SharePoint.Core.SPEM.Security;
-    using Session = FENSAREX.SharePoint.WebApp.SPEM.Session;
-    using Diagnostics = FENSAREX.SharePoint.Core.SPEM.Diagnostics;
     using DxPopupControl = DevExpress.Web.ASPxPopupControl.ASPxPopupControl;
     using DxCallbackPanel = DevExpress.Web.ASPxCallbackPanel.ASPxCallbackPanel;
     using DxPanel = DevExpress.Web.ASPxPanel;
@@ -21,7 +19,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
     using DxButton = DevExpress.Web.ASPxEditors.ASPxButton;
     using DxTreeView = DevExpress.Web.ASPxTreeView.ASPxTreeView;
     using DxGridView = DevExpress.Web.ASPxGridView.ASPxGridView;
-    using Assets = FENSAREX.SharePoint.WebApp.SPEM.Assets;
 
     public partial class AccountSync : FeatureBasePage
     {

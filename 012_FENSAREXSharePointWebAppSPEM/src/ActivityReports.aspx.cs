@@ -286,7 +286,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // search.
             if (filter.Length == 0)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchNameNoInputErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchNameNoInputErrorMessage;
 
                 return;
             }
@@ -297,7 +297,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // Exactly 1000 is still bound.
             if (dataTable.Rows.Count > 1000)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchTooManyResultsErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchTooManyResultsErrorMessage;
 
                 return;
             }
@@ -309,7 +309,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // not-found message is set.
             if (dataTable.Rows.Count == 0)
             {
-                this.DxLabelUserSearchError.Text = Global.ADUserSearchUserNotFoundErrorMessage;
+                this.DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchUserNotFoundErrorMessage;
             }
         }
 
@@ -327,7 +327,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (this.DxListReportTypes.SelectedItem == null)
             {
-                this.DxLabelControlsOneError.Text = Global.ReportTypeNoInputErrorMessage;
+                this.DxLabelControlsOneError.Text = Assets.Resources.Global.ReportTypeNoInputErrorMessage;
                 return;
             }
 
@@ -368,7 +368,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (this.SessionDataObject.ProcessOptions.HasItems == false)
             {
-                this.DxLabelControlsTwoError.Text = Global.ReportObjectSelectionErrorMessage;
+                this.DxLabelControlsTwoError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
 
                 this.DxTreeViewMain.ResetTreeView();
 
@@ -512,7 +512,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                extendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.WebPart;
+                extendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Process.SaveFeatureSchedule(extendedFeatureSchedule);

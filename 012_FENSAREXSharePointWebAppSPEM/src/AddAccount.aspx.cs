@@ -12,7 +12,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.WebControls;
     using Microsoft.SharePoint.Utilities;
-    using Microsoft.SharePoint.Workflow;
     using System.Linq;
     using System.Web;
     using System.Web.Security;

@@ -20,7 +20,6 @@ using DevExpress.Web.ASPxPanel;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.WebPartPages;
 
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
@@ -434,7 +433,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			if (login.Length == 0 && title.Length == 0 && email.Length == 0)
 			{
-				DxLabelUserSearchError.Text = Global.ADUserSearchMultiFieldNoInputErrorMessage;
+				DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchMultiFieldNoInputErrorMessage;
 				return;
 			}
 
@@ -444,7 +443,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			if (dtClean.Rows.Count > 1000)
 			{
-				DxLabelUserSearchError.Text = Global.ADUserSearchTooManyResultsErrorMessage;
+				DxLabelUserSearchError.Text = Assets.Resources.Global.ADUserSearchTooManyResultsErrorMessage;
 				return;
 			}
 
@@ -480,21 +479,21 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			if (DxTextSourceAccountName.Text.Length == 0)
 			{
-				DxLabelStep1SourceAccountError.Text = Global.ADAccountNameNoInputErrorMessage;
+				DxLabelStep1SourceAccountError.Text = Assets.Resources.Global.ADAccountNameNoInputErrorMessage;
 				DxTreeViewMain.ResetTreeView();
 				return;
 			}
 
 			if (DxTextSourceAccountName.Text.IndexOf(@"\") == -1)
 			{
-				DxLabelStep1SourceAccountError.Text = Global.ADAccountNameInvalidInputErrorMessage;
+				DxLabelStep1SourceAccountError.Text = Assets.Resources.Global.ADAccountNameInvalidInputErrorMessage;
 				DxTreeViewMain.ResetTreeView();
 				return;
 			}
 
 			if (aryAccounts.Count == 0)
 			{
-				DxLabelStep1TargetAccountError.Text = Global.ADAccountNameNoInputErrorMessage;
+				DxLabelStep1TargetAccountError.Text = Assets.Resources.Global.ADAccountNameNoInputErrorMessage;
 				DxTreeViewMain.ResetTreeView();
 				return;
 			}
@@ -516,7 +515,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			
 			if (!SessionDataObject.ProcessOptions.HasItems)
 			{
-				this.DxLabelStep1SitesError.Text = Global.ReportObjectSelectionErrorMessage;
+				this.DxLabelStep1SitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
 				DxTreeViewMain.ResetTreeView();
 				return;
 			}

@@ -287,10 +287,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         /// </summary>
         private void ExportReport(ReportExportFormat exportFormat)
         {
-            if (exportFormat == ReportExportFormat.csv ||
-                exportFormat == ReportExportFormat.pdf ||
-                exportFormat == ReportExportFormat.rtf ||
-                exportFormat == ReportExportFormat.xls)
+            if (exportFormat == ReportExportFormat.CSV ||
+                exportFormat == ReportExportFormat.PDF ||
+                exportFormat == ReportExportFormat.RTF ||
+                exportFormat == ReportExportFormat.XLS)
             {
                 ExportXtraReport(exportFormat);
             }
@@ -446,19 +446,19 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (e.Item.Name.Equals("ExportCSV"))
             {
-                ExportReport(ReportExportFormat.csv);
+                ExportReport(ReportExportFormat.CSV);
             }
             else if (e.Item.Name.Equals("ExportPDF"))
             {
-                ExportReport(ReportExportFormat.pdf);
+                ExportReport(ReportExportFormat.PDF);
             }
             else if (e.Item.Name.Equals("ExportRTF"))
             {
-                ExportReport(ReportExportFormat.rtf);
+                ExportReport(ReportExportFormat.RTF);
             }
             else if (e.Item.Name.Equals("ExportXLS"))
             {
-                ExportReport(ReportExportFormat.xls);
+                ExportReport(ReportExportFormat.XLS);
             }
             else
             {
@@ -498,7 +498,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                schedule.DestinationType = FeatureScheduleDestinationType.Disk;
+                schedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             global::FENSAREX.SharePoint.Core.SPEM.Data.Process.SaveFeatureSchedule(schedule);

@@ -35,7 +35,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 						var eErrorMessage = Request.Params["ErrorMessage"];
 
 						if (eErrorMessage == null)
-							DxLabelErrorMessage.Text = Resources.Error.UnspecifiedError;
+							DxLabelErrorMessage.Text = Assets.Resources.Error.UnspecifiedError;
 						else
 						{
 							// The message comes straight from the request, so it is HTML-encoded
@@ -44,21 +44,21 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                             DxLabelErrorMessage.Text = eErrorMessage;
 						}
 
-						DxLabelErrorTitle.Text = String.Format(Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
+						DxLabelErrorTitle.Text = String.Format(Assets.Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
 					}                    
                 }
                 catch (Exception exError)
                 {
                     // A failed database lookup or missing resource still shows a generic title and
                     // the exception message.
-                    DxLabelErrorTitle.Text = String.Format(Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
-                    DxLabelErrorMessage.Text = String.Format(Resources.Error.UnexpectedExceptionMessageFormat, exError.Message);
+                    DxLabelErrorTitle.Text = String.Format(Assets.Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
+                    DxLabelErrorMessage.Text = String.Format(Assets.Resources.Error.UnexpectedExceptionMessageFormat, exError.Message);
                 }
             }
             catch (Exception exError)
             {
-                DxLabelErrorTitle.Text = String.Format(Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
-                DxLabelErrorMessage.Text = String.Format(Resources.Error.UnexpectedExceptionMessageFormat, exError.Message);
+                DxLabelErrorTitle.Text = String.Format(Assets.Resources.Error.ApplicationErrorFormat, StaticStrings.ApplicationName);
+                DxLabelErrorMessage.Text = String.Format(Assets.Resources.Error.UnexpectedExceptionMessageFormat, exError.Message);
             }
         }
     }

@@ -14,7 +14,6 @@ using DevExpress.XtraReports.UI;
 using System.Web;
 using System.Net.Mime;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.Core.SPEM.ServiceReferences.CentralAdmin;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {
@@ -179,7 +178,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                             #endregion
                             #region Export the PDF to folder
 
-                            if ((extendedFeatureSchedule.DestinationType & FeatureScheduleDestinationType.Folder) == FeatureScheduleDestinationType.Folder)
+                            if ((extendedFeatureSchedule.DestinationType & FeatureScheduleDestinationType.DocumentLibrary) == FeatureScheduleDestinationType.DocumentLibrary)
                             {
                                 using (SPSite spSite = new SPSite(extendedFeatureSchedule.DestinationAddress))
                                 using (SPWeb spWeb = spSite.OpenWeb())
@@ -260,7 +259,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 schedule.LastRun = sch.ExecutionDate;
                 extendedFeatureSchedule.LastRunOutcome = sch.Outcome;
                 schedule.NextRun = schedule.NextRunDate(DateTime.Now);
-                extendedFeatureSchedule.Status = FeatureScheduleStatus.NotRunning;
+                extendedFeatureSchedule.Status = FeatureScheduleStatus.Idle;
                 Process.SaveFeatureSchedule(extendedFeatureSchedule);
             }
             catch (Exception ex)
@@ -271,14 +270,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                 #endregion
 
-                sch.Outcome = ScheduledReportOutcome.Failure;
+                sch.Outcome = ScheduledReportOutcome.Failed;
                 sch.Duration = DateTime.UtcNow - sch.ExecutionDate;
                 sch.Message = string.Format("Error: {0}", ex.Message);
                 Process.SaveScheduleHistory(sch);
                 schedule.LastRun = sch.ExecutionDate;
                 extendedFeatureSchedule.LastRunOutcome = sch.Outcome;
                 schedule.NextRun = schedule.NextRunDate(DateTime.Now);
-                extendedFeatureSchedule.Status = FeatureScheduleStatus.NotRunning;
+                extendedFeatureSchedule.Status = FeatureScheduleStatus.Idle;
                 Process.SaveFeatureSchedule(extendedFeatureSchedule);
                 operationOutcome = "failed";
 

@@ -1116,10 +1116,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected void DxToolbarFarm_ItemClick(object source, MenuItemEventArgs e)
         {
             string strItemName = e.Item.Name;
-            if (strItemName.Equals("ExportCSV", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.Csv_csv);
-            if (strItemName.Equals("ExportPDF", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.PDF_pdf);
-            if (strItemName.Equals("ExportRTF", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.RTF_rtf);
-            if (strItemName.Equals("ExportXLS", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.XLS_xls);
+            if (strItemName.Equals("ExportCSV", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.CSV);
+            if (strItemName.Equals("ExportPDF", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.PDF);
+            if (strItemName.Equals("ExportRTF", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.RTF);
+            if (strItemName.Equals("ExportXLS", StringComparison.InvariantCultureIgnoreCase)) ExportReport(SI.ReportExportFormat.XLS);
         }
 
         #endregion
@@ -1163,7 +1163,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                oExtendedSched.DestinationType = SI.FeatureScheduleDestinationType.FilePath;
+                oExtendedSched.DestinationType = SI.FeatureScheduleDestinationType.DocumentLibrary;
             }
             
             //save it off

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using FENSAREX.SharePoint.Core.SPEM;
-using FENSAREX.SharePoint.WebApp.SPEM.WP;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {

@@ -750,12 +750,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
           List<NodeData> sites = DxTreeViewMainSource.GetSelectedWebs();
           if (sites.Count == 0)
           {
-            DxLabelStep1Error.Text = Global.NoSourceSiteSelectedErrorMessage;
+            DxLabelStep1Error.Text = Assets.Resources.Global.NoSourceSiteSelectedErrorMessage;
             return;
           }
           else if (sites.Count > 1)
           {
-            DxLabelStep1Error.Text = Global.MultipleSourceSitesSelectedErrorMessage;
+            DxLabelStep1Error.Text = Assets.Resources.Global.MultipleSourceSitesSelectedErrorMessage;
             return;
           }
           else
@@ -829,12 +829,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         var selectedItemKeys = DxGridViewStep2.GetSelectedFieldValues("ListGuid");
         if (selectedItemKeys.Count == 0)
         {
-          DxLabelStep2Error.Text = Global.NoSourceListSelectedErrorMessage;
+          DxLabelStep2Error.Text = Assets.Resources.Global.NoSourceListSelectedErrorMessage;
           return;
         }
         else if (selectedItemKeys.Count > 1)
         {
-          DxLabelStep2Error.Text = Global.MultipleSourceListsSelectedErrorMessage;
+          DxLabelStep2Error.Text = Assets.Resources.Global.MultipleSourceListsSelectedErrorMessage;
           return;
         }
         else

@@ -13,10 +13,8 @@ using DevExpress.Web.ASPxCallbackPanel;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.WebApp.SPEM.Data;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
-using FENSAREX.SharePoint.WebApp.SPEM.Assets.Controls;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
@@ -619,12 +617,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     // The site tree allows several checks, so one and only one selected site is
                     // enforced here. When the check fails, the session is neither changed nor
                     // saved.
-                    this.DxLabelStep1Error.Text = Global.NoSourceSiteSelectedErrorMessage;
+                    this.DxLabelStep1Error.Text = Assets.Resources.Global.NoSourceSiteSelectedErrorMessage;
                 }
                 // --------------------------------------------------------------------------------
                 else if(sourceWebFields.Count > 1)
                 {
-                    this.DxLabelStep1Error.Text = Global.MultipleSourceSitesSelectedErrorMessage;
+                    this.DxLabelStep1Error.Text = Assets.Resources.Global.MultipleSourceSitesSelectedErrorMessage;
                 }
                 // --------------------------------------------------------------------------------
                 else
@@ -683,12 +681,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 // --------------------------------------------------------------------------------
                 if (values.Count == 0)
                 {
-                    this.DxLabelStep2Error.Text = Global.NoSourceListSelectedErrorMessage;
+                    this.DxLabelStep2Error.Text = Assets.Resources.Global.NoSourceListSelectedErrorMessage;
                 }
                 // --------------------------------------------------------------------------------
                 else if (values.Count > 1)
                 {
-                    this.DxLabelStep2Error.Text = Global.MultipleSourceListsSelectedErrorMessage;
+                    this.DxLabelStep2Error.Text = Assets.Resources.Global.MultipleSourceListsSelectedErrorMessage;
                 }
                 // --------------------------------------------------------------------------------
                 else
@@ -786,7 +784,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 {
                     // Selecting only items that already inherit their permissions gives an empty
                     // active table, so the wizard stays on Step 3 and the session is not saved.
-                    DxLabelStep3Error.Text = Global.NoItemWithUniqueSecuritySelectedErrorMessage;
+                    DxLabelStep3Error.Text = Assets.Resources.Global.NoItemWithUniqueSecuritySelectedErrorMessage;
                     return;
                 }
                 // --------------------------------------------------------------------------------

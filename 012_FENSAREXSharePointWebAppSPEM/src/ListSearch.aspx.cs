@@ -2,11 +2,8 @@ using System;
 using System.Globalization;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.Core.SPEM.Logging;
-using FENSAREX.SharePoint.Core.SPEM.WebControls;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets;
 using FENSAREX.SharePoint.WebApp.SPEM.Controls;
-using FENSAREX.SharePoint.WebApp.SPEM.Editors;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 using FENSAREX.SharePoint.WebApp.SPEM.XtraReports;
@@ -557,10 +554,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         /// </summary>
         private void ExportReport(ReportExportFormat exportFormat)
         {
-            if (exportFormat == ReportExportFormat.Csv
-                || exportFormat == ReportExportFormat.Pdf
-                || exportFormat == ReportExportFormat.Rtf
-                || exportFormat == ReportExportFormat.Xls)
+            if (exportFormat == ReportExportFormat.CSV
+                || exportFormat == ReportExportFormat.PDF
+                || exportFormat == ReportExportFormat.RTF
+                || exportFormat == ReportExportFormat.XLS)
             {
                 this.ExportXtraReport(exportFormat);
             }
@@ -894,14 +891,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // group label.
             if (this.SessionDataObject.ListTypes.Count == 0)
             {
-                this.DxLabelGeneralListTypesError.Text = Resources.ListSearch.ListTypesNoInputErrorMessage;
+                this.DxLabelGeneralListTypesError.Text = Assets.Resources.ListSearch.ListTypesNoInputErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
                 return;
             }
 
             if (!this.SessionDataObject.ProcessOptions.HasItems)
             {
-                this.DxLabelSiteCollectionError.Text = Resources.Global.ReportObjectSelectionErrorMessage;
+                this.DxLabelSiteCollectionError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
                 return;
             }
@@ -966,16 +963,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             switch (e.Item.Name)
             {
                 case "ExportCSV":
-                    exportFormat = ReportExportFormat.Csv;
+                    exportFormat = ReportExportFormat.CSV;
                     break;
                 case "ExportPDF":
-                    exportFormat = ReportExportFormat.Pdf;
+                    exportFormat = ReportExportFormat.PDF;
                     break;
                 case "ExportRTF":
-                    exportFormat = ReportExportFormat.Rtf;
+                    exportFormat = ReportExportFormat.RTF;
                     break;
                 case "ExportXLS":
-                    exportFormat = ReportExportFormat.Xls;
+                    exportFormat = ReportExportFormat.XLS;
                     break;
                 default:
                     throw new NotImplementedException();
@@ -1016,7 +1013,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                newSchedule.DestinationType = FeatureScheduleDestinationType.FileSystem;
+                newSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             FENSAREX.SharePoint.Core.SPEM.Data.Process.SaveFeatureSchedule(newSchedule);

@@ -15,12 +15,8 @@ using DevExpress.Data.Filtering;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxCallbackPanel;
-using DevExpress.Web.ASPxCallback;
 using DevExpress.Web.ASPxGridView;
-using DevExpress.Web.ASPxGridView.Rendering;
-using DevExpress.Web.ASPxNavBar;
 using DevExpress.Web.ASPxTabControl;
-using DevExpress.Web.ASPxDataView;
 
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;

@@ -4,7 +4,6 @@ using DevExpress.Web.ASPxPanel;
 using DevExpress.Web.ASPxRoundPanel;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.WebApp.SPEM.WP;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {

@@ -152,7 +152,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.OccursEveryNum, 0, startTime, endTime);
+                            DailyFrequencyType.Minutes, 0, startTime, endTime);
 
                     //create the new scheduel ...
                     theNewSchedule =
@@ -177,7 +177,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.OccursEveryNum, 0, startTime, endTime);
+                            DailyFrequencyType.Minutes, 0, startTime, endTime);
 
                     //create the new scheduel ...
                     theNewSchedule =
@@ -190,7 +190,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.OccursEveryNum, 0, startTime, endTime);
+                            DailyFrequencyType.Minutes, 0, startTime, endTime);
 
                     // Type one is a fixed day of the month. Any other choice takes the nth weekday
                     // of the month, parsed from two lists.
@@ -377,7 +377,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     }
 
                     //set the recurring boolean ...
-                    if (featureSchedule.Schedule.ScheduleType == ScheduleType.OneTimeOnly)
+                    if (featureSchedule.Schedule.ScheduleType == ScheduleType.OneTime)
                     {
                         this.DxCheckRecurring.Checked = false;
                         this.DxPanelRecurring.Visible = false;
@@ -388,7 +388,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         this.DxPanelRecurring.Visible = true;
 
                         //reset to default ...
-                        if (featureSchedule.Schedule.ScheduleType == ScheduleType.DailyRecurring)
+                        if (featureSchedule.Schedule.ScheduleType == ScheduleType.Daily)
                         {
                             this.DxRadioDaily.Checked = true;
                             this.DxRadioWeekly.Checked = false;
@@ -398,7 +398,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                             this.DxPanelMonthly.Visible = false;
                             this.DxTextDailyDayInterval.Text = featureSchedule.Schedule.Interval.ToString();
                         }
-                        else if (featureSchedule.Schedule.ScheduleType == ScheduleType.WeeklyRecurring)
+                        else if (featureSchedule.Schedule.ScheduleType == ScheduleType.Weekly)
                         {
                             this.DxRadioDaily.Checked = false;
                             this.DxRadioWeekly.Checked = true;
@@ -436,7 +436,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                                 }
                             }
                         }
-                        else if (featureSchedule.Schedule.ScheduleType == ScheduleType.MonthlyRecurring)
+                        else if (featureSchedule.Schedule.ScheduleType == ScheduleType.Monthly)
                         {
                             this.DxRadioDaily.Checked = false;
                             this.DxRadioWeekly.Checked = false;

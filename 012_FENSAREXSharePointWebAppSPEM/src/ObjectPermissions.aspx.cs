@@ -511,7 +511,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
           }
           else
           {
-            feature.DestinationType = Core.FeatureScheduleDestinationType.BlobStorage;
+            feature.DestinationType = Core.FeatureScheduleDestinationType.DocumentLibrary;
           }
 
           ReportComponents.Process.SaveFeatureSchedule(feature);

@@ -424,11 +424,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // scheduler control's choice.
             if (CtrlFeatureSchedulerMain.IsDestinationEmail)
             {
-                extschedule.DestinationType = FeatureScheduleDestinationType.EmailAddress;
+                extschedule.DestinationType = FeatureScheduleDestinationType.Email;
             }
             else
             {
-                extschedule.DestinationType = FeatureScheduleDestinationType.FolderPath;
+                extschedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Core.SPEM.Data.Process.SaveFeatureSchedule(extschedule);

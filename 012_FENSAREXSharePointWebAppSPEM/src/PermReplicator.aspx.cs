@@ -22,7 +22,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.WebControls;
-    using Microsoft.SharePoint.Security;
 
 
     using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
@@ -348,13 +347,13 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                 if (oSelectedWebs.Count == 0)
                 {
-                    DxLabelStep1Error.Text = Global.NoSourceSiteSelectedErrorMessage;
+                    DxLabelStep1Error.Text = Assets.Resources.Global.NoSourceSiteSelectedErrorMessage;
                     return;
                 }
 
                 if (oSelectedWebs.Count > 1)
                 {
-                    DxLabelStep1Error.Text = Global.MultipleSourceSitesSelectedErrorMessage;
+                    DxLabelStep1Error.Text = Assets.Resources.Global.MultipleSourceSitesSelectedErrorMessage;
                     return;
                 }
 
@@ -489,7 +488,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                 if (oSelectedWebs.Count == 0)
                 {
-                    DxLabelStep4Error.Text = Global.NoTargetSiteSelectedErrorMessage;
+                    DxLabelStep4Error.Text = Assets.Resources.Global.NoTargetSiteSelectedErrorMessage;
                     return;
                 }
 

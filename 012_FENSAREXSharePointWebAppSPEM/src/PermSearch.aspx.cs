@@ -5,7 +5,6 @@ using Microsoft.SharePoint;
 using DevExpress.Web.ASPxEditors;
 
 using FENSAREX.SharePoint.Core.SPEM;
-using FENSAREX.SharePoint.Core.SPEM.ManagementObjects;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Data.Schedule;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
@@ -361,7 +360,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			else
 			{
-				scheduleData.DestinationType = FeatureScheduleDestinationType.Url;
+				scheduleData.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
 			}
 			Process.SaveFeatureSchedule(scheduleData);
 

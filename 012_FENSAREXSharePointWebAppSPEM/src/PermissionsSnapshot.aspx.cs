@@ -1999,7 +1999,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     ReportSessionId = sessionId,
                     Schedule = schedule,
                     DestinationAddress = !this.CtrlActionFeatureSchedulerMain.Destination.IsNullOrEmpty() ? this.CtrlActionFeatureSchedulerMain.Destination : "<none selected>",
-                    DestinationType = FeatureScheduleDestinationType.Library
+                    DestinationType = FeatureScheduleDestinationType.DocumentLibrary
                 });
 
                 this.DxPopupWindowSchedule.ShowOnPageLoad = false;

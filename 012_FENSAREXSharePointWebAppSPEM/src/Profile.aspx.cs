@@ -1,6 +1,5 @@
 using System;
 
-using FENSAREX.SharePoint.Core.SPEM.ManagementObjects;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM

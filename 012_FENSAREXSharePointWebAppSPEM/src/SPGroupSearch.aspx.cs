@@ -1,6 +1,5 @@
 using System;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
-using FENSAREX.SharePoint.WebApp.SPEM.DataService;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 using FENSAREX.SharePoint.WebApp.SPEM.XtraReports;
@@ -289,12 +288,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // reset and no search starts.
             if (this.SessionDataObject.GroupName.Length == 0)
             {
-                this.DxLabelSearchPropertiesError.Text = Global.SPGroupNameNoInputErrorMessage;
+                this.DxLabelSearchPropertiesError.Text = Assets.Resources.Global.SPGroupNameNoInputErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
             }
             else if (this.SessionDataObject.ProcessOptions.HasItems == false)
             {
-                this.DxLabelSitesError.Text = Global.ReportObjectSelectionErrorMessage;
+                this.DxLabelSitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
             }
             else
@@ -387,7 +386,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else // Destination == Filesystem
             {
-                extendedFeatureSchedule.DestinationType = Core.SPEM.FeatureScheduleDestinationType.FileSystem;
+                extendedFeatureSchedule.DestinationType = Core.SPEM.FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Core.SPEM.Data.Process.SaveFeatureSchedule(extendedFeatureSchedule);

@@ -73,7 +73,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         /// <summary>
         /// The scope selection tree view
         /// </summary>
-        protected Controls.ScopeSelectionTreeView.CtrlScopeSelectionTreeView ScopeSelectionTreeView;
+        protected global::FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView.CtrlScopeSelectionTreeView ScopeSelectionTreeView;
 
         /// <summary>
         /// DxCallbackPanelMain Control
@@ -319,7 +319,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // items out of 40.
             switch (this.SessionDataObject.ItemsFilterType)
             {
-                case Core.SPEM.SecurityAuditReportListItemFilterType.All:
+                case Core.SPEM.SecurityAuditReportListItemFilterType.None:
                     itemsList = this.SessionDataObject.Items;
                     break;
 
@@ -328,7 +328,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     itemsList = this.SessionDataObject.Items.Where(i => i.HasUniqueSecurity == true).ToList();
                     break;
 
-                case Core.SPEM.SecurityAuditReportListItemFilterType.NotUnique:
+                case Core.SPEM.SecurityAuditReportListItemFilterType.Inherited:
 
                     itemsList = this.SessionDataObject.Items.Where(i => i.HasUniqueSecurity == false).ToList();
                     break;
@@ -452,12 +452,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                         if (!selectedSiteId.IsNullOrEmpty())
                         {
-                            var selectedScope = Controls.ScopeSelectionTreeView.SPEMTreeViewNode.CreateNode(selectedSiteId);
+                            var selectedScope = global::FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView.SPEMTreeViewNode.CreateNode(selectedSiteId);
 
                             // The single "|" evaluates both sides. Only site or web nodes load a
                             // site; any other node type clears the selection the same way a
                             // deselect does.
-                            if (selectedScope.Type == Controls.ScopeSelectionTreeView.TreeViewNodeType.Site | selectedScope.Type == Controls.ScopeSelectionTreeView.TreeViewNodeType.Web)
+                            if (selectedScope.Type == global::FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView.TreeViewNodeType.Site | selectedScope.Type == global::FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView.TreeViewNodeType.Web)
                             {
                                 this.SessionDataObject.SiteGuid = selectedScope.SiteGuid;
                                 this.SessionDataObject.WebGuid = selectedScope.WebGuid;
@@ -555,11 +555,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         var viewType = this.DxMenuListItems.SelectedItem.Name;
                         if (viewType.Equals("DxToolbarButtonViewAll"))
                         {
-                            this.SessionDataObject.ItemsFilterType = Core.SPEM.SecurityAuditReportListItemFilterType.All;
+                            this.SessionDataObject.ItemsFilterType = Core.SPEM.SecurityAuditReportListItemFilterType.None;
                         }
                         else if (viewType.Equals("DxToolbarButtonViewInherit"))
                         {
-                            this.SessionDataObject.ItemsFilterType = Core.SPEM.SecurityAuditReportListItemFilterType.NotUnique;
+                            this.SessionDataObject.ItemsFilterType = Core.SPEM.SecurityAuditReportListItemFilterType.Inherited;
                         }
                         else if (viewType.Equals("DxToolbarButtonViewUnique"))
                         {
@@ -620,16 +620,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 switch (itemName)
                 {
                     case "ExportCSV":
-                        exportFormat = Core.SPEM.ReportExportFormat.Csv;
+                        exportFormat = Core.SPEM.ReportExportFormat.CSV;
                         break;
                     case "ExportPDF":
-                        exportFormat = Core.SPEM.ReportExportFormat.Pdf;
+                        exportFormat = Core.SPEM.ReportExportFormat.PDF;
                         break;
                     case "ExportRTF":
-                        exportFormat = Core.SPEM.ReportExportFormat.Rtf;
+                        exportFormat = Core.SPEM.ReportExportFormat.RTF;
                         break;
                     case "ExportXLS":
-                        exportFormat = Core.SPEM.ReportExportFormat.Xls;
+                        exportFormat = Core.SPEM.ReportExportFormat.XLS;
                         break;
                     default:
                         throw new NotImplementedException();

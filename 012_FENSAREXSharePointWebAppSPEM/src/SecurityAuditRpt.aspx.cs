@@ -665,16 +665,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             switch (e.Item.Name)
             {
                 case "ExportCSV":
-                    exportFormat = ReportExportFormat.Csv;
+                    exportFormat = ReportExportFormat.CSV;
                     break;
                 case "ExportPDF":
-                    exportFormat = ReportExportFormat.Pdf;
+                    exportFormat = ReportExportFormat.PDF;
                     break;
                 case "ExportRTF":
-                    exportFormat = ReportExportFormat.Rtf;
+                    exportFormat = ReportExportFormat.RTF;
                     break;
                 case "ExportXLS":
-                    exportFormat = ReportExportFormat.Xls;
+                    exportFormat = ReportExportFormat.XLS;
                     break;
                 case "ExportAll":
                     exportFormat = ReportExportFormat.ExportAll;
@@ -733,10 +733,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
         void ExportReport(ReportExportFormat exportFormat)
         {
-            if (exportFormat == ReportExportFormat.Csv
-                || exportFormat == ReportExportFormat.Pdf
-                || exportFormat == ReportExportFormat.Rtf
-                || exportFormat == ReportExportFormat.Xls)
+            if (exportFormat == ReportExportFormat.CSV
+                || exportFormat == ReportExportFormat.PDF
+                || exportFormat == ReportExportFormat.RTF
+                || exportFormat == ReportExportFormat.XLS)
             {
                 ExportXtraReport(exportFormat);
             }
@@ -768,7 +768,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         doc.generate(xmlStream, xsltStream, responseStream, false);
 
                         string fileName = Common.GetExportFileNameWithoutExtension(CurrentUserFeature.Title);
-                        Page.SendFileToClient(ReportExportFormat.Pdf.ToString(), fileName, responseStream);
+                        Page.SendFileToClient(ReportExportFormat.PDF.ToString(), fileName, responseStream);
                     }
                 });
         }
@@ -937,7 +937,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             if (CtrlFeatureSchedulerMain.IsDestinationEmail)
             { feature.DestinationType = FeatureScheduleDestinationType.Email; }
             else
-            { feature.DestinationType = FeatureScheduleDestinationType.Library; }
+            { feature.DestinationType = FeatureScheduleDestinationType.DocumentLibrary; }
 
             Process.SaveFeatureSchedule(feature);
 

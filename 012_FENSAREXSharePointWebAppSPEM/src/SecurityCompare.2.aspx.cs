@@ -8,10 +8,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 	using Microsoft.SharePoint;
 	using Microsoft.SharePoint.Administration;
-	using Microsoft.SharePoint.Navigation;
 	using Microsoft.SharePoint.Utilities;
 	using Microsoft.SharePoint.WebControls;
-	using Microsoft.SharePoint.WebPartPages;
 
 	using System;
 	using System.Collections.Generic;
@@ -31,9 +29,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 		/// </summary>
 		public SecurityCompare() : 
 			base(
-				show_site_collection_selector: false, 
-				require_site_admin: true, 
-				force_new_session: true)
+				false, 
+				true, 
+				true)
 		{
 		}
 		#endregion Constructor(s)

@@ -630,10 +630,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         {
             // XtraReport versions...
             //
-            if ((exportFormat == ReportExportFormat.Csv) ||
-                (exportFormat == ReportExportFormat.Excel) ||
-                (exportFormat == ReportExportFormat.Pdf) ||
-                (exportFormat == ReportExportFormat.Xls))
+            if ((exportFormat == ReportExportFormat.CSV) ||
+                (exportFormat == ReportExportFormat.XLS) ||
+                (exportFormat == ReportExportFormat.PDF) ||
+                (exportFormat == ReportExportFormat.XLS))
             {
                 ExportXtraReport(exportFormat);
             }

@@ -30,16 +30,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 switch (name)
                 {
                     case "ExportCSV":
-                        format = ReportExportFormat.Csv;
+                        format = ReportExportFormat.CSV;
                         break;
                     case "ExportPDF":
-                        format = ReportExportFormat.Pdf;
+                        format = ReportExportFormat.PDF;
                         break;
                     case "ExportRTF":
-                        format = ReportExportFormat.Rtf;
+                        format = ReportExportFormat.RTF;
                         break;
                     case "ExportXLS":
-                        format = ReportExportFormat.Xls;
+                        format = ReportExportFormat.XLS;
                         break;
                     default:
                         return;

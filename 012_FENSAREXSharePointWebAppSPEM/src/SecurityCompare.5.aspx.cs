@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
-using FENSAREX.SharePoint.SPEMCoreMasterData.Instrumentation;
-using FENSAREX.SharePoint.WebApp.SPEM.Masterdata;
 #endregion
 
 namespace FENSAREX.SharePoint.WebApp.SPEM

@@ -7,7 +7,6 @@ using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
-using FENSAREX.SharePoint.WebApp.SPEM.Data;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {

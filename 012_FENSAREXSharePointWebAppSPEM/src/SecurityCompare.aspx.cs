@@ -7,13 +7,8 @@ using DevExpress.Web.ASPxCallbackPanel;
 using DevExpress.Web.ASPxTreeView;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxMenu;
-using DevExpress.Web.ASPxCallback;
-using FENSAREX.SharePoint.WebApp.SPEM.Lists;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
-using FENSAREX.SharePoint.WebApp.SPEM.Handlers;
-using FENSAREX.SharePoint.WebApp.SPEM.Administration;
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Administration;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
 {

@@ -19,11 +19,9 @@ using Microsoft.SharePoint.Utilities;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Data.Schedule;
-using FENSAREX.SharePoint.Core.SPEM.DatabaseQuery;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Controls;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
-using FENSAREX.SharePoint.WebApp.SPEM.Session.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.XtraReports;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM
@@ -657,9 +655,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             sched.Schedule = schedule;
 
             if (CtrlFeatureSchedulerMain.IsDestinationEmail)
-                sched.DestinationType = FeatureScheduleDestinationType.EmailAddress;
+                sched.DestinationType = FeatureScheduleDestinationType.Email;
             else
-                sched.DestinationType = FeatureScheduleDestinationType.SPSiteRelativeUrl;
+                sched.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
 
             Process.SaveFeatureSchedule(sched);
 

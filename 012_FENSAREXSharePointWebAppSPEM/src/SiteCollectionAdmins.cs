@@ -6,7 +6,6 @@ using DevExpress.Web.ASPxPopupControl;
 using DevExpress.Web.ASPxMenu;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
-using DevExpress.Web.ASPxGridView.Export;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports;
 using DevExpress.Utils;
@@ -311,7 +310,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             if (CtrlFeatureSchedulerMain.IsDestinationEmail)
                 oReportSchedule.DestinationType = FeatureScheduleDestinationType.Email;
             else
-                oReportSchedule.DestinationType = FeatureScheduleDestinationType.File;
+                oReportSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             
             Process.SaveFeatureSchedule(oReportSchedule);
 

@@ -1161,7 +1161,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 				tmpExtendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.Email;
 			}
 			else
-				tmpExtendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.Web;
+				tmpExtendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
 
 			Process.SaveFeatureSchedule(tmpExtendedFeatureSchedule);
 			this.DxPopupWindowSchedule.ShowOnPageLoad = false;

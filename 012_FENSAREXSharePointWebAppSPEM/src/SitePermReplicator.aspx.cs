@@ -4,7 +4,6 @@ using System.Web.UI;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Permissions;
-using FENSAREX.SharePoint.Core.SPEM.Permissions.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 using Microsoft.SharePoint;
@@ -301,12 +300,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     // both leave the wizard on step 1.
                     if (data.Count == 0)
                     {
-                        DxLabelStep1Error.Text = Global.NoSourceSiteSelectedErrorMessage;
+                        DxLabelStep1Error.Text = Assets.Resources.Global.NoSourceSiteSelectedErrorMessage;
                         return;
                     }
                     if (data.Count > 1)
                     {
-                        DxLabelStep1Error.Text = Global.MultipleSourceSitesSelectedErrorMessage;
+                        DxLabelStep1Error.Text = Assets.Resources.Global.MultipleSourceSitesSelectedErrorMessage;
                         return;
                     }
 
@@ -384,7 +383,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 // checked again here because the handler can still be posted.
                 if (SessionDataObject.CurrentPermissionSet.AssignmentsActive.Count == 0)
                 {
-                    DxLabelStep2Error.Text = string.Format(Global.NoReplicatablePermissionsFoundErrorMessage, "site");
+                    DxLabelStep2Error.Text = string.Format(Assets.Resources.Global.NoReplicatablePermissionsFoundErrorMessage, "site");
                     return;
                 }
 

@@ -1164,16 +1164,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 switch (clickedItemName)
                 {
                     case "ExportCSV":
-                        format = ReportExportFormat.Csv;
+                        format = ReportExportFormat.CSV;
                         break;
                     case "ExportPDF":
-                        format = ReportExportFormat.Pdf;
+                        format = ReportExportFormat.PDF;
                         break;
                     case "ExportRTF":
-                        format = ReportExportFormat.Rtf;
+                        format = ReportExportFormat.RTF;
                         break;
                     case "ExportXLS":
-                        format = ReportExportFormat.Xls;
+                        format = ReportExportFormat.XLS;
                         break;
                     default:
                         throw new NotImplementedException();
@@ -1214,7 +1214,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                extSchedule.DestinationType = FeatureScheduleDestinationType.File;
+                extSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Process.SaveFeatureSchedule(extSchedule);

@@ -197,10 +197,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         private void ExportReport(Core.SPEM.ReportExportFormat exportFormat)
         {
             // Only these four formats are supported; any other value throws.
-            if (exportFormat == Core.SPEM.ReportExportFormat.Csv ||
-                exportFormat == Core.SPEM.ReportExportFormat.Pdf ||
-                exportFormat == Core.SPEM.ReportExportFormat.Rtf ||
-                exportFormat == Core.SPEM.ReportExportFormat.Xls)
+            if (exportFormat == Core.SPEM.ReportExportFormat.CSV ||
+                exportFormat == Core.SPEM.ReportExportFormat.PDF ||
+                exportFormat == Core.SPEM.ReportExportFormat.RTF ||
+                exportFormat == Core.SPEM.ReportExportFormat.XLS)
             {
                 ExportXtraReport(exportFormat);
             }
@@ -311,19 +311,19 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (e.Item.Name.Equals("ExportCSV"))
             {
-                ExportReport(Core.SPEM.ReportExportFormat.Csv);
+                ExportReport(Core.SPEM.ReportExportFormat.CSV);
             }
             else if (e.Item.Name.Equals("ExportPDF"))
             {
-                ExportReport(Core.SPEM.ReportExportFormat.Pdf);
+                ExportReport(Core.SPEM.ReportExportFormat.PDF);
             }
             else if (e.Item.Name.Equals("ExportRTF"))
             {
-                ExportReport(Core.SPEM.ReportExportFormat.Rtf);
+                ExportReport(Core.SPEM.ReportExportFormat.RTF);
             }
             else if (e.Item.Name.Equals("ExportXLS"))
             {
-                ExportReport(Core.SPEM.ReportExportFormat.Xls);
+                ExportReport(Core.SPEM.ReportExportFormat.XLS);
             }
             else
             {
@@ -376,7 +376,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                extendedFeatureSchedule.DestinationType = Core.SPEM.FeatureScheduleDestinationType.SharePointDocument;
+                extendedFeatureSchedule.DestinationType = Core.SPEM.FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Core.SPEM.Data.Process.SaveFeatureSchedule(extendedFeatureSchedule);

@@ -309,10 +309,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         /// </summary>
         private void ExportReport(ReportExportFormat exportFormat)
         {
-            if (exportFormat == ReportExportFormat.Csv || 
-                exportFormat == ReportExportFormat.Pdf || 
-                exportFormat == ReportExportFormat.Rtf || 
-                exportFormat == ReportExportFormat.Xls)
+            if (exportFormat == ReportExportFormat.CSV || 
+                exportFormat == ReportExportFormat.PDF || 
+                exportFormat == ReportExportFormat.RTF || 
+                exportFormat == ReportExportFormat.XLS)
             {
                 this.ExportXtraReport(exportFormat);
             }
@@ -388,7 +388,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // Validate Report Type Input
             if (this.DxListReportTypes.SelectedItem == null)
             {
-                this.DxLabelReportTypeError.Text = Global.ReportTypeNoInputErrorMessage;
+                this.DxLabelReportTypeError.Text = Assets.Resources.Global.ReportTypeNoInputErrorMessage;
                 return;
             }
             this.SessionDataObject.ReportType = (string)this.DxListReportTypes.SelectedItem.Value;
@@ -403,13 +403,13 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             this.SessionDataObject.ProcessOptions = this.DxTreeViewMain.GetProcessOptions();
             if (!this.SessionDataObject.DocStatePublished && !this.SessionDataObject.DocStateDrafts && !this.SessionDataObject.DocStateVersions && !this.SessionDataObject.DocStateDeleted)
             {
-                this.DxLabelReportTypeError.Text = Global.DocumentStateNoInputErrorMessage;
+                this.DxLabelReportTypeError.Text = Assets.Resources.Global.DocumentStateNoInputErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
                 return;
             }
             if (!this.SessionDataObject.ProcessOptions.HasItems)
             {
-                this.DxLabelSitesError.Text = Global.ReportObjectSelectionErrorMessage;
+                this.DxLabelSitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
                 this.DxTreeViewMain.ResetTreeView();
                 return;
             }
@@ -532,19 +532,19 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             switch (itemName)
             {
                 case "ExportCSV":
-                    exportFormat = ReportExportFormat.Csv;
+                    exportFormat = ReportExportFormat.CSV;
                     break;
 
                 case "ExportPDF":
-                    exportFormat = ReportExportFormat.Pdf;
+                    exportFormat = ReportExportFormat.PDF;
                     break;
 
                 case "ExportRTF":
-                    exportFormat = ReportExportFormat.Rtf;
+                    exportFormat = ReportExportFormat.RTF;
                     break;
 
                 case "ExportXLS":
-                    exportFormat = ReportExportFormat.Xls;
+                    exportFormat = ReportExportFormat.XLS;
                     break;
 
                 default:
@@ -589,7 +589,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             else
             {
-                extendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.Channel;
+                extendedFeatureSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
             }
 
             Process.SaveFeatureSchedule(extendedFeatureSchedule);

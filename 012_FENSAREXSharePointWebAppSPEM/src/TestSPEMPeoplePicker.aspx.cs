@@ -1,9 +1,7 @@
 using System;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Report;
 using FENSAREX.SharePoint.PeoplePicker.SPEM;
-using DevExpress.Utils.Design;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.XtraReports.UI;

@@ -246,10 +246,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 		/// </summary>
 		private void ExportReport(ReportExportFormat exportFormat)
 		{
-			if (exportFormat == ReportExportFormat.Csv ||
-				exportFormat == ReportExportFormat.Pdf ||
-				exportFormat == ReportExportFormat.Rtf ||
-				exportFormat == ReportExportFormat.Xls)
+			if (exportFormat == ReportExportFormat.CSV ||
+				exportFormat == ReportExportFormat.PDF ||
+				exportFormat == ReportExportFormat.RTF ||
+				exportFormat == ReportExportFormat.XLS)
 			{
 				ExportXtraReport(exportFormat);
 			}
@@ -401,16 +401,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			switch (e.Item.Name)
 			{
 				case "ExportCSV":
-					ExportReport(ReportExportFormat.Csv);
+					ExportReport(ReportExportFormat.CSV);
 					break;
 				case "ExportPDF":
-					ExportReport(ReportExportFormat.Pdf);
+					ExportReport(ReportExportFormat.PDF);
 					break;
 				case "ExportRTF":
-					ExportReport(ReportExportFormat.Rtf);
+					ExportReport(ReportExportFormat.RTF);
 					break;
 				case "ExportXLS":
-					ExportReport(ReportExportFormat.Xls);
+					ExportReport(ReportExportFormat.XLS);
 					break;
 				default:
 					throw new NotImplementedException();
@@ -449,7 +449,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			else
 			{
-				fs.DestinationType = FeatureScheduleDestinationType.Library;
+				fs.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
 			}
 
 			Core.SPEM.Data.Process.SaveFeatureSchedule(fs);

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Web.ASPxCallback;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxPopupControl;
@@ -267,7 +266,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			if (SessionDataObject.AccountLogin.Length == 0
 				&& SessionDataObject.AccountName.Length == 0 && SessionDataObject.AccountEmail.Length == 0)
 			{
-				DxLabelSearchPropertiesError.Text = Resources.UserSearch.SearchCriteriaNoInputErrorMessage;
+				DxLabelSearchPropertiesError.Text = Assets.Resources.UserSearch.SearchCriteriaNoInputErrorMessage;
 				// The tree view is reset on both validation failures before returning.
 				DxTreeViewMain.ResetTreeView();
 				return;
@@ -275,7 +274,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			else if (!SessionDataObject.ProcessOptions.HasItems)
 			{
-				DxLabelSitesError.Text = Resources.Global.ReportObjectSelectionErrorMessage;
+				DxLabelSitesError.Text = Assets.Resources.Global.ReportObjectSelectionErrorMessage;
 				DxTreeViewMain.ResetTreeView();
 				return;
 			}
@@ -371,9 +370,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			iScheduleDataExtended.Schedule = iScheduleData;
 
 			if (CtrlFeatureSchedulerMain.IsDestinationEmail)
-				iScheduleDataExtended.DestinationType = FeatureScheduleDestinationType.EmailAddress;
+				iScheduleDataExtended.DestinationType = FeatureScheduleDestinationType.Email;
 			else
-				iScheduleDataExtended.DestinationType = FeatureScheduleDestinationType.Xml;
+				iScheduleDataExtended.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
 
 			Process.SaveFeatureSchedule(iScheduleDataExtended);
 

@@ -1861,7 +1861,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
         }
         else
         {
-            featureSchedule.DestinationType = FeatureScheduleDestinationType.SharePoint;
+            featureSchedule.DestinationType = FeatureScheduleDestinationType.DocumentLibrary;
         }
 
         Process.SaveFeatureSchedule(featureSchedule);

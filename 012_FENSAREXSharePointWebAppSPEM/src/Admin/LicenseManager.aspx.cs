@@ -10,7 +10,6 @@ using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using DevExpress.Web.ASPxClasses;
 using DevExpress.Web.ASPxEditors;
-using DevExpress.Web.ASPxGridLookup;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM.Admin

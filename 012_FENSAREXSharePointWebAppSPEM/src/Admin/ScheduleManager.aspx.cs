@@ -4,12 +4,9 @@ using System.Drawing.Imaging;
 using System.Web.UI.WebControls;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxScheduler;
-using DevExpress.Web.ASPxScheduler.Localization;
-using DevExpress.XtraScheduler.Native;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using DevExpress.Web.ASPxMenu;
-using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM.Admin

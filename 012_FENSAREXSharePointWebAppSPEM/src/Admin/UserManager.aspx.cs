@@ -11,6 +11,7 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxTreeView;
 using DevExpress.Web.ASPxEditors;
 
+using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;

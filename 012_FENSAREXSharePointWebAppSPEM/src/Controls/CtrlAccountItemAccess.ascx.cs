@@ -569,7 +569,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
                 // therefore sends an empty access list.
                 AccountSecurityAccessInfo accessinfo = new AccountSecurityAccessInfo(DxLabelAccessTitle.Text, _userAccessList);
 
-                AccountSecurityRptXml xmlExportItemAccess = new AccountSecurityRptXml(string.Format("{0} - {1}", AccountSecurityRpt.ExportAllReportTitle, AccountSecurityRpt.ItemAccessReportTitle))
+                AccountSecurityRptXml xmlExportItemAccess = new AccountSecurityRptXml(string.Format("{0} - {1}", Assets.Resources.AccountSecurityRpt.ExportAllReportTitle, Assets.Resources.AccountSecurityRpt.ItemAccessReportTitle))
                 {
                     UserInfo = userinfo,
                     SiteInfo = siteinfo,

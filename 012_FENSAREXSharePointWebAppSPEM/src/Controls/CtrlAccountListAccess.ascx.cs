@@ -9,12 +9,9 @@ using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxMenu;
 using DevExpress.Web.ASPxRoundPanel;
 
-using FENSAREX.SharePoint.WebApp.SPEM.Assets.Collateral;
 
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Util;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.Core.SPEM.Meta;
 
 using FENSAREX.SharePoint.WebApp.SPEM.Assets;
 using FENSAREX.SharePoint.Core.SPEM.Security;
@@ -444,7 +441,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
             if (e.Item.Name.Equals("ExportAll", StringComparison.InvariantCultureIgnoreCase))
             {
                 // The title joins the two resource strings with " - ".
-                AccountSecurityRptXml oAccountAccessRpt = new AccountSecurityRptXml(String.Format("{0} - {1}", Resources.AccountSecurityRpt.ExportAllReportTitle, Resources.AccountSecurityRpt.ListAccessReportTitle));
+                AccountSecurityRptXml oAccountAccessRpt = new AccountSecurityRptXml(String.Format("{0} - {1}", Assets.Resources.AccountSecurityRpt.ExportAllReportTitle, Assets.Resources.AccountSecurityRpt.ListAccessReportTitle));
                 oAccountAccessRpt.UserInfo = new AccountSecurityUserInfo(DxTextAccountLogin.Text, DxTextAccountName.Text, DxLinkAccountEmail.Text);
                 oAccountAccessRpt.SiteInfo = new AccountSecuritySiteInfo(DxLinkSiteTitle.Text, DxLinkSiteUrl.Text, DxTextSitePermissions.Text, DxTextSiteRoles.Text);
                 oAccountAccessRpt.ListInfo = new AccountSecurityListInfo(DxLinkListTitle.Text, DxTextListPermissions.Text, DxTextListContentApproval.Text, DxTextListVersioning.Text, DxTextListDraftItemPermissions.Text, DxTextListRequireCheckout.Text, DxTextListAccessRequest.Text);

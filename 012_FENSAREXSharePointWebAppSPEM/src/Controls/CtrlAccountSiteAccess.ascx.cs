@@ -341,7 +341,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
             if (e.Item.Name.Equals(@"ExportAll", StringComparison.InvariantCultureIgnoreCase))
             {
                 // Export all the information to PDF including user access
-                var ctrlAccountSiteAccessRpt = new AccountSecurityRptXml(AccountSecurityRpt.ExportAllReportTitle + @" - " + AccountSecurityRpt.SiteAccessReportTitle)
+                var ctrlAccountSiteAccessRpt = new AccountSecurityRptXml(Assets.Resources.AccountSecurityRpt.ExportAllReportTitle + @" - " + Assets.Resources.AccountSecurityRpt.SiteAccessReportTitle)
                 {
                     UserInfo = new AccountSecurityUserInfo(DxTextAccountLogin.Text, DxTextAccountName.Text, DxLinkAccountEmail.Text),
                     SiteInfo = new AccountSecuritySiteInfo(DxLinkSiteTitle.Text, DxLinkSiteUrl.Text, DxTextSitePermissions.Text, DxTextSiteRoles.Text),

@@ -112,7 +112,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
                 if (this.DxRadioDaily.Checked)
                 {
                     // daily
-                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Occurs, 0, start, end);
+                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Once, 0, start, end);
                     schedule = new DailySchedule(this.DxTextDailyDayInterval.GetIntSpinValue(), df, tempStart,
                                                  tempEnd);
                 }
@@ -148,14 +148,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
                     {
                         daysOfWeek.Add(DayOfWeek.Saturday);
                     }
-                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Occurs, 0, start, end);
+                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Once, 0, start, end);
                     schedule = new WeeklySchedule(this.DxTextWeeklyWeekInterval.GetIntSpinValue(), df, tempStart,
                                                   tempEnd, daysOfWeek.ToArray());
                 }
                 else if (this.DxRadioMonthly.Checked)
                 {
                     // monthly
-                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Occurs, 0, start, end);
+                    var df = DailyFrequency.BuildDailyFrequency(DailyFrequencyType.Once, 0, start, end);
                     if (this.DxRadioMonthlyTypeOne.Checked)
                     {
                         schedule = new MonthlySchedule(this.DxTextMonthlyMonthInterval1.GetIntSpinValue(),

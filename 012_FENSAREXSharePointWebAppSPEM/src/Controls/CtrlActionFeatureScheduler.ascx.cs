@@ -6,7 +6,6 @@ using System.Web.UI.WebControls.WebParts;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Data.Schedule;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
-using FENSAREX.SharePoint.WebApp.SPEM.Helpers;
 using FENSAREX.SharePoint.WebApp.SPEM.Session;
 using DevExpress.Web.ASPxGridView;
 

@@ -6,11 +6,7 @@ using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxTabControl;
 
-using FENSAREX.SharePoint.WebApp.SPEM.Assets.Collateral;
-using FENSAREX.SharePoint.WebApp.SPEM.Pages;
 
-using FENSAREX.SharePoint.Core.SPEM.Meta;
-using FENSAREX.SharePoint.Core.SPEM.Util;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.Core.SPEM.Data.Schedule;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets;

@@ -1,5 +1,4 @@
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Controllers;
 using DevExpress.Web.ASPxMenu;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,12 +7,9 @@ using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxMenu;
 using DevExpress.Web.ASPxRoundPanel;
 
-using FENSAREX.SharePoint.WebApp.SPEM.Assets.Collateral;
 
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Util;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.Core.SPEM.Meta;
 
 using FENSAREX.SharePoint.WebApp.SPEM.Assets;
 using FENSAREX.SharePoint.Core.SPEM.Security;

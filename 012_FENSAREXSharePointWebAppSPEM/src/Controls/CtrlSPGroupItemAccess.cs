@@ -365,7 +365,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
             if (e.Item.Name.Equals("ExportAll", StringComparison.InvariantCultureIgnoreCase))
             {
                 AccountSecurityRptXml xmlReporting = new AccountSecurityRptXml(
-                      String.Format("{0} - {1}", AccountSecurityRpt.ExportAllReportTitle, AccountSecurityRpt.ItemAccessReportTitle)
+                      String.Format("{0} - {1}", Assets.Resources.AccountSecurityRpt.ExportAllReportTitle, Assets.Resources.AccountSecurityRpt.ItemAccessReportTitle)
                     );
 
                 // Group Information

@@ -9,10 +9,8 @@ using System.Web.UI.WebControls;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Claims;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebControls;
-using Microsoft.SharePoint.WebPartPages;
 
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;

@@ -11,7 +11,6 @@ using Microsoft.SharePoint.Administration;
 using System.Data;
 
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Exceptions;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.Core.SPEM.Security;
 

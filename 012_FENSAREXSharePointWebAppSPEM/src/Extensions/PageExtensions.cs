@@ -8,7 +8,6 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Data.Filtering;
 using FENSAREX.SharePoint.Core.SPEM;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
-using FENSAREX.SharePoint.Core.SPEM.ServiceReferences.CentralAdmin;
 
 namespace FENSAREX.SharePoint.WebApp.SPEM.Extensions
 {

@@ -8,7 +8,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 	using FENSAREX.SharePoint.Core.SPEM;
 	using FENSAREX.SharePoint.Core.SPEM.Data;
 	using FENSAREX.SharePoint.Core.SPEM.Extensions;
-	using FENSAREX.SharePoint.Core.SPEM.Information;
 	using FENSAREX.SharePoint.Core.SPEM.Security;
 	
 	

@@ -283,7 +283,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
 				// set the error display
 				string strMessage = string.Format(
-					Resources.Global.TooManyItemsInSearchResultMessage,
+					Assets.Resources.Global.TooManyItemsInSearchResultMessage,
 					this.ResultsRecordCount.ToString("N0"),
 					StaticStrings.ApplicationName,
 					appManager.MaxRecordCount.ToString("N0"));

@@ -102,7 +102,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                             // without an error.
                             foreach (PermAssignment permAssignment in CurrentPermissionSet.AssignmentsActive) {
                                 SPPrincipal principal = null;
-                                if (permAssignment.MemberType == PermMemberTypes.Group) {
+                                if (permAssignment.MemberType == PermMemberTypes.SPGroup) {
                                     principal = oSPWeb.GetSiteGroup(permAssignment.MemberLogin);
                                 } else {
                                     principal = oSPWeb.GetWebUser(permAssignment.MemberLogin);

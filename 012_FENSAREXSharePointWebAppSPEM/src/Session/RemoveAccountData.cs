@@ -360,7 +360,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                                     {
                                         oWeb.RemoveUserFromSitePermissions(AccountName, xmlRootNode);
                                         oDataRow["Status"] = Common.GridCompleted;
-                                        oDataRow["Message"] = RemoveAccount.RemoveDirectPermissionsSuccessMessage;
+                                        oDataRow["Message"] = Assets.Resources.RemoveAccount.RemoveDirectPermissionsSuccessMessage;
                                     }
                                     catch (Exception oException)
                                     {
@@ -377,7 +377,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                                     {
                                         oWeb.RemoveUserFromSiteSPGroups(AccountName, xmlRootNode);
                                         oDataRow["Status"] = Common.GridCompleted;
-                                        oDataRow["Message"] = RemoveAccount.RemoveSharePointGroupsSuccessMessage;
+                                        oDataRow["Message"] = Assets.Resources.RemoveAccount.RemoveSharePointGroupsSuccessMessage;
                                     }
                                     catch (Exception oException)
                                     {
@@ -393,7 +393,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                                     {
                                         oWeb.RemoveUserFromSiteAdministrators(AccountName, xmlRootNode);
                                         oDataRow["Status"] = Common.GridCompleted;
-                                        oDataRow["Message"] = RemoveAccount.RemoveAsSiteAdminSuccessMessage;
+                                        oDataRow["Message"] = Assets.Resources.RemoveAccount.RemoveAsSiteAdminSuccessMessage;
                                     }
                                     catch (Exception oException)
                                     {
@@ -413,7 +413,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                                         oDataRow.ItemArray = (object[])CurrentDataTable.Rows[CurrentProcessCount].ItemArray.Clone();
                                         oDataRow["ObjectAccess"] = objectAccess;
                                         oDataRow["Status"] = Common.GridWarning;
-                                        oDataRow["Message"] = RemoveAccount.ObjectAccessThroughADGroupWarningMessage;
+                                        oDataRow["Message"] = Assets.Resources.RemoveAccount.ObjectAccessThroughADGroupWarningMessage;
                                         DataTableResultsSummary.Rows.Add(oDataRow);
                                     }
                                 }

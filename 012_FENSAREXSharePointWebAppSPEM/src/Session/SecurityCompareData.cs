@@ -264,7 +264,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             }
 
             //this filter is required as the first item is always the root folder of our list
-            SourceItems = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == SPFileSystemObjectType.Folder));
+            SourceItems = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == (int)SPFileSystemObjectType.Folder));
         }
 
 
@@ -346,7 +346,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
             // The same filter as on the source side: only folders and items with unique security
             // are kept.
-            TargetItems = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == SPFileSystemObjectType.Folder));
+            TargetItems = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == (int)SPFileSystemObjectType.Folder));
         }
 
 

@@ -372,7 +372,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 // against a limit of "10,000".
                 HasError = true;
 
-                string errorMessage = string.Format(Global.TooManyItemsInSearchResultMessage, ResultsRecordCount.ToString("N0"), StaticStrings.ApplicationName, appManager.MaxRecordCount.ToString("N0"));
+                string errorMessage = string.Format(Assets.Resources.Global.TooManyItemsInSearchResultMessage, ResultsRecordCount.ToString("N0"), StaticStrings.ApplicationName, appManager.MaxRecordCount.ToString("N0"));
                 MaxRecordCountExceeded = true;
                 CurrentException = new Exception(errorMessage);
             }

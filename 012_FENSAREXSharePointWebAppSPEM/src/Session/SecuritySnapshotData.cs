@@ -186,7 +186,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             }
 
             //this filter is required as the first item is always the root folder of our list
-            Items = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == SPFileSystemObjectType.Folder));
+            Items = new List<ItemData>(items.Where(o => o.HasUniqueSecurity || o.ItemType == (int)SPFileSystemObjectType.Folder));
         }
 
 

@@ -118,7 +118,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
                             // Site groups and users are resolved by login on the target; members
                             // not found there are skipped silently.
-                            if (oPermAssign.MemberType == PermMemberTypes.GroupDefined)
+                            if (oPermAssign.MemberType == PermMemberTypes.SPGroup)
                             {
                                 principal = oSPWebTarget.GetSiteGroup(oPermAssign.MemberLogin);
                             }

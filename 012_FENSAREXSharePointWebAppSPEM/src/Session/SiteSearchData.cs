@@ -156,7 +156,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             }
             else
             {
-                string exceptionMessage = string.Format(Resources.Global.TooManyItemsInSearchResultMessage, ResultsRecordCount.ToString("N0"), FENSAREX.SharePoint.Core.SPEM.StaticStrings.ApplicationName, appManager.MaxRecordCount.ToString("N0"));
+                string exceptionMessage = string.Format(Assets.Resources.Global.TooManyItemsInSearchResultMessage, ResultsRecordCount.ToString("N0"), FENSAREX.SharePoint.Core.SPEM.StaticStrings.ApplicationName, appManager.MaxRecordCount.ToString("N0"));
 
                 MaxRecordCountExceeded = true;
 

@@ -160,7 +160,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             {
                 // The error message shows both counts with thousands separators, for example
                 // 12,345 rows against a limit of 5,000.
-                string strError = string.Format(Global.TooManyItemsInSearchResultMessage,
+                string strError = string.Format(Assets.Resources.Global.TooManyItemsInSearchResultMessage,
                                                                  ResultsRecordCount.ToString("N0"),
                                                                  FENSAREX.SharePoint.Core.SPEM.StaticStrings.ApplicationName,
                                                                  appManager.MaxRecordCount.ToString("N0"));

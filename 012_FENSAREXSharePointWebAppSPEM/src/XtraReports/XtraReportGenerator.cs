@@ -440,7 +440,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.XtraReports
                 }
             }
 
-            XtraReport currentReport = null;
+            DevExpress.XtraReports.UI.XtraReport currentReport = null;
 
             try
             {

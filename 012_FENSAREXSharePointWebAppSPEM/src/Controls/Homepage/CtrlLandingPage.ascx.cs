@@ -1,6 +1,5 @@
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
-using FENSAREX.SharePoint.WebApp.SPEM.Masterpages;
 using DevExpress.Web.ASPxEditors;
 using System;
 using System.Collections.Generic;

@@ -60,7 +60,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls.Homepage
             List<Feature> expectedFeatures = new List<Feature>();
             if (this.HomePageMode)
             {
-                Dictionary<int, Feature> displayOrderSortedFeatures = Categories.GetCategoryFeatures(this.Category.ID, true);
+                Dictionary<Feature, int> displayOrderSortedFeatures = Categories.GetCategoryFeatures(this.Category.ID, true);
                 // Keeps display order from the category and drops any feature the user was not
                 // delegated.
                 foreach (Feature displayOrderSortedFeature in displayOrderSortedFeatures.ToList())
@@ -90,7 +90,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls.Homepage
                         }
                         else if (i >= 3)
                         {
-                            this.AddFeatureHyperLink(Default.HomeLandingPageMoreLinkText, "~/Default.aspx?category=" + this.Category.ID, "homepage_feature_hyperlink", this.FeatureHyperLinks);
+                            this.AddFeatureHyperLink(Assets.Resources.Default.HomeLandingPageMoreLinkText, "~/Default.aspx?category=" + this.Category.ID, "homepage_feature_hyperlink", this.FeatureHyperLinks);
                             break;
                         }
                         i++;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Web.UI;
 using FENSAREX.SharePoint.Core.SPEM.Data;
-using FENSAREX.SharePoint.Core.SPEM.Enumerations;
 using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.WebApp.SPEM.Assets.Resources;
 using FENSAREX.SharePoint.WebApp.SPEM.Extensions;
