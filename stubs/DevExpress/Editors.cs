@@ -136,6 +136,7 @@ namespace DevExpress.Web.ASPxEditors
         }
     }
 
+    [System.Web.UI.ValidationProperty("Text")]
     public class ASPxTextBox : ASPxEditBase
     {
         public ASPxTextBox() : base(HtmlTextWriterTag.Input) { }

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="FENSAREX.SharePoint.WebApp.SPEM.Global" %>

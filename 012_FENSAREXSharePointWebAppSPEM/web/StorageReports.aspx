@@ -1,0 +1,54 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Main.Master" Inherits="FENSAREX.SharePoint.WebApp.SPEM.StorageReports" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxRoundPanel" TagPrefix="dxrp" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxEditors" TagPrefix="dxe" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxPopupControl" TagPrefix="dxpc" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxTreeView" TagPrefix="dxtv" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxMenu" TagPrefix="dxm" %>
+<%@ Register Assembly="DevExpress" Namespace="DevExpress.Web.ASPxGridView" TagPrefix="dxwgv" %>
+<%@ Register Src="~/Controls/CtrlFeatureScheduler.ascx" TagName="CtrlFeatureScheduler" TagPrefix="spem" %>
+<asp:Content ID="ContentFeatureBody" ContentPlaceHolderID="PlaceHolderFeatureBody" runat="server">
+    <asp:Panel ID="PanelError" runat="server" />
+    <dxrp:ASPxRoundPanel ID="DxRoundPanelError" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelErrorMessage" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelErrorResolution" runat="server" />
+    <dxpc:ASPxPopupControl ID="DxPopupWindowSchedule" runat="server" OnWindowCallback="DxPopupWindowSchedule_WindowCallback" />
+    <dxpc:PopupControlContentControl ID="PopupControlContentControlSchedule" runat="server" />
+    <spem:CtrlFeatureScheduler ID="CtrlFeatureSchedulerMain" runat="server" />
+    <dxe:ASPxButton ID="DxButtonScheduleSave" runat="server" />
+    <dxe:ASPxButton ID="DxButtonScheduleCancel" runat="server" />
+    <asp:Panel ID="PanelInput" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelReportType" runat="server" />
+    <dxe:ASPxComboBox ID="DxListReportTypes" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelDocState" runat="server" />
+    <dxe:ASPxImage ID="DxImageStatePublished" runat="server" />
+    <dxe:ASPxCheckBox ID="DxCheckStatePublished" runat="server" />
+    <dxe:ASPxImage ID="DxImageStateDrafts" runat="server" />
+    <dxe:ASPxCheckBox ID="DxCheckStateDrafts" runat="server" />
+    <dxe:ASPxImage ID="DxImageStateVersions" runat="server" />
+    <dxe:ASPxCheckBox ID="DxCheckStateVersions" runat="server" />
+    <dxe:ASPxImage ID="DxImageStateDeleted" runat="server" />
+    <dxe:ASPxCheckBox ID="DxCheckStateDeleted" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelMinSize" runat="server" />
+    <dxe:ASPxSpinEdit ID="DxTextMinSize" runat="server" />
+    <dxe:ASPxComboBox ID="DxListSizeType" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelReportTypeError" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelSiteCollections" runat="server" />
+    <dxtv:ASPxTreeView ID="DxTreeViewMain" runat="server" OnVirtualModeCreateChildren="DxTreeViewVirtualModeCreateChildren" />
+    <dxe:ASPxLabel ID="DxLabelSitesError" runat="server" />
+    <dxe:ASPxButton ID="DxButtonRun" runat="server" />
+    <dxe:ASPxButton ID="DxButtonCancel" runat="server" />
+    <asp:Panel ID="PanelReport" runat="server" />
+    <dxm:ASPxMenu ID="DxMenuMain" runat="server" OnItemClick="DxMenuMain_ItemClick">
+        <Items>
+            <dxm:MenuItem Name="ExportCSV" Text="ExportCSV" />
+            <dxm:MenuItem Name="ExportPDF" Text="ExportPDF" />
+            <dxm:MenuItem Name="ExportRTF" Text="ExportRTF" />
+            <dxm:MenuItem Name="ExportXLS" Text="ExportXLS" />
+            <dxm:MenuItem Name="New" Text="New" />
+            <dxm:MenuItem Name="Cancel" Text="Cancel" />
+        </Items>
+    </dxm:ASPxMenu>
+    <dxe:ASPxLabel ID="DxLabelReportTime" runat="server" />
+    <dxe:ASPxLabel ID="DxLabelProcessTime" runat="server" />
+    <dxwgv:ASPxGridView ID="DxGridViewResults" runat="server" />
+</asp:Content>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="FENSAREX.SharePoint.WebApp.SPEM.FarmManager" %>
