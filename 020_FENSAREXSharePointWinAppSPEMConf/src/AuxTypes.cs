@@ -16,7 +16,12 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         /// <summary>
         /// Ask the user how to handle the critical error.
         /// </summary>
-        Ask
+        Ask,
+
+        /// <summary>
+        /// Stop at the first error and pass it on to the caller.
+        /// </summary>
+        Break
     }
 
     public enum TimerJobActionType

@@ -7,10 +7,8 @@ using System.Timers;
 using System.DirectoryServices;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Security;
 using FENSAREX.SharePoint.WinApp.SPEM.Configurator;
 using System.Collections.Generic;
-using Microsoft.SharePoint.Administration.AccessControl;
 
 namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using FENSAREX.SharePoint.WinApp.SPEM.Remover;
 using System.Collections;
 
 namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using FENSAREX.SharePoint.WinApp.SPEM.Remover;
 using Microsoft.SharePoint;
 
 namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator

@@ -187,7 +187,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.ADLookup
 
                 SecurityMember account = securityManager.GetMember(accountName, true);
 
-                if (account != null)
+                if (account != null && account.IsFound)
                 {
                     // Both lists are cleared in every branch, so no rows from the previous lookup
                     // survive a found, not-found or failed result.

@@ -185,7 +185,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
             {
                 // The ordinal, case-sensitive match deletes only the first file with this exact
                 // name. No match is not an error.
-                if (oFileInfo.Name.Equals(String.Format(@"{0} .url", StaticStrings.ProductName)))
+                if (oFileInfo.Name.Equals(String.Format(@"{0}.url", StaticStrings.ProductName)))
                 {
                     //We have a match for the file
                     oFileInfo.Delete();

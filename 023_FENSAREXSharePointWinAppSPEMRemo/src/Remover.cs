@@ -5,7 +5,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using FENSAREX.SharePoint.Core.SPEM;
 using System.IO;
-using FENSAREX.SharePoint.WinApp.SPEM.SharepointPlugin;
 using System.Security.Principal;
 
 namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
