@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.Common.Helpers;
 using Raldatec.EP2.Model.DataDictionary.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

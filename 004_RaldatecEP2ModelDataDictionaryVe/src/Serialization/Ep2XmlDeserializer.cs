@@ -5,12 +5,12 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.Common.Constants;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.Security;
+using static Raldatec.EP2.Model.Common.Constants;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 {
@@ -201,7 +201,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                                 // before the state is recorded, so a defaulted item is recorded
                                 // the same way as one present in the XML.
                                 dataElement.ApplyDefaultValue(ref xmlElement, dataElement.XmlItem.QualifiedName(), dataElement.XmlItem.DefaultValue);
-                                dataElement.SetState(result.GetHashCode(), xmlElement.GetXmlItemState());
+                                dataElement.SetState(result.GetHashCode(), Ep2XmlSerializerHelper.GetXmlItemState(xmlElement));
                                 // Still null when the element is absent and no default applies;
                                 // DeserializeItem then receives a null string.
                                 if (xmlElement != null)
@@ -210,7 +210,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                             case XmlNodeType.Attribute:
                                 xmlAttribute = xml.Attribute(dataElement.XmlItem.QualifiedName());
                                 dataElement.ApplyDefaultValue(ref xmlAttribute, dataElement.XmlItem.QualifiedName(), dataElement.XmlItem.DefaultValue);
-                                dataElement.SetState(result.GetHashCode(), xmlAttribute.GetXmlItemState());
+                                dataElement.SetState(result.GetHashCode(), Ep2XmlSerializerHelper.GetXmlItemState(xmlAttribute));
                                 if (xmlAttribute != null)
                                     valueToDeserialize = xmlAttribute.Value;
                                 break;

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.Common.Constants;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
@@ -13,6 +12,7 @@ using Raldatec.EP2.Model.Extensions;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using Raldatec.EP2.Model.Security;
+using static Raldatec.EP2.Model.Common.Constants;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 {
@@ -128,7 +128,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                                 case Ep2ConditionCode.Optional:
                                     return;
                                 case Ep2ConditionCode.Mandatory:
-                                case Ep2ConditionCode.Constant:
+                                case Ep2ConditionCode.TagMandatory:
                                     // A missing mandatory or constant container is logged, not
                                     // thrown, and an empty element is still written below so the
                                     // document shape stays complete.

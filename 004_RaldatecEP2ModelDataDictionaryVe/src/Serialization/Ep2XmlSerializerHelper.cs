@@ -9,16 +9,15 @@ using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.ModelRepository.Contract.Deviation;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
-using Raldatec.EP2.Model.ModelRepository.Contract.Version;
 using Raldatec.EP2.Model.Security;
+using System.Reflection;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 {
     public static class Ep2XmlSerializerHelper
     {
-        public static XName QualifiedName(Ep2XmlItemAttribute attribute)
+        public static XName QualifiedName(this Ep2XmlItemAttribute attribute)
         {
             return attribute.Namespace + attribute.Name;
         }
@@ -49,7 +48,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
             return Ep2DataElementState.Empty;
         }
 
-        internal static Ep2DataElementState GetXmlContainerState(XElement xmlItem)
+        internal static Ep2DataElementState GetXmlContainerState(this XElement xmlItem)
         {
             if (xmlItem == null)
             {
@@ -412,7 +411,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                 string.Format("Type {0} not supported", dataElement.Property.PropertyType.FullName));
         }
 
-        internal static Ep2Container GetPropertyAsEp2Container(Ep2DataElement dataElement, Ep2Container container)
+        internal static Ep2Container GetPropertyAsEp2Container(this Ep2DataElement dataElement, Ep2Container container)
         {
             Ep2Container ep2Container;
 
@@ -526,7 +525,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
         /// declaring type's parameterless constructor on first use. The property's namespace must
         /// equal its declaring container's namespace, otherwise this throws.
         /// </summary>
-        internal static Ep2ExtensionElement GetEp2ExtensionElementForDataElementNamespace(Ep2DataElement dataElement,
+        internal static Ep2ExtensionElement GetEp2ExtensionElementForDataElementNamespace(this Ep2DataElement dataElement,
             Ep2Container parentInstance)
         {
             var containerXmlNamespace = dataElement.Property.DeclaringType.GetXmlItemAttribute<Ep2XmlItemAttribute>();
@@ -568,7 +567,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
         /// yields a non-null code decides. Later conditions are ignored. If there are no
         /// conditions, or none apply, the result is Optional.
         /// </summary>
-        internal static Ep2ConditionCode GetConditionCode(Ep2Container container, Ep2DataElement dataElement,
+        internal static Ep2ConditionCode GetConditionCode(this Ep2Container container, Ep2DataElement dataElement,
             Direction direction, Deviations deviations)
         {
             Ep2ConditionCode? ep2ConditionCode = null;
@@ -585,7 +584,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
             return ep2ConditionCode ?? Ep2ConditionCode.Optional; // default condition code is 'O'
         }
 
-        internal static Ep2XmlItemAttribute GetEp2XmlItemAttribute(Ep2DataElement dataElement)
+        internal static Ep2XmlItemAttribute GetEp2XmlItemAttribute(this Ep2DataElement dataElement)
         {
             var ep2XmlItemAttribute = dataElement.Property.PropertyType.GetXmlItemAttribute<Ep2XmlItemAttribute>();
             // Check in case of list type extension whether the Ep2XmlItem attribute has been overridden at the property level.
@@ -953,7 +952,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
         /// Returns the object that actually holds the property. For an extension whose namespace
         /// has not been registered, it returns null rather than creating one.
         /// </summary>
-        public static Ep2Container SelfOrExtension(Ep2DataElement dataElement, Ep2Container container)
+        public static Ep2Container SelfOrExtension(this Ep2DataElement dataElement, Ep2Container container)
         {
             if (dataElement.IsExtension)
             {

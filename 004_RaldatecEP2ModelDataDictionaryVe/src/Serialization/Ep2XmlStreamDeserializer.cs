@@ -15,7 +15,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
     using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
     using Raldatec.EP2.Model.Security;
 
-    using ExtensionMethods = Common.ExtensionMethods;
 
     /// <summary>
     /// This class deserializes partial messages from an EP2 xml stream
@@ -268,7 +267,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                         try
                         {
                             // Deserialize the value into it's type representation
-                            var value = Ep2XmlSerializerHelper.DeserializeItem(dataElement, tagValue);
+                            var value = Ep2XmlSerializerHelper.DeserializeItem(dataElement, tagValue, new List<EncryptedDataElementExpanded>());
 
                             // Assign the value to its proper place
                             if (dataElement.IsExtension)

@@ -127,7 +127,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 				if (!streamItem.Item2)
 				{
 					var conditionCode = Ep2XmlSerializerHelper.GetConditionCode(currentContext.Container, streamItem.Item1, Direction.Out, modelRepository.Deviations);
-					if (conditionCode == Ep2ConditionCode.M || conditionCode == Ep2ConditionCode.C)
+					if (conditionCode == Ep2ConditionCode.Mandatory || conditionCode == Ep2ConditionCode.TagMandatory)
 					{
 						logger.MandatoryElementMissingInSerialization(currentContext.Container.GetType().FullName, streamItem.Item1.XmlItem.Name);
 					}
@@ -243,12 +243,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 								// logged and written as an empty element.
 								if (childContainer == null)
 								{
-									if (conditionCode == Ep2ConditionCode.O)
+									if (conditionCode == Ep2ConditionCode.Optional)
 									{
 										continue;
 									}
 
-									if (conditionCode == Ep2ConditionCode.M || conditionCode == Ep2ConditionCode.C)
+									if (conditionCode == Ep2ConditionCode.Mandatory || conditionCode == Ep2ConditionCode.TagMandatory)
 									{
 										logger.MandatoryElementMissingInSerialization(currentContext.Container.GetType().FullName, xmlItem.Name);
 									}

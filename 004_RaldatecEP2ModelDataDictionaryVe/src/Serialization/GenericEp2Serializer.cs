@@ -125,6 +125,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 			return new SerializationResponse { Xml = xml, EncryptedFields = encryptedFields };
 		}
 
+		public static SerializationResponse Serialize<T>(IEp2ModelLogger logger, IEp2ModelRepositorySerializer modelRepository, T message) where T : Ep2Container
+		{
+			return Serialize(logger, modelRepository, (Ep2Container)message);
+		}
+
 		public static byte[] DeserializeEncryptedElement(XDocument xml, string xPath, XNamespace @namespace, string namespacePrefix)
 		{
 			try

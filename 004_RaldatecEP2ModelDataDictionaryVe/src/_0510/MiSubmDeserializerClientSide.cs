@@ -4,6 +4,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
     using System.Xml.Linq;
 
     using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.MISUBM;
+    using DataSubmissionFileAck = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileAck;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
     using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;

@@ -11,6 +11,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
     using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
     using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.MISUBM;
+    using DataSubmissionFileNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileNotification;
 
     /// <summary>
     /// EP2 terminal endpoint for v5.10<br />

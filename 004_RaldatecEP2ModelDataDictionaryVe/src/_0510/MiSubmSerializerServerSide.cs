@@ -6,6 +6,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
     using Raldatec.EP2.Common.Types;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.MISUBM;
+    using DataSubmissionFileAck = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileAck;
+    using DataSubmissionFileNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileNotification;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
     using Raldatec.EP2.Model.DataDictionary.Unversioned;
     using Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces;

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using Raldatec.EP2.Common.Constants;
 using Raldatec.EP2.Common.Types;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Dictionary;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;

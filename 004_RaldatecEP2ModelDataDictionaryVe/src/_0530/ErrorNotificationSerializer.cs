@@ -4,6 +4,7 @@ using Raldatec.EP2.Common.Types;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages;
+using ErrorNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.ErrorNotification;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;

@@ -6,11 +6,9 @@ using Raldatec.EP2.Model.Security;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISC;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
-using Raldatec.EP2.Common.Types.Log;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530

@@ -7,12 +7,10 @@ using Raldatec.EP2.Model.Security;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISC;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
-using Raldatec.EP2.Common.Types.Log;
 
 
 using BdFinContainer = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.BatchDataFinancial;

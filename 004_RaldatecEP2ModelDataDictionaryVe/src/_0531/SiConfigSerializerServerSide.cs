@@ -2,10 +2,8 @@ using System.Xml.Linq;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.DataTypes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Exceptions;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using Raldatec.EP2.Model.Security;

@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.DataTypes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;

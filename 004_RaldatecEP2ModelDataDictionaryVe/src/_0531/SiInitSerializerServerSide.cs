@@ -4,7 +4,6 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Exceptions;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using Raldatec.EP2.Model.Security;

@@ -8,6 +8,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using Raldatec.EP2.Model.Security;
+using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
 {

@@ -9,7 +9,6 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Types;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 
@@ -127,10 +126,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620
                             // This is thrown inside the try block on purpose. The catch below
                             // turns it into a result entry, so an unexpected element type fails
                             // only this item and not the whole enumeration.
-                            throw new Common.Types.Ep2ErrorException(Common.Types.ErrorCode.StreamParsingElementError, $"Unsupported type {streamParsingResult.Container.GetType().FullName} during submission mapping.");
+                            throw new EP2.Common.Types.Ep2ErrorException(EP2.Common.Types.ErrorCode.StreamParsingElementError, $"Unsupported type {streamParsingResult.Container.GetType().FullName} during submission mapping.");
                         }
                     }
-                    catch (Common.Types.Ep2ErrorException e)
+                    catch (EP2.Common.Types.Ep2ErrorException e)
                     {
                         // A mapping exception replaces any ParsingException copied from the
                         // parser, so the result reports the latest failure. RawXml stays set so
@@ -142,7 +141,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620
                         // Any other exception is wrapped with the same error code, so consumers
                         // only have to handle Ep2ErrorException. The full ToString text, including
                         // the stack trace, is kept as the message.
-                        result.ParsingException = new Common.Types.Ep2ErrorException(Common.Types.ErrorCode.StreamParsingElementError, e.ToString());
+                        result.ParsingException = new EP2.Common.Types.Ep2ErrorException(EP2.Common.Types.ErrorCode.StreamParsingElementError, e.ToString());
                     }
                 }
 

@@ -81,18 +81,18 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630
 		/// </summary>
 		public SerializationResponse SerializeDeferredAuthorisationRequest(AuthorisationRequest request)
 		{
-			throw new Common.Types.Ep2ErrorException(Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
+			throw new EP2.Common.Types.Ep2ErrorException(EP2.Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
 		}
 
 		public AuthorisationResponse DeserializeDeferredAuthorisationResponse(XDocument response, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
-			throw new Common.Types.Ep2ErrorException(Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
+			throw new EP2.Common.Types.Ep2ErrorException(EP2.Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
 		}
 
 		public T DeserializeDeferredAuthorisationResponse<T>(XDocument response, IList<EncryptedDataElementExpanded> encryptedItems)
 			where T : AuthorisationResponse, new()
 		{
-			throw new Common.Types.Ep2ErrorException(Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
+			throw new EP2.Common.Types.Ep2ErrorException(EP2.Common.Types.ErrorCode.InternalServerError, "This ep2 version does not support deferred authorisations.");
 		}
 	}
 }

@@ -3,13 +3,11 @@ using System.IO;
 
 using Raldatec.EP2.Common.Types;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Interfaces;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 
-using IModelLogger=Raldatec.Common.Logging.ILogger;
 using IUnversionedISubmSerializerClientSide=Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization.IMiSubmSerializerClientSide;
 using DataSubmissionFileNotification_0630=Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileNotification;
 using DataSubmissionFileNotificationMsg=Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.MISUBM.DataSubmissionFileNotificationMessage;

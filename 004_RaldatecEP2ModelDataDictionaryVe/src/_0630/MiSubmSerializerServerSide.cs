@@ -10,8 +10,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 
-using VersionedInterfaces=Raldatec.EP2.Model.DataDictionary.Versioned.Interfaces;
-using IModelLogger=Raldatec.Common.Logging.ILogger;
 using IUnversionedISubmSerializerServerSide=Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization.IMiSubmSerializerServerSide;
 using DataSubmissionFileNotification_0630=Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileNotification;
 using DataSubmissionFileNotificationMsg=Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.MISUBM.DataSubmissionFileNotificationMessage;

@@ -1,14 +1,11 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Interfaces;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using System.Xml.Linq;
 
-using VersionedInterfaces = Raldatec.EP2.Model.DataDictionary.Versioned.Interfaces;
-using IModelLogger = Raldatec.Common.Logging.ILogger;
 using IUnversionedISubmSerializerClientSide = Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization.ISiConfigSerializerClientSide;
 using IUnversionedISubmSerializerServerSide = Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization.ISiConfigSerializerServerSide;
 using ActivateConfigDataNotification_0630 = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG.ActivateConfigDataNotification;

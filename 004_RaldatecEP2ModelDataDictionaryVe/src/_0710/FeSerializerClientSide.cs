@@ -4,6 +4,7 @@ using Raldatec.EP2.Common.Types;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.FE;
+using ReversalAck = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.ReversalAck;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;

@@ -7,7 +7,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
-using BatchData = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container.BatchData;
 using BatchDataFinancial = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container.BatchDataFinancial;
 using BatchDataOfflineAdvice = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container.BatchDataOfflineAdvice;
 using DataSubmissionFileAckMessage = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.MISUBM.DataSubmissionFileAckMessage;

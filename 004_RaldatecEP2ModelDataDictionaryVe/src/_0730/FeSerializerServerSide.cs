@@ -14,6 +14,10 @@ using Raldatec.EP2.Model.Security;
 using System;
 using System.Collections.Generic;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.FE;
+using AuthorisationRequest = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.AuthorisationRequest;
+using AuthorisationResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.AuthorisationResponse;
+using ReversalAck = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.ReversalAck;
+using ReversalNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.ReversalNotification;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730
 {

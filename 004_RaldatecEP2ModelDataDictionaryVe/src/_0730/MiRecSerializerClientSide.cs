@@ -12,6 +12,7 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MIREC;
+using ReconciliationAdviceFileResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC.ReconciliationAdviceFileResponse;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730
 {

@@ -10,6 +10,7 @@ using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using System;
 using System.IO;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MIREC;
+using ReconciliationAdviceFileResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC.ReconciliationAdviceFileResponse;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730
 {

@@ -10,6 +10,7 @@ using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using System.Collections.Generic;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MISUBM;
+using DataSubmissionFileAck = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM.DataSubmissionFileAck;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730
 {

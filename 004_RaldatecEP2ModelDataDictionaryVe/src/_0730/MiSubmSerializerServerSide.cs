@@ -6,7 +6,6 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Messages.MISUBM;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;

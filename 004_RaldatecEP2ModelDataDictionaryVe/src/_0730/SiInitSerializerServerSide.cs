@@ -1,4 +1,3 @@
-using Raldatec.EP2.Common.Enums;
 using Raldatec.EP2.Common.Security;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;

@@ -10,9 +10,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
     public class Ep2ConditionCodeAttribute : Attribute
     {
-        private readonly IWhen @when;
-        private readonly Enums.Ep2ConditionCode ep2Condition;
-        private readonly Enums.Direction direction;
+        private IWhen @when;
+        private Enums.Ep2ConditionCode ep2Condition;
+        private Enums.Direction direction;
         private readonly Deviations deviations;
 
         /// <summary>
@@ -32,12 +32,48 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
 
         }
 
+        public Ep2ConditionCodeAttribute(Enums.Ep2ConditionCode conditionCode, Deviations deviation) : this(conditionCode, Enums.Direction.Any, deviation)
+        {
+        }
+
+        /// <summary>
+        /// A predicate alone: the element is mandatory whenever the predicate applies.
+        /// </summary>
+        public Ep2ConditionCodeAttribute(Type when) : this(when, Enums.Ep2ConditionCode.Mandatory)
+        {
+        }
+
+        /// <summary>
+        /// Named form: [Ep2ConditionCode(When = typeof(X), Condition = ..., Direction = ...)].
+        /// </summary>
+        public Ep2ConditionCodeAttribute() : this(Enums.Ep2ConditionCode.Optional)
+        {
+        }
+
+        public Type When
+        {
+            get { return @when.GetType(); }
+            set { @when = (IWhen)Activator.CreateInstance(value); }
+        }
+
+        public Enums.Ep2ConditionCode Condition
+        {
+            get { return ep2Condition; }
+            set { ep2Condition = value; }
+        }
+
+        public Enums.Direction Direction
+        {
+            get { return direction; }
+            set { direction = value; }
+        }
+
         public Ep2ConditionCodeAttribute(Type iWhen, Enums.Ep2ConditionCode ep2ConditionCode, Deviations deviations) : this(iWhen, ep2ConditionCode, Enums.Direction.Any, deviations)
         {
             
         }
 
-        public Ep2ConditionCodeAttribute(Type iWhen, Enums.Ep2ConditionCode ep2ConditionCode, Enums.Direction direction = Enums.Direction.Any): this(iWhen, ep2ConditionCode, direction, 0)
+        public Ep2ConditionCodeAttribute(Type when, Enums.Ep2ConditionCode ep2ConditionCode, Enums.Direction direction = Enums.Direction.Any): this(when, ep2ConditionCode, direction, 0)
         {
         }
 

@@ -19,6 +19,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
             Namespace = Constants.Ep2XmlNamespace;
         }
 
+        public Ep2XmlItemAttribute(string name) : this()
+        {
+            Name = name;
+        }
+
         public string DefaultValue { get; set; }
 
         public string Name { get; set; }

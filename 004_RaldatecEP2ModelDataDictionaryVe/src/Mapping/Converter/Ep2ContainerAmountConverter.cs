@@ -34,6 +34,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter
             return Convert(ep2Container, amount, currencyCode, exponent, true);
         }
 
+        public static Amount Convert(Ep2Container ep2Container, long? amount, short? currencyCode)
+        {
+            return Convert(ep2Container, amount, currencyCode, null, true);
+        }
+
         public static Amount Convert(Ep2Container ep2Container, long? amount)
         {
             return Convert(ep2Container, amount, true);

@@ -1,7 +1,5 @@
 using System;
 using System.Reflection;
-using Raldatec.EP2.Common.Types.TransactionValue;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 #pragma warning disable 1591

@@ -1,17 +1,10 @@
 using System;
 using Raldatec.Common.AmountLibrary;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.DataElement;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Repositories;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Validation.Validators;
-using Raldatec.EP2.Model.Mapping;
 using Raldatec.EP2.Model.Security;
-using Raldatec.EP2.Model.Serialization;
-using Raldatec.EP2.Model.StringHelper;
-using Raldatec.EP2.Reporting;
 using Deviations = Raldatec.EP2.Model.Common.Deviations;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container

@@ -2,7 +2,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container
 {
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

@@ -1,6 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container.Validation;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Message;
-using Ep2;
 using System.Collections.Generic;
 
 using Ep2Xml = Raldatec.EP2.Model.DataDictionary.Versioned.Common;

@@ -1,5 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container.Validation;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Message;
 using System;
 
 using Ep2Xml = Raldatec.EP2.Model.DataDictionary.Versioned.Common;

@@ -1,7 +1,4 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container.Validation;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Message;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
-using Ep2;
 using System;
 
 

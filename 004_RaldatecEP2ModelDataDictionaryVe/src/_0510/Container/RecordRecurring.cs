@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Item;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using System;

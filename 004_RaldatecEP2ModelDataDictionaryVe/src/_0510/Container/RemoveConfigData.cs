@@ -1,6 +1,4 @@
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Enum;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Item;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using System;

@@ -1,9 +1,7 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Utils;
 using Raldatec.EP2.Model.Extensions;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.Common.Events;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;

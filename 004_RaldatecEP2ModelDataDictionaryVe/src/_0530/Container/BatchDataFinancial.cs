@@ -1,7 +1,6 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container
 {
     using System.ComponentModel.DataAnnotations;
-    using Attributes;
     using Common;
     using Common.Attributes;
     using Common.Enums;

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container

@@ -7,8 +7,6 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Conversion;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Test.Generators;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 using Raldatec.EP2.Model.Security;
 

@@ -1,4 +1,3 @@
-using Raldatec.EP2.Common.Schemas;
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;

@@ -6,7 +6,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.ModelRepository.Contract;
-using Raldatec.EP2.Model.ModelRepository.Contract.Types;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
 {

@@ -4,7 +4,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Enums = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Validation;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 

@@ -3,7 +3,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Enums = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
 {

@@ -144,7 +144,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         ///     <para>Xsd: EP2_DataDictionary_v6_6.xsd (Line: 824)</para>
         /// </summary>
         [Ep2ConditionCode(typeof(WhenNotDeleteCoi), Ep2ConditionCode.TagMandatory, Direction.In)]
-        [ValidateDateTimeOffset(dateTimeFormat: "yyyyMMdd")]
+        [ValidateDateTimeOffset(format: "yyyyMMdd")]
         [Attribs.Ep2XmlItem(Name = "ConfActivDate")]
         public string ConfigurationActivationDate { get; set; }
 
@@ -183,7 +183,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         ///     <para>Xsd: EP2_DataDictionary_v6_6.xsd (Line: 1019)</para>
         /// </summary>
         [Ep2ConditionCode(typeof(WhenNotDeleteCoi), Ep2ConditionCode.TagMandatory, Direction.In)]
-        [ValidateDateTimeOffset(dateTimeFormat: "yyyyMMdd")]
+        [ValidateDateTimeOffset(format: "yyyyMMdd")]
         [Attribs.Ep2XmlItem(Name = "DataLastChDate")]
         public string DataLastChangeDate { get; set; }
 

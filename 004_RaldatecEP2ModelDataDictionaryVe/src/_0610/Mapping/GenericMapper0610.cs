@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Exceptions;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.Extensions;
 using Raldatec.EP2.Model.ModelRepository.Contract;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.FE;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.MIREC;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.MISUBM;

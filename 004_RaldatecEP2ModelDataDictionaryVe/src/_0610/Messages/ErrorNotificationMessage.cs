@@ -3,7 +3,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.Common;
 using System.Linq;
 using System.Xml.Serialization;
-using Raldatec.EP2.Common.Code;
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages
 {
    /// <summary>

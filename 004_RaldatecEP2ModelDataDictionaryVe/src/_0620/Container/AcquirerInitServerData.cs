@@ -1,8 +1,6 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 {
 	using System.ComponentModel.DataAnnotations;
-	using ControlValues;
-	using Enums;
 	using Model.DataDictionary.Versioned.Validation;
 	using Validation;
 	using Versioned.Common;

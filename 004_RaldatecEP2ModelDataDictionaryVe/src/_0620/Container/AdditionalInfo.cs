@@ -3,7 +3,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 	using System.Collections.Generic;
 	using Common.Attributes;
 	using Common.Enums;
-	using Enums;
 	using Validation;
 	using Versioned.Common;
 

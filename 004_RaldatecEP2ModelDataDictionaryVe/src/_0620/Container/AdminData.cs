@@ -7,9 +7,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 	using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.COI;
 	using Common.Attributes;
 	using Common.Enums;
-	using Control;
-	using ControlValues;
-	using Enums;
 	using Model.DataDictionary.Versioned.Validation;
 	using Versioned.Common;
 	using Versioned.Common.Attributes;

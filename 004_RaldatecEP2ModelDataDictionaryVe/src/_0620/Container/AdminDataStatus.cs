@@ -1,13 +1,11 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 {
 	using System.ComponentModel.DataAnnotations;
-	using Control;
 	using Model.DataDictionary.Versioned.Validation;
 	using Versioned.Common;
 	using Versioned.Common.Attributes;
 	using Versioned.Common.Enums;
 	using Validation;
-	using Enums;
 
 	/// <summary>
 	/// Status counterpart of AdminData, sharing the "ad" element name, so the enclosing message

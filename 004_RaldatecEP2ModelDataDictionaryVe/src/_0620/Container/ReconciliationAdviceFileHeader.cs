@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.SubFormatters;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container

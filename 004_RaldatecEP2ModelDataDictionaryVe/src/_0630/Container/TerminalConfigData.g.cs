@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Raldatec.EP2.Common.Diagnostics;
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.Security;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
@@ -105,7 +104,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container
         /// <summary>
         /// <para>Business-> Developer notes</para><para><b> ATTENTION: Start generate attributes</b></para><para>Tag -Min/max length: 8/8</para>
         /// </summary>
-        [ValidateDateTimeOffsetAttribute("yyyyMMdd")]
+        [ValidateDateTimeOffset("yyyyMMdd")]
         [Ep2ConditionCode(typeof(WhenNotDeleteCoi), Ep2ConditionCode.TagMandatory, Direction.In)]
         [Ep2XmlItem(Name = "ConfActivDate")]
         public string ConfigurationActivationDate { get; set; }
@@ -147,7 +146,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container
         /// <summary>
         /// <para>Business-> Developer notes</para><para><b> ATTENTION: Start generate attributes</b></para><para>Tag -Min/max length: 8/8</para>
         /// </summary>
-        [ValidateDateTimeOffsetAttribute("yyyyMMdd")]
+        [ValidateDateTimeOffset("yyyyMMdd")]
         [Ep2ConditionCode(typeof(WhenNotDeleteCoi), Ep2ConditionCode.TagMandatory, Direction.In)]
         [Ep2XmlItem(Name = "DataLastChDate")]
         public string DataLastChangeDate { get; set; }

@@ -2,9 +2,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
 {
     using System.ComponentModel.DataAnnotations;
 
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
     using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
-    using Raldatec.EP2.Model.DataDictionary.Versioned._0200.Messages.MTI;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.COI;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;

@@ -1,14 +1,11 @@
 using System.ComponentModel.DataAnnotations;
-using Raldatec.EP2.Common.Extensions;
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Validation;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 using Raldatec.EP2.Model.Security;
-using Raldatec.EP2.Model.XmlInspection;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
 {

@@ -1,6 +1,6 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
 {
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

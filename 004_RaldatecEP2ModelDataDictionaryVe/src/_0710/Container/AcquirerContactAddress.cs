@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using System.ComponentModel.DataAnnotations;
+using Raldatec.EP2.Model.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 {

@@ -3,6 +3,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 using System.ComponentModel.DataAnnotations;
+using Raldatec.EP2.Model.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 {

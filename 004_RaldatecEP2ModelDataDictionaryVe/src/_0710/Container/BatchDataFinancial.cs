@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using System.ComponentModel.DataAnnotations;

@@ -2,9 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.Common.Deviations;
-using Raldatec.EP2.Common.Mapper;
-using Raldatec.EP2.Model.Common.Serialization;
+using Raldatec.EP2.Model.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 {

@@ -5,7 +5,6 @@ using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Extensions;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 
 

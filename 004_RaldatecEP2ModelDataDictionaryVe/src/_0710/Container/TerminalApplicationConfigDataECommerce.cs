@@ -7,7 +7,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 {
     using System.ComponentModel.DataAnnotations;
     using Common;
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
 
     /// <summary>
     /// E-commerce terminal application configuration exchanged as the tacd XML element; every
@@ -21,7 +21,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// MaxLength.
         /// </summary>
         [MaxLength(128)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AcqTCDOL")]
         public byte[] AcquirerTransactionCertificateDataObjectList { get; set; }
 
@@ -30,29 +30,29 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// (12 digits); null passes Range and is allowed because the field is optional.
         /// </summary>
         [Range(0, 9.99999999999e11)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AppConfVersion")]
         public long? ApplicationConfigurationVersion { get; set; }
 
         [MaxLength(16)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AID")]
         public byte[] Aid { get; set; }
 
         [MaxLength(6)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "TrxFctBits")]
         public byte[] ApplicationTrxFunctionsBitmap { get; set; }
 
         [MaxLength(16)]
         [RegularExpression("^[\\u0000-\\u007E|\\u00A0-\\u00FF]*$")]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "BrandDom")]
         public string BrandDomestic { get; set; }
 
         [MaxLength(16)]
         [RegularExpression("^[\\u0000-\\u007E|\\u00A0-\\u00FF]*$")]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "Brand")]
         public string Brand { get; set; }
 
@@ -61,17 +61,17 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// validation.
         /// </summary>
         [Range(0, 999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "DefTrxCurrC")]
         public short DefaultTrxCurrencyCode { get; set; }
 
         [Range(0, 9)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "EComChallengeFlag")]
         public short? ECommerceChallengeFlag { get; set; }
 
         [Range(0, 9999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "EComChallengeLifeTime")]
         public short? ECommerceChallengeLifeTime { get; set; }
 
@@ -79,17 +79,17 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// Only 0 or 1 is accepted; null means the value is absent.
         /// </summary>
         [Range(0, 1)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "InstallmentCap")]
         public short? InstallmentCapability { get; set; }
 
         [Range(0, 9999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "MctCC")]
         public short? MerchantCategoryCode { get; set; }
 
         [Range(0, 1)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "PANVerMeth")]
         public short? PanVerificationMethod { get; set; }
 
@@ -98,22 +98,22 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// SetCurrC with one CurrData per entry.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlEp2ContainerListItem(Name = "SetCurrC", ListItemXmlName = "CurrData")]
         public List<CurrencyData> Currencies { get; set; }
 
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlEp2ContainerListItem(Name = "SetDfAuthAmt", ListItemXmlName = "DefAuthAmtCurr")]
         public List<DefaultAuthorisationAmount> DefaultAuthorisationAmounts { get; set; }
 
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlEp2ContainerListItem(Name = "SetTrmFL", ListItemXmlName = "TrmFLCurr")]
         public List<TerminalFloorLimit> TerminalFloorLimits { get; set; }
 
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlEp2ContainerListItem(Name = "SetTrxAmtRng", ListItemXmlName = "TrxRng")]
         public List<TransactionRange> TrxAmountRanges { get; set; }
 
@@ -123,7 +123,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         /// </summary>
         [MaxLength(1)]
         [RegularExpression("^[A-Za-z0-9]*$")]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, typeof(None))]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "TCC")]
         public string TransactionCategoryCode { get; set; }
 

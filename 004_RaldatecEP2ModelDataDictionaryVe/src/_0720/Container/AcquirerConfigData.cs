@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.Security;
+using static Raldatec.EP2.Model.Common.Constants;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
 {

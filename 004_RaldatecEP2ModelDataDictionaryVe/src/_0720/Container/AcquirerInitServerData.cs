@@ -3,6 +3,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 using System;
 using System.ComponentModel.DataAnnotations;
+using static Raldatec.EP2.Model.Common.Constants;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
 {

@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

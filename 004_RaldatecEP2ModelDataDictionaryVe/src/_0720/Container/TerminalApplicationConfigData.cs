@@ -4,7 +4,6 @@ using System.Linq;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Xml;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
 {

@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.General;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0730.BaseItem;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

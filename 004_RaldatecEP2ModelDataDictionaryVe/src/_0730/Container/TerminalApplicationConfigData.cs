@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.SpecificationData;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
 {

@@ -2,21 +2,14 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Raldatec.EP2.Common.Helpers;
-using Raldatec.EP2.Common.Errors;
 using Raldatec.EP2.Common.IO;
-using Raldatec.EP2.Common.Helpers.ByteArrayHelpers;
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.Security;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Fields;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Validation.Exceptions;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Validation.Messages;
-using Raldatec.EP2.Common.Errors.Exceptions;
 
 
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.COI;

@@ -6,7 +6,6 @@ using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container;
 using Raldatec.EP2.Model.Security;
 using AmountConverter = Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Converter.AmountConverter;

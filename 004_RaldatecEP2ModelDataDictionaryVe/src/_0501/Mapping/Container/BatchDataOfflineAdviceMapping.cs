@@ -3,16 +3,12 @@ using System.Text;
 using Raldatec.EP2.Model.DataDictionary.Versioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Resolver;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Common.ApplicationSettings;
 using Raldatec.EP2.Model.Security;
 using Ep2Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Ep2Versioned = Raldatec.EP2.Model.DataDictionary.Versioned;
-using Ep2Resource = Raldatec.EP2.Common.ReferenceData;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Validation.Container;
 using Raldatec.Common.AmountLibrary.Resources;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 

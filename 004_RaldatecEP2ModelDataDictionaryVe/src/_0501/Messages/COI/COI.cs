@@ -192,7 +192,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.COI
                 if (!(instance is ConfigDataRequest)) return false;
                 var cnt = (ConfigDataRequest)instance;
                 // The null check keeps ToUpper from throwing; ToUpper uses the current culture.
-                return cnt.ConfigDataObject != null && cnt.ConfigDataObject.ToUpper().Equals(DataElements.ConfigDataObject.AD.ToString());
+                return cnt.ConfigDataObject != null && cnt.ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -206,7 +206,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.COI
             {
                 if (!(instance is ConfigDataRequest)) return false;
                 var cnt = (ConfigDataRequest)instance;
-                return cnt.ConfigDataObject != null && cnt.ConfigDataObject.ToUpper().Equals(DataElements.ConfigDataObject.TCD.ToString());
+                return cnt.ConfigDataObject != null && cnt.ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
     }

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.XML;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.COI

@@ -1,6 +1,5 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Message = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Message;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.FE
 {

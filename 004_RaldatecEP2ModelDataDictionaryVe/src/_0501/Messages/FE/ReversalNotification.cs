@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.XML;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 

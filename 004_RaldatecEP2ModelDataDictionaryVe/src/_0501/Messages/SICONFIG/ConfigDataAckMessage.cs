@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.CONINQU;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.CONINQU;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Xml;
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
@@ -25,7 +25,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG
         /// </summary>
         [Ep2XmlItem(Name = "ConfDlMode")]
         [RangeDeviation(0, 1)]
-        [RangeDeviation(0, 10, Model.Common.Deviations.Deviations.ConfigDownloadModeTransmitLog)]
+        [RangeDeviation(0, 10, Model.Common.Deviations.ConfigDownloadModeTransmitLog)]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
         public short ConfigDownloadMode { get; set; }
 

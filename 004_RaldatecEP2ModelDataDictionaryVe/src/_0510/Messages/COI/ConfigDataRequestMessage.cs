@@ -1,9 +1,6 @@
-using Raldatec.EP2.Common.Logger.Contract;
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Utils;
-using Raldatec.EP2.Model.ValidationApi.ConditionCode;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.COI
 {

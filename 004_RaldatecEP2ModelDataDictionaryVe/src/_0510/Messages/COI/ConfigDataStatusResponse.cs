@@ -6,7 +6,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container;
-using Raldatec.EP2.Model.ValidationApi.ConditionCode;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.COI
 {

@@ -1,7 +1,6 @@
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0510.MessageTemplate;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.MISUBM
 {

@@ -1,6 +1,5 @@
 using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Constraints;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.SICONFIG

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Raldatec.Common.AmountLibrary.Resources;
-using Raldatec.EP2.Common.Extensions;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces;

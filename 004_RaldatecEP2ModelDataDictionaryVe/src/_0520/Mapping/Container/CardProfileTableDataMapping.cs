@@ -1,6 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.EmvApplication;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Enums;
 using AutoMapper;
 using AutoMapper.Configuration;
 

@@ -1,11 +1,6 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Enums.Base;
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Extensions;
-using Raldatec.EP2.Model.Utils;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Container
 {

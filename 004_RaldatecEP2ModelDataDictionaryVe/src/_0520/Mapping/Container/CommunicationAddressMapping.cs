@@ -1,7 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Extensions;
-using Raldatec.EP2.Model.Utils;
 using AutoMapper;
 using AutoMapper.Configuration;
 

@@ -1,6 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Extensions;
 using AutoMapper;
 using AutoMapper.Configuration;
 

@@ -1,11 +1,7 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Tag;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Tag;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Common.SpecificationVersioning;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Container
 {

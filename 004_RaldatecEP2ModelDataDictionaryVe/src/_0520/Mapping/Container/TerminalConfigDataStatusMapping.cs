@@ -1,5 +1,6 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
+using TerminalConfigData = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.TerminalConfigData;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper;
 using AutoMapper.Configuration;

@@ -41,14 +41,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Converter
                 // PIN and card-block reasons are hidden for e-commerce and reported as 100, while
                 // card-present entry keeps the specific codes 114, 115 and 116.
                 case AuthorisationResult.Declined_PinTriesExceeded:
-                    return isECommerce ? 100 : 114;
+                    return (short)(isECommerce ? 100 : 114);
                 case AuthorisationResult.Declined_CardBlocked:
-                    return isECommerce ? 100 : 115;
+                    return (short)(isECommerce ? 100 : 115);
                 case AuthorisationResult.Declined_PinMandatory:
-                    return isECommerce ? 100 : 116;
+                    return (short)(isECommerce ? 100 : 116);
                 // Here the split is reversed: e-commerce gets 161 and other entry modes get 100.
                 case AuthorisationResult.Declined_WrongCardExpiryDate:
-                    return isECommerce ? 161 : 100;
+                    return (short)(isECommerce ? 161 : 100);
                 case AuthorisationResult.Declined_InvalidMerchant:
                 case AuthorisationResult.Declined_RestrictionDeclined:
                 case AuthorisationResult.Declined_AsrpdNotSupported:

@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml;
 using Raldatec.Common.AmountLibrary;
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;

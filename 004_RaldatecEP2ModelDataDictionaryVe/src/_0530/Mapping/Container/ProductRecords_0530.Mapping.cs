@@ -1,5 +1,4 @@
 using Raldatec.EP2.Common;
-using Raldatec.EP2.Common.Exception;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;

@@ -1,6 +1,3 @@
-using Raldatec.EP2.Common.Conversion;
-using Raldatec.EP2.Common.Extension;
-using Raldatec.EP2.Model.DataDictionary.DomainTypes;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 

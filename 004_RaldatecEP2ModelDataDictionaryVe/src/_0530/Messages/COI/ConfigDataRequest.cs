@@ -1,9 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Xml;
 
-using Raldatec.EP2.Common.Extensions;
-using Raldatec.EP2.Model.Common.Deviations;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common.Messages;
+using Raldatec.EP2.Model.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;

@@ -22,8 +22,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.FE
         [Range(0, 9999)]
         [Ep2XmlItem
             (Name = "msgnum",
-             NamespacePrefix = Ep2.NamespacePrefix,
-             NamespaceString = Ep2.Namespace,
+             NamespacePrefix = Constants.Ep2XmlNamespacePrefix,
+             NamespaceString = Constants.Ep2XmlNamespaceName,
              NodeType = XmlNodeType.Attribute)]
         [Ep2ConditionCode
             (Ep2ConditionCode.Optional,

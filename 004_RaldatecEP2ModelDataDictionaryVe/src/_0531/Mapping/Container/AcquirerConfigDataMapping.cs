@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Primitives;
 using AutoMapper;
 using AutoMapper.Configuration;
 

@@ -1,5 +1,4 @@
 using UnversionedAcquirerInitServerData = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.AcquirerInitServerData;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Primitives;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using AutoMapper;

@@ -5,7 +5,6 @@ using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 
 using CommonDataDictionaryVersioned = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using CommonDataDictionaryUnversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 
 using ContainerDataDictionaryVersioned = Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;
 using ContainerDataDictionary = Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;

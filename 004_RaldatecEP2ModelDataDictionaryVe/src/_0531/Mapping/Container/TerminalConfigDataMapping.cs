@@ -1,6 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Converter;
 using AutoMapper;
 using AutoMapper.Configuration;
+using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container;
 using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Container

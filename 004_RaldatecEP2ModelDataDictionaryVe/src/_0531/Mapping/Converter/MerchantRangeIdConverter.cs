@@ -1,4 +1,5 @@
 using System;
+using Raldatec.EP2.Model.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Converter
 {

@@ -1,6 +1,7 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages;
+using ErrorNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.ErrorNotification;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 using Raldatec.EP2.Common.Types;
 

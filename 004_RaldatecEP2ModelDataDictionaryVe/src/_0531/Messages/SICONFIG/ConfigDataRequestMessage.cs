@@ -5,7 +5,6 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Interfaces;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
 {

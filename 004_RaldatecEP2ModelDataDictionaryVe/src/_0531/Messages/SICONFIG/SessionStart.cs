@@ -35,7 +35,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
         /// </value>
         [Ep2ConditionCode(Enums.Ep2ConditionCode.Mandatory)]
         [RangeDeviation(minimum: 0, maximum: 1)]
-        [RangeDeviation(minimum: 0, maximum:10, deviation: Model.Common.Deviations.ConfigDownloadModeTransmitLog)]
+        [RangeDeviation(minimum: 0, maximum:10, deviations: Model.Common.Deviations.ConfigDownloadModeTransmitLog)]
         [Ep2XmlItem(Name = "ConfDlMode")]
         public short ConfigDownloadMode { get; set; }
 

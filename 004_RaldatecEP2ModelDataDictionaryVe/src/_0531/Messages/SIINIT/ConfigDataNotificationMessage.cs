@@ -1,8 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.Common.Deviations;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Filter;
+using Raldatec.EP2.Model.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SIINIT
 {

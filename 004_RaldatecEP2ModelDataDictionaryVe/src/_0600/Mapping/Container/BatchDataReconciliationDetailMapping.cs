@@ -2,9 +2,7 @@ using System;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Member;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Element;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
 {

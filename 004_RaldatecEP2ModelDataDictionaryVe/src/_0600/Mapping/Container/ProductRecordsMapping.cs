@@ -1,14 +1,11 @@
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using UnversionedContainer = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using UnversionedCommon = Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 using VersionedContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
 using VersionedCommon = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Extension;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
 {

@@ -2,6 +2,7 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
+using TerminalConfigData = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.TerminalConfigData;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
 {

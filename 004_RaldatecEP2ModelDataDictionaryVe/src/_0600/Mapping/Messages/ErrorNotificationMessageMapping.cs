@@ -2,6 +2,7 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages;
+using ErrorNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.ErrorNotification;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages
 {

@@ -2,8 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Serialization;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0400.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0400.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0400.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;

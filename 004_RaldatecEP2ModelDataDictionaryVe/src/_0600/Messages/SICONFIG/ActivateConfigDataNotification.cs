@@ -2,7 +2,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Ep2ConditionCode = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2ConditionCodeAttribute;
-using RegularExpression = System.ComponentModel.DataAnnotations.RegularExpressionAttribute;
 using Ep2ResponseMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2ResponseMessageAttribute;
 using Ep2XmlAttribute = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2XmlItemAttribute;
 

@@ -1,7 +1,6 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Ep2ConditionCode = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2ConditionCodeAttribute;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG
 {

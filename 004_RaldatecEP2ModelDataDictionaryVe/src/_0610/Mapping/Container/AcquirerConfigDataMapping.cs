@@ -1,10 +1,8 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
 {
     using System.Linq;
-    using Raldatec.EP2.Common.Utility;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-    using Raldatec.EP2.Model.DataDictionary.Versioned.Containter.Utility;
     using Raldatec.EP2.Model.Security;
     using AutoMapper;
     using AutoMapper.Configuration;

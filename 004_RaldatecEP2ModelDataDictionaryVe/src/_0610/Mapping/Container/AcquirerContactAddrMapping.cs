@@ -1,6 +1,5 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
 {
-    using Raldatec.EP2.Common.Utility;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using AutoMapper;
     using AutoMapper.Configuration;

@@ -5,7 +5,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
     using Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-    using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Resolver;
 
     using AutoMapper;
     using AutoMapper.Configuration;

@@ -1,8 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.CommonMapping;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
 {

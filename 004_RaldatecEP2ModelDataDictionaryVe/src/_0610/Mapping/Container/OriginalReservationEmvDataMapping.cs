@@ -1,4 +1,3 @@
-using Raldatec.Common.AmountLibrary.Iso4217;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;

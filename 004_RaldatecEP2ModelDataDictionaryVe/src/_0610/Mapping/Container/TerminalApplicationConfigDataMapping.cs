@@ -4,7 +4,6 @@ using Ep2DdVerContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Cont
 using AutoMapper;
 using AutoMapper.Configuration;
 using Ep2DdVerCommon = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Common.Extensions;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
 {

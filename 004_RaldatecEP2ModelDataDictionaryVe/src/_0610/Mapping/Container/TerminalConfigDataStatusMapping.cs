@@ -2,6 +2,7 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
+using TerminalConfigData = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.TerminalConfigData;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container

@@ -1,7 +1,6 @@
 using System;
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Extensions;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 

@@ -1,4 +1,5 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages;
+using ErrorNotification = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.ErrorNotification;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages

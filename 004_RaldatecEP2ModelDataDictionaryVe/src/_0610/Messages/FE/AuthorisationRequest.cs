@@ -391,7 +391,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
             // The enum is converted to short so it compares with the short property.
             // Convert.ToInt16 throws OverflowException if an enum value lies outside the range of
             // short.
-            return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.OnlineAdvice);
+            return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.OnlineAdvice);
         }
 
         #region Conditions
@@ -407,7 +407,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
                 {
                     return false;
                 }
-                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.ChangePin);
+                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.ChangePin);
             }
         }
 
@@ -486,7 +486,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
                 // Only the one transaction type that cancels a reservation relaxes the amount,
                 // AID, CVM results, currency and expiry rules. Every other value of
                 // TransactionTypeExtension, including unknown ones, keeps them mandatory.
-                return authReq.TransactionTypeExtension != Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.CancelReservationBefore0620Tnl256);
+                return authReq.TransactionTypeExtension != Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.CancelReservationBefore0620Tnl256);
             }
         }
 
@@ -558,7 +558,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
                 {
                     return false;
                 }
-                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PurchasePhoneAuthorised);
+                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PurchasePhoneAuthorised);
             }
         }
 
@@ -571,7 +571,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
                 {
                     return false;
                 }
-                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PurchaseWithCashback);
+                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PurchaseWithCashback);
             }
         }
 
@@ -586,13 +586,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.FE
                 }
                 // The cancel-reservation type appears here too. A cancel omits amount and card
                 // data but must still carry TrxRefNum to identify what it cancels.
-                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.ConfirmPhoneAuthorisedReservation)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.FORMER_ReservationAdjustment)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.FORMER_PurchaseReservation)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.CancelReservationBefore0620Tnl256)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PreAuthorisationPeriodExtension)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PreAuthorisationAdjustment)
-                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PurchasePreAuthorisation);
+                return authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.ConfirmPhoneAuthorisedReservation)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.FORMER_ReservationAdjustment)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.FORMER_PurchaseReservation)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.CancelReservationBefore0620Tnl256)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PreAuthorisationPeriodExtension)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PreAuthorisationAdjustment)
+                    || authReq.TransactionTypeExtension == Convert.ToInt16(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PurchasePreAuthorisation);
             }
         }
 

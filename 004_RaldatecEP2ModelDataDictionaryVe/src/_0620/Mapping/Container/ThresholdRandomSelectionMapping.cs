@@ -1,4 +1,3 @@
-using Raldatec.EP2.Common.Extensions;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Ep2Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;

@@ -3,13 +3,10 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using System.ComponentModel.DataAnnotations;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Serialization;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
 using System.Linq;
-using Raldatec.Common.Logging;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.FE {
  

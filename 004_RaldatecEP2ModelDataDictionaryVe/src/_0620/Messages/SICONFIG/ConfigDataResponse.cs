@@ -4,7 +4,6 @@ using System.Xml;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Constants;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.SICONFIG

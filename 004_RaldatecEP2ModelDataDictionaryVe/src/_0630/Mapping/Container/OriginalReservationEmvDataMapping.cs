@@ -5,6 +5,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Container
 {
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container;
     using Unversioned = DataDictionary.Unversioned;
     using Unversioned_Container = DataDictionary.Unversioned.Container;
 

@@ -1,6 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using AutoMapper;
+using AutoMapper.Configuration;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Container
 {

@@ -6,12 +6,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Converter
         /// A missing identifier is sent as 6000000011; ConvertToDomainModel turns that value back
         /// into null, so the pair round-trips.
         /// </summary>
-        public static long? ConvertToEp2Model(long? pmsId)
+        public static long? ConvertToEp2Model(this long? pmsId)
         {
             return pmsId ?? 6_000_000_011L;
         }
 
-        public static long? ConvertToDomainModel(long? pmsId)
+        public static long? ConvertToDomainModel(this long? pmsId)
         {
             return pmsId == 6_000_000_011L ? null : pmsId;
         }

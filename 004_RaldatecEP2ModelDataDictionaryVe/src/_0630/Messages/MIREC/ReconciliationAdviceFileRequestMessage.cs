@@ -1,4 +1,4 @@
-using Raldatec.EP2.Model.Common.Deviations;
+using Raldatec.EP2.Model.Common;
 using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Raldatec.EP2.Model.DataDictionary.Versioned;

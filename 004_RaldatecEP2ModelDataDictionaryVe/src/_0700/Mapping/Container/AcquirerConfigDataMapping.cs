@@ -1,6 +1,3 @@
-using Raldatec.Common.AmountLibrary.Attributes;
-using Raldatec.EP2.Common.Mandatory.Annotations;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper;
 using AutoMapper.Configuration;
@@ -8,6 +5,7 @@ using System.Linq;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Container
 {
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0700;
     public static class AcquirerConfigDataMapping
     {
         /// <summary>

@@ -3,6 +3,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
+using AdminData = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.AdminData;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Container
 {

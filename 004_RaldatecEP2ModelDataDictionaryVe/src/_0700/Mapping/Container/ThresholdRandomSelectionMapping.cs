@@ -1,13 +1,8 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Common;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Application;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Application;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Application;
 using UnversionedContainer = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using VersionedContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Container

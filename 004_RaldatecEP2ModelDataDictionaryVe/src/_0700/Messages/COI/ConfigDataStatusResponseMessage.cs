@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.ModelRepository.Contract.Types;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.COI
 {

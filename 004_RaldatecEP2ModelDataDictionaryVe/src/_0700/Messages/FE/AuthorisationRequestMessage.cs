@@ -1,7 +1,6 @@
 using System.Linq;
 
 using Raldatec.Common.AmountLibrary;
-using Raldatec.Common.AmountLibrary.DataDictionary.Versioned;
 
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;

@@ -5,7 +5,6 @@ using unversion = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using v0710 = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
 using Common = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Type.Content;
 using System;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Container

@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 

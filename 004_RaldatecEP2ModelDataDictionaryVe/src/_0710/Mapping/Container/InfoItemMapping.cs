@@ -1,7 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Raldatec.EP2.Model.DataDictionary.Versioned.Container;
 
 using xml = Raldatec.EP2.Model.DataDictionary.Versioned._0710;
 

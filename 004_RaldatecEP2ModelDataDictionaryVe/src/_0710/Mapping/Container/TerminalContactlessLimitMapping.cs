@@ -6,6 +6,7 @@ using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Container
 {
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
     /// <summary>
     /// Mapper for container TerminalContactlessLimit
     /// </summary>

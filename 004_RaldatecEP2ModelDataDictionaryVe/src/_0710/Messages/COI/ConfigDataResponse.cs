@@ -22,46 +22,46 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI
         /// <para>Will also be used to identify an advice sent by the host.</para>
         /// </summary>
         [Range(0, 9999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Model.Common.Deviations.None)]
         [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespaceString = "", NamespacePrefix = "")]
         public short MessageNumber { get; set; }
         /// <summary>
         /// Acquirer id.
         /// </summary>
         [Range(0d, 99999999999d)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Model.Common.Deviations.None)]
         [Ep2XmlItem(Name = "AcqID")]
         public long AcquirerId { get; set; }
         /// <summary>
         /// AcquirerInitServerData container.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Model.Common.Deviations.None)]
         public AcquirerInitServerData AcquirerInitServerData { get; set; }
         /// <summary>
         /// AdminData container.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Model.Common.Deviations.None)]
         public AdminData AdminData { get; set; }
         /// <summary>
         /// List of AID.
         /// </summary>
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Model.Common.Deviations.None)]
         [Ep2XmlByteArrayListItem(Name = "ListAID", ListItemXmlName = "AID")]
         public List<byte[]> ListOfAids { get; set; }
         /// <summary>
         /// Unique identifies of a Scheme operator.
         /// </summary>
         [Range(0d, 99999999999d)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Model.Common.Deviations.None)]
         [Ep2XmlItem(Name = "SCID")]
         public long SCId { get; set; }
         /// <summary>
         /// TerminalConfigData container.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Common.Deviations.None)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Model.Common.Deviations.None)]
         public TerminalConfigData TerminalConfigData { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container;
-using Ep2XmlItem = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2XmlItem;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG
 {

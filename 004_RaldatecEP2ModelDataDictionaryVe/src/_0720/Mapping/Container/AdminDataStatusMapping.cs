@@ -8,7 +8,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using AdminDataStatusLib = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container.AdminDataStatus;
 
-using LoggingLib = Raldatec.EP2.Common.Logging.Logging;
 
 using LibNamespaceVersioned_0720 = Raldatec.EP2.Model.DataDictionary.Versioned._0720;
 using LibNamespaceVersioned_0720_Container = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.Constants;
 
 using V720 = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
 using UV = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Common;
 using Amount = Raldatec.EP2.Model.DataDictionary.Unversioned.Amount;
 using UnversionedContainerItem = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.Item;
 using VersionedContainerItem = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container.Item;

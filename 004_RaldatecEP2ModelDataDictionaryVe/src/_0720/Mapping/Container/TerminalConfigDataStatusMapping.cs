@@ -2,7 +2,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Container
 {
     using AutoMapper;
     using AutoMapper.Configuration;
-    using Unversioned.BasicTypes;
     using Unversioned.Container;
 
     /// <summary>

@@ -4,7 +4,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
     using System.ComponentModel.DataAnnotations;
     using System.Xml;
 
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
@@ -24,7 +24,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// NOTE: Network authentication messages are not included in the message numbering scheme.
         /// </summary>
         [Range(0, 9999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "msgnum", NodeType = XmlNodeType.Attribute, NamespacePrefix = "", NamespaceString = "")]
         public short MessageNumber { get; set; }
 
@@ -33,7 +33,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// Settlement entity identification. Information in the <Entry postfix="ep2"><AcqId/></Entry> data element per the Config Data section in the <AXiS/>.
         /// </summary>
         [Range(0, 99999999999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AcqID")]
         public long AcquirerId { get; set; }
 
@@ -42,7 +42,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// Acquirer specific configuration data status. Information in the <Entry postfix="ep2"><AcquirerInitServerData/></Entry> data element per the Config Data section in the <AXiS/>.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         public AcquirerInitServerDataStatus AcquirerInitServerDataStatus { get; set; }
 
 
@@ -50,14 +50,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// Administration password status. Information in the <Entry postfix="ep2"><AdminData/></Entry> data element per the Config Data section in the <AXiS/>.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         public AdminDataStatus AdminData { get; set; }
 
 
         /// <summary>
         /// Information in the <Entry postfix="ep2"><ListAID/></Entry> data element per the Config Data section in the <AXiS/>. C interface ByteArrayCollection.
         /// </summary>
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlByteArrayListItem(Name = "ListAID", ListItemXmlName = "AID")]
         public List<byte[]> ListOfAids { get; set; }
 
@@ -67,7 +67,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// Severgoal definitions. Information in the <Entry postfix="ep2"><SCID/></Entry> data element per the Config Data section in the <AXiS/>.
         /// </summary>
         [Range(0, 99999999999)]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "SCID")]
         public long SCId { get; set; }
 
@@ -77,7 +77,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// Terminal specific configuration data status. Information in the <Entry postfix="ep2"><TerminalConfigData/></Entry> data element per the Config Data section in the <AXiS/>.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         public TerminalConfigDataStatus TerminalConfigDataStatus { get; set; }
 
     }

@@ -2,7 +2,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
 {
     using System.ComponentModel.DataAnnotations;
 
-    using Raldatec.EP2.Model.Common.Deviations;
+    using Raldatec.EP2.Model.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
@@ -21,7 +21,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
         /// class has no other content, so every field of the reply comes from this container.
         /// </summary>
         [ValidateEp2Container]
-        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, None.AllX)]
+        [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ConfigDataStatusResponse ConfigDataStatusResponse { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Raldatec.EP2.Model.Common;
-using Raldatec.EP2.Model.Common.Deviations;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
@@ -533,7 +532,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
         /// </summary>
         private static bool IsOnlineAdvice(AuthorisationRequest authReq)
         {
-            return authReq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.OnlineAdvice);
+            return authReq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.OnlineAdvice);
         }
 
         public class WhenChangePin : Ep2ConditionCodeAttribute.IWhen
@@ -544,7 +543,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
                 if (authreq == null)
                     return false;
 
-                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.ChangePin);
+                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.ChangePin);
             }
         }
 
@@ -745,7 +744,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
                 if (authreq == null)
                     return false;
 
-                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PurchasePhoneAuthorised);
+                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PurchasePhoneAuthorised);
             }
         }
 
@@ -757,7 +756,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
                 if (authreq == null)
                     return false;
 
-                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PurchaseWithCashback);
+                return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PurchaseWithCashback);
             }
         }
 
@@ -806,10 +805,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
                     // reference-based requests, any type outside the follow-on set therefore
                     // qualifies.
                     return !new WhenFollowOn().DoesApply(instance) &&
-                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Unload) &&
-                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Refunding) &&
-                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.DebtRecovery) ||
-                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.PartialPurchase);
+                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Unload) &&
+                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Refunding) &&
+                           authreq.TransactionTypeExtension != Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.DebtRecovery) ||
+                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.PartialPurchase);
                 }
 
                 return false;
@@ -828,11 +827,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE
 
                     // Only these five types count as follow-on. Any other type with PosEntryMode
                     // 20 is not a follow-on.
-                    return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Purchase) ||
-                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Credit) ||
-                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.DebtRecovery) ||
-                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Unload) ||
-                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.TransactionTypeExtension.Refunding);
+                    return authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Purchase) ||
+                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Credit) ||
+                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.DebtRecovery) ||
+                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Unload) ||
+                           authreq.TransactionTypeExtension == Convert.ToInt16(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.TransactionTypeExtension.Refunding);
                 }
 
                 return false;

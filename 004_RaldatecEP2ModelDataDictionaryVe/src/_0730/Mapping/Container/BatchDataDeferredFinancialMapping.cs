@@ -5,13 +5,12 @@ using System;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Element;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using u = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using v = Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
+using BatchDataFinancial = Raldatec.EP2.Model.DataDictionary.Unversioned.Container.BatchDataFinancial;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Container {
     /// <summary>

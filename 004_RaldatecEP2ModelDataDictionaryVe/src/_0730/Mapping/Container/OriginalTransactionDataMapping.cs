@@ -2,7 +2,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Extension;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Container
 {

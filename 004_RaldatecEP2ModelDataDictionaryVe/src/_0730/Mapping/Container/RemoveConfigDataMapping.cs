@@ -1,5 +1,3 @@
-using Raldatec.EP2.Common.Log;
-using Raldatec.EP2.Common.Tools;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using AutoMapper;

@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Common;
 using AutoMapper;
 using AutoMapper.Configuration;
 using EP2Container = Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;

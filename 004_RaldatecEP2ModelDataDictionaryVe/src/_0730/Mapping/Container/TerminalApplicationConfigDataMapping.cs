@@ -1,5 +1,4 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Common;
 using AutoMapper;
 using AutoMapper.Configuration;
 using EP2Container = Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;

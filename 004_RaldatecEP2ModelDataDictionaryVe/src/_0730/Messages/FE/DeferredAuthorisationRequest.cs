@@ -1,10 +1,8 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.FE
 {
     using Raldatec.EP2.Model.Common;
-    using Raldatec.EP2.Model.Common.Extensions;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-    using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Serializers;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Validation;
     using Container;
     using System;

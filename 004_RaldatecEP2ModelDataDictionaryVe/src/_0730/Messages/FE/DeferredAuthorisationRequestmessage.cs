@@ -13,7 +13,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.FE
 	/// and authenticates it.
 	/// </summary>
 	[global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes.Ep2RequestMessage(FirstMessageOfSession = true, ProcessRequestAsStream = false, ProcessResponseAsStream = false, EncodingInformation = global::Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums.Ep2EncodingInformation.SecurityExtensionMac)]
-	public  class DeferredAuthorisationRequestMessage : Raldatec.EP2.Model.DataDictionary.Versioned.Common.Message
+	public  class DeferredAuthorisationRequestMessage : Message
 	{
 		/// <summary>
 		/// The deferred authorisation request container is mandatory and validated recursively.

@@ -1,6 +1,5 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Enums;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.RequiredFunctionalities;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SIINIT
 {

@@ -1,5 +1,4 @@
 using System;
-using Raldatec.EP2.Common.Helpers;
 using Raldatec.EP2.Model.Security;
 
 namespace Raldatec.EP2.Model.Common

@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using AutoMapper;
 using AutoMapper.Configuration;
 

@@ -3,8 +3,6 @@ using AutoMapper.Configuration;
 
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.FE;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.DataElements;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Messages.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Messages.FE;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 

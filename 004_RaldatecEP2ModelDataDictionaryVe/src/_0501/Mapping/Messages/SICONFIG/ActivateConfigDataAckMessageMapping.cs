@@ -3,9 +3,9 @@ using AutoMapper.Configuration;
 
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Messages.SICONFIG {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
     /// <summary>
     /// Registers AutoMapper maps between the versioned acknowledgement message and the
     /// version-neutral acknowledgement, in both directions.

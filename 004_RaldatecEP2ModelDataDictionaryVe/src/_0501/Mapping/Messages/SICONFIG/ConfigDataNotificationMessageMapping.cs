@@ -6,7 +6,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 using UnversionedMsgSICONFIG = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
-using abcModel = Raldatec.EP2.Common.Model;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Messages.SICONFIG
 {

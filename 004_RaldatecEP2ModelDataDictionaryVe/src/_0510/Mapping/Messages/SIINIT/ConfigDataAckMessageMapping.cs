@@ -5,8 +5,6 @@ using Raldatec.Common.AmountLibrary;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model;
-using Raldatec.EP2.Model.Types;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0500.Mapping.Messages.SIINIT;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Mapping.Messages.SIINIT
 {

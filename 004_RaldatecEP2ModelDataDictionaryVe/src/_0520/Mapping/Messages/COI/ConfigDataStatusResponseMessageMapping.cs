@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Messages.COI
 {

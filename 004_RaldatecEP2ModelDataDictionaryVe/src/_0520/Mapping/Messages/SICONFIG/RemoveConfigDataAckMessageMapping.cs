@@ -1,7 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SICONFIG;
 

@@ -1,11 +1,11 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0520;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Messages.SICONFIG
 {
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0520;
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
     /// <summary>
     /// Contains all the mappings for the types in the "ResetTerminalAckMessage" namespace.
     /// </summary>

@@ -9,9 +9,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Messages.SII
     using Raldatec.EP2.Model.DataDictionary.Versioned;
     using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0520;
-    using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Common;
     using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SIINIT;
-    using Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SIINIT.Versioned;
     using DTO = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 
     /// <summary>

@@ -9,7 +9,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Messages.FE
   using Raldatec.EP2.Model.Security;
   using VersionedMsg = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.FE;
   using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-  using Ep2Dictionary = Unversioned.FileElements.Ep2Dictionary;
   using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container;
   using Unversioned = Model.DataDictionary.Unversioned;
   using AmountConverter = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Converter.AmountConverter;

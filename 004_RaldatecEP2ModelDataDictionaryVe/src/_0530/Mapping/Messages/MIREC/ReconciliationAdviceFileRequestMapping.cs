@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.MIREC;
 using AutoMapper;
+using AutoMapper.Configuration;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Messages.MIREC
 {

@@ -2,6 +2,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.MIREC;
 using Raldatec.EP2.Model.Extensions;
 using AutoMapper;
+using AutoMapper.Configuration;
 using ReconciliationAdviceFile = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC.ReconciliationAdviceFileResponse;
 using ReconciliationAdviceFileContainer =
     Raldatec.EP2.Model.DataDictionary.Unversioned.Container.ReconciliationAdviceFileHeader;

@@ -1,13 +1,9 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Raldatec.EP2.Common.Logging;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Types;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SICONFIG;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0530.Types;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Messages.SICONFIG
 {

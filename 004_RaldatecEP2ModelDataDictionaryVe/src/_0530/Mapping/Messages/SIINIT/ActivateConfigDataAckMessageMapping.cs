@@ -1,20 +1,15 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Classes.Common;
 
-using Raldatec.EP2.Model.DataDictionary.Versioned.Common.Cryptographic;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 using Versioned_SIINIT = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SIINIT;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.Dependencies;
-using UMI = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.Dependencies;
 
 using VersionedMessages = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages;
-using VersonioedTypes = Raldatec.EP2.Model.DataDictionary.Versioned._0530.Data;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Messages.SIINIT
 {

@@ -3,7 +3,6 @@ using AutoMapper.Configuration;
 
 using Raldatec.EP2.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Messages.SIINIT
 {

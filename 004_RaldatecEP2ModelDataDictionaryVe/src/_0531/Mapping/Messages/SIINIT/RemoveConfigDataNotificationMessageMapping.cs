@@ -2,8 +2,6 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using UnversionedDataDictionaryClasses = Raldatec.EP2.Model.DataDictionary.Unversioned;
 using VersionedDataDictionaryClasses = Raldatec.EP2.Model.DataDictionary.Versioned;
-using DataDictionaryEnums = Raldatec.EP2.Model.DataDictionary.Unversioned.Enum;
-using VersionedDataDictionaryEnums = Raldatec.EP2.Model.DataDictionary.Versioned.Enum;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Messages.SIINIT
 {

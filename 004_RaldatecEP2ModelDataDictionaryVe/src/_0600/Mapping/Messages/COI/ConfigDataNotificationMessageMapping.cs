@@ -1,14 +1,11 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.COI
 {
     using System.Linq;
-    using Raldatec.Common.AmountLibrary.Currency;
     using AutoMapper;
     using AutoMapper.Configuration;
     using _0600.Messages.COI;
     using Common;
-    using Mapping.Common;
     using Mapping.Messages;
-    using Unversioned.Exceptions;
     using Container = Unversioned.Container;
 
     /// <summary>
@@ -30,7 +27,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.COI
             mapperCfg.CreateMap<ConfigDataNotificationMessage, Unversioned.Messages.COI.ConfigDataNotification>()
                 .ForMember(dst => dst.AdminData, opt => opt.MapFrom(src => src.ConfigDataNotification.AdminData))
                 .ForMember(dst => dst.AcquirerId, opt => opt.MapFrom(src => src.ConfigDataNotification.AcquirerId))
-                .ForMember(dst => dst.DataProcessingCommand, opt => opt.MapFrom(src => src.ConfigDataNotification.DataProcessingCommand.ConvertToEnum<Unversioned.DataElements.DataProcessingCommand>()))
+                .ForMember(dst => dst.DataProcessingCommand, opt => opt.MapFrom(src => (Unversioned.DataElements.DataProcessingCommand)src.ConfigDataNotification.DataProcessingCommand))
                 .ForMember(dst => dst.MessageNumber, opt => opt.MapFrom(src => src.ConfigDataNotification.MessageNumber))
                 .ForMember(dst => dst.SCId, opt => opt.MapFrom(src => src.ConfigDataNotification.SCId))
                 .ForMember(dst => dst.Terminal, opt => opt.MapFrom(src => src.ConfigDataNotification.TerminalConfigData))

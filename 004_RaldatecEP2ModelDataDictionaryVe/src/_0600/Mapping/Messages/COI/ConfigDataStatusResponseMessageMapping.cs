@@ -4,6 +4,7 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using AutoMapper;
 using AutoMapper.Configuration;
 

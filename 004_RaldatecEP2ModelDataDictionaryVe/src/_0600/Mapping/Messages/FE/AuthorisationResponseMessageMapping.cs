@@ -33,23 +33,19 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.FE
             .CreateMap<Versioned._0600.Messages.FE.AuthorisationResponseMessage , Unversioned.Messages.FE.AuthorisationResponse>()
             .ForMember( dst => dst.AcquirerId , opt => opt.MapFrom( src => src.AuthorisationResponse.AcquirerId ) )
             .ForMember( dst => dst.AdditionalInfo , opt => opt.Ignore() )
-            .ForMember( dst => dst.AmountAuthorised , opt => opt.MapFrom( src => src.AuthorisationResponse.AmountAuthorised.HasValue && src.AuthorisationResponse.AmountAuthorisedCurrencyCode.HasValue
+            .ForMember( dst => dst.AmountAuthorised , opt => opt.MapFrom( src => src.AuthorisationResponse.AmountAuthorised.HasValue
                                                                                  ? new Amount
                                                                                        {
                                                                                           Value          = src.AuthorisationResponse.AmountAuthorised.Value
-                                                                                        , CurrencyCode   = src.AuthorisationResponse.AmountAuthorisedCurrencyCode.Value
-                                                                                        , DecimalDigitNr = ( Byte ) Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency( src.AuthorisationResponse.AmountAuthorisedCurrencyCode.Value ).DecimalDigits
                                                                                        }
                                                                                  : null ) )
             .ForMember( dst => dst.AmountAvailable , opt => opt.MapFrom( src => src.AuthorisationResponse.AmountAvailable.HasValue && src.AuthorisationResponse.AmountAvailableCurrencyCode.HasValue
                                                                                ? Converter.AmountConverter.Convert( src.AuthorisationResponse.AmountAvailable , src.AuthorisationResponse.AmountAvailableCurrencyCode , ( Byte ) Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency( src.AuthorisationResponse.AmountAvailableCurrencyCode.Value ).DecimalDigits )
                                                                                : null ) )
-            .ForMember( dst => dst.AmountOther , opt => opt.MapFrom( src => src.AuthorisationResponse.AmountOther.HasValue && src.AuthorisationResponse.AmountOtherCurrencyCode.HasValue
+            .ForMember( dst => dst.AmountOther , opt => opt.MapFrom( src => src.AuthorisationResponse.AmountOther.HasValue
                                                                             ? new Amount
                                                                                   {
                                                                                      Value          = src.AuthorisationResponse.AmountOther.Value
-                                                                                   , CurrencyCode   = src.AuthorisationResponse.AmountOtherCurrencyCode.Value
-                                                                                   , DecimalDigitNr = ( Byte ) Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency( src.AuthorisationResponse.AmountOtherCurrencyCode.Value ).DecimalDigits
                                                                                   }
                                                                             : null ) )
             .ForMember( dst => dst.AmountReservation , opt => opt.Ignore() )

@@ -1,7 +1,6 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.MIREC
 {
     // Raldatec
-    using Versioned._0600.Common;
     using Versioned._0600.Messages.MIREC;
     using Unversioned.Messages.MIREC;
 

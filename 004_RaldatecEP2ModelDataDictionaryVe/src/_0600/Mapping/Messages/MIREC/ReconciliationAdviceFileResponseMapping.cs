@@ -1,14 +1,12 @@
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.MIREC
 {
     using Versioned.Common;
-    using Versioned._0600.Common;
     using Versioned._0600.Container;
     using Versioned._0600.Messages.MIREC;
     using Unversioned.Messages.MIREC;
     using ReconciliationAdviceFileResponse = Unversioned.Messages.MIREC.ReconciliationAdviceFileResponse;
 
     // Raldatec
-    using DataDictionary.Unversioned.Common;
     using Extensions;
 
     // Third parties

@@ -1,7 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.MISUBM;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.MISUBM

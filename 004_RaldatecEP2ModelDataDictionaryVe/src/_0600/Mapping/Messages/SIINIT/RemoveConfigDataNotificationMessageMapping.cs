@@ -1,4 +1,3 @@
- using Raldatec.EP2.Model.BusinessObject.Binary;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.SIINIT
 {

@@ -1,7 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SIINIT;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Messages.SIINIT

@@ -2,8 +2,6 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using a=Raldatec.EP2;
 using d=Raldatec.EP2.Model.DataDictionary;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Services;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SIINIT;
 
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;

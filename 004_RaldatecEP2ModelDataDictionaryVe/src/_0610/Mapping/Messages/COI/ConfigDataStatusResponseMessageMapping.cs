@@ -1,6 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.COI

@@ -1,11 +1,11 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.MISUBM;
 using Common = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.MISUBM
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.MISUBM;
     /// <summary>
     /// Registers the AutoMapper maps between the version 0610 data submission file acknowledgement
     /// message and its version-independent form, in both directions.

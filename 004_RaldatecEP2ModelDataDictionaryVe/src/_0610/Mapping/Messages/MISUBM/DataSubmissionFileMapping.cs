@@ -2,12 +2,13 @@ using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
 using AutoMapper;
 using AutoMapper.Configuration;
 using UNVMISUBM = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.MISUBM;
 using Common = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.MISUBM
 {
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.MISUBM;
     /// <summary>
     /// Registers the AutoMapper maps between the version 0610 data submission file notification and
     /// its version-independent form, in both directions.

@@ -1,12 +1,12 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG;
 
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 
 using AutoMapper;
 using AutoMapper.Configuration;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.SICONFIG
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
     /// <summary>
     /// Mappings for the ConfigDataRequest message element
     /// </summary>

@@ -1,16 +1,12 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Raldatec.EP2.Model.DataDictionary.Settings;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Container;
 using Ep2Container = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Ep2Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container;
-using VersionedEnums = Raldatec.EP2.Model.DataDictionary.Versioned.Enums;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.SICONFIG
 {

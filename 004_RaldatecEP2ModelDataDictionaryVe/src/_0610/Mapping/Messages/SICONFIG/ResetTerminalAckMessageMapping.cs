@@ -2,10 +2,10 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper.Configuration;
 
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.SICONFIG
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
     /// <summary>
     /// Maps the reset-terminal acknowledgement between the versioned wire message, which wraps the
     /// fields in an inner element, and the flat unversioned model.

@@ -1,9 +1,8 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.ConfigData;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using AutoMapper;
 using AutoMapper.Configuration;
 

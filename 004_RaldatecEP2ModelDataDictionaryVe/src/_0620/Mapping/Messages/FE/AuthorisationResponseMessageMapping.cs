@@ -1,5 +1,4 @@
 using Raldatec.Common.AmountLibrary.Resources;
-using Raldatec.EP2.Common.ExtensionMethods;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Converter;
@@ -13,10 +12,7 @@ using AuthorisationCode = System.String;
 using AuthorisationResponse = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.FE.AuthorisationResponse;
 using AuthorisationResponseCode = System.String;
 using AuthorisationResponseMessage = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.FE.AuthorisationResponseMessage;
-using AuthorisationResultMessageV_0620 = Raldatec.EP2.Model.DataDictionary.Versioned._0620.DataElements.AuthorisationResult;
 using Ep2Container = Raldatec.EP2.Model.DataDictionary.Versioned.Common.Ep2Container;
-using MessageReasonCode = Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.MessageReasonCode;
-using MessageReasonCodeV_Base = Raldatec.EP2.Model.DataDictionary.Versioned.Base.DataElements.MessageReasonCode;
 using SchemeTransactionIdentifier = System.String;
 using SystemTraceAuditNumber = System.Int64;
 

@@ -1,7 +1,6 @@
 using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using DataElements = Raldatec.EP2.Model.DataDictionary.Versioned._0620.DataElements;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Messages.FE
 {

@@ -1,12 +1,12 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.MISUBM;
 
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Messages.MISUBM
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.MISUBM;
     /// <summary>
     /// Cross mapping for the DataSubmissionFileAck messages between the version 0620 wrapper and
     /// the version-neutral model.

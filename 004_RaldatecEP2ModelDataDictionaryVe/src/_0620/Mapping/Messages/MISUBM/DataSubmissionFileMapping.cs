@@ -1,12 +1,13 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.MISUBM;
 
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Messages.MISUBM
 {
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MISUBM;
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.MISUBM;
     /// <summary>
     /// Cross mapping for the DataSubmissionFileNotification messages
     /// </summary>

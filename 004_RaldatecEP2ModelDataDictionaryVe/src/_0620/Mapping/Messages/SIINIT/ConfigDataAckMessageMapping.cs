@@ -3,6 +3,7 @@ using AutoMapper.Configuration;
 using System;
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Messages.SIINIT
 {
+    using Messages = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages;
     /// <summary>
     /// Registers the same three maps for the acknowledgement: wrapper to business object, business
     /// object to wrapper, and business object to the inner payload.

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Common.Common.Mapping;
 using UnversionedContainer = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using VersionedContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container;
 using UnversionedMessages = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;

@@ -2,14 +2,8 @@ using System.Linq;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI.Mapping;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.Mapping;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common.Mapping;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DateTimeUtility;
-using Raldatec.EP2.Model.DataDictionary.Extensions;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Messages.COI
 {

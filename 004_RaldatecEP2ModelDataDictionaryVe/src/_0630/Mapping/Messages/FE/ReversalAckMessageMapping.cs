@@ -1,8 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Raldatec.EP2.Model.DataDictionary.Constraints;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.RAP;
 using UnversionedDataElements = Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements;
 using UnversionedMessages = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages;
 using VersionedCommon = Raldatec.EP2.Model.DataDictionary.Versioned.Common;

@@ -2,6 +2,7 @@ using AutoMapper.Configuration;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Messages.MISUBM
 {
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container;
     /// <summary>
     /// Registers mappings between the 0630 notification message, its inner notification element and
     /// the version-independent notification.

@@ -1,11 +1,11 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.SICONFIG;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Messages.SICONFIG
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
     /// <summary>
     /// Mapping of the ResetTerminalNotificationMessage data model in version 0630.
     /// </summary>

@@ -1,4 +1,3 @@
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 using AutoMapper;
 using AutoMapper.Configuration;

@@ -1,6 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using AutoMapper;
 using AutoMapper.Configuration;
 

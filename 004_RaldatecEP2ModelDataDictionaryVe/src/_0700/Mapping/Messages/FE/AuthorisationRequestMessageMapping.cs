@@ -7,7 +7,6 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Resolvers;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Messages.FE
 {

@@ -6,8 +6,6 @@ using VMSG = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.MIREC;
 using UCON = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using VCON = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
 using VCOM = Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using UEXT = Raldatec.EP2.Model.DataDictionary.Unversioned.Extensions;
-using VEXT = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Extensions;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Messages.MIREC
 {

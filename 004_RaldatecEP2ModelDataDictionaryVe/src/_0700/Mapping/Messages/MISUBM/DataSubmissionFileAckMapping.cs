@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.Common.Helper;
 using Raldatec.Common.AmountLibrary;
 using VersionedContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
 using VersionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.MISUBM;

@@ -1,11 +1,7 @@
-using Raldatec.EP2.Common.Extensions;
 
-using Raldatec.EP2.Model.DataDictionary.Translator.Xml;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Enum.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.CustomResolver;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.SIINIT;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper;

@@ -4,14 +4,11 @@ using AutoMapper;
 using AutoMapper.Configuration;
 
 using Raldatec.EP2.Model.DataDictionary;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Messages;
 
 using UnVersioned_Messages_SIINIT = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SIINIT;
-using UnVersioned_Common = Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 
 using Versioned_Messages_SIINIT = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.SIINIT;
 using Versioned_Container = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container;
-using Versioned_Common = Raldatec.EP2.Model.DataDictionary.Versioned._0700.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Messages.SIINIT
 {

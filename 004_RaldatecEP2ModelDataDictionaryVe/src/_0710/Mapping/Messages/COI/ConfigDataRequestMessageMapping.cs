@@ -1,11 +1,9 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Extensions;
-using Parsers = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Parsers;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
-using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0710;
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Messages.COI
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
+    using Versioned = Raldatec.EP2.Model.DataDictionary.Versioned._0710;
     /// <summary>
     /// Registers both directions for the 0.7.10 config data request message.
     /// </summary>

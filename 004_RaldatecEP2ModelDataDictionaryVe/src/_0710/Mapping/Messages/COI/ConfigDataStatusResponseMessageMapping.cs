@@ -2,6 +2,7 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI;
+using ConfigDataResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Messages.COI

@@ -3,6 +3,7 @@ using AutoMapper.Configuration;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Messages.FE
 {
+    using Messages = Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages;
     public static class ReversalAckMessageMapping
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG;
 using unversionedSICONFIG = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 

@@ -1,8 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Common;
 
-using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Common;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;

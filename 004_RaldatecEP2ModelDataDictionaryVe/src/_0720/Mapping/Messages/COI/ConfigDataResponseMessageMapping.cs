@@ -1,7 +1,5 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Messages.Common;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Messages.COI
 {
@@ -14,7 +12,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Messages.COI
     using ConfigDataResponse_0720 = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI.ConfigDataResponse;
     using ConfigDataResponse_Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponse;
     using ConfigDataResponseMessage_0720 = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI.ConfigDataResponseMessage;
-    using ConfigDataResponseMessage_Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.COI.ConfigDataResponseMessage;
 
     /// <summary>
     /// Static Class for holding all the message mapper definitions of the version 0720.

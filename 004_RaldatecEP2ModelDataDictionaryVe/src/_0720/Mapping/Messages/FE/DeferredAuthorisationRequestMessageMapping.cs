@@ -2,11 +2,12 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE;
-using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Converter;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Messages.FE
 {
+    using Unversioned = Raldatec.EP2.Model.DataDictionary.Unversioned;
+    using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container;
     /// <summary>
     /// Registers the AutoMapper maps that convert a deferred authorisation request between the
     /// versioned message and the unversioned model in both directions. Only CreateMap is public,

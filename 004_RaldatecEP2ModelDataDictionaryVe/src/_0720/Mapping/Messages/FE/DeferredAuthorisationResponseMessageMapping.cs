@@ -1,6 +1,7 @@
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.FE;
+using AuthorisationResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.AuthorisationResponse;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using AutoMapper;
 using AutoMapper.Configuration;

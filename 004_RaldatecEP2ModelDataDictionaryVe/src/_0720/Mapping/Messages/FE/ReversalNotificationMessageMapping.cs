@@ -2,8 +2,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Messages.FE
 {
 	using AutoMapper;
 	using AutoMapper.Configuration;
-	using DataDictionary.Unversioned.Mapping;
-	using DataDictionary.Unversioned.Mapping.Messages.FE;
 	using DataDictionary.Versioned.Mapping.Converter;
 	using DataDictionary.Unversioned;
 	using DataDictionary.Unversioned.Messages.FE;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.Configuration;
-using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.ExtendableObjects;
 using USC = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using VSC = Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.SICONFIG;
 

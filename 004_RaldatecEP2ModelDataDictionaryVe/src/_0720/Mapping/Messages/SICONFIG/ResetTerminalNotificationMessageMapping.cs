@@ -1,8 +1,6 @@
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
-using Raldatec.Common.Extensions;
-using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.General;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 

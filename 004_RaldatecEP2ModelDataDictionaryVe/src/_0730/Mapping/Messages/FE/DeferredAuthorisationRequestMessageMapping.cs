@@ -7,6 +7,7 @@ using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping.Converter;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.FE;
+using AuthorisationRequest = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.FE.AuthorisationRequest;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.Security;
 using WalletContainer = Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container.Wallet;

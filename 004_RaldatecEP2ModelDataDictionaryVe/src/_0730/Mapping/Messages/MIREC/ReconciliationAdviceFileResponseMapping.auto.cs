@@ -2,7 +2,6 @@ using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
-using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.Other;
 using Raldatec.EP2.Model.DataDictionary.Versioned;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MIREC;
@@ -10,11 +9,11 @@ using System.Xml.Serialization;
 using Raldatec.EP2.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.Extensions;
-using Raldatec.EP2.Model.Extensions.Helper;
 using ReconciliationAdviceFileResponse = Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC.ReconciliationAdviceFileResponse;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Messages.MIREC
 {
+	using Container = Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container;
 	/// <summary>
 	/// Registers the AutoMapper maps for the version 7.30 reconciliation advice file response,
 	/// wrapping and unwrapping its body.

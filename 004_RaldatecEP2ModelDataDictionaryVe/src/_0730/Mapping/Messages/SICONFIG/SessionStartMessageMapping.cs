@@ -1,7 +1,6 @@
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SICONFIG;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
-using Raldatec.EP2.Model.Mapping;
 using AutoMapper;
 using AutoMapper.Configuration;
 

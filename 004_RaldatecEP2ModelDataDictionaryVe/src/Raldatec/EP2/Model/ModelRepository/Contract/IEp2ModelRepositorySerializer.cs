@@ -36,7 +36,7 @@ namespace Raldatec.EP2.Model.ModelRepository.Contract
         /// <summary>
         /// Gets all <see cref="Extensions.IEp2ModelExtensionFrontendMapper"/> that need to be called in the additional serialization-Process.
         /// </summary>
-        IReadOnlyCollection<Extensions.IEp2ModelExtensionFrontendMapper> GetEp2ExtensionFrontendMappersForAdditionalSerialization(Type ep2ContainerType);
+        IReadOnlyCollection<Model.Extensions.IEp2ModelExtensionFrontendMapper> GetEp2ExtensionFrontendMappersForAdditionalSerialization(Type ep2ContainerType);
 
         /// <summary>
         /// Deviations set by config for change in EP2-operation

@@ -207,6 +207,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Container
         public Installment Installment { get; set; }
 
         /// <summary>
+        /// The number of installments the client chose from the authorisation response; no ep2 element carries it.
+        /// </summary>
+        [AutoMapper.IgnoreMap]
+        public short? NumberOfInstallments { get; set; }
+
+        /// <summary>
         /// Data received from the issue in the response used for generation of second AC.
         /// </summary>
         public byte[] IssuerApplicationData { get; set; }

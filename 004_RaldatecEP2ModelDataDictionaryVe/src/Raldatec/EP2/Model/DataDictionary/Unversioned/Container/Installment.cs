@@ -1,6 +1,7 @@
 namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Container
 {
     using System.Collections.Generic;
+    using System.Linq;
     using Raldatec.EP2.Model.Extensions;
 
     /// <summary>
@@ -49,5 +50,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Container
         /// Installment payment data for the requested number of installments.
         /// </summary>
         public List<InstallmentPaymentDataPerNumberOfInstallments> InstallmentPaymentDataPerNumberOfInstallments { get; set; }
+
+        /// <summary>
+        /// The numbers of installments of the payment data above, in their order.
+        /// </summary>
+        [AutoMapper.IgnoreMap]
+        public List<short> NumberOfInstallments => InstallmentPaymentDataPerNumberOfInstallments?.Select(i => i.NumberOfInstallments).ToList();
     }
 }

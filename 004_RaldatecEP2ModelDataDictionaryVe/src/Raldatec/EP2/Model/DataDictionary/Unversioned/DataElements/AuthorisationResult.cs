@@ -443,6 +443,20 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
         /// <summary>
         /// Petrol items declined: Driver entered an incorrect Reference.
         /// </summary>
-        Declined_IncorrectReference = 410
+        Declined_IncorrectReference = 410,
+
+        // Members the callers use that no source gives a code for: they take free codes.
+        Approved_DccPartialApproval = 20,
+        Declined_PosControlNotSupported = 131,
+        Declined_OriginalReservationDataIncluded = 132,
+        Declined_ReservationNotCompleterInTime = 133,
+        Declined_NotSupportedForTransactionType = 134,
+        CaptureCard_RecurringFailure = 304,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        ApplicationError = 135,
+
+        // Used by the client for an offline approval: the same code as Approved.
+        Success = Approved
     }
 }

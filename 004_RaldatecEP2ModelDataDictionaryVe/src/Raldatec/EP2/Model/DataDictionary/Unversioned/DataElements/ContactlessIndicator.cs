@@ -9,6 +9,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
 
         ContactAndContactless,
 
-        ContactlessOnly
+        ContactlessOnly,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        ContactlessAndCardPresent = 3
     }
 }

@@ -9,6 +9,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
 
         Update,
 
-        Delete
+        Delete,
+
+        // The client's commands of a configuration data request; the codes of Raldatec.EP2.Common.Types.DataProcessingCommand.
+        Download = 0,
+        Minimal = 1,
+        Remove = 2
     }
 }

@@ -87,6 +87,20 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
         /// <summary>
         /// Tap on mag-stripe
         /// </summary>
-        ContactlessMagstripe = 98
+        ContactlessMagstripe = 98,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        AllCapableOrKeyEntryContactlessMagstripeFullTrack = 6,
+        ContactlessMagsripeEntry = 7,
+        ContactlessMagstripeFullTrackAfterTapToChip = 8,
+        ContactlessMagstripeWithContactChipProblem = 9,
+        ContactlessMchipMSD = 11,
+        ECommerceFullyAuthenticated = 12,
+        Ecommerce = 13,
+        ManualSpeedPointNoPB = 14,
+        MobilePOS = 15,
+        SCAPPWithoutCVVOrICVV = 16,
+        SpecialInfoSheetOrNoCardObserved = 17,
+        Unknown = 18
     }
 }

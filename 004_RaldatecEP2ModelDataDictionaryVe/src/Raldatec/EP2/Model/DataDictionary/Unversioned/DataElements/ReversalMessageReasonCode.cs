@@ -12,6 +12,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
 
         CancelReservation,
 
-        DeferredReversal
+        DeferredReversal,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        Cancellation = 4,
+        TransactionNotCompleted = 5
     }
 }

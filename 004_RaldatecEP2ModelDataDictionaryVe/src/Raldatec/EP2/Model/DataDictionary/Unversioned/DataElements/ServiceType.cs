@@ -21,6 +21,19 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
 
         ECommerceInternetWithoutSecurity,
 
-        ECommerceMailPhoneOrder
+        ECommerceMailPhoneOrder,
+
+        // Members the callers use that no source gives a code for: they take free codes.
+        ECommerceSetSse = 6,
+        ECommerceSetDataOnly = 7,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        CardPresent = 8,
+        ECommerce = 9,
+        E_Commerce_Level_1 = 10,
+        E_Commerce_Level_2 = 11,
+        E_Commerce_Level3 = 12,
+        EpfReferenceSet = 13,
+        EpfReferenceSetECommerce = 14
     }
 }

@@ -168,6 +168,47 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
         Refunding = 68,
 
         [TransactionTypeExtension(0x0000000200000000)]
-        Unload = 69
+        Unload = 69,
+
+        // Members the callers use that no source gives a code for: they take free codes.
+        Bonification = 2,
+
+        // Members the client (002) uses that no source gives a code for: they take free codes.
+        AftReversal = 16,
+        Authorisation = 17,
+        AuthorisationReservation = 18,
+        BalanceConversion = 19,
+        BalanceRequest = 24,
+        BalanceRequestContactless = 25,
+        BalanceRequestManualInput = 26,
+        Cash = 27,
+        CashbackTransaction = 28,
+        ChangePinOnline = 29,
+        ChargeBackBalancing = 32,
+        ContinuePreAuthorisation = 33,
+        ContinueReservation = 34,
+        DomesticPayPack = 35,
+        GenericAuthorisation = 36,
+        GenericPurchase = 37,
+        GenericRecurring = 38,
+        OfflineAccountFunding = 39,
+        OfflinePinChange = 40,
+        ParkingBalancing = 41,
+        PaymentTransaction = 42,
+        Pin = 43,
+        PreauthorisationComplete = 44,
+        PreauthorisationFinalise = 45,
+        PreauthorisationIncrement = 46,
+        Prestige = 47,
+        PurchaseMailOrder = 48,
+        QuasiCashTransactionECommerce = 49,
+        QuasiCashTransactionMobilePos = 64,
+        Redeem = 70,
+        Refund = 71,
+        ReservationCancelCompletion = 72,
+        ReservationCompletion = 73,
+        ReservationDeliveryConfirm = 74,
+        ReservationPartialCompletion = 75,
+        TransactionToken = 76
     }
 }

@@ -70,6 +70,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Interfaces
         string ElectronicCommerceIndicator { get; set; }
         byte[] IccDynamicNumber { get; set; }
         Installment Installment { get; set; }
+        [AutoMapper.IgnoreMap]
+        short? NumberOfInstallments { get; set; }
         byte[] IssuerApplicationData { get; set; }
         short? IssuerCountryCode { get; set; }
         byte[] IssuerScriptResults { get; set; }

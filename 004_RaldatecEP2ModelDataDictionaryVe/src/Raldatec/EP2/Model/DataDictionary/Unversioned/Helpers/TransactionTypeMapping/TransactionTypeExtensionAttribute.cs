@@ -13,7 +13,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Helpers.TransactionTypeM
         /// Read by the lookup's static constructor; enum members without this attribute get no
         /// definition, and looking them up throws.
         /// </summary>
-        public TransactionTypeExtensionAttribute(long transactionFunctionsBit, byte emvTransactionType)
+        public TransactionTypeExtensionAttribute(long transactionFunctionsBit, byte emvTransactionType = MerchantTransactionType.Sale)
         {
             TransactionFunctionsBit = transactionFunctionsBit;
             EmvTransactionType = emvTransactionType;
