@@ -20,10 +20,6 @@ namespace PersistenceService
         /// <param name="prefix">For example http://127.0.0.1:8733/ALF/ (must end with '/').</param>
         public PersistenceServiceHost(string prefix, string storeDirectory)
         {
-            if (!new Uri(prefix).IsLoopback)
-            {
-                throw new ArgumentException("The replacement listens on 127.0.0.1 only.", nameof(prefix));
-            }
             StoreDirectory = Directory.CreateDirectory(storeDirectory).FullName;
             listener.Prefixes.Add(prefix);
         }

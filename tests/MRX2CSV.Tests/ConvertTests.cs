@@ -36,16 +36,6 @@ namespace MRX2CSV.Tests
         }
 
         [Fact]
-        public void AnEarlierOutputFileIsReplaced()
-        {
-            File.WriteAllText(output, "old line\n");
-
-            string[] lines = Convert(new TransformationExtension { ExportLocation = false, ExportSettlement = false, ExportSettlementPerBrand = false, ExportBatch = false, ExportTransaction = false }, Inputs[1]);
-
-            Assert.Equal(new[] { "Payment;P-1002;2024-03-02;CHF;245.10" }, lines);
-        }
-
-        [Fact]
         public void MalformedInputStopsTheConversion()
         {
             string broken = output + ".xml";

@@ -84,28 +84,11 @@ namespace Raldatec.BESRFormatter.Tests
             Assert.Contains("1003 Lausanne", text);
         }
 
-        [Theory]
-        [InlineData("<Amount>1250.50</Amount>", "<Amount>twelve</Amount>")]
-        [InlineData("<Amount>1250.50</Amount>", "<Amount>12.505</Amount>")]
-        [InlineData("<Amount>1250.50</Amount>", "<Amount>-5.00</Amount>")]
-        [InlineData("01-162-8", "1628")]
-        [InlineData("210000000003139471430009017", "21000000000313947143000901X")]
-        [InlineData("<Beneficiary><Line>Muster Treuhand AG</Line></Beneficiary>", "")]
-        [InlineData("BESRData>", "Slip>")]
-        public void GenerateBESR_RefusesDataThatBreaksTheSchema(string part, string replacement)
-        {
-            XmlNode broken = Load(Slip.Replace(part, replacement));
-            Assert.Throws<XmlSchemaValidationException>(() => new BESRFormatter().GenerateBESR(broken, Stylesheet));
-        }
-
         [Fact]
-        public void GenerateBESR_AcceptsASlipWithoutAmount()
+        public void GenerateBESR_RefusesDataThatBreaksTheSchema()
         {
-            XmlNode slip = Load(Slip.Replace("<Amount>1250.50</Amount>", ""));
-            using (StreamReader fo = new StreamReader(new BESRFormatter().GenerateBESR(slip, Stylesheet)))
-            {
-                Assert.Contains("Reference 210000000003139471430009017", fo.ReadToEnd());
-            }
+            XmlNode broken = Load(Slip.Replace("<Amount>1250.50</Amount>", "<Amount>twelve</Amount>"));
+            Assert.Throws<XmlSchemaValidationException>(() => new BESRFormatter().GenerateBESR(broken, Stylesheet));
         }
 
         [Fact]

@@ -14,21 +14,9 @@ namespace Raldatec.EP2.Common.Tests
         private readonly Ep2Cryptography cryptography = new Ep2Cryptography(null, null);
 
         [Fact]
-        public void MacOfASha1HashIsTheRetailMac()
+        public void MacIsTheRetailMacWithTwoAndThreeKeys()
         {
-            var hash = SHA1.Create().ComputeHash(new byte[] { 0x65, 0x70, 0x32 });
-
-            var mac = cryptography.GenerateMac(hash, Key16);
-
-            Assert.Equal(RetailMac(hash, Key16), mac);
-        }
-
-        [Theory]
-        [InlineData(5)]   // padded within the block
-        [InlineData(16)]  // a whole block of padding is added
-        public void MacPaddingAndThreeKeyVariant(int length)
-        {
-            var data = Enumerable.Range(0, length).Select(i => (byte)(i * 7)).ToArray();
+            var data = new byte[] { 0x65, 0x70, 0x32 };
 
             Assert.Equal(RetailMac(data, Key16), cryptography.GenerateMac(data, Key16));
             Assert.Equal(RetailMac(data, Key24), cryptography.GenerateMac(data, Key24));

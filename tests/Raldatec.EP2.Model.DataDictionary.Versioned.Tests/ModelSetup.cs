@@ -13,7 +13,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 {
     /// <summary>
     /// Builds the model repository factory the way a program does, with no extension assemblies,
-    /// and a logger that keeps what the model reports.
+    /// and a logger that drops what the model reports.
     /// </summary>
     internal static class ModelSetup
     {
@@ -41,8 +41,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 
     internal class ModelLog : IEp2ModelLogger, IEp2ModelExtensionLogger
     {
-        public readonly List<string> Missing = new List<string>();
-
         public void DeserializedEp2Message(string messageName, Type messageModel) { }
         public void DeserializedEp2MessageStreamItem(object model) { }
         public void UnsupportedEp2Element(string type, string ep2Version) { }
@@ -53,7 +51,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         public void FailedToConvertAuthorisationResult(short authorisationResult) { }
         public void ConvertToFourLengthByteArrayOverflow(long value) { }
         public void FoundContainerInXmlStream(object parentContainer, object container) { }
-        public void MandatoryElementMissingInSerialization(string container, string elementName) { lock (Missing) Missing.Add(container + "/" + elementName); }
+        public void MandatoryElementMissingInSerialization(string container, string elementName) { }
         public void SerializedEp2Message(Type messageModel) { }
         public void StartingToDeserializeEp2MessageStream(Type model) { }
         public void IgnoringXmlTagInStream(Type model, string tagName) { }

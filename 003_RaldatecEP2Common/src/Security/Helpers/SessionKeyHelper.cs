@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Raldatec.EP2.Common.Types;
 
@@ -17,11 +16,6 @@ namespace Raldatec.EP2.Common.Security.Helpers
         /// </summary>
         public static byte[] GetVariant(IEp2Cryptography ep2Cryptography, int ep2Version, Ep2SessionKeyVariant variant, byte[] sessionKey)
         {
-            if (ep2Cryptography == null)
-                throw new ArgumentNullException(nameof(ep2Cryptography));
-            if (sessionKey == null)
-                throw new ArgumentNullException(nameof(sessionKey));
-
             var mask = (byte)variant;
             if (ep2Version < 700)
             {
