@@ -1,6 +1,6 @@
 // Stand-in: replacement of the Aduno SOAP service (IExternalService, document/literal,
 // http://tempuri.org/) for ConnectEFTAduno: GetUniqueID, GetMerchantStructure, GetFinancialData
-// (a list of RAF blocs), HelloWorld. Users, structure and RAF messages come from data/aduno.xml.
+// (a list of RAF blocs). Users, structure and RAF messages come from data/aduno.xml.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,10 +42,6 @@ namespace EftServers
                         // Each bloc is a document of its own, starting with the 38 character declaration.
                         result = string.Concat(selected.Elements().Select(message =>
                             "<a:string>" + Soap.Escape("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + message.ToString(SaveOptions.DisableFormatting)) + "</a:string>"));
-                        break;
-                    case "HelloWorld":
-                        sessions.Check(Soap.Parameter(operation, "token"));
-                        result = Soap.Escape("Hello " + Soap.Parameter(operation, "name"));
                         break;
                     default:
                         return Soap.Fault("Unknown operation " + name);

@@ -58,7 +58,7 @@ namespace EftServers
 
         private void Handle(HttpListenerContext context)
         {
-            var response = new Response();
+            Response response;
             try
             {
                 string body;
@@ -95,8 +95,6 @@ namespace EftServers
     /// <summary>An HTTP answer of the stand-in servers.</summary>
     public class Response
     {
-        public Response() : this(500, "text/plain", "") { }
-
         public Response(int status, string contentType, string body)
         {
             Status = status;

@@ -1,5 +1,5 @@
 // Stand-in for SevenZipSharp (namespace SevenZip), which is not served: only the members FIBUExport
-// calls, handing the work to SharpCompress. The 7-Zip library path is kept but not used.
+// calls, handing the work to SharpCompress. The 7-Zip library path is not used.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,14 +17,11 @@ namespace SevenZip
         Zip
     }
 
-    /// <summary>Holds the path of the native 7-Zip library the original loads.</summary>
+    /// <summary>Takes the path of the native 7-Zip library the original loads; SharpCompress needs none.</summary>
     public abstract class SevenZipBase
     {
-        public static string LibraryPath { get; private set; }
-
         public static void SetLibraryPath(string libraryPath)
         {
-            LibraryPath = libraryPath;
         }
     }
 

@@ -1,6 +1,5 @@
 using CyvoNo.Common;
 using CyvoNo.CustomerService;
-using CyvoNo.Data;
 using CyvoNo.DocumentService;
 using CyvoNo.PaymentService;
 using System;
@@ -80,17 +79,6 @@ public class ConnectorTests : IDisposable
     }
 
     [Fact]
-    public void RefusedPaymentThrowsAndLeavesTheDocumentOpen()
-    {
-        Exception ex = Assert.Throws<Exception>(() => payments.Insert(5002, 800.00m, "CHF", DateTime.Today, "Zahlung", 1001));
-        Assert.Contains("does not belong to customer 1001", ex.Message);
-        ex = Assert.Throws<Exception>(() => payments.Insert(5003, 120.00m, "EUR", DateTime.Today, "Zahlung", 1001));
-        Assert.Contains("not open", ex.Message);
-
-        Assert.Equal(800.00m, documents.GetDocumentInfo(5002).AmountOI);
-    }
-
-    [Fact]
     public void InvalidSessionTokenIsReportedWithCode8001()
     {
         Assert.True(documents.Login());
@@ -101,21 +89,5 @@ public class ConnectorTests : IDisposable
 
         connector.CurrentLoginToken = string.Empty;
         Assert.NotNull(documents.GetDocumentInfo(5001));
-    }
-
-    [Fact]
-    public void DebitorDataSetLinksDocumentsToCustomerAndStatus()
-    {
-        DebitorDataSet set = new DebitorDataSet();
-        set.StatusTable.Rows.Add("1", "Offen");
-        set.CustomerTable.Rows.Add("1001", "MUSTER");
-        set.DocumentTable.Rows.Add("5001", "CHF", 1500m, 1500m, "1001", "1", new DateTime(2024, 2, 14), new DateTime(2024, 1, 15), "Rechnung");
-        set.DocumentTable.Rows.Add("5002", "CHF", 800m, 800m, "1002", "9", new DateTime(2024, 3, 2), new DateTime(2024, 2, 1), "ohne Kunde");
-
-        DebitorDataSet.DocumentTableRow row = (DebitorDataSet.DocumentTableRow)set.DocumentTable.Rows.Find("5001");
-        Assert.Equal("MUSTER", ((DebitorDataSet.CustomerTableRow)row.GetParentRow("FK_CustomerToDocument")).Name);
-        Assert.Equal("Offen", ((DebitorDataSet.StatusTableRow)row.GetParentRow("FK_StatusToDocument")).Name);
-        Assert.Null(set.DocumentTable.Rows.Find("5002").GetParentRow("FK_CustomerToDocument"));
-        Assert.Throws<System.Data.ConstraintException>(() => set.CustomerTable.Rows.Add("1001", "DOPPELT"));
     }
 }

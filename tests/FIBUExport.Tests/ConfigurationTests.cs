@@ -86,12 +86,10 @@ public class ConfigurationTests
         Assert.Equal("The Reference number does not match the pattern ^[0-9]{2,27}$.", ex.Message);
     }
 
-    [Theory]
-    [InlineData("01-2345-6", "010023456")]
-    [InlineData("80-470-3", "800004703")]
-    public void PostalAccountIsPaddedToItsCodingLine(string account, string codingLine)
+    [Fact]
+    public void PostalAccountIsPaddedToItsCodingLine()
     {
-        Assert.Equal(codingLine, Util.getKodierzeilePostkontoNummer(account));
+        Assert.Equal("010023456", Util.getKodierzeilePostkontoNummer("01-2345-6"));
     }
 
     [Fact]

@@ -1,13 +1,11 @@
 using System;
-using System.Configuration;
 using System.IO;
 
 namespace FIBUExport.Configuration
 {
     /// <summary>
-    /// The data root of the program and the folder layout under it. The root is the appSetting
-    /// "FibuRootPath" when the program sets one, else FIBUExport in the common application data
-    /// folder.
+    /// The data root of the program and the folder layout under it. The root is FIBUExport in the
+    /// common application data folder unless the program sets another.
     /// </summary>
     public sealed class MasterConfiguration
     {
@@ -16,11 +14,7 @@ namespace FIBUExport.Configuration
 
         private MasterConfiguration()
         {
-            fibuRootPath = ConfigurationManager.AppSettings["FibuRootPath"];
-            if (string.IsNullOrEmpty(fibuRootPath))
-            {
-                fibuRootPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "FIBUExport");
-            }
+            fibuRootPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "FIBUExport");
             FibuPath = new FibuPath(this);
         }
 

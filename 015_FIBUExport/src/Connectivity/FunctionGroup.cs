@@ -1,12 +1,10 @@
 namespace FIBUExport.Connectivity
 {
     /// <summary>
-    /// Groups of connector functions, with the bits of the functions in each group.
+    /// Groups of connector functions, as bits of Function (e.g. Function.ReceivePayments), that
+    /// Connector.Supports tests.
     /// </summary>
     public enum FunctionGroup
     {
-        ReceivePayments = Function.ReceivePayments,
-        ReceiveEDocuments = Function.ReceiveEDocuments,
-        SendPayments = Function.WRITE_DTA
     }
 }

@@ -96,12 +96,12 @@ namespace FIBUExport.Configuration.OrganizationFolder
             get
             {
                 // Zero means "not set": the number is derived lazily from the ids and cached in
-                // the field. For JAVELIN it is BranchId parsed as a whole; otherwise it is the
+                // the field. For TopasPMS it is BranchId parsed as a whole; otherwise it is the
                 // seven characters from index 8 of LocationId, e.g. "ABCDEFGH0012345XY" gives
                 // 12345.
                 if (this.filialNummer == 0L)
 				{
-                    // Needs CPCentral set, and for non-JAVELIN a LocationId of at least 15
+                    // Needs CPCentral set, and for non-TopasPMS a LocationId of at least 15
                     // characters, or Substring throws. A failed parse leaves zero, so the
                     // derivation is retried on every read.
                     if (this.CPCentral.EndpointPMS == EndpointPMS.TopasPMS)

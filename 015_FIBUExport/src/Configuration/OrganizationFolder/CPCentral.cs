@@ -26,7 +26,7 @@ namespace FIBUExport.Configuration.OrganizationFolder
 
 		public CPCentral()
 		{
-            // JAVELIN is the default when no PMS is given, including for XML deserialization,
+            // TopasPMS is the default when no PMS is given, including for XML deserialization,
             // before SourcePMS is read.
             this.EndpointPMS = EndpointPMS.TopasPMS;
             this.cpBranches = new Hashtable();

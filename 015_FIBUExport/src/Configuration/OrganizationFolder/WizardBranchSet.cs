@@ -11,13 +11,6 @@ namespace FIBUExport.Configuration.OrganizationFolder
 
 		public WizardBranchSet() { }
 
-		public WizardBranchSet(CPBranch branch, string accountNo, string description) : this()
-		{
-			this.branch = branch;
-			this.AccountNo = accountNo;
-			this.Description = description;
-		}
-
 		/// <summary>
 		/// The branch is looked up in the organization structure, which must be loaded first.
 		/// </summary>
@@ -29,13 +22,6 @@ namespace FIBUExport.Configuration.OrganizationFolder
 			{
 				if (value.Length > 0) { branch = FibuSyncConfiguration.Instance.OrganizationStructure.getCPBranch(value); }
 			}
-		}
-
-		[XmlIgnore]
-		public CPBranch CPBranch
-		{
-			get { return branch; }
-			set { branch = value; }
 		}
 
 		[XmlAttribute("accountNo")]

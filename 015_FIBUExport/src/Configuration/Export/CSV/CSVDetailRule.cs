@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using FIBUExport.Common;
-
 namespace FIBUExport.Configuration.Export.CSV
 {
     /// <summary>
@@ -31,11 +28,6 @@ namespace FIBUExport.Configuration.Export.CSV
             clonedObject.Element1FieldId = this.Element1FieldId;
             clonedObject.VATCodeFieldId = this.VATCodeFieldId;
             return clonedObject;
-        }
-
-        public override void checkIntegrity(BookingRule bookingRule, List<MessageObject> infoMessages)
-        {
-            base.checkIntegrity(bookingRule, infoMessages);
         }
     }
 }

@@ -21,14 +21,6 @@ namespace FIBUExport.Configuration.Export.CSV
             guid = Guid.NewGuid();
         }
 
-        public DataField(int id, string alias, DataTypeStrategy dataType, string pattern) : this()
-        {
-            this.id = id;
-            this.alias = alias;
-            this.dataTypeGuid = dataType.Guid;
-            this.pattern = pattern;
-        }
-
         [XmlAttribute("Guid")]
         public Guid Guid
         {

@@ -17,12 +17,6 @@ namespace FIBUExport.Configuration.Export.CSV
             this.dataFields = new List<DataField>();
         }
 
-        public void AddDataField(DataField dataField)
-        {
-            this.dataFields.Add(dataField);
-            this.dataFields.Sort();
-        }
-
         [XmlElement("DataField", Type = typeof(DataField))]
         public List<DataField> DataFields
         {

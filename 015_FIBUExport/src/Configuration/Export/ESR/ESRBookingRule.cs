@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using FIBUExport.Common;
 using FIBUExport.Configuration.OrganizationFolder;
-using FIBUExport.Resources;
 
 namespace FIBUExport.Configuration.Export.ESR
 {
@@ -87,17 +85,6 @@ namespace FIBUExport.Configuration.Export.ESR
                 }
             }
             return null;
-        }
-
-        public override void checkIntegrity(ref List<MessageObject> messages)
-        {
-            base.checkIntegrity(ref messages);
-            if (cpBranches.Count == 0)
-            {
-                messages.Add(new InfoMessage(Classification.ERROR,
-                                             Resource.GetString("S684"),
-                                             string.Format(Resource.GetString("S686"), Description)));
-            }
         }
 
         public int CompareTo(ESRBookingRule bookingRule)

@@ -100,8 +100,6 @@ namespace FIBUExport.Connectivity.EBICS.Models.Pain001
     public class EquivalentAmount2
     {
         public ActiveOrHistoricCurrencyAndAmount Amt { get; set; }
-
-        public string CcyOfTrf { get; set; }
     }
 
     [XmlType(Namespace = Pain001Document.Ns)]

@@ -29,8 +29,6 @@ namespace FIBUExport.Connectivity.EBICS.Models.Pain002
     [XmlType(Namespace = Pain002Document.Ns)]
     public class GroupHeader36
     {
-        public string MsgId { get; set; }
-
         public DateTime CreDtTm { get; set; }
     }
 

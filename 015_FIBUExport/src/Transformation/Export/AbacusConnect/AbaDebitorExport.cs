@@ -241,7 +241,7 @@ namespace FIBUExport.Transformation.Export.AbacusConnect
                     {
                         StatusId statusId;
                         // If parsing fails, statusId stays at the enum's default, and the document
-                        // is ignored unless that default is OPEN.
+                        // is ignored unless that default is Offen.
                         Enum.TryParse<CyvoNo.Common.StatusId>(document.StatusIdentification, out statusId);
 
                         if (statusId != StatusId.Offen)
