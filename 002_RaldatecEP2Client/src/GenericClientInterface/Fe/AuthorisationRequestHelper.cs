@@ -1,7 +1,6 @@
 using Raldatec.Common.AmountLibrary.Resources;
 using Raldatec.EMV.Common;
 using Raldatec.EMV.Session;
-using Raldatec.EP2.Client.Evc3;
 using Raldatec.EP2.Client.GenericClientInterface.Templates;
 using Raldatec.EP2.Client.GenericClientInterface.Types;
 using Raldatec.EP2.Client.GenericClientInterface.Types.Card;
@@ -124,7 +123,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		public static AuthorisationRequest GetAuthorisationRequestChangePinOnline(this PinCard card, string ep2Version, long acquirerId, Terminal terminal, string newPin)
 		{
-			Currency currency = CurrencyTable.GetCurrency(756);
+			Raldatec.Common.AmountLibrary.Resources.Currency currency = CurrencyTable.GetCurrency(756);
 			Amount amount = new Amount(0L, (short)currency.ISOThreeDigitNumericCode, (byte)currency.DecimalDigits);
 			AuthorisationRequest authorisationRequest = GetAuthorisationRequest(card, ep2Version, acquirerId, terminal, amount, DateTimeOffset.Now, TransactionTypeExtension.ChangePinOnline);
 			// The cryptogram fields produced by starting the EMV session are removed. The request

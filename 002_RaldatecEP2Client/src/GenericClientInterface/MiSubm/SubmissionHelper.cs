@@ -111,7 +111,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 				retVal.ApplicationInterchangeProfile = authorisation.RequestMessage.ApplicationInterchangeProfile;
 				retVal.ApplicationPanSequenceNumber = authorisation.RequestMessage.ApplicationPanSequenceNumber;
 				retVal.ApplicationTransactionCounter = authorisation.RequestMessage.ApplicationTransactionCounter;
-				retVal.CryptogramInformationData = (byte)authorisation.CryptogramInformationData;
+				retVal.CryptogramInformationData = authorisation.CryptogramInformationData;
 				// The data authentication code is always cleared for chip-based submissions.
 				retVal.DataAuthenticationCode = null;
 				// Eight random bytes are written fresh for every submission, so this value never
@@ -150,7 +150,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 			{
 				// From spec version 700 on, these mobile and payment transaction kinds leave out
 				// card application data. int.Parse throws if Ep2Version is not numeric.
-				if (authorisation.RequestMessage.PosEntryMode == DataElements.PosEntryMode.MobilePOS ||
+				if (authorisation.RequestMessage.PosEntryMode == Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.PosEntryMode.MobilePOS ||
 					authorisation.RequestMessage.TransactionTypeExtension == TransactionTypeExtension.QuasiCashTransactionMobilePos ||
 					authorisation.RequestMessage.TransactionTypeExtension == TransactionTypeExtension.DomesticPayPack ||
 					authorisation.RequestMessage.TransactionTypeExtension == TransactionTypeExtension.PaymentTransaction)

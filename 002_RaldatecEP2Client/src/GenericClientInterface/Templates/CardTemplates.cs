@@ -4,7 +4,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Templates
 
     using Raldatec.EMV.Common;
     using Raldatec.EP2.Client.GenericClientInterface.Types.Card;
-    using Raldatec.EP2.Client.GenericClientInterface.Types.Card.Base;
     using Raldatec.EP2.Model.DataDictionary.Unversioned;
     using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Raldatec.EP2.Common;
-using Raldatec.EP2.Common.Util.Enum;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Messages.MIREC;
 

@@ -6,6 +6,7 @@ using Raldatec.EP2.Common.Security.KeyManagement.MemoryKeyStore;
 using Raldatec.EP2.Common.Types;
 using Raldatec.LogFramework.Client;
 using Raldatec.LogFramework.Client.MessageListener;
+using Raldatec.LogFramework.Common;
 using Raldatec.LogFramework.Common.Types;
 using System;
 using System.Diagnostics;

@@ -249,7 +249,7 @@ namespace Raldatec.EP2.RafCollector.Module.DataAccess.Xml
             }
 
             //Check filesize
-            if (historyFile.Length > (1024*1024))
+            if (historyFile.Length > (10*1024*1024))
             {
                 var backupIndex = 0;
                 string fileName;

@@ -53,7 +53,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Ep2.Unversioned
 
             terminalConfigData.DataSubmissionMaxRetry = null;
 
-            terminalConfigData.DataSubmissionMode = DataSubmissionMode.NoDataSubmission;
+            terminalConfigData.DataSubmissionMode = (int)DataSubmissionMode.NoDataSubmission;
 
             terminalConfigData.DataSubmissionTime = null;
 

@@ -31,7 +31,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
         {
             // BitConverter uses machine byte order; reversing it gives big-endian on little-endian
             // hosts, so Atc 1 becomes 00 01.
-            return BitConverter.GetBytes(Atc).Reverse().ToArray();
+            return Enumerable.Reverse(BitConverter.GetBytes(Atc)).ToArray();
         }
 
         public ExpirationDate ApplicationEffectiveDate { get; set; }

@@ -28,7 +28,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements
         ECommerceSetDataOnly = 7,
 
         // Members the client (002) uses that no source gives a code for: they take free codes.
-        CardPresent = 8,
+        // Card present is the EFTPOS service: the versioned element allows codes 0 to 5 only.
+        CardPresent = EFTPOS,
         ECommerce = 9,
         E_Commerce_Level_1 = 10,
         E_Commerce_Level_2 = 11,
