@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using Raldatec.EP2.Client.GenericClientInterface.MiRec;
 using Raldatec.EP2.Client.GenericClientInterface.Types;
 using Raldatec.EP2.Client.XmlMessageSender.MiRec;
@@ -19,23 +18,16 @@ namespace Raldatec.EP2.RafCollector.Module
     /// <summary>
     /// Collects the reconciliation advice files (RAF) of the configured merchants: schedules one
     /// file per day up to now plus the PeEndDateOffset, downloads each due file from its acquirer
-    /// and records the outcome through the data access. Started by its host (Start/Stop on a
-    /// timer) or run once with Collect.
+    /// and records the outcome through the data access. One run is started with Collect.
     /// </summary>
-    public class RafCollectorModule : IDisposable
+    public class RafCollectorModule
     {
         private readonly IRafCollectorDataAccess dataAccess;
         private readonly RafManager rafManager;
-        private Timer timer;
-        private int running;
 
-        public RafCollectorModule() : this(new XmlDataAccess())
+        public RafCollectorModule()
         {
-        }
-
-        public RafCollectorModule(IRafCollectorDataAccess dataAccess)
-        {
-            this.dataAccess = dataAccess;
+            dataAccess = new XmlDataAccess();
             rafManager = new RafManager(dataAccess);
         }
 
@@ -45,38 +37,10 @@ namespace Raldatec.EP2.RafCollector.Module
         public event EventHandler<CollectorProgressEventArgs> Progress;
 
         /// <summary>
-        /// Starts collecting after InitialDelay seconds and then every Interval seconds.
-        /// </summary>
-        public void Start()
-        {
-            var initialDelay = TimeSpan.FromSeconds(int.Parse(Setting(Constants.AppSettings.INITIAL_DELAY, "0")));
-            var interval = TimeSpan.FromSeconds(int.Parse(Setting(Constants.AppSettings.INTERVAL, "3600")));
-            timer = new Timer(_ => Collect(), null, initialDelay, interval);
-            Log(MessageSeverity.Information, $"RAF collector started (first run in {initialDelay}, then every {interval}).");
-        }
-
-        public void Stop()
-        {
-            timer?.Dispose();
-            timer = null;
-            Log(MessageSeverity.Information, "RAF collector stopped.");
-        }
-
-        public void Dispose()
-        {
-            Stop();
-        }
-
-        /// <summary>
-        /// One run over all configurations. A run still going makes a new one return at once.
+        /// One run over all configurations.
         /// </summary>
         public void Collect()
         {
-            if (Interlocked.Exchange(ref running, 1) == 1)
-            {
-                return;
-            }
-
             try
             {
                 var workingDirectory = ConfigurationManager.AppSettings[Constants.AppSettings.WORKING_DIRECTORY];
@@ -110,10 +74,6 @@ namespace Raldatec.EP2.RafCollector.Module
             catch (Exception ex)
             {
                 Log(MessageSeverity.Error, "RAF collection failed: " + ex);
-            }
-            finally
-            {
-                Interlocked.Exchange(ref running, 0);
             }
         }
 

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -207,14 +206,12 @@ namespace Ep2Host
             if (ep2Version >= 700)
                 block = cryptography.OAEPUnpad(block, privateKey);
 
-            var sender = Encoding.ASCII.GetString(block, 1, 8);
             var keyLength = ep2Version >= 700 ? 24 : 16;
-            var secret = Data.GetComponentSecret(header.SenderIdentifier, sender);
+            var secret = Data.GetComponentSecret(header.SenderIdentifier);
             if (block[0] != 0x7F || secret == null || !block.Skip(9 + keyLength).Take(secret.Length).SequenceEqual(secret))
                 throw new Ep2ErrorException(ErrorCode.SecurityError, $"Unknown sender {header.SenderIdentifier} or wrong component secret.");
 
             connection.Ep2Version = ep2Version;
-            connection.SenderIdentifier = header.SenderIdentifier;
             connection.SessionKey = block.Skip(9).Take(keyLength).ToArray();
         }
 

@@ -61,7 +61,7 @@ namespace Ep2Host
         /// Component secret of a known sender (terminal, PMS or the service centre), by the
         /// identifier in the header; null for an unknown one.
         /// </summary>
-        public byte[] GetComponentSecret(string headerSenderIdentifier, string sessionSenderIdentifier)
+        public byte[] GetComponentSecret(string headerSenderIdentifier)
         {
             var sender = new[] { root.Element("serviceCenter") }.Concat(root.Elements("terminal")).Concat(root.Elements("pms"))
                 .FirstOrDefault(e => SameId((string)e.Attribute("id"), headerSenderIdentifier));

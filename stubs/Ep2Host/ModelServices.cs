@@ -49,7 +49,6 @@ namespace Ep2Host
     public class HostConnection
     {
         public int Ep2Version { get; set; }
-        public string SenderIdentifier { get; set; }
         public byte[] SessionKey { get; set; }
         public Ep2Interface Interface { get; set; }
         public IHostRequestProcessor Processor { get; set; }

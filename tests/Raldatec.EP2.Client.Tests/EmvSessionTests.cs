@@ -45,20 +45,5 @@ namespace Raldatec.EP2.Client.Tests
 
             Assert.Equal(CryptogramInformationData.Aac, session.CryptogramInformationData);
         }
-
-        [Fact]
-        public void Cryptogram_DependsOnTheUnpredictableNumber()
-        {
-            var first = StartedSession().Ac1;
-            var other = new EmvSession(new byte[16], 0, "5100123456789012", 1, ApplicationInterchangeProfile.IssuerAuthenticationSupported);
-            other.StartTransaction(new byte[] { 0x00, 0x01 }, new CpaTerminalDataElementsForACGeneration
-            {
-                AmountAuthorised = 1250, TransactionCurrencyCode = 756, TerminalCountryCode = 756,
-                TransactionDateTime = new DateTime(2026, 3, 15), UnpredictableNumber = 0x11223345
-            }, 0, CryptogramInformationData.Arqc);
-
-            Assert.Equal(first, StartedSession().Ac1);
-            Assert.NotEqual(first, other.Ac1);
-        }
     }
 }

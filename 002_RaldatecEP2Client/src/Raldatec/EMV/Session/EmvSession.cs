@@ -32,11 +32,6 @@ namespace Raldatec.EMV.Session
 
         public EmvSession(byte[] issuerMasterKeyAc, byte derivationKeyIndex, string pan, byte? panSequenceNumber, ApplicationInterchangeProfile applicationInterchangeProfile)
         {
-            if (issuerMasterKeyAc == null)
-                throw new ArgumentNullException(nameof(issuerMasterKeyAc));
-            if (string.IsNullOrEmpty(pan))
-                throw new ArgumentException("PAN is required.", nameof(pan));
-
             this.derivationKeyIndex = derivationKeyIndex;
             this.applicationInterchangeProfile = applicationInterchangeProfile;
 
@@ -78,7 +73,7 @@ namespace Raldatec.EMV.Session
         /// </summary>
         public void StartTransaction(byte[] atc, CpaTerminalDataElementsForACGeneration terminalData, byte issuerScriptCommandCounter, CryptogramInformationData cryptogramInformationData)
         {
-            this.atc = atc ?? throw new ArgumentNullException(nameof(atc));
+            this.atc = atc;
             this.issuerScriptCommandCounter = issuerScriptCommandCounter;
             var un = terminalData.UnpredictableNumber.ToByteArray();
             sessionKey = Encrypt(iccMasterKey, atc.Concat(new byte[] { 0xF0, 0x00 }).Concat(un).ToArray())
