@@ -141,8 +141,6 @@ namespace DevExpress.Web.ASPxEditors
     {
         public ASPxTextBox() : base(HtmlTextWriterTag.Input) { }
 
-        public event EventHandler TextChanged;
-
         public virtual string Text { get { return Get("Text", ""); } set { Set("Text", value); } }
         public bool Password { get { return Get("Password", false); } set { Set("Password", value); } }
 
@@ -163,12 +161,6 @@ namespace DevExpress.Web.ASPxEditors
                 return false;
             Text = postedValue;
             return true;
-        }
-
-        protected override void OnValueChanged()
-        {
-            if (TextChanged != null)
-                TextChanged(this, EventArgs.Empty);
         }
     }
 
@@ -202,8 +194,6 @@ namespace DevExpress.Web.ASPxEditors
 
         public ASPxDateEdit() : base(HtmlTextWriterTag.Input) { }
 
-        public event EventHandler DateChanged;
-
         public DateTime Date { get { return Get("Date", DateTime.MinValue); } set { Set("Date", value); } }
         public DateTime MinDate { get { return Get("MinDate", DateTime.MinValue); } set { Set("MinDate", value); } }
         public DateTime MaxDate { get { return Get("MaxDate", DateTime.MinValue); } set { Set("MaxDate", value); } }
@@ -229,12 +219,6 @@ namespace DevExpress.Web.ASPxEditors
                 return false;
             Date = date;
             return true;
-        }
-
-        protected override void OnValueChanged()
-        {
-            if (DateChanged != null)
-                DateChanged(this, EventArgs.Empty);
         }
     }
 

@@ -64,10 +64,6 @@ namespace DevExpress.Web.ASPxGridView
         internal override string HeaderText { get { return string.IsNullOrEmpty(Caption) ? FieldName : Caption; } }
     }
 
-    public class GridViewDataTextColumn : GridViewDataColumn
-    {
-    }
-
     public class GridViewCommandColumnCustomButton
     {
         public string ID { get; set; }
@@ -139,19 +135,7 @@ namespace DevExpress.Web.ASPxGridView
 
         public void UnselectAll() { grid.SelectedKeys.Clear(); grid.SaveSelection(); }
 
-        public void SelectRow(int visibleIndex) { SetSelection(visibleIndex, true); }
-
-        public void UnselectRow(int visibleIndex) { SetSelection(visibleIndex, false); }
-
         public bool IsRowSelected(int visibleIndex) { return grid.SelectedKeys.Contains(grid.KeyOf(visibleIndex)); }
-
-        public void SetSelection(int visibleIndex, bool selected)
-        {
-            string key = grid.KeyOf(visibleIndex);
-            grid.SelectedKeys.Remove(key);
-            if (selected) grid.SelectedKeys.Add(key);
-            grid.SaveSelection();
-        }
     }
 
     public class ASPxGridViewDetailRows
@@ -161,13 +145,6 @@ namespace DevExpress.Web.ASPxGridView
         internal ASPxGridViewDetailRows(ASPxGridView grid) { this.grid = grid; }
 
         public bool IsVisible(int visibleIndex) { return grid.ExpandedKeys.Contains(grid.KeyOf(visibleIndex)); }
-
-        public void ExpandRow(int visibleIndex)
-        {
-            if (!IsVisible(visibleIndex)) grid.ExpandedKeys.Add(grid.KeyOf(visibleIndex));
-        }
-
-        public void CollapseRow(int visibleIndex) { grid.ExpandedKeys.Remove(grid.KeyOf(visibleIndex)); }
     }
 
     public class ASPxGridView : ASPxWebControl, IPostBackEventHandler, IPostBackDataHandler, INamingContainer
@@ -190,8 +167,6 @@ namespace DevExpress.Web.ASPxGridView
         public event ASPxGridViewTableRowEventHandler HtmlRowPrepared;
         public event ASPxGridViewTableDataCellEventHandler HtmlDataCellPrepared;
         public event ASPxGridViewAfterPerformCallbackEventHandler AfterPerformCallback;
-        public event EventHandler PageIndexChanged;
-        public event EventHandler SelectionChanged;
         public event ASPxDataInsertingEventHandler RowInserting;
         public event ASPxDataUpdatingEventHandler RowUpdating;
         public event ASPxDataDeletingEventHandler RowDeleting;
@@ -533,7 +508,6 @@ namespace DevExpress.Web.ASPxGridView
 
         public void RaisePostDataChangedEvent()
         {
-            if (SelectionChanged != null) SelectionChanged(this, EventArgs.Empty);
         }
 
         // Event arguments: "page:N", "sort:Field", "btn:ButtonID:VisibleIndex".
@@ -541,10 +515,7 @@ namespace DevExpress.Web.ASPxGridView
         {
             string[] parts = (eventArgument ?? "").Split(':');
             if (parts[0] == "page" && parts.Length > 1)
-            {
                 PageIndex = int.Parse(parts[1], CultureInfo.InvariantCulture);
-                if (PageIndexChanged != null) PageIndexChanged(this, EventArgs.Empty);
-            }
             else if (parts[0] == "sort" && parts.Length > 1)
             {
                 bool descending = (string)ViewState["SortField"] == parts[1] && !Get("SortDescending", false);
@@ -584,7 +555,6 @@ namespace DevExpress.Web.ASPxGridView
         public int VisibleIndex { get; private set; }
         public object DataItem { get; private set; }
         public GridViewDataColumn Column { get; private set; }
-        public string KeyValue { get { return Grid.KeyOf(VisibleIndex); } }
         public object Text { get { return ((WebDataRow)DataItem)[Column.FieldName]; } }
         int IDataItemContainer.DataItemIndex { get { return VisibleIndex; } }
         int IDataItemContainer.DisplayIndex { get { return VisibleIndex; } }

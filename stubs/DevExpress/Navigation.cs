@@ -158,8 +158,6 @@ namespace DevExpress.Web.ASPxTabControl
             TabPages = new TabPageCollection(this);
         }
 
-        public event EventHandler ActiveTabChanged;
-
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public TabPageCollection TabPages { get; private set; }
 
@@ -201,10 +199,7 @@ namespace DevExpress.Web.ASPxTabControl
         {
             int index;
             if (int.TryParse(eventArgument, NumberStyles.Integer, CultureInfo.InvariantCulture, out index) && index >= 0 && index < TabPages.Count && TabPages[index].Enabled)
-            {
                 ActiveTabIndex = index;
-                if (ActiveTabChanged != null) ActiveTabChanged(this, EventArgs.Empty);
-            }
         }
     }
 }

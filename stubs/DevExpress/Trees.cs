@@ -147,7 +147,6 @@ namespace DevExpress.Web.ASPxTreeView
         }
 
         public event TreeViewNodeEventHandler NodeClick;
-        public event TreeViewNodeEventHandler ExpandedChanged;
         public event TreeViewNodeEventHandler CheckedChanged;
         public event TreeViewNodeEventHandler NodeDataBound;
 
@@ -246,11 +245,6 @@ namespace DevExpress.Web.ASPxTreeView
             }
         }
 
-        public void CollapseAll()
-        {
-            foreach (TreeViewNode node in AllNodes(rootNode)) node.Expanded = false;
-        }
-
         private static IEnumerable<TreeViewNode> AllNodes(TreeViewNode parent)
         {
             foreach (TreeViewNode node in parent.Nodes)
@@ -345,7 +339,6 @@ namespace DevExpress.Web.ASPxTreeView
             {
                 node.Expanded = !node.Expanded;
                 if (node.Expanded && IsVirtual && !node.ChildrenLoaded) LoadChildren(node, false);
-                if (ExpandedChanged != null) ExpandedChanged(this, new TreeViewNodeEventArgs(node));
             }
         }
     }
@@ -441,7 +434,6 @@ namespace DevExpress.Web.ASPxTreeList
         public TreeListNode Node { get; private set; }
         public TreeListDataColumn Column { get; private set; }
         public int Index { get; private set; }
-        public string NodeKey { get { return Node.Key; } }
         public object DataItem { get { return Node.DataItem; } }
         public object Value { get { return GetValue(Column.FieldName); } }
         public object GetValue(string fieldName) { return Node.GetValue(fieldName); }
@@ -459,7 +451,6 @@ namespace DevExpress.Web.ASPxTreeList
 
         public TreeListNode Node { get; private set; }
         public TableRow Row { get; private set; }
-        public string NodeKey { get { return Node.Key; } }
         public object GetValue(string fieldName) { return Node.GetValue(fieldName); }
     }
 

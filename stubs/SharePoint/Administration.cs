@@ -267,8 +267,6 @@ namespace Microsoft.SharePoint.Administration
 
     public abstract class SPSchedule
     {
-        /// <summary>The next time after the given one at which the schedule fires.</summary>
-        public abstract DateTime NextOccurrence(DateTime time);
     }
 
     public sealed class SPMinuteSchedule : SPSchedule
@@ -282,13 +280,6 @@ namespace Microsoft.SharePoint.Administration
         public int BeginSecond { get; set; }
         public int EndSecond { get; set; }
         public int Interval { get; set; }
-
-        public override DateTime NextOccurrence(DateTime time)
-        {
-            DateTime minute = new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, 0, time.Kind);
-            DateTime next = minute.AddMinutes(Math.Max(1, Interval)).AddSeconds(BeginSecond);
-            return next;
-        }
     }
 
     public class SPJobDefinition : SPPersistedObject
@@ -305,7 +296,6 @@ namespace Microsoft.SharePoint.Administration
             Name = name;
             Service = service;
             Server = server;
-            LockType = lockType;
         }
 
         public SPJobDefinition(string name, SPWebApplication webApplication, SPServer server, SPJobLockType lockType)
@@ -314,15 +304,12 @@ namespace Microsoft.SharePoint.Administration
             Name = name;
             WebApplication = webApplication;
             Server = server;
-            LockType = lockType;
         }
 
         public SPService Service { get; private set; }
         public SPWebApplication WebApplication { get; private set; }
         public SPServer Server { get; private set; }
-        public SPJobLockType LockType { get; private set; }
         public SPSchedule Schedule { get; set; }
-        public DateTime LastRunTime { get; internal set; }
 
         public string Title
         {

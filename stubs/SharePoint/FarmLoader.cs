@@ -146,7 +146,6 @@ namespace Microsoft.SharePoint
                 webApp.AlternateUrls.Items.Add(new SPAlternateUrl(new Uri(a.GetAttribute("Url")), zone));
                 webApp.IisSettings[zone] = new Administration.SPIisSettings
                 {
-                    ServerComment = webApp.Name,
                     Path = a.GetAttribute("Path"),
                     AuthenticationMode = Enum<System.Web.Configuration.AuthenticationMode>(a, "AuthenticationMode", System.Web.Configuration.AuthenticationMode.Windows)
                 };

@@ -26,7 +26,6 @@ namespace Microsoft.SharePoint
 
     public sealed class SPQuota
     {
-        public ushort QuotaID { get; set; }
         public long StorageMaximumLevel { get; set; }
         public long StorageWarningLevel { get; set; }
     }

@@ -55,11 +55,6 @@ namespace Microsoft.SharePoint
             }
         }
 
-        public string ParentWebUrl
-        {
-            get { return ParentWeb.ServerRelativeUrl; }
-        }
-
         internal string ServerRelativeRoot
         {
             get { return ParentWeb.ServerRelativeUrl.TrimEnd('/') + "/" + RootFolderUrl; }
@@ -309,11 +304,6 @@ namespace Microsoft.SharePoint
                 return list;
             }
         }
-
-        public SPList TryGetList(string listTitle)
-        {
-            return Items.FirstOrDefault(l => string.Equals(l.Title, listTitle, StringComparison.OrdinalIgnoreCase));
-        }
     }
 
     public sealed partial class SPListItem : SPSecurableObject
@@ -476,7 +466,6 @@ namespace Microsoft.SharePoint
     {
         public string Query { get; set; }
         public string ViewAttributes { get; set; }
-        public string ViewFields { get; set; }
         public uint RowLimit { get; set; }
         public SPFolder Folder { get; set; }
         public SPListItemCollectionPosition ListItemCollectionPosition { get; set; }

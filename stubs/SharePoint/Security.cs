@@ -261,13 +261,6 @@ namespace Microsoft.SharePoint
             return user;
         }
 
-        public SPUser GetByEmail(string email)
-        {
-            SPUser user = Items.FirstOrDefault(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
-            if (user == null) throw new SPException("User cannot be found.");
-            return user;
-        }
-
         public void Add(string loginName, string email, string name, string notes)
         {
             if (add == null) throw new SPException("Users cannot be added to this collection.");
@@ -286,12 +279,6 @@ namespace Microsoft.SharePoint
         {
             if (remove == null) throw new SPException("Users cannot be removed from this collection.");
             remove((UserData)this[loginName].Data);
-        }
-
-        public void RemoveByID(int id)
-        {
-            if (remove == null) throw new SPException("Users cannot be removed from this collection.");
-            remove((UserData)GetByID(id).Data);
         }
     }
 
@@ -340,13 +327,6 @@ namespace Microsoft.SharePoint
         public void Remove(string name)
         {
             GroupData group = web.SiteData.Groups.FirstOrDefault(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase));
-            if (group == null) throw new SPException("Group cannot be found.");
-            web.SiteData.RemovePrincipal(group);
-        }
-
-        public void RemoveByID(int id)
-        {
-            GroupData group = web.SiteData.Groups.FirstOrDefault(g => g.Id == id);
             if (group == null) throw new SPException("Group cannot be found.");
             web.SiteData.RemovePrincipal(group);
         }
@@ -410,13 +390,6 @@ namespace Microsoft.SharePoint
             return def;
         }
 
-        public SPRoleDefinition GetByType(SPRoleType type)
-        {
-            SPRoleDefinition def = Items.FirstOrDefault(d => d.Type == type);
-            if (def == null) throw new SPException(string.Format("Permission level cannot be found: {0}", type));
-            return def;
-        }
-
         public void Add(SPRoleDefinition role)
         {
             if (!web.HasUniqueRoleDefinitions) throw new SPException("This operation is not allowed on a web that inherits permission levels.");
@@ -435,11 +408,6 @@ namespace Microsoft.SharePoint
         public void Delete(int id)
         {
             Items.Remove(GetById(id));
-        }
-
-        public void BreakInheritance(bool copyRoleDefinitions, bool keepRoleAssignments)
-        {
-            web.BreakRoleDefinitionInheritance(copyRoleDefinitions, keepRoleAssignments);
         }
     }
 
@@ -567,11 +535,6 @@ namespace Microsoft.SharePoint
             return found;
         }
 
-        public SPRoleAssignment GetByPrincipal(SPPrincipal principal)
-        {
-            return GetAssignmentByPrincipal(principal);
-        }
-
         /// <summary>Adds the assignment; an existing assignment of the member gains the new bindings.</summary>
         public void Add(SPRoleAssignment roleAssignment)
         {
@@ -682,30 +645,6 @@ namespace Microsoft.SharePoint
         {
             if (ParentSecurable == null) throw new SPException("The top-level web site cannot inherit permissions.");
             OwnAssignments = null;
-        }
-
-        /// <summary>The permissions the user holds here through own and group assignments.</summary>
-        public SPBasePermissions GetUserEffectivePermissions(string userName)
-        {
-            SPWeb web = ParentWebForSecurity;
-            UserData user = web.SiteData.Users.FirstOrDefault(u => string.Equals(u.Login, userName, StringComparison.OrdinalIgnoreCase));
-            if (user == null) return SPBasePermissions.EmptyMask;
-            if (user.IsSiteAdmin) return SPBasePermissions.FullMask;
-            SPBasePermissions result = SPBasePermissions.EmptyMask;
-            foreach (SPRoleAssignment assignment in RoleAssignments)
-            {
-                SPGroup group = assignment.Member as SPGroup;
-                if (assignment.Member.ID == user.Id || (group != null && ((GroupData)group.Data).Members.Contains(user.Id)))
-                {
-                    foreach (SPRoleDefinition def in assignment.RoleDefinitionBindings) result |= def.BasePermissions;
-                }
-            }
-            return result;
-        }
-
-        public bool DoesUserHavePermissions(string userName, SPBasePermissions permissions)
-        {
-            return (GetUserEffectivePermissions(userName) & permissions) == permissions;
         }
     }
 

@@ -45,11 +45,6 @@ namespace Microsoft.SharePoint.Utilities
         {
             return HttpUtility.HtmlAttributeEncode(SPEncode.UrlEncodeAsUrl(stringToEncode));
         }
-
-        public static string UrlKeyValueEncode(string keyOrValueToEncode)
-        {
-            return HttpUtility.UrlEncode(keyOrValueToEncode);
-        }
     }
 
     public static partial class SPUtility
@@ -79,12 +74,6 @@ namespace Microsoft.SharePoint.WebControls
         {
             if (context == null) throw new ArgumentNullException("context");
             return new SPSite(context.Request.Url.ToString()).OpenWeb();
-        }
-
-        public static SPSite GetContextSite(HttpContext context)
-        {
-            if (context == null) throw new ArgumentNullException("context");
-            return new SPSite(context.Request.Url.ToString());
         }
     }
 }

@@ -199,11 +199,6 @@ namespace Microsoft.SharePoint
             return new SPWebTemplateCollection(farm.WebTemplates.Where(t => t.Lcid == 0 || t.Lcid == lcid).ToList());
         }
 
-        public SPWebTemplateCollection GetCustomWebTemplates(uint lcid)
-        {
-            return new SPWebTemplateCollection(new List<SPWebTemplate>());
-        }
-
         public void Dispose()
         {
         }

@@ -81,10 +81,8 @@ namespace Microsoft.SharePoint.Administration
 
     public sealed partial class SPIisSettings
     {
-        public string ServerComment { get; internal set; }
         public string Path { get; internal set; }
         public System.Web.Configuration.AuthenticationMode AuthenticationMode { get; set; }
-        public bool AllowAnonymous { get; set; }
     }
 
     /// <summary>The outgoing (SMTP) mail service a web application sends mail through.</summary>
@@ -210,11 +208,6 @@ namespace Microsoft.SharePoint.Administration
             SPPolicyRole role = Items.FirstOrDefault(r => r.Id == id);
             if (role == null) throw new ArgumentException(string.Format("No policy role with id {0}.", id));
             return role;
-        }
-
-        public SPPolicyRole GetSpecialRole(SPPolicyRoleType type)
-        {
-            return Items.FirstOrDefault(r => r.Type == type);
         }
 
         public SPPolicyRole Add(string name, string description, SPBasePermissions grantRightsMask, SPBasePermissions denyRightsMask)

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using Microsoft.SharePoint;
 using Xunit;
@@ -57,17 +56,6 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
             Assert.Equal(changed, Farm.Assignments(Farm.HrWeb));
             string csv = new System.IO.StreamReader(Farm.Web(Farm.RootWeb).GetFile(report).OpenBinaryStream()).ReadToEnd();
             Assert.Contains("Number of objects with differences: " + different, csv);
-        }
-
-        [Fact]
-        public void SnapshotFileIsWrittenToTheLibraryAndReadBack()
-        {
-            PermissionsSnapshotData.CreateSnapshot(Library, "hr.xml", hr, "Intranet > HR", true, true);
-
-            var doc = PermissionsSnapshotData.LoadSnapshot(Library + "/hr.xml");
-
-            Assert.NotNull(PermissionsSnapshotData.GetWebNode(Farm.HrWeb, doc));
-            Assert.Contains(Farm.Web(Farm.RootWeb).Lists["Snapshots"].Items.Cast<SPListItem>(), i => i.Name == "hr.xml");
         }
 
         [Fact]

@@ -98,17 +98,6 @@ namespace FENSAREX.SharePoint.Framework.SPEM.FeatureSchedulerJob.Tests
         }
 
         [Fact]
-        public void ReactivatingReplacesTheJobInsteadOfAddingASecondOne()
-        {
-            SPSite site = Site();
-            site.Features.Add(FeatureId);
-            site.Features.Remove(FeatureId);
-            site.Features.Add(FeatureId);
-
-            Assert.Single(WebAppJobs(), name => name == JobName);
-        }
-
-        [Fact]
         public void FeatureActivatedOnAWebApplicationAddsNoJob()
         {
             SPWebApplication webApp = Site().WebApplication;

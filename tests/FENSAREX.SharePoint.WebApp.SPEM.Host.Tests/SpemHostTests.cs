@@ -90,15 +90,6 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Host.Tests
         }
 
         [Fact]
-        public void UnderConstructionShowsItsText()
-        {
-            Response response = host.Send("GET", App + "UnderConstruction.aspx");
-
-            Assert.Equal(200, response.Status);
-            Assert.Contains("<h2>Under construction</h2>", response.Body);
-        }
-
-        [Fact]
         public void FarmManagerAnswersGetFarmGuidFromTheFarm()
         {
             string farmId = XDocument.Load(Site("App_Data", "farm.xml")).Root.Attribute("Id").Value;

@@ -45,23 +45,32 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
         public void CreateSitesDataTable(ApplicationManager oAppManager)
         {
-            SitesDataTable = new DataTable();
-            SitesDataTable.Columns.Add("SiteGuid", typeof(System.Guid));
-            SitesDataTable.Columns.Add("WebGuid", typeof(System.Guid));
-            SitesDataTable.Columns.Add("WebTitle", typeof(string));
-            SitesDataTable.Columns.Add("WebUrl", typeof(string));
-            SitesDataTable.Columns.Add("WebImageUrl", typeof(string));
-            SitesDataTable.Columns.Add("RoleName", typeof(string));
-            SitesDataTable.Columns.Add("Status", typeof(string));
-            SitesDataTable.Columns.Add("Message", typeof(string));
+            SitesDataTable = CreateSiteRolesDataTable(SelectedSites, oAppManager);
+        }
 
-            foreach (NodeData oSelWeb in SelectedSites)
+        /// <summary>
+        /// One row per site found, with RoleName, Status and Message empty; the permission level
+        /// replicator's result rows are built the same way.
+        /// </summary>
+        internal static DataTable CreateSiteRolesDataTable(List<NodeData> sites, ApplicationManager oAppManager)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("SiteGuid", typeof(System.Guid));
+            table.Columns.Add("WebGuid", typeof(System.Guid));
+            table.Columns.Add("WebTitle", typeof(string));
+            table.Columns.Add("WebUrl", typeof(string));
+            table.Columns.Add("WebImageUrl", typeof(string));
+            table.Columns.Add("RoleName", typeof(string));
+            table.Columns.Add("Status", typeof(string));
+            table.Columns.Add("Message", typeof(string));
+
+            foreach (NodeData oSelWeb in sites)
             {
                 SPWeb oSPWeb = oAppManager.GetCacheWeb(oSelWeb.SiteGuid, oSelWeb.WebGuid);
 
                 if (oSPWeb != null)
                 {
-                    DataRow dr = SitesDataTable.NewRow();
+                    DataRow dr = table.NewRow();
                     dr["SiteGuid"] = oSelWeb.SiteGuid;
                     dr["WebGuid"] = oSelWeb.WebGuid;
                     dr["WebTitle"] = oSPWeb.Title;
@@ -70,9 +79,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     dr["RoleName"] = "";
                     dr["Status"] = "";
                     dr["Message"] = "";
-                    SitesDataTable.Rows.Add(dr);
+                    table.Rows.Add(dr);
                 }
             }
+            return table;
         }
 
         /// <summary>

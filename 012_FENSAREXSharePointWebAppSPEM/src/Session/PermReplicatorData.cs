@@ -77,34 +77,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         /// </summary>
         public void CreateResultsDataTable(ApplicationManager oAppManager)
         {
-            ResultsDataTable = new DataTable();
-            ResultsDataTable.Columns.Add("SiteGuid", typeof(System.Guid));
-            ResultsDataTable.Columns.Add("WebGuid", typeof(System.Guid));
-            ResultsDataTable.Columns.Add("WebTitle", typeof(string));
-            ResultsDataTable.Columns.Add("WebUrl", typeof(string));
-            ResultsDataTable.Columns.Add("WebImageUrl", typeof(string));
-            ResultsDataTable.Columns.Add("RoleName", typeof(string));
-            ResultsDataTable.Columns.Add("Status", typeof(string));
-            ResultsDataTable.Columns.Add("Message", typeof(string));
-
-            foreach (NodeData oTarget in TargetSites)
-            {
-                SPWeb oSPWeb = oAppManager.GetCacheWeb(oTarget.SiteGuid, oTarget.WebGuid);
-
-                if (oSPWeb != null)
-                {
-                    DataRow dr = ResultsDataTable.NewRow();
-                    dr["SiteGuid"] = oTarget.SiteGuid;
-                    dr["WebGuid"] = oTarget.WebGuid;
-                    dr["WebTitle"] = oSPWeb.Title;
-                    dr["WebUrl"] = oSPWeb.Url;
-                    dr["WebImageUrl"] = oSPWeb.GetImageUrl();
-                    dr["RoleName"] = "";
-                    dr["Status"] = "";
-                    dr["Message"] = "";
-                    ResultsDataTable.Rows.Add(dr);
-                }
-            }
+            ResultsDataTable = PermRemoverData.CreateSiteRolesDataTable(TargetSites, oAppManager);
         }
 
         public void Process(ApplicationManager oAppManager)
