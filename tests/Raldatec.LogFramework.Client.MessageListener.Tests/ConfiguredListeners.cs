@@ -132,8 +132,8 @@ namespace Raldatec.LogFramework.Client.MessageListener.Tests
         [Fact]
         public void VerbosityListKeepsOnlyTheNamedSeverities()
         {
-            // Exception is another name for Critical: neither Error nor Warning passes it.
-            string console = Start(listeners => SetListener(listeners, "console", "LogVerbosity", "Information, Exception")).Write();
+            // Neither Error nor Warning passes a list of Information and Critical.
+            string console = Start(listeners => SetListener(listeners, "console", "LogVerbosity", "Information, Critical")).Write();
 
             Assert.Contains("Order received", console);
             Assert.DoesNotContain("Payment failed", console);

@@ -19,14 +19,14 @@ namespace Raldatec.EP2.Client.XmlMessageSender
 
 		/// <inheritdoc/>
 		public void CorrespondingDataFound(string path, ConfigDataObject configDataObject)
-			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Corresponding data not found in '{0}' payload. Was trying to save payload to '{1}'.", configDataObject, path), LogSeverity.Info));
+			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Corresponding data not found in '{0}' payload. Was trying to save payload to '{1}'.", configDataObject, path), LogSeverity.Information));
 
 		/// <inheritdoc/>
 		public void LoadingFile(string path, ConfigDataObject configDataObject)
-			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Loading '{0}' from '{1}'...", configDataObject, path), LogSeverity.Info));
+			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Loading '{0}' from '{1}'...", configDataObject, path), LogSeverity.Information));
 
 		/// <inheritdoc/>
 		public void SavingFile(string path, ConfigDataObject configDataObject)
-			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Saving '{0}' to '{1}'...", configDataObject, path), LogSeverity.Info));
+			=> Trace.Write(new LogMessage(dataSourceEventId, string.Format("Saving '{0}' to '{1}'...", configDataObject, path), LogSeverity.Information));
 	}
 }

@@ -58,7 +58,7 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
 
                 switch (logMessage.Severity)
                 {
-                    case LogSeverity.Trivial:
+                    case LogSeverity.Debug:
                         Console.ForegroundColor = ConsoleColor.Gray;
                         break;
                     case LogSeverity.Information:
@@ -70,7 +70,7 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
                     case LogSeverity.Error:
                         Console.ForegroundColor = ConsoleColor.Red;
                         break;
-                    case LogSeverity.Exception:
+                    case LogSeverity.Critical:
                         Console.ForegroundColor = ConsoleColor.DarkRed;
                         break;
                     default:

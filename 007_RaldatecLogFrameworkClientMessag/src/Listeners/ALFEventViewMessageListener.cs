@@ -39,13 +39,13 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
 
             }
 
-            // Critical and High both map to Error, Medium to Warning, everything else to
+            // Critical and Error both map to Error, Warning to Warning, everything else to
             // Information.
             var infoType = logMessage.Severity switch
             {
                 LogSeverity.Critical => EventLogEntryType.Error,
-                LogSeverity.High => EventLogEntryType.Error,
-                LogSeverity.Medium => EventLogEntryType.Warning,
+                LogSeverity.Error => EventLogEntryType.Error,
+                LogSeverity.Warning => EventLogEntryType.Warning,
                 _ => EventLogEntryType.Information,
             };
 

@@ -63,9 +63,9 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
         {
             get
             {
-                // The default leaves out Trivial, so Trivial messages are dropped unless
+                // The default leaves out Debug, so Debug messages are dropped unless
                 // LogVerbosity is set.
-                LogVerbosity returnValue = LogVerbosity.Information | LogVerbosity.Warning | LogVerbosity.Error | LogVerbosity.Exception;
+                LogVerbosity returnValue = LogVerbosity.Information | LogVerbosity.Warning | LogVerbosity.Error | LogVerbosity.Critical;
                 if (!string.IsNullOrEmpty(this.Attributes[nameof(LogVerbosity)]))
                 {
                     // Enum.Parse accepts a comma-separated flag list such as "Warning, Error",

@@ -8,17 +8,6 @@ namespace Raldatec.LogFramework.Common.Types
     [Flags]
     public enum LogSeverity
     {
-        // Other names the callers use for the same levels, declared first so that a severity
-        // prints under its own name below.
-        Trivial = Debug,
-        Verbose = Debug,
-        Info = Information,
-        Notice = Information,
-        Medium = Warning,
-        High = Error,
-        Exception = Critical,
-        Fatal = Critical,
-
         Debug = 0x01,
         Information = 0x02,
         Warning = 0x04,

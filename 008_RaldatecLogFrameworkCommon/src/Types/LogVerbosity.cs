@@ -10,7 +10,6 @@ namespace Raldatec.LogFramework.Common.Types
         Warning = LogSeverity.Warning,
         Error = LogSeverity.Error,
         Critical = LogSeverity.Critical,
-        Exception = LogSeverity.Exception,
         /// <summary>
         /// Problems is 0x1C and Default 0x1E; All sets every bit, 0x1F.
         /// </summary>

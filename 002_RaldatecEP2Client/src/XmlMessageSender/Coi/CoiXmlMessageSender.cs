@@ -122,7 +122,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
                                 // EndConnect surfaces any connection error, such as a refused
                                 // connection, as an exception after the wait succeeds.
                                 client.EndConnect(connectionResult);
-                                Trace.Write(new LogMessage(SendCoiEvent, $"Connected to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Verbose));
+                                Trace.Write(new LogMessage(SendCoiEvent, $"Connected to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Debug));
 
                                 // A ReadTimeout of -1 milliseconds, the default from the
                                 // constructor, means reads on the NetworkStream wait without limit
@@ -142,7 +142,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
 
                                 header.Send(client.GetStream());
                                 sendCoiMsg.Send(client.GetStream());
-                                Trace.Write(new LogMessage(SendCoiEvent, "Waiting for COI response...", LogSeverity.Verbose));
+                                Trace.Write(new LogMessage(SendCoiEvent, "Waiting for COI response...", LogSeverity.Debug));
 
                                 //receive response from IP acceptor
                                 var incomingEp2Msg = new Ep2XmlMessage { Ep2Version = sendCoiMsg.Ep2Version };
@@ -251,7 +251,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
                             }
 
                             client.EndConnect(connectionResult);
-                            Trace.Write(new LogMessage(ReceiveCoiEvent, $"Connected to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Verbose));
+                            Trace.Write(new LogMessage(ReceiveCoiEvent, $"Connected to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Debug));
 
                             client.GetStream().ReadTimeout = (int)this.ReadTimeout.TotalMilliseconds;
 
@@ -264,7 +264,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
 
                             header.Send(client.GetStream());
                             sendCoiMsg.Send(client.GetStream());
-                            Trace.Write(new LogMessage(ReceiveCoiEvent, "Waiting for COI response...", LogSeverity.Verbose));
+                            Trace.Write(new LogMessage(ReceiveCoiEvent, "Waiting for COI response...", LogSeverity.Debug));
 
                             //receive response from IP acceptor
                             var incomingEp2Msg = new Ep2XmlMessage { Ep2Version = sendCoiMsg.Ep2Version };

@@ -104,7 +104,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Fe
             {
                 AcquirerTC = SessionKeyCryptogram = AppPANEncrypted = AppExpDateEncrypted = Cvc2Encrypted = ECommerceCardNumberEncrypted = null;
 
-                Trace.Write(new LogMessage(SendFeEvent, "Starting FE for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Info));
+                Trace.Write(new LogMessage(SendFeEvent, "Starting FE for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Information));
 
                 if (string.IsNullOrEmpty(requestInformation.SenderIdentifier))
                 {
@@ -169,7 +169,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Fe
                     using (var client = new TcpClient())
                     {
                         Trace.Write(new LogMessage(SendFeEvent,
-                            string.Format("Connecting to acquirer endpoint {0}.", requestInformation.AcquirerEndPoint), LogSeverity.Info));
+                            string.Format("Connecting to acquirer endpoint {0}.", requestInformation.AcquirerEndPoint), LogSeverity.Information));
                         var result = client.BeginConnect(requestInformation.AcquirerEndPoint.Host, requestInformation.AcquirerEndPoint.Port, null, null);
 
                         try
@@ -183,7 +183,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Fe
                             client.EndConnect(result);
                             client.GetStream().ReadTimeout = (int)ReadTimeout.TotalMilliseconds;
 
-                            var logMessage = new LogMessage(SendFeEvent, "Sending FE message for sender with identifier " + requestInformation.SenderIdentifier + "...", LogSeverity.Info);
+                            var logMessage = new LogMessage(SendFeEvent, "Sending FE message for sender with identifier " + requestInformation.SenderIdentifier + "...", LogSeverity.Information);
                             logMessage.AddXml(requestDocument.ToXmlDocument().AppliedSecurityRules());
                             Trace.Write(logMessage);
 
@@ -201,7 +201,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Fe
 
                             xdocs.Add(ep2ReceiverMessage.Data);
 
-                            var logMessage2 = new LogMessage(SendFeEvent, "Received FE message for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Info);
+                            var logMessage2 = new LogMessage(SendFeEvent, "Received FE message for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Information);
                             logMessage2.AddXml(ep2ReceiverMessage.Data.ToXmlDocument().AppliedSecurityRules());
                             Trace.Write(logMessage2);
                         }
@@ -214,13 +214,13 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Fe
                     afterResponse(session, xdocs[1]);
                 }
 
-                Trace.Write(new LogMessage(SendFeEvent, "FE for sender with identifier " + requestInformation.SenderIdentifier + " completed successfully", LogSeverity.Info));
+                Trace.Write(new LogMessage(SendFeEvent, "FE for sender with identifier " + requestInformation.SenderIdentifier + " completed successfully", LogSeverity.Information));
                 return xdocs;
             }
             catch (Exception e)
             {
                 Trace.Write(new LogMessage(SendFeEvent,
-                    string.Format("FE for sender with identifier {0} failed: {1}", requestInformation.SenderIdentifier, e), LogSeverity.Fatal));
+                    string.Format("FE for sender with identifier {0} failed: {1}", requestInformation.SenderIdentifier, e), LogSeverity.Critical));
                 throw;
             }
         }

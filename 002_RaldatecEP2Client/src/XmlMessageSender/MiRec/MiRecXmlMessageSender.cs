@@ -87,7 +87,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiRec
                 try
                 {
                     request.Validate();
-                    Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, "Requesting RAF: " + request, LogSeverity.Info));
+                    Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, "Requesting RAF: " + request, LogSeverity.Information));
 
                     int ep2SpecVersion = int.Parse(request.Ep2Version);
 
@@ -118,7 +118,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiRec
 
                         using (var client = new TcpClient())
                         {
-                            Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, $"Connecting to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Info));
+                            Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, $"Connecting to acquirer endpoint {request.AcquirerEndPoint}.", LogSeverity.Information));
                             var result = client.BeginConnect(request.AcquirerEndPoint.Host, request.AcquirerEndPoint.Port, null, null);
 
                             try
@@ -162,7 +162,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiRec
                         }
                     }
 
-                    Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, $"RAF for merchant {request.MerchantId} received.", LogSeverity.Info));
+                    Trace.Write(new LogMessage(Constants.EventIds.RAF_CLIENT, $"RAF for merchant {request.MerchantId} received.", LogSeverity.Information));
                 }
                 catch (Exception e)
                 {

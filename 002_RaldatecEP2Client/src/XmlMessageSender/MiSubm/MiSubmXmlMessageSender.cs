@@ -42,7 +42,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiSubm
         {
             try
             {
-                Trace.Write(new LogMessage(StartSubmEvent, "Starting MI for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Info));
+                Trace.Write(new LogMessage(StartSubmEvent, "Starting MI for sender with identifier " + requestInformation.SenderIdentifier, LogSeverity.Information));
 
                 if (string.IsNullOrEmpty(requestInformation.SenderIdentifier))
                 {
@@ -85,7 +85,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiSubm
                     {
                         Trace.Write(new LogMessage(StartSubmEvent,
                             string.Format("Connecting to acquirer endpoint {0}.", requestInformation.AcquirerEndPoint),
-                            LogSeverity.Info));
+                            LogSeverity.Information));
                         // The connect is asynchronous so it can be given up after
                         // ConnectionTimeout; the client is closed on timeout before throwing.
                         var result = client.BeginConnect(
@@ -145,7 +145,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiSubm
                                 Array.Clear(headerSent.MAC, 0, headerSent.MAC.Length);
                             }
 
-                            Trace.Write(new LogMessage(StartSubmEvent, "Sending MI Message for sender with identifier " + requestInformation.SenderIdentifier + "...", LogSeverity.Info));
+                            Trace.Write(new LogMessage(StartSubmEvent, "Sending MI Message for sender with identifier " + requestInformation.SenderIdentifier + "...", LogSeverity.Information));
 
                             // The header is sent before the body because the receiver reads the
                             // body length from it.
@@ -177,7 +177,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiSubm
 
                             Trace.Write(new LogMessage(StartSubmEvent,
                                 "Received MI Message for sender with identifier " + requestInformation.SenderIdentifier,
-                                LogSeverity.Info));
+                                LogSeverity.Information));
                         }
                         finally
                         {
@@ -188,13 +188,13 @@ namespace Raldatec.EP2.Client.XmlMessageSender.MiSubm
 
                 Trace.Write(new LogMessage(StartSubmEvent,
                     "MI for sender with identifier " + requestInformation.SenderIdentifier +
-                    " completed successfully", LogSeverity.Info));
+                    " completed successfully", LogSeverity.Information));
                 return xdocs;
             }
             catch (Exception e)
             {
                 Trace.Write(new LogMessage(StartSubmEvent,
-                    string.Format("MI for sender with identifier {0} failed: {1}", requestInformation.SenderIdentifier, e), LogSeverity.Fatal));
+                    string.Format("MI for sender with identifier {0} failed: {1}", requestInformation.SenderIdentifier, e), LogSeverity.Critical));
                 throw;
             }
         }

@@ -51,7 +51,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
             try
             {
                 Trace.Write(new LogMessage(StartConfigurationEvent,
-                    "Starting Configuration for Terminal " + request.TerminalId, LogSeverity.Info));
+                    "Starting Configuration for Terminal " + request.TerminalId, LogSeverity.Information));
 
                 // The checks run after the start is logged, so a null TerminalId still reaches the
                 // log line as an empty string.
@@ -96,7 +96,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                     {
                         Trace.Write(new LogMessage(InitSessionEvent,
                             string.Format("Connecting to servicecenter endpoint {0}.", request.ServiceCenterEndPoint),
-                            LogSeverity.Info));
+                            LogSeverity.Information));
                         // The connect is started asynchronously so that it can be abandoned after
                         // ConnectionTimeout; TcpClient has no connect timeout of its own.
                         var result = client.BeginConnect(
@@ -188,7 +188,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
 
                                 LogMessage logInformationMessage = new LogMessage(InitSessionEvent,
                                     "Sending Configuration Message for Terminal " + request.TerminalId + "...",
-                                    LogSeverity.Info);
+                                    LogSeverity.Information);
                                 logInformationMessage.AddXml(xdoc.ToXmlDocument());
                                 Trace.Write(logInformationMessage);
                                 // The header has to go out before the body on the same stream,
@@ -220,7 +220,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
 
                                 LogMessage logMessageReceived = new LogMessage(InitSessionEvent,
                                     "Received SI Configuration Message for Terminal " + request.TerminalId,
-                                    LogSeverity.Info);
+                                    LogSeverity.Information);
                                 // The reply is logged after security rules are applied; the sent
                                 // message is logged as built.
                                 logMessageReceived.AddXml(ep2ReceiverMessage.Data.ToXmlDocument().AppliedSecurityRules());
@@ -289,13 +289,13 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                 }
 
                 Trace.Write(new LogMessage(StartConfigurationEvent,
-                    "Configuration for Terminal " + request.TerminalId + " completed successfully", LogSeverity.Info));
+                    "Configuration for Terminal " + request.TerminalId + " completed successfully", LogSeverity.Information));
                 return xdocs;
             }
             catch (Exception e)
             {
                 Trace.Write(new LogMessage(StartConfigurationEvent,
-                    string.Format("Configuration for Terminal {0} failed: {1}", request.TerminalId, e), LogSeverity.Fatal));
+                    string.Format("Configuration for Terminal {0} failed: {1}", request.TerminalId, e), LogSeverity.Critical));
                 throw;
             }
         }

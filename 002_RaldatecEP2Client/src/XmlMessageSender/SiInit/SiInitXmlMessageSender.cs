@@ -66,7 +66,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 		{
 			try
 			{
-				Trace.Write(new LogMessage(StartInitializationEvent, "Starting INIT for Terminal " + request.TerminalId, LogSeverity.Notice));
+				Trace.Write(new LogMessage(StartInitializationEvent, "Starting INIT for Terminal " + request.TerminalId, LogSeverity.Information));
 
 				if (string.IsNullOrEmpty(request.TerminalId))
 					throw new ArgumentException("terminalId");
@@ -95,7 +95,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 				{
 					using (var client = new TcpClient())
 					{
-						Trace.Write(new LogMessage(InitSessionEvent, string.Format("Connecting to acquirer endpoint {0}.", request.AcquirerEndPoint), LogSeverity.Notice));
+						Trace.Write(new LogMessage(InitSessionEvent, string.Format("Connecting to acquirer endpoint {0}.", request.AcquirerEndPoint), LogSeverity.Information));
 
 						// BeginConnect with a wait handle is what lets ConnectionTimeout bound the
 						// connect; TcpClient.Connect has no timeout of its own.
@@ -117,7 +117,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 							// as a refused connection.
 							client.EndConnect(result);
 
-							Trace.Write(new LogMessage(InitSessionEvent, string.Format("Connected to acquirer endpoint {0}.", request.AcquirerEndPoint), LogSeverity.Info));
+							Trace.Write(new LogMessage(InitSessionEvent, string.Format("Connected to acquirer endpoint {0}.", request.AcquirerEndPoint), LogSeverity.Information));
 
 							/* The timeout of fetching messages in milliseconds. */
 							client.GetStream().ReadTimeout = (int)this.ReadTimeout.TotalMilliseconds;
@@ -179,14 +179,14 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 								// message on.
 								encodingInfo = Ep2EncodingInformation.Mac;
 
-								var logMessage = new LogMessage(InitSessionEvent, string.Concat("Sending INIT Message for Terminal ", request.TerminalId, "..."), LogSeverity.Notice);
+								var logMessage = new LogMessage(InitSessionEvent, string.Concat("Sending INIT Message for Terminal ", request.TerminalId, "..."), LogSeverity.Information);
 								logMessage.AddXml(requestMessage.ToXmlDocument());
 								Trace.Write(logMessage);
 
 								requestEp2Header.Send(client.GetStream());
 								requestXmlMessage.Send(client.GetStream());
 
-								Trace.Write(new LogMessage(InitSessionEvent, "Waiting for INIT response...", LogSeverity.Info));
+								Trace.Write(new LogMessage(InitSessionEvent, "Waiting for INIT response...", LogSeverity.Information));
 
 								var responseXmlMessage = new Ep2XmlMessage();
 								responseXmlMessage.Ep2Version = requestXmlMessage.Ep2Version;
@@ -207,7 +207,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 
 								response.Add(responseXmlMessage.Data);
 
-								var logMessage2 = new LogMessage(InitSessionEvent, "Received SI INIT Message for Terminal " + request.TerminalId, LogSeverity.Notice);
+								var logMessage2 = new LogMessage(InitSessionEvent, "Received SI INIT Message for Terminal " + request.TerminalId, LogSeverity.Information);
 								logMessage2.AddXml(responseXmlMessage.Data.ToXmlDocument().AppliedSecurityRules());
 								Trace.Write(logMessage2);
 
@@ -265,7 +265,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 					}
 				}
 
-				Trace.Write(new LogMessage(StartInitializationEvent, "INIT for Terminal " + request.TerminalId + " completed successfully", LogSeverity.Notice));
+				Trace.Write(new LogMessage(StartInitializationEvent, "INIT for Terminal " + request.TerminalId + " completed successfully", LogSeverity.Information));
 
 				return response;
 			}

@@ -351,7 +351,7 @@ namespace Raldatec.EP2.RafCollector.Module.DataAccess.Xml
             catch (Exception e)
             {
                 // History errors are logged and swallowed so they never fail the download itself.
-                Trace.Write(new LogMessage(Constants.EVENTID, e.ToString(), LogSeverity.Exception));
+                Trace.Write(new LogMessage(Constants.EVENTID, e.ToString(), LogSeverity.Critical));
             }
         }
     }
