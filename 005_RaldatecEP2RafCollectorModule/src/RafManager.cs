@@ -61,9 +61,9 @@ namespace Raldatec.EP2.RafCollector.Module
         {
             IList<RafFile> pendingFiles = dataAccess.GetPendingFiles(rafFileConfiguration);
 
-            // Only files whose last retry is older than now plus RetryDelay qualify; files never
+            // Only files whose last retry is older than now minus RetryDelay qualify; files never
             // retried are always included.
-            DateTime referenceDate = DateTime.Now.Add(rafFileConfiguration.RetryDelay);
+            DateTime referenceDate = DateTime.Now.Subtract(rafFileConfiguration.RetryDelay);
 
             return pendingFiles.Where(x => x.LastRetry == null || x.LastRetry < referenceDate).OrderBy(x => x.PeEndDate);
         }

@@ -2,8 +2,8 @@
 // (stubs/Ep2Host), which this program starts in-process on 127.0.0.1 (free port):
 // initialisation (SiInit), configuration (SiConfig), COI send/receive (direct and from files),
 // two authorisations (one approved, one declined) and a reversal, a hook that changes the amount
-// the host sees, a data submission of two authorisations and the RAF holding them, and one run of
-// the RAF collector module with two merchants (the second one's acquirer disabled).
+// the host sees, a data submission of three authorisations and the RAF holding the two approved,
+// and one run of the RAF collector module with two merchants (the second one's acquirer disabled).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -118,10 +118,10 @@ static class Program
             Console.WriteLine($"host saw AmtAuth {seen.Descendants().First(e => e.Name.LocalName == "AmtAuth").Value}; " +
                               $"result {hooked.ResponseMessage.AuthorisationResult} ({hooked.ResponseMessage.AuthorisationResponseCode})");
 
-            Console.WriteLine("== MiSubm: SendDsf with two authorisations, then MiRec: ReceiveRaf");
+            Console.WriteLine("== MiSubm: SendDsf with three authorisations (one declined), then MiRec: ReceiveRaf");
             var dsf = MiSubmClient.CreateInstance(Context(TerminalId, Convert.FromBase64String(TerminalSecret)))
                 .SetTerminal(terminal)
-                .AddAuthorisations(new List<AuthorisationConversation> { first, second })
+                .AddAuthorisations(new List<AuthorisationConversation> { first, declined, second })
                 .SendDsf(AcquirerId);
             Console.WriteLine($"data submission acknowledged for terminal {dsf.ResponseMessage.TerminalId}");
             var raf = MiRecClient.CreateInstance(Context("77", PmsSecret))

@@ -332,7 +332,7 @@ namespace Ep2Host
 
     /// <summary>
     /// Reconciliation advice files: one detail for each submitted transaction of the merchant's
-    /// terminals up to the period end date.
+    /// terminals up to the period end date that the host approved.
     /// </summary>
     public class MiRecProcessor : ProcessorBase
     {
@@ -355,7 +355,7 @@ namespace Ep2Host
 
             var transactions = Host.Data.Submissions()
                 .SelectMany(dsf => ReadSubmission(Host, request.Version, dsf).OfType<ISubmission>())
-                .Where(s => terminals.Contains(s.TerminalId) && s.TransactionDateTime.Date <= rafRequest.PeriodEndDate.Date)
+                .Where(s => terminals.Contains(s.TerminalId) && s.TransactionDateTime.Date <= rafRequest.PeriodEndDate.Date && s.AuthorisationResult?.IsApproved() == true)
                 .ToList();
 
             using (var output = new MemoryStream())

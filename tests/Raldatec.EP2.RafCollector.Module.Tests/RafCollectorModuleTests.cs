@@ -37,9 +37,9 @@ namespace Raldatec.EP2.RafCollector.Module.Tests
 
         /// <summary>
         /// The shared configuration (two acquirers, the second disabled) with the host's port,
-        /// today as start date and the given merchant and retry limit for the enabled acquirer.
+        /// today as start date and the given merchant, retry limit and delay for the enabled acquirer.
         /// </summary>
-        private void WriteConfiguration(string merchantId = "3000000000001", int maxRetryCount = 3, string keyFormat = "Format1")
+        private void WriteConfiguration(string merchantId = "3000000000001", int maxRetryCount = 3, string keyFormat = "Format1", string retryDelay = "00:01:00")
         {
             var configuration = XDocument.Load(Path.Combine(BaseDirectory, "raf-configuration.xml"));
             foreach (var port in configuration.Descendants("port"))
@@ -49,6 +49,7 @@ namespace Raldatec.EP2.RafCollector.Module.Tests
             var enabled = configuration.Descendants("acquirer").First(a => (string)a.Attribute("enabled") == "true");
             enabled.Descendants("merchant-id").Single().Value = merchantId;
             enabled.Descendants("max-retry-count").Single().Value = maxRetryCount.ToString();
+            enabled.Descendants("retry-delay").Single().Value = retryDelay;
             enabled.Element("public-key").Attribute("format").Value = keyFormat;
             configuration.Save(Path.Combine(work, "raf-configuration.xml"));
         }
@@ -76,18 +77,34 @@ namespace Raldatec.EP2.RafCollector.Module.Tests
         [Fact]
         public void Collect_ForAMerchantWithoutRaf_RecordsTheEp2Error_UntilTheRetriesRunOut()
         {
-            WriteConfiguration(merchantId: "3999999999999", maxRetryCount: 1);
+            WriteConfiguration(merchantId: "3999999999999", maxRetryCount: 2, retryDelay: "00:00:00");
 
+            new RafCollectorModule().Collect();
             new RafCollectorModule().Collect();
 
             var plan = XDocument.Load(Path.Combine(work, "77", "1234", "3999999999999", "schedule-plan.xml"));
             var file = plan.Descendants("raf-file").Single();
             Assert.Equal("Completed", (string)file.Element("State"));
             Assert.Equal("RetryExceeded", (string)file.Element("Result"));
+            Assert.Equal("2", (string)file.Element("RetryCount"));
             Assert.Equal("true", (string)file.Element("IsEp2Error"));
+            Assert.Equal("15", (string)file.Element("Ep2ErrorCode"));
             var entry = XDocument.Load(Path.Combine(work, "77", "file-history.xml")).Root.Elements().Single();
             Assert.Equal("15", (string)entry.Attribute("Ep2ErrorCode"));
             Assert.False(Directory.Exists(Path.Combine(work, "rafs")));
+        }
+
+        [Fact]
+        public void Collect_LeavesOutAFileThatFailedWithinTheRetryDelay()
+        {
+            WriteConfiguration(merchantId: "3999999999999", retryDelay: "01:00:00");
+
+            new RafCollectorModule().Collect();
+            new RafCollectorModule().Collect();
+
+            var file = XDocument.Load(Path.Combine(work, "77", "1234", "3999999999999", "schedule-plan.xml")).Descendants("raf-file").Single();
+            Assert.Equal("Pending", (string)file.Element("State"));
+            Assert.Equal("1", (string)file.Element("RetryCount"));
         }
 
         [Fact]

@@ -4,7 +4,7 @@ namespace Raldatec.EP2.Common.Types
     /// ep2 error codes, as carried in the error notification (ErrC) and in Ep2ErrorException.
     /// Names that carry a number have that number as value; "_110" is the incorrect MAC code.
     /// </summary>
-    public enum ErrorCode
+    public enum ErrorCode : short
     {
         // Protocol errors with a message in Constants.GetErrorMessage
         NoDataFound = 1,
