@@ -15,6 +15,8 @@ public class ConfigurationTests
         string folder = Path.Combine(MasterConfiguration.Instance.FibuRootPath, "saved-" + Guid.NewGuid().ToString("N"));
         config.Settings.AdunoPMSLastSequenceList["C100"] = 42;
         config.serialize(folder);
+        // Without a licence the files gated by EnableCSV and EnableEFT are not written.
+        Assert.Empty(new[] { "csvsettings.xml", "csvstructure.xml", "organization.xml" }.Where(f => File.Exists(Path.Combine(folder, f))));
 
         SingleConfiguration read = new SingleConfiguration();
         read.deserialize(folder);

@@ -69,7 +69,9 @@ public class ExportTests
     public void GenericXmlExportIsRenderedAsPdf()
     {
         FIBUExport.Transformation.Export.GenericXMLExport.GenericXMLExport export = new FIBUExport.Transformation.Export.GenericXMLExport.GenericXMLExport();
-        export.ImportStrategy = ImportedBookings();
+        ImportEFT import = ImportedBookings();
+        ((Booking)import.Bookings[0]).DetailBookings[0].Amount = 123456;
+        export.ImportStrategy = import;
         string preview = MasterConfiguration.Instance.FibuPath.PREVIEW_PATH;
         Directory.CreateDirectory(preview);
         File.Copy(Fibu.Input("preview/fibu_booking_fo.xsl"), Path.Combine(preview, "fibu_booking_fo.xsl"), true);
@@ -77,8 +79,8 @@ public class ExportTests
         string[] files = export.runPDF(Fibu.Output("bookings.pdf"), true, new List<MessageObject>(), "EFT bookings", "1091");
 
         Assert.Equal(new[] { Fibu.Output("bookings.pdf") }, files);
-        byte[] pdf = File.ReadAllBytes(files[0]);
-        Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 4));
+        System.Diagnostics.Process text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + files[0] + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+        Assert.Contains("CHF 1,234.56 Visa 03.03.2024 balance 1234.56", text.StandardOutput.ReadToEnd());
     }
 
     [Fact]

@@ -201,12 +201,16 @@ namespace FIBUExport.Configuration
                 serializeFile(configPath, "vatcodes.xml", this.VATCodeStructure);
                 serializeFile(configPath, "vouchernumbers.xml", voucherNumberPool);
                 serializeFile(configPath, "businessyears.xml", businessYearPool);
-                serializeFile(configPath, "csvsettings.xml", this.csvConfigPool);
-                serializeFile(configPath, "csvstructure.xml", this.csvBookingStructure);
-                serializeFile(configPath, "organization.xml", this.organizationStructure);
+
+                if (FIBULicence.Licence.Instance.EnableCSV)
+                {
+                    serializeFile(configPath, "csvsettings.xml", this.csvConfigPool);
+                    serializeFile(configPath, "csvstructure.xml", this.csvBookingStructure);
+                }
 
                 if (FIBULicence.Licence.Instance.EnableEFT)
                 {
+                    serializeFile(configPath, "organization.xml", this.organizationStructure);
                     serializeFile(configPath, "bookings.xml", this.eftBookingStructure);
                 }
 

@@ -21,7 +21,7 @@
             <fo:block>
               <xsl:value-of select="concat($info/POSTING-DATE/Date, '  ', $info/SAcct-No, ' / ', SINGLE-POSTING/POSTING-INFO/DAcct-No, '  ',
                                            COMPOUND-POSTING/GL-Currency, ' ', $info/Amount-In-GL-Currency, '  ', $info/Posting-Text,
-                                           '  balance ', saldo:Add(number($info/Amount-In-GL-Currency)))" />
+                                           '  balance ', saldo:Add(string($info/Amount-In-GL-Currency)))" />
             </fo:block>
           </xsl:for-each>
         </fo:flow>

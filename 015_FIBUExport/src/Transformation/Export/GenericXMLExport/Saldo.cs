@@ -4,7 +4,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
 {
     /// <summary>
     /// Running balance the PDF stylesheets keep while they list postings; handed to the XSLT as an
-    /// extension object, so its methods take and give XPath numbers and strings.
+    /// extension object, so its methods take and give XPath strings.
     /// </summary>
     public class Saldo
     {
@@ -16,11 +16,12 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
         }
 
         /// <summary>
-        /// Adds the amount and returns the new balance, formatted with two decimals.
+        /// Adds the amount, as the export writes it (for example "1,234.56"), and returns the new
+        /// balance, formatted with two decimals.
         /// </summary>
-        public string Add(double amount)
+        public string Add(string amount)
         {
-            this.value += (decimal)amount;
+            this.value += decimal.Parse(amount, NumberStyles.Number);
             return Get();
         }
 
