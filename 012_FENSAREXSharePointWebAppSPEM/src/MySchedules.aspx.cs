@@ -152,7 +152,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.Minutes, 0, startTime, endTime);
+                            DailyFrequencyType.Once, 0, startTime, endTime);
 
                     //create the new scheduel ...
                     theNewSchedule =
@@ -177,7 +177,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.Minutes, 0, startTime, endTime);
+                            DailyFrequencyType.Once, 0, startTime, endTime);
 
                     //create the new scheduel ...
                     theNewSchedule =
@@ -190,7 +190,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     //instantiate the daily frequency ...
                     DailyFrequency dailyFrequency =
                         DailyFrequency.BuildDailyFrequency(
-                            DailyFrequencyType.Minutes, 0, startTime, endTime);
+                            DailyFrequencyType.Once, 0, startTime, endTime);
 
                     // Type one is a fixed day of the month. Any other choice takes the nth weekday
                     // of the month, parsed from two lists.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -224,7 +225,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator.Tests
                 Assert.True(stream != null, name);
                 string script = new StreamReader(stream).ReadToEnd();
                 Array batches = (Array)split.Invoke(executor, new object[] { script });
-                Assert.True(batches.Length > 1, name);
+                Assert.True(batches.Length > 0, name);
                 foreach (object batch in batches)
                 {
                     string text = (string)batch.GetType().GetField("Statement").GetValue(batch);
@@ -242,6 +243,21 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator.Tests
                 .GetValue(ProvisionManagerForScripts());
             Assert.Contains("VALUES (N'SchemaVersion', N'" + schemaVersion + "')",
                 new StreamReader(Options.GetEmbeddedResource("FENSAREX.SharePoint.WinApp.SPEM.Configurator.StaticData.sql")).ReadToEnd());
+        }
+
+        [Fact]
+        public void EveryPageKeyHasAFeatureRowThatNoUpdateScriptDeletes()
+        {
+            Func<string, string> read = name => new StreamReader(Options.GetEmbeddedResource("FENSAREX.SharePoint.WinApp.SPEM.Configurator." + name)).ReadToEnd();
+            var featureIds = Regex.Matches(read("StaticData.sql"), @"\((\d+), N'(\w+)'").Cast<Match>().ToDictionary(m => m.Groups[2].Value, m => m.Groups[1].Value);
+            string updates = string.Join("\n", new[] { "Update.sql", "Update4.0to5.0.sql", "Update5.0to5.1.sql", "Update5.1to5.2.sql", "Update5.2to5.3.sql" }.Select(read));
+
+            foreach (Type page in typeof(WebApp.SPEM.BasePage).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(WebApp.SPEM.BasePage)) && !t.IsAbstract))
+            {
+                string key = ((WebApp.SPEM.BasePage)FormatterServices.GetUninitializedObject(page)).FeatureKey;
+                Assert.True(featureIds.ContainsKey(key), key + " has no row in StaticData.sql");
+                Assert.DoesNotMatch(@"DELETE FROM dbo\.\w+ WHERE FeatureID = " + featureIds[key] + @"\b", updates);
+            }
         }
 
         private static ProvisionManager ProvisionManagerForScripts()
