@@ -210,10 +210,12 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator.Tests
             }
         }
 
+        private static readonly string[] UpdateScripts = { "Update.sql", "Update4.0to5.0.sql", "Update5.0to5.1.sql", "Update5.1to5.2.sql", "Update5.2to5.3.sql" };
+
         [Fact]
         public void EmbeddedScriptsAreFoundByNameAndEachProcedureOrViewStartsItsBatch()
         {
-            string[] names = { "Script.sql", "Update.sql", "Update4.0to5.0.sql", "Update5.0to5.1.sql", "Update5.1to5.2.sql", "Update5.2to5.3.sql", "StaticData.sql" };
+            string[] names = UpdateScripts.Prepend("Script.sql").Append("StaticData.sql").ToArray();
             Assert.Equal(Options.Script, new StreamReader(Options.GetEmbeddedResource("FENSAREX.SharePoint.WinApp.SPEM.Configurator.Script.sql")).ReadToEnd());
             Assert.Contains("ALTER TABLE", OptionsUpdate.Script);
 
@@ -250,7 +252,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator.Tests
         {
             Func<string, string> read = name => new StreamReader(Options.GetEmbeddedResource("FENSAREX.SharePoint.WinApp.SPEM.Configurator." + name)).ReadToEnd();
             var featureIds = Regex.Matches(read("StaticData.sql"), @"\((\d+), N'(\w+)'").Cast<Match>().ToDictionary(m => m.Groups[2].Value, m => m.Groups[1].Value);
-            string updates = string.Join("\n", new[] { "Update.sql", "Update4.0to5.0.sql", "Update5.0to5.1.sql", "Update5.1to5.2.sql", "Update5.2to5.3.sql" }.Select(read));
+            string updates = string.Join("\n", UpdateScripts.Select(read));
 
             foreach (Type page in typeof(WebApp.SPEM.BasePage).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(WebApp.SPEM.BasePage)) && !t.IsAbstract))
             {
