@@ -39,7 +39,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionDateTime = DateTimeOffset.Now,
 				TransactionReferenceNumber = transactionReferenceNumber,
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
-				TransactionTypeExtension = TransactionTypeExtension.GenericRecurring
+				TransactionTypeExtension = TransactionTypeExtension.CancelReservationBefore0620Tnl256
 			};
 			return authorisationRequest;
 		}
@@ -448,6 +448,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		public static AuthorisationRequest GetAuthorisationRequestContactless(this EmvContactlessCard emvCtlessC2Card, string ep2Version, long acquirerId, Terminal terminal, Amount amount, DateTimeOffset transactionDateTime, TransactionTypeExtension transactionTypeExtension, Amount amountOther = null)
 		{
 			AuthorisationRequest basicEmvAuthorisationRequest = GetBasicEmvAuthorisationRequest(emvCtlessC2Card, ep2Version, acquirerId, terminal, amount, transactionDateTime, transactionTypeExtension, amountOther);
+			basicEmvAuthorisationRequest.ContactlessTerminalCapabilities = terminal.ContactlessTerminalCapabilities;
 			// The kernel id defaults to 2. AddC2Data and AddC3Data may set it again afterwards.
 			basicEmvAuthorisationRequest.ContactlessKernelId = new byte[1] { 2 };
 			return basicEmvAuthorisationRequest;
