@@ -77,7 +77,8 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Hooks.XmlTransform
                 // Get elements via xpath and ns
                 string nsPrefix = element.GetPrefixOfNamespace(Namespace);
                 var nsResolver = new XmlNamespaceManager(new NameTable());
-                nsResolver.AddNamespace(nsPrefix, Namespace.NamespaceName);
+                if (nsPrefix != null)
+                    nsResolver.AddNamespace(nsPrefix, Namespace.NamespaceName);
 
                 // This sequence is lazy as well and is evaluated when the caller enumerates it.
                 return element.XPathSelectElements(XPath, nsResolver);
