@@ -136,9 +136,9 @@ namespace Raldatec.EP2.Client.GenericClientInterface.SiInit
 
                 if (response.Typed.AcquirerConfigData != null)
                 {
-                    // Add throws if acquirer data for this id is already stored and was not
-                    // removed above, for example on a second run without a removal notice.
-                    terminal.AcquirerConfigDatas.Add(acquirerId, response.Typed.AcquirerConfigData);
+                    // Acquirer data already stored for this id and not removed above, for example
+                    // on a second run without a removal notice, is replaced.
+                    terminal.AcquirerConfigDatas[acquirerId] = response.Typed.AcquirerConfigData;
                 }
 
                 // The application list is created on first use and registered, so the additions
