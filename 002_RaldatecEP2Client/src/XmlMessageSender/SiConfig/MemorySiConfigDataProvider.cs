@@ -18,11 +18,10 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
 
 		public IEnumerable<XElement> GetConfigData(XElement configDataRequest)
 		{
-			// Returns null when the request has no ConfDataObj element or the name is unknown;
-			// callers must handle null rather than an empty sequence.
+			// Returns an empty sequence when the request has no ConfDataObj element or the name is unknown.
 			var value = configDataRequest.Element(Constants.ep2Namespace + "ConfDataObj")?.Value.ToUpper();
 			if (value == null || !this.configDataObjects.ContainsKey(value))
-				return null;
+				return Enumerable.Empty<XElement>();
 			else
 				return this.configDataObjects[value];
 		}
