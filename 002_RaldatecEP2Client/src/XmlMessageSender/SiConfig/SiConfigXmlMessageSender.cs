@@ -398,6 +398,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                     new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
                                     new XAttribute("specversion", request.Ep2SpecVersion),
                                     new XElement(ep2Namespace + "cfgdatarsp",
+                                        new XAttribute("msgnum", messageNum),
                                         new XElement(ep2Namespace + "SCID", request.ServiceCenterId),
                                         new XElement(ep2Namespace + "TrmID", request.TerminalId),
                                         configData)));
