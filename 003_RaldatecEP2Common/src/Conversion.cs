@@ -93,7 +93,7 @@ namespace Raldatec.EP2.Common
 				builder.AppendFormat("{0:x2}{1}", data[i],separator);
 			}
 
-			if (separator != string.Empty)
+			if (separator != string.Empty && len > 0)
 			{
 				builder.Remove(builder.Length - separator.Length,separator.Length);
 			}
