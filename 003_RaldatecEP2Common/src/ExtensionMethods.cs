@@ -69,14 +69,16 @@ namespace Raldatec.EP2.Common
         public static async Task<int> ReadInt32Async(this Stream stream, CancellationToken cancellationToken)
         {
             var buffer = new byte[4];
-            await stream.ReadBytesAsync(buffer, 0, buffer.Length, cancellationToken);
+            if (await stream.ReadBytesAsync(buffer, 0, buffer.Length, cancellationToken) < buffer.Length)
+                throw new EndOfStreamException();
             return BitConverter.ToInt32(buffer, 0);
         }
 
         public static async Task<byte> ReadByteAsync(this Stream stream, CancellationToken cancellationToken)
         {
             var buffer = new byte[1];
-            await stream.ReadBytesAsync(buffer, 0, buffer.Length, cancellationToken);
+            if (await stream.ReadBytesAsync(buffer, 0, buffer.Length, cancellationToken) < buffer.Length)
+                throw new EndOfStreamException();
             return buffer[0];
         }
 
