@@ -268,9 +268,9 @@ namespace Raldatec.EP2.Common.Security
             var exponent = EnsureLittleEndianIsPositive(publicKey.Exponent.Reverse().ToArray());
             var modulus = EnsureLittleEndianIsPositive(publicKey.Modulus.Reverse().ToArray());
 
-            // The message is not extended with a zero byte; a set top bit makes it negative and it
-            // is rejected by the range check below.
-            var msgBi = new BigInteger(msg);
+            // The message is extended with a zero byte as well, so a set top bit keeps it
+            // non-negative for the range check below.
+            var msgBi = new BigInteger(EnsureLittleEndianIsPositive(msg));
             var exponentBi = new BigInteger(exponent);
             var modulusBi = new BigInteger(modulus);
             if (msgBi < 0 || msgBi >= modulusBi)
