@@ -67,9 +67,9 @@ namespace Raldatec.EP2.Common.Security.KeyManagement
                     var expirationYear = br.ReadByte();
                     var month = Conversion.BcdToInt(expirationMonth);
                     var year = Conversion.BcdToInt(expirationYear);
-                    // The two-digit year is widened by the current culture's calendar rule, so the
-                    // century depends on that setting.
-                    year = CultureInfo.CurrentCulture.Calendar.ToFourDigitYear(year);
+                    // The two-digit year is widened to the 2000-2099 range, independent of the
+                    // culture's calendar setting.
+                    year = 2000 + year;
                     // Only month and year are stored, so the date is always the first of the
                     // month.
                     ep2Key.ExpirationDate = new DateTime(year, month, 1);
