@@ -63,8 +63,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned
                 return false;
             }
 
-            // Compare throws ArgumentException for different currency codes, so Equals throws in
-            // that case instead of returning false.
+            // Compare throws ArgumentException for different currency codes, so those are
+            // reported as not equal before calling it.
+            if (CurrencyCode != a.CurrencyCode)
+            {
+                return false;
+            }
+
             return Compare(this, a) == 0;
         }
 
@@ -73,7 +78,15 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned
         /// </summary>
         public override int GetHashCode()
         {
-            return Value.GetHashCode() ^ CurrencyCode.GetHashCode() ^ CurrencyExponent.GetHashCode();
+            var v = Value;
+            var e = CurrencyExponent;
+            while (e > 0 && v % 10 == 0)
+            {
+                v /= 10;
+                e--;
+            }
+
+            return v.GetHashCode() ^ CurrencyCode.GetHashCode() ^ e.GetHashCode();
         }
 
         /// <summary>
@@ -160,7 +173,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned
                 return false;
             }
 
-            return Compare(left, right) == 0;
+            return left.Equals(right);
         }
 
         public static bool operator !=(Amount left, Amount right)
