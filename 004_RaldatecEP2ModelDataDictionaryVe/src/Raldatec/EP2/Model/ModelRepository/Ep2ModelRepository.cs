@@ -390,18 +390,12 @@ namespace Raldatec.EP2.Model.ModelRepository
 
         public List<Tuple<string, XNamespace>> GetAdditionalXmlNamespacesForMessage(Type messageType)
         {
-            // The result is computed for the first message type requested and then returned for
-            // every later call, whatever messageType is passed.
-            if (Namespaces == null)
-            {
-                Namespaces = new List<Tuple<string, XNamespace>>();
-                // This walks GetDataElements, so it needs Initialize to have expanded the
-                // container, or it throws KeyNotFoundException.
-                SetAdditionalXmlNamespacesForContainer(messageType, ref Namespaces);
-                return Namespaces;
-            }
-
-            return Namespaces;
+            // The result is computed for the requested message type on every call.
+            var namespaces = new List<Tuple<string, XNamespace>>();
+            // This walks GetDataElements, so it needs Initialize to have expanded the
+            // container, or it throws KeyNotFoundException.
+            SetAdditionalXmlNamespacesForContainer(messageType, ref namespaces);
+            return namespaces;
         }
 
         public IEp2ExtensionSerializer
@@ -912,17 +906,31 @@ namespace Raldatec.EP2.Model.ModelRepository
         private void ExpandEncryptedDataElements(Type containerType,
                                                  ref List<Ep2DataElement> encryptedDataElements)
         {
+            ExpandEncryptedDataElements(containerType, ref encryptedDataElements, new HashSet<Type>());
+        }
+
+        private void ExpandEncryptedDataElements(Type containerType,
+                                                 ref List<Ep2DataElement> encryptedDataElements,
+                                                 HashSet<Type> containersOnPath)
+        {
             // Types that were never expanded add nothing.
             if (!ExpandedEp2Containers.ContainsKey(containerType))
             {
                 return;
             }
 
-            encryptedDataElements.AddRange(ExpandedEp2Containers[containerType]
-                                               .Where(d => d.EncryptionInfo != null)
-                                               .ToList());
+            // A container already on the current path is skipped, which ends cyclic references.
+            if (!containersOnPath.Add(containerType))
+            {
+                return;
+            }
 
-            foreach (Ep2DataElement encryptedDataElement in encryptedDataElements)
+            List<Ep2DataElement> containerEncryptedDataElements = ExpandedEp2Containers[containerType]
+                                               .Where(d => d.EncryptionInfo != null)
+                                               .ToList();
+            encryptedDataElements.AddRange(containerEncryptedDataElements);
+
+            foreach (Ep2DataElement encryptedDataElement in containerEncryptedDataElements)
             {
                 if (!encryptedDataElement.Property.PropertyType.IsEp2Container())
                 {
@@ -943,12 +951,12 @@ namespace Raldatec.EP2.Model.ModelRepository
                 if (encryptedDataElement.Property.PropertyType.IsIList<Ep2Container>())
                 {
                     ExpandEncryptedDataElements(encryptedDataElement.Property.PropertyType.GetListType(),
-                                                ref encryptedDataElements);
+                                                ref encryptedDataElements, containersOnPath);
                 }
 
                 if (typeof(Ep2Container).IsAssignableFrom(encryptedDataElement.Property.PropertyType))
                 {
-                    ExpandEncryptedDataElements(encryptedDataElement.Property.PropertyType, ref encryptedDataElements);
+                    ExpandEncryptedDataElements(encryptedDataElement.Property.PropertyType, ref encryptedDataElements, containersOnPath);
                 }
             }
 
@@ -960,15 +968,17 @@ namespace Raldatec.EP2.Model.ModelRepository
                 {
                     if (property.PropertyType.IsIList<Ep2Container>())
                     {
-                        ExpandEncryptedDataElements(property.PropertyType.GetListType(), ref encryptedDataElements);
+                        ExpandEncryptedDataElements(property.PropertyType.GetListType(), ref encryptedDataElements, containersOnPath);
                     }
 
                     if (typeof(Ep2Container).IsAssignableFrom(property.PropertyType))
                     {
-                        ExpandEncryptedDataElements(property.PropertyType, ref encryptedDataElements);
+                        ExpandEncryptedDataElements(property.PropertyType, ref encryptedDataElements, containersOnPath);
                     }
                 }
             }
+
+            containersOnPath.Remove(containerType);
         }
 
         private bool IsErrorNotification(Type requestMessageType)
@@ -1097,6 +1107,17 @@ namespace Raldatec.EP2.Model.ModelRepository
 
         private void SetAdditionalXmlNamespacesForContainer(Type container, ref List<Tuple<string, XNamespace>> namespaces)
         {
+            SetAdditionalXmlNamespacesForContainer(container, ref namespaces, new HashSet<Type>());
+        }
+
+        private void SetAdditionalXmlNamespacesForContainer(Type container, ref List<Tuple<string, XNamespace>> namespaces, HashSet<Type> visitedContainers)
+        {
+            // Each container is walked once, which also ends cyclic references.
+            if (!visitedContainers.Add(container))
+            {
+                return;
+            }
+
             var extensions = GetAllExtendingTypes(container);
 
             foreach (var extensionType in extensions)
@@ -1124,12 +1145,12 @@ namespace Raldatec.EP2.Model.ModelRepository
                 {
                     if (property.Property.PropertyType.IsIList<Ep2Container>())
                     {
-                        SetAdditionalXmlNamespacesForContainer(property.Property.PropertyType.GetListType(), ref namespaces);
+                        SetAdditionalXmlNamespacesForContainer(property.Property.PropertyType.GetListType(), ref namespaces, visitedContainers);
                     }
 
                     if (typeof(Ep2Container).IsAssignableFrom(property.Property.PropertyType))
                     {
-                        SetAdditionalXmlNamespacesForContainer(property.Property.PropertyType, ref namespaces);
+                        SetAdditionalXmlNamespacesForContainer(property.Property.PropertyType, ref namespaces, visitedContainers);
                     }
                 }
             }
