@@ -1023,9 +1023,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
         {
             public override byte[] GetBytes(string value)
             {
-                // Converts a hex string to bytes and pads with '0' where needed, so this is the
-                // counterpart of the hex read on deserialization. A null string gives null.
-                return value?.ConvertHexStringToByteArray(false, '0');
+                // Converts a hex string to bytes and pads a trailing 'F' where needed, so this is
+                // the counterpart of the hex read on deserialization, which trims trailing 'F'
+                // nibbles. A null string gives null.
+                return value?.ConvertHexStringToByteArray(true, 'F');
             }
         }
 
