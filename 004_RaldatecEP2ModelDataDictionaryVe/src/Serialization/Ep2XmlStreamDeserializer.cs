@@ -132,10 +132,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 
                     if (dataElement == null)
                     {
-                        if (reader.NodeType == XmlNodeType.Element)
+                        if (reader.NodeType == XmlNodeType.Element && !reader.IsEmptyElement)
                         {
-                            // Only elements start an ignored range; an unknown attribute has no
-                            // closing tag and is skipped on its own.
+                            // Only non-empty elements start an ignored range; an unknown attribute
+                            // or self-closing element has no closing tag and is skipped on its own.
                             ignoredXmlItemInfo = new StreamedXmlItemInfo
                             {
                                 Name = reader.LocalName,
@@ -146,6 +146,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 
                         // Unknown tags are logged and skipped instead of failing the stream.
                         logger.IgnoringXmlTagInStream(currentContext.Container.GetType(), reader.Name);
+                        // A self-closing element is stepped over, so its attributes are skipped too.
+                        if (reader.NodeType == XmlNodeType.Element && reader.IsEmptyElement)
+                        {
+                            alreadyRead = reader.Read();
+                        }
                         continue;
                     }
 
