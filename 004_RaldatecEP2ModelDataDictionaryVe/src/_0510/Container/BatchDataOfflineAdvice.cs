@@ -85,10 +85,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container
         /// <summary>
         /// The card number is carried still encrypted (DoNotDecrypt) and is re-encrypted under the
         /// PAN encryption key for forwarding, so this property never holds the clear number. The
-        /// XPath points into a bdfin element, not bdoffad, so renaming either element or this tag
+        /// XPath points into the bdoffad element, so renaming that element or this tag
         /// breaks the lookup.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", ReencryptionKeyType = Security.KeyType.PanEncryptionKey, Reencrypt = true)]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", ReencryptionKeyType = Security.KeyType.PanEncryptionKey, Reencrypt = true)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
 
