@@ -1,4 +1,4 @@
-using static System.BitConverter;
+using System.Linq;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Mapping.Container
 {
@@ -23,8 +23,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Mapping.Container
         {
             // Reading the versioned record into the neutral model. The ignored members have no
             // counterpart in this version, so they keep their defaults. The three limits are read
-            // as Int64 from offset 0 with BitConverter, which uses the machine's byte order and
-            // throws if an array is null or shorter than eight bytes.
+            // most significant byte first, the order ConvertToFourLengthByteArray writes them in;
+            // a missing array reads as 0.
             mapperCfg.CreateMap<TerminalContactlessLimit, Unversioned.Container.TerminalContactlessLimit>()
                 .ForMember(x => x.ContactlessApplicationPrgramId, opt => opt.Ignore()) // mailbox
                 .ForMember(x => x.ContactlessStatusCheckSupportFlag, opt => opt.Ignore()) // mailbox
@@ -35,13 +35,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Mapping.Container
                 .ForMember(x => x.ContactlessTrxLimitOnDevice, opt => opt.Ignore()) // mailbox
                 .ForMember(x => x.ContactlessTrxLimitNoOnDevice, opt => opt.Ignore()) // mailbox
                 .ForMember(x => x.ZeroAmountAllowedFlag, opt => opt.Ignore()) // mailbox
-                .ForMember(x => x.TerminalContactlessCvmLimit, opt => opt.MapFrom(y => ToInt64(y.TerminalContactlessCvmLimit, 0)))
-                .ForMember(x => x.TerminalContactlessFloorLimit, opt => opt.MapFrom(y => ToInt64(y.TerminalContactlessFloorLimit, 0)))
-                .ForMember(x => x.TerminalContactlessTrxLimit, opt => opt.MapFrom(y => ToInt64(y.TerminalContactlessTrxLimit, 0)));
+                .ForMember(x => x.TerminalContactlessCvmLimit, opt => opt.MapFrom(y => y.TerminalContactlessCvmLimit.Aggregate(0L, (a, b) => a << 8 | b)))
+                .ForMember(x => x.TerminalContactlessFloorLimit, opt => opt.MapFrom(y => y.TerminalContactlessFloorLimit.Aggregate(0L, (a, b) => a << 8 | b)))
+                .ForMember(x => x.TerminalContactlessTrxLimit, opt => opt.MapFrom(y => y.TerminalContactlessTrxLimit.Aggregate(0L, (a, b) => a << 8 | b)));
 
             // Writing the neutral model back to this version. The three limits go through
             // ConvertToFourLengthByteArray, which takes the logger, so a round trip yields
-            // four-byte arrays, not the eight bytes that ToInt64 reads. Ep2Extensions and
+            // four-byte arrays, which the map above reads back. Ep2Extensions and
             // ParentContainer are ignored so the mapper never fills them in.
             mapperCfg.CreateMap<Unversioned.Container.TerminalContactlessLimit, TerminalContactlessLimit>()
                 .ForMember(x => x.TerminalContactlessCvmLimit, opt => opt.MapFrom(y => y.TerminalContactlessCvmLimit.ConvertToFourLengthByteArray(logger)))
