@@ -70,25 +70,25 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.COI
 
         /// <summary>
         /// Applies when ConfigDataObject equals the AD enum name ignoring case. A null
-        /// ConfigDataObject throws here rather than returning false.
+        /// ConfigDataObject returns false.
         /// </summary>
         public class WhenAdminDataRequest : Ep2ConditionCodeAttribute.IWhen
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject != null && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
         /// <summary>
         /// Applies when ConfigDataObject equals the TCD enum name ignoring case. A null
-        /// ConfigDataObject throws here as well.
+        /// ConfigDataObject returns false here as well.
         /// </summary>
         public class WhenTrmCnfData : Ep2ConditionCodeAttribute.IWhen
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject != null && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(global::Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
     }
