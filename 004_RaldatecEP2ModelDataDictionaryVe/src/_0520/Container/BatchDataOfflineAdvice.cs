@@ -95,7 +95,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Container
         /// type PanEncryptionKey when the record is written, so the plain card number is never held
         /// in this property.
         /// </summary>
-        [Ep2EncryptedDataElement(XPath = "//ep2:bdfin/ep2:AppPAN", DoNotDecrypt = true, Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+        [Ep2EncryptedDataElement(XPath = "//ep2:bdoffad/ep2:AppPAN", DoNotDecrypt = true, Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
