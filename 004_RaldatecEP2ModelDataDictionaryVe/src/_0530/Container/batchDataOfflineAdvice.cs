@@ -185,7 +185,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container
         /// <remarks>
         /// length min=13 max=19 type=N
         /// </remarks>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN",
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN",
             Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
