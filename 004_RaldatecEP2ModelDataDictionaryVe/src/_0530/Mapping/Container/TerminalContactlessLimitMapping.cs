@@ -4,6 +4,7 @@ using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Container
 {
     using System;
+    using System.Linq;
     using Versioned._0530.Container;
     using AutoMapper;
     using AutoMapper.Configuration;
@@ -31,19 +32,17 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Mapping.Container
                   .ForMember(x => x.ZeroAmountAllowedFlag, opt => { opt.Ignore(); })
                   .ForMember(x => x.TerminalContactlessCvmLimit, opt =>
                   {
-                      // BitConverter.ToInt64 reads eight bytes from index 0, so an array shorter
-                      // than eight bytes throws ArgumentException and a null array throws
-                      // ArgumentNullException. Byte order follows the machine, usually
-                      // little-endian.
-                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessCvmLimit, 0));
+                      // The bytes are read most significant first, the order
+                      // ConvertToFourLengthByteArray writes them in; a missing array reads as 0.
+                      opt.MapFrom(y => y.TerminalContactlessCvmLimit.Aggregate(0L, (a, b) => a << 8 | b));
                   })
                   .ForMember(x => x.TerminalContactlessFloorLimit, opt =>
                   {
-                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessFloorLimit, 0));
+                      opt.MapFrom(y => y.TerminalContactlessFloorLimit.Aggregate(0L, (a, b) => a << 8 | b));
                   })
                   .ForMember(x => x.TerminalContactlessTrxLimit, opt =>
                   {
-                      opt.MapFrom(y => System.BitConverter.ToInt64(y.TerminalContactlessTrxLimit, 0));
+                      opt.MapFrom(y => y.TerminalContactlessTrxLimit.Aggregate(0L, (a, b) => a << 8 | b));
                   });
 
             // The reverse direction writes amounts back as four-byte arrays, so an array read here
