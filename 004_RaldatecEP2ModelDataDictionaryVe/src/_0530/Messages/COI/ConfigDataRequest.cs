@@ -65,9 +65,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.COI
         {
             public bool DoesApply( Ep2Container instance )
             {
-                // ToUpper is called on ConfigDataObject without a null check, so evaluating this
-                // condition on a request lacking that value throws instead of returning false.
+                // ToUpper is called on ConfigDataObject only after a null check, so evaluating this
+                // condition on a request lacking that value returns false.
                 return instance is ConfigDataRequest configdatarequest &&
+                       configdatarequest.ConfigDataObject != null &&
                        configdatarequest.ConfigDataObject.ToUpper()
                                          .Equals( Unversioned.DataElements.ConfigDataObject.AD.ToString() );
             }
@@ -94,8 +95,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.COI
             public bool DoesApply( Ep2Container instance )
             {
                 // Same upper-cased comparison as WhenAdminDataRequest, so a null ConfigDataObject
-                // throws here too.
+                // returns false here too.
                 return instance is ConfigDataRequest configdatarequest &&
+                       configdatarequest.ConfigDataObject != null &&
                        configdatarequest.ConfigDataObject.ToUpper()
                                          .Equals( Unversioned.DataElements.ConfigDataObject.TCD.ToString() );
             }
