@@ -73,13 +73,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SICONFIG
 		public class WhenAcqCnfData : Ep2ConditionCodeAttribute.IWhen
 		{
 			/// <summary>
-			/// Reads ConfigDataObject without a null check, so it throws if that value is missing.
+			/// Treats a missing ConfigDataObject as empty, so the rule does not apply.
 			/// </summary>
 			public bool DoesApply(Ep2Container instance) {
 				if(!(instance is ConfigDataRequest)) return false;
 
 				// Upper-casing makes the match case-insensitive, e.g. "acd" counts as ACD.
-				string configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+				string configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? "").ToUpper();
 				return configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) || configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
 			}
 		}
@@ -95,7 +95,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SICONFIG
 				if(!(instance is ConfigDataRequest)) return false;
 
 				// Upper-cased first, so lowercase input still matches the enum names.
-				string configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+				string configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? "").ToUpper();
 				return configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) ||
 				       configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) ||
 				       configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString());
@@ -113,7 +113,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.SICONFIG
 				if(!(instance is ConfigDataRequest)) return false;
 
 				// Compared in upper case against the enum name.
-				string configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+				string configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? "").ToUpper();
 				return configDataObject.Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
 			}
 		}
