@@ -116,7 +116,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
         /// <summary>
         /// #10.0
         /// </summary>
-        [Ep2EncryptedDataElement(XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey, DoNotDecrypt = true)]
+        [Ep2EncryptedDataElement(XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey, DoNotDecrypt = true)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
