@@ -54,11 +54,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
 				{
 					return false;
 				}
-				// CVMList is mandatory only when both hold: the record is magstripe and the kernel
-				// id is not kernel 2. A magstripe record on kernel 2 may omit it, and a
-				// non-magstripe record never gets this requirement through this helper.
-				return IsMagStripe((TerminalContactlessApplicationConfigData) instance)
-				       && !((TerminalContactlessApplicationConfigData) instance).ContactlessKernelId.IsKernel2();
+				// CVMList is mandatory unless both hold: the record is magstripe and the kernel
+				// id is kernel 2. Only a magstripe record on kernel 2 may omit it.
+				return !(IsMagStripe((TerminalContactlessApplicationConfigData) instance)
+				       && ((TerminalContactlessApplicationConfigData) instance).ContactlessKernelId.IsKernel2());
 			}
 		}
 
@@ -96,8 +95,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
 			// A configuration counts as magstripe exactly when
 			// ContactlessMagStripeApplicationVersionNumber is set (non-null); an empty array still
 			// counts. The three condition helpers all rest on this, so clearing that field drops
-			// the mandatory checks on CtlessMagAppVersNum, CtlessMagStripeIndicator and CVMList
-			// for magstripe, and setting it switches them on.
+			// the mandatory checks on CtlessMagAppVersNum and CtlessMagStripeIndicator, and
+			// setting it switches them on; setting it on kernel 2 also lifts the CVMList check.
 			return (configData.ContactlessMagStripeApplicationVersionNumber != null);
 		}
 
