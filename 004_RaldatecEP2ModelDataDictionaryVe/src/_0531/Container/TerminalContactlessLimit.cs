@@ -90,7 +90,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
         /// Field order: 1055
         /// Required: Optional
         /// </summary>
-        [MaxLength(4)]
+        [Range(0, 999999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "CtlessTrxLimOnDevice")]
         public long? ContactlessTrxLimitOnDevice { get; set; }
