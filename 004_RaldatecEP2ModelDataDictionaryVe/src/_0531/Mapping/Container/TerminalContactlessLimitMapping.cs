@@ -3,6 +3,7 @@ using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
 using AutoMapper;
 using AutoMapper.Configuration;
 using System;
+using System.Linq;
 using System.Linq.Expressions;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Container
@@ -18,9 +19,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Container
                 .ForMember(x => x.TerminalCashAdvanceCtlessFloorLimit, opt => { opt.Ignore(); })
                 .ForMember(x => x.TerminalCashbackCtlessCvmLimit, opt => { opt.Ignore(); })
                 .ForMember(x => x.TerminalCashbackCtlessFloorLimit, opt => { opt.Ignore(); })
-                .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessCvmLimit, 0)); })
-                .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessFloorLimit, 0)); })
-                .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessTrxLimit, 0)); });
+                .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => y.TerminalContactlessCvmLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
+                .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => y.TerminalContactlessFloorLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
+                .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => y.TerminalContactlessTrxLimit.Aggregate(0L, (a, b) => a << 8 | b)); });
 
             // Limits go back into byte arrays through ConvertToFourLengthByteArray, which is given
             // the logger. The international floor limit has no source and is ignored.
