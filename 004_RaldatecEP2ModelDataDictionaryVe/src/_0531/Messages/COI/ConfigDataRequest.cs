@@ -95,10 +95,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.COI
                 }
 
                 // ConfigDataObject is compared case-insensitively by upper-casing it, so "ad" and
-                // "AD" both make MerchantId mandatory. A null ConfigDataObject throws here, so
-                // this relies on ConfigDataObject being set, which its Mandatory condition
-                // requires.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                // "AD" both make MerchantId mandatory. A null ConfigDataObject returns false here,
+                // leaving its own Mandatory condition to report it as missing.
+                return ((ConfigDataRequest)instance).ConfigDataObject?.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString()) == true;
             }
         }
 
@@ -118,8 +117,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.COI
                 }
 
                 // A TCD request (any casing) makes TerminalId mandatory; as above, a null
-                // ConfigDataObject throws rather than returning false.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                // ConfigDataObject returns false.
+                return ((ConfigDataRequest)instance).ConfigDataObject?.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString()) == true;
             }
         }
     }
