@@ -121,7 +121,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container
         /// Chip Card Application PAN, full un-truncated PAN from Tag 5A.
         /// Must be masked in the database and all but the last four digits masked in working storage.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
