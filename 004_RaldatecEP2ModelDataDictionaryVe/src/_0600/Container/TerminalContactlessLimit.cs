@@ -77,12 +77,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container
 		/// Tag DFAE01
 		/// Contactless Transaction Limit (OfflineDeviceCVM)
 		/// </summary>
-		[MaxLength(4)]
+		[Range(0, 999999999999)]
         [Ep2ConditionCode(Enums.Ep2ConditionCode.Optional, Enums.Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "CtlessTrxLimOnDevice")]
         public long? ContactlessTrxLimitOnDevice { get; set; }
         /// <summary>
-        /// This property has no doc comment and, unlike its neighbour, no MaxLength. It is held as
+        /// This property has no doc comment and, like its neighbour, no MaxLength. It is held as
         /// a nullable long limited by Range to at most twelve decimal digits, so a value of
         /// 1000000000000 fails validation. Null means the optional field is absent.
         /// </summary>
