@@ -28,12 +28,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
                 .ForMember(x => x.ThresholdRandomSelections, opt => opt.MapFrom(y => new List<Versioned._0600.Container.ThresholdRandomSelection>()))
                 .ForMember(x => x.TargetPercentageForRandomSelection, opt => opt.MapFrom(y => 0));
 
-            // BitConverter.GetBytes yields as many bytes as the version 6 kernel id type holds, in
-            // machine byte order, so a one-byte id such as 2 does not come back as the single-byte
-            // array it was mapped from. Every Ignore marks a member with no version 6 source;
+            // The version 6 kernel id comes back as a single-byte array, as it was mapped from.
+            // Every Ignore marks a member with no version 6 source;
             // these stay at the target's defaults.
             mapperCfg.CreateMap<Versioned._0600.Container.TerminalContactlessApplicationConfigData, Unversioned.Container.TerminalContactlessApplicationConfigData>()
-                .ForMember(x => x.ContactlessKernelId, opt => opt.MapFrom(src => BitConverter.GetBytes(src.ContactlessKernelId)))
+                .ForMember(x => x.ContactlessKernelId, opt => opt.MapFrom(src => new byte[] { (byte)src.ContactlessKernelId }))
                 .ForMember(x => x.CountryRestrictionBitmap, opt => opt.Ignore())
                 .ForMember(x => x.AsrpDataSupportedFlag, opt => opt.Ignore())
                 .ForMember(x => x.ContactlessAccountVerificationCVMFlag, opt => opt.Ignore())
