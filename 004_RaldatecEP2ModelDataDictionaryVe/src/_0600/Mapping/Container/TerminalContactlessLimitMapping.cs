@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Common;
 using Raldatec.EP2.Model.DataDictionary.Versioned._0600.Container;
 using Raldatec.EP2.Model.ModelRepository.Contract.Logging;
@@ -22,9 +23,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
                 .ForMember(x => x.TerminalCashAdvanceCtlessFloorLimit, opt => { opt.Ignore(); })
                 .ForMember(x => x.TerminalCashbackCtlessCvmLimit, opt => { opt.Ignore(); })
                 .ForMember(x => x.TerminalCashbackCtlessFloorLimit, opt => { opt.Ignore(); })
-                .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessCvmLimit, 0)); })
-                .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessFloorLimit, 0)); })
-                .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessTrxLimit, 0)); });
+                .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => y.TerminalContactlessCvmLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
+                .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => y.TerminalContactlessFloorLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
+                .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => y.TerminalContactlessTrxLimit.Aggregate(0L, (a, b) => a << 8 | b)); });
 
             // The reverse direction packs each long into a four-byte array, and the logger is
             // handed to that conversion. The international floor limit, extensions and parent link
