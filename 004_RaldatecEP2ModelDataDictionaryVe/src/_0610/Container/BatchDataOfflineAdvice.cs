@@ -155,7 +155,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         /// <summary>
         /// Application Primary Account Number (PAN).
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
