@@ -90,9 +90,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
             // Different field values can therefore produce the same text, e.g. kernel 1 with
             // version "2" and kernel 12 with an empty version both give "...12". A null nullable
             // flag or mode adds nothing. ContactlessTerminalCapabilities is not part of the key,
-            // and Convert.ToBase64String throws ArgumentNullException when
-            // AdditionalTerminalCapabilities is null.
-            return Convert.ToBase64String(AdditionalTerminalCapabilities) + DataExchangeFlag + KernelId + KernelVersion + TrxMode;
+            // and a null AdditionalTerminalCapabilities adds nothing either.
+            return Convert.ToBase64String(AdditionalTerminalCapabilities ?? new byte[0]) + DataExchangeFlag + KernelId + KernelVersion + TrxMode;
         }
     }
 }
