@@ -75,7 +75,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         /// <summary>
         /// O [0..1] Default: 0 Note: The quantity exponent (if needed) to indicate that, for example, a specified quantity of 225 must be read as 22.5 (in this case the exponent would be -1).
         /// </summary>
-        [Range(0, 99)]
+        [Range(-99, 99)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "ItemQuantityE")]
         public short? ItemQuantityExponent { get; set; }
@@ -100,7 +100,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         /// <summary>
         /// O [0..1] Default: 0 Note: The unit price exponent (if needed) to be able to indicate that, for example, a specified price of 2500 must be read as 25.00 when used in combination with ItemQuantity and ItemQuantityExponent.
         /// </summary>
-        [Range(0, 99)]
+        [Range(-99, 99)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "ItemUnitPriceE")]
         public short? ItemUnitPriceExponent { get; set; }
