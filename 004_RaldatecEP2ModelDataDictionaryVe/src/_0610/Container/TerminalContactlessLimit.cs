@@ -53,10 +53,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         public byte[] TerminalContactlessTrxLimit { get; set; }
 
         /// <summary>
-        /// MaxLength applies to arrays and strings, not to long, so this value has no enforced
-        /// bound. Its sibling uses Range instead.
+        /// MaxLength applies to arrays and strings, not to long, so this value is bounded by
+        /// Range, as its sibling is.
         /// </summary>
-        [MaxLength(4)]
+        [Range(0, 999999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional)]
         [Ep2XmlItem(Name = "CtlessTrxLimOnDevice")]
         public long? ContactlessTrxLimitOnDevice { get; set; }
