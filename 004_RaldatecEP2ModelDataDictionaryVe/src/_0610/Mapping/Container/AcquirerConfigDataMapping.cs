@@ -18,13 +18,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
         public static void CreateMap(MapperConfigurationExpression mapperCfg)
         {
             // Only the Format1 public keys are carried into 0610, and the single receipt key index
-            // is wrapped in a one-element array. The 0610 StaticKeyPanReceipt is left unset.
+            // is wrapped in a one-element array. The StaticKeyPanReceipt is carried across as is.
             mapperCfg.CreateMap<ConfigData, V610.AcquirerConfigData>()
                 .ForMember(x => x.ParentContainer, opt => opt.Ignore())
                 .ForMember(x => x.Ep2Extensions, opt => opt.Ignore())
                 .ForMember(x => x.AuthPublicKey, opt => opt.MapFrom(y => y.AuthPublicKeyFormat1))
                 .ForMember(x => x.DataSubPublicKey, opt => opt.MapFrom(y => y.DataSubPublicKeyFormat1))
-                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.Ignore())
+                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.MapFrom(y => y.StaticKeyPanReceipt))
                 .ForMember(x => x.StaticKeyPanReceiptIndex, opt => opt.MapFrom(y => new[] { y.StaticKeyPanReceiptIndex }));
 
             // Going back, only the first index in the list survives. An empty list yields the
