@@ -19,7 +19,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
 				.ForMember(x => x.ConfigurationActivationDate, opt => opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)))
 				.ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => opt.MapFrom(y => y.InitPublicKey))
 				.ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => opt.Ignore())
-				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
 			// Going out, the last change date is not written, so a round trip through the internal
 			// model drops it from the 0610 record.
