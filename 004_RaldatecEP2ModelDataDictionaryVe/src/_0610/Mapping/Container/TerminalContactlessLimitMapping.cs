@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AutoMapper;
 using AutoMapper.Configuration;
 using Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
@@ -23,10 +24,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
         public static void CreateMap(MapperConfigurationExpression mapperCfg, IEp2ModelLogger logger)
         {
             #region TerminalContactlessLimit
-            // The three contactless limits are read from byte arrays with BitConverter.ToInt64 at
-            // index zero. Each array must hold at least eight bytes, or the call throws, and a
-            // null array also throws. The bytes are read in the machine's byte order, so on a
-            // little-endian host 10 27 00 00 00 00 00 00 becomes 10000. The four cash-advance and
+            // The three contactless limits are read from byte arrays most significant byte first,
+            // the order ConvertToFourLengthByteArray writes them in, so 00 00 27 10 becomes 10000;
+            // a missing array reads as 0. The four cash-advance and
             // cashback members are ignored because this format has no source for them. Without the
             // ignores, AutoMapper configuration validation would report them as unmapped.
             mapperCfg.CreateMap<Versioned._0610.Container.TerminalContactlessLimit, Unversioned.Container.TerminalContactlessLimit>()
@@ -39,11 +39,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
                      // This member no longer exists.
                      .ForMember(x => x.TerminalCashbackCtlessFloorLimit, opt => { opt.Ignore(); })
                      // Member conversion
-                     .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessCvmLimit, 0)); })
+                     .ForMember(x => x.TerminalContactlessCvmLimit, opt => { opt.MapFrom(y => y.TerminalContactlessCvmLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
                      // Member conversion
-                     .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessFloorLimit, 0)); })
+                     .ForMember(x => x.TerminalContactlessFloorLimit, opt => { opt.MapFrom(y => y.TerminalContactlessFloorLimit.Aggregate(0L, (a, b) => a << 8 | b)); })
                      // Member conversion
-                     .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => BitConverter.ToInt64(y.TerminalContactlessTrxLimit, 0)); });
+                     .ForMember(x => x.TerminalContactlessTrxLimit, opt => { opt.MapFrom(y => y.TerminalContactlessTrxLimit.Aggregate(0L, (a, b) => a << 8 | b)); });
             // Each limit goes through ConvertToFourLengthByteArray, which is given the logger, so
             // conversion problems can be logged there rather than thrown from this map.
             // Ep2Extensions and ParentContainer have no counterpart in this format and are left
