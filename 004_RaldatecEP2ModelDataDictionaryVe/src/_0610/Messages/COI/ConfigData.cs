@@ -114,14 +114,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.COI
         public class WhenAdminDataRequest : Ep2ConditionCodeAttribute.IWhen
         {
             /// <summary>
-            /// Assumes ConfigDataObject is set. A null value throws on ToUpper instead of returning
-            /// false.
+            /// Returns false when ConfigDataObject is null, leaving the missing value to the
+            /// mandatory check.
             /// </summary>
             public bool DoesApply(Ep2Container instance)
             {
                 // The type check keeps the condition false for any other container, so it cannot
                 // apply by mistake if the attribute is reused elsewhere.
-                return (instance is ConfigDataRequest) && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return (instance is ConfigDataRequest) && ((ConfigDataRequest)instance).ConfigDataObject != null && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -132,14 +132,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.COI
         public class WhenTrmCnfData : Ep2ConditionCodeAttribute.IWhen
         {
             /// <summary>
-            /// Like WhenAdminDataRequest, this throws if ConfigDataObject is null, because ToUpper
-            /// is called before any comparison.
+            /// Like WhenAdminDataRequest, this returns false if ConfigDataObject is null, before
+            /// ToUpper is called.
             /// </summary>
             public bool DoesApply(Ep2Container instance)
             {
                 // AD and TCD are mutually exclusive values, so at most one of MerchantId and
                 // TerminalId is required for a given request.
-                return (instance is ConfigDataRequest) && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return (instance is ConfigDataRequest) && ((ConfigDataRequest)instance).ConfigDataObject != null && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
