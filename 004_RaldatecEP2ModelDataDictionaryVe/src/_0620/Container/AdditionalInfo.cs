@@ -26,7 +26,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 		/// </summary>
 		[Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any)]
 		[Ep2XmlItem(Name = "InfoItem")]
-		[MaxListLength(5)]
+		[MaxListLength(25)]
 		[ValidateEp2Container]
 		public List<InfoItem> InfoItems { get; set; }
 	}
