@@ -106,13 +106,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
         /// <summary>
         /// The card number is flagged for re-encryption under the PAN encryption key while
         /// DoNotDecrypt stays set, so this record carries it only as ciphertext. The XPath names
-        /// the bdfin element, not this container's bdoffad element.
+        /// this container's bdoffad element.
         /// </summary>
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2EncryptedDataElement(Reencrypt = true,
             ReencryptionKeyType = KeyType.PanEncryptionKey,
-            XPath = "//ep2:bdfin/ep2:AppPAN",
+            XPath = "//ep2:bdoffad/ep2:AppPAN",
             DoNotDecrypt = true)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
 
