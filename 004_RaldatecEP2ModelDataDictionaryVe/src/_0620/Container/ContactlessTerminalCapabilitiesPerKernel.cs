@@ -12,11 +12,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
     {
         /// <summary>
         /// Concatenates fields with no separator, so different values can give the same string.
-        /// Base64 conversion throws if either byte array is null.
+        /// A null byte array is rendered as an empty string.
         /// </summary>
         public override string ToString()
         {
-            return Convert.ToBase64String(AdditionalTerminalCapabilities) + DataExchangeFlag + Convert.ToBase64String(KernelId) + KernelVersion + TrxMode;
+            return Convert.ToBase64String(AdditionalTerminalCapabilities ?? new byte[0]) + DataExchangeFlag + Convert.ToBase64String(KernelId ?? new byte[0]) + KernelVersion + TrxMode;
         }
 
         /// <summary>
