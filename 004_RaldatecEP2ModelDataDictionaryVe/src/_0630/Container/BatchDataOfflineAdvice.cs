@@ -111,7 +111,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container
         /// match. Because the whole pattern is optional, an empty string also matches even though
         /// the tag is Mandatory.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppExpDate")]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppExpDate")]
         [Ep2EncryptedDataElementRegex(Regex = @"^((\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
         [Ep2XmlItem(Name = "AppExpDate")]
@@ -145,7 +145,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container
         /// <summary>
         /// Gets or sets the application pan.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true,
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true,
             ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
