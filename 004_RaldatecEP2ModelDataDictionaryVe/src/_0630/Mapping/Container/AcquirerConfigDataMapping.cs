@@ -27,7 +27,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Container
                 .ForMember(x => x.Ep2Extensions, opt => opt.Ignore())
                 .ForMember(x => x.AuthPublicKey, opt => opt.MapFrom(y => y.AuthPublicKeyFormat2))
                 .ForMember(x => x.DataSubPublicKey, opt => opt.MapFrom(y => y.DataSubPublicKeyFormat2))
-                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.Ignore())
+                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.MapFrom(y => y.StaticKeyPanReceipt))
                 .ForMember(x => x.StaticKeyPanReceiptIndex, opt => opt.MapFrom(y => new byte[] { y.StaticKeyPanReceiptIndex }));
 
 
