@@ -37,8 +37,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.SICONFIG
                 {
                     return false;
                 }
-                // Throws if ConfigDataObject is null, even though that property is itself
+                // A null ConfigDataObject is reported as not applying; that property is itself
                 // mandatory. ToUpper uses the current culture.
+                if (((ConfigDataRequest)instance).ConfigDataObject == null)
+                {
+                    return false;
+                }
                 string cfgDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
                 return cfgDataObject.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) || cfgDataObject.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
             }
@@ -57,6 +61,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.SICONFIG
                 }
                 // Upper-casing the value lets a lowercase entry such as tacd still match, since
                 // the regex for ConfigDataObject allows mixed case.
+                if (((ConfigDataRequest)instance).ConfigDataObject == null)
+                {
+                    return false;
+                }
                 string cfgDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
                 return cfgDataObject.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) || cfgDataObject.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) || cfgDataObject.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString());
             }
@@ -73,7 +81,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.SICONFIG
                 {
                     return false;
                 }
-                // Fails with a null reference when ConfigDataObject is unset.
+                // Reported as not applying when ConfigDataObject is unset.
+                if (((ConfigDataRequest)instance).ConfigDataObject == null)
+                {
+                    return false;
+                }
                 return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
             }
         }
