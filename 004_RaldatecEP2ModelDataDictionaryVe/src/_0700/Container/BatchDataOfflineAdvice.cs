@@ -101,7 +101,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
         /// also matches, because the whole group is optional.
         /// </summary>
         [Ep2EncryptedDataElementRegex(Regex = "^((\\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$")]
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppExpDate")]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppExpDate")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AppExpDate")]
         public Ep2EncryptedDataElement<string> ApplicationExpirationDate { get; set; }
@@ -123,10 +123,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
 
         /// <summary>
         /// The card number is kept encrypted while passing through and re-encrypted under the PAN
-        /// encryption key; the XPath points at the element inside bdfin, not bdoffad, so the lookup
-        /// depends on that container's layout.
+        /// encryption key; the XPath points at the element inside this bdoffad container.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
