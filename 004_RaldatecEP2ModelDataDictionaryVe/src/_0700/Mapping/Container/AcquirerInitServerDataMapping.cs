@@ -16,14 +16,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Container
                     opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.ConfigurationActivationDate)))
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat1, opt => opt.Ignore())
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat2, opt => opt.MapFrom(src => src.InitPublicKey))
-                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
-            // DataLastChangeDate is never written back to the 7.00 container, so this direction
-            // loses it even though the other direction copies it.
+            // DataLastChangeDate is written back to the 7.00 container, as the other direction
+            // copies it.
             mapperCfg.CreateMap<AcquirerInitServerData, Versioned._0700.Container.AcquirerInitServerData>()
                 .ForMember(dst => dst.ParentContainer, opt => opt.Ignore())
                 .ForMember(dst => dst.Ep2Extensions, opt => opt.Ignore())
-                .ForMember(dst => dst.DataLastChangeDate, opt => opt.Ignore())
+                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate))
                 .ForMember(dst => dst.InitPublicKey, opt => opt.MapFrom(src => src.AcquirerInitPublicKeyFormat2))
                 .ForMember(dst => dst.ConfigurationActivationDate, opt => opt.MapFrom(src => ep2DateConverter.Convert(src.ConfigurationActivationDate)));
         }
