@@ -27,14 +27,15 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Mapping.Messages.FE
             // wire message. AmountAvailable is the only amount that carries currency. It is built
             // only when both the amount and its currency code are present; otherwise it becomes
             // null. Its decimal digits come from the currency table entry for that code, narrowed
-            // to a byte. AmountAuthorised, AmountOther and AmountReservation copy just Value, so
-            // their internal currency stays unset. Ignored members have no source at this protocol
+            // to a byte. AmountAuthorised takes its currency from TransactionCurrencyCode when that
+            // code is present. AmountOther and AmountReservation copy just Value, so their internal
+            // currency stays unset. Ignored members have no source at this protocol
             // version and keep their defaults. They still have to be listed so that configuration
             // validation does not flag them as unmapped.
             mapperCfg.CreateMap<Versioned._0700.Messages.FE.AuthorisationResponseMessage, Unversioned.Messages.FE.AuthorisationResponse>()
                 .ForMember(dst => dst.AcquirerId, opt => opt.MapFrom(src => src.AuthorisationResponse.AcquirerId))
                 .ForMember(dst => dst.AdditionalInfo, opt => opt.MapFrom(src => src.AuthorisationResponse.AdditionalInfo))
-                .ForMember(dst => dst.AmountAuthorised, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAuthorised != null ? new Unversioned.Amount { Value = src.AuthorisationResponse.AmountAuthorised.Value } : null))
+                .ForMember(dst => dst.AmountAuthorised, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAuthorised != null ? (src.AuthorisationResponse.TransactionCurrencyCode != null ? Versioned._0700.Mapping.Converter.AmountConverter.Convert(src.AuthorisationResponse.AmountAuthorised, src.AuthorisationResponse.TransactionCurrencyCode, (byte)Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency(src.AuthorisationResponse.TransactionCurrencyCode.Value).DecimalDigits) : new Unversioned.Amount { Value = src.AuthorisationResponse.AmountAuthorised.Value }) : null))
                 .ForMember(dst => dst.AmountAvailable, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAvailable != null && src.AuthorisationResponse.AmountAvailableCurrencyCode != null ? Versioned._0700.Mapping.Converter.AmountConverter.Convert(src.AuthorisationResponse.AmountAvailable, src.AuthorisationResponse.AmountAvailableCurrencyCode, (byte)Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency(src.AuthorisationResponse.AmountAvailableCurrencyCode.Value).DecimalDigits) : null))
                 .ForMember(dst => dst.AmountOther, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountOther != null ? new Unversioned.Amount { Value = src.AuthorisationResponse.AmountOther.Value } : null))
                 .ForMember(dst => dst.AmountReservation, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountReservation != null ? new Unversioned.Amount { Value = src.AuthorisationResponse.AmountReservation.Value } : null))
