@@ -23,14 +23,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.COI
     {
         /// <summary>
         /// Compares ConfigDataObject case-insensitively against the AD enum name, so "ad" also
-        /// matches. A null ConfigDataObject throws on ToUpper before the mandatory check can report
-        /// it.
+        /// matches. A null ConfigDataObject does not match, so the mandatory check can report it.
         /// </summary>
         public class WhenAdminDataRequest : Ep2ConditionCodeAttribute.IWhen
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject != null && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -41,7 +40,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.COI
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return instance is ConfigDataRequest && ((ConfigDataRequest) instance).ConfigDataObject != null && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper().Equals(DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
