@@ -109,10 +109,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.SICONFIG
                 }
                 var reqMsg = (ConfigDataRequest)instance;
 
-                // ConfigDataObject is mandatory but may still be null at this point, and ToUpper
-                // would then throw; the upper-case comparison expects the enum names to be all
+                // ConfigDataObject is mandatory but may still be null at this point, so it is then
+                // treated as empty; the upper-case comparison expects the enum names to be all
                 // upper case.
-                string value = reqMsg.ConfigDataObject.ToUpper();
+                string value = (reqMsg.ConfigDataObject ?? string.Empty).ToUpper();
 
                 return (value.Equals(CnfDataObj.ACD.ToString()) || value.Equals(CnfDataObj.AISD.ToString()));
             }
@@ -132,7 +132,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.SICONFIG
                 }
                 var reqMsg = (ConfigDataRequest)instance;
 
-                string value = reqMsg.ConfigDataObject.ToUpper();
+                string value = (reqMsg.ConfigDataObject ?? string.Empty).ToUpper();
 
                 return (value.Equals(CnfDataObj.TACD.ToString()) || value.Equals(CnfDataObj.TCACD.ToString()) || value.Equals(CnfDataObj.CPTD.ToString()));
             }
@@ -153,7 +153,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.SICONFIG
                 var reqMsg = (ConfigDataRequest)instance;
                 // Compares the whole string, so a value with extra characters, such as "CADX",
                 // does not count as CAD.
-                return reqMsg.ConfigDataObject.ToUpper().Equals(CnfDataObj.CAD.ToString());
+                return (reqMsg.ConfigDataObject ?? string.Empty).ToUpper().Equals(CnfDataObj.CAD.ToString());
             }
         }
         #endregion
