@@ -14,7 +14,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI
     /// <summary>
     /// Serialised as "cfgdatareq". Each When class below compares ConfigDataObject
     /// case-insensitively, through ToUpper, against an enum member name. A null ConfigDataObject
-    /// throws inside these checks instead of failing validation.
+    /// makes these checks return false.
     /// </summary>
     [Ep2XmlItem(Name = "cfgdatareq")]
     public class ConfigDataRequest : Ep2Container
@@ -67,7 +67,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI
                 {
                     return false;
                 }
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return ((ConfigDataRequest)instance).ConfigDataObject != null && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -83,7 +83,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI
                 {
                     return false;
                 }
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return ((ConfigDataRequest)instance).ConfigDataObject != null && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
@@ -99,7 +99,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.COI
                 {
                     return false;
                 }
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
+                return ((ConfigDataRequest)instance).ConfigDataObject != null && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
             }
         }
 
