@@ -136,7 +136,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
         /// Gets or sets Application Expiration Date.
         /// </summary>
         [Ep2EncryptedDataElementRegex(Regex = @"^((\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$")]
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppExpDate")]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppExpDate")]
         [Ep2ConditionCode(typeof(WhenNotReferenceBased), Ep2ConditionCode.Mandatory, Direction.Any)]
         [Ep2XmlItem(Name = "AppExpDate")]
         public Ep2EncryptedDataElement<string> ApplicationExpirationDate { get; set; }
@@ -168,7 +168,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
         /// <summary>
         /// Gets or sets the Application PAN.
         /// </summary>
-        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+        [Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
         [Ep2XmlItem(Name = "AppPAN")]
         [Ep2ConditionCode(typeof(WhenNotReferenceBased), Ep2ConditionCode.Mandatory, Direction.Any)]
         public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
