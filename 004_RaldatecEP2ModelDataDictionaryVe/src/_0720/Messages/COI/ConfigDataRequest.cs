@@ -78,8 +78,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
             {
                 if (!(instance is ConfigDataRequest)) return false;
                 // The comparison is case-insensitive on the request side through ToUpper; a null
-                // ConfigDataObject throws here.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                // ConfigDataObject does not apply.
+                return ((ConfigDataRequest)instance).ConfigDataObject?.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString()) == true;
             }
         }
 
@@ -88,7 +88,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
             public bool DoesApply(Ep2Container instance)
             {
                 if (!(instance is ConfigDataRequest)) return false;
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return ((ConfigDataRequest)instance).ConfigDataObject?.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString()) == true;
             }
         }
 
@@ -99,7 +99,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.COI
                 if (!(instance is ConfigDataRequest)) return false;
                 // Matches the enum name textually, so renaming the enum member changes which
                 // requests require the kernel ID.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
+                return ((ConfigDataRequest)instance).ConfigDataObject?.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) == true;
             }
         }
     }
