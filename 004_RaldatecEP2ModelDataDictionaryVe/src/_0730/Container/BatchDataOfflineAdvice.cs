@@ -103,14 +103,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
         /// <summary>
         /// The expiry date stays encrypted here (DoNotDecrypt); the regex is checked through the
         /// encrypted-element attribute rather than a plain RegularExpression, and the XPath points
-        /// at the AppExpDate of the bdfin container.
+        /// at the AppExpDate of this bdoffad container.
         /// </summary>
         [Ep2EncryptedDataElementRegex(
             Regex = @"^((\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$"
         )]
         [Ep2EncryptedDataElement(
             DoNotDecrypt = true,
-            XPath = @"//ep2:bdfin/ep2:AppExpDate"
+            XPath = @"//ep2:bdoffad/ep2:AppExpDate"
         )]
         [Ep2ConditionCode(typeof(WhenNotReferenceBased), Ep2ConditionCode.Mandatory, Direction.Any)]
         [Ep2XmlItem(Name = "AppExpDate")]
@@ -137,7 +137,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
         /// </summary>
         [Ep2EncryptedDataElement(
             DoNotDecrypt = true,
-            XPath = @"//ep2:bdfin/ep2:AppPAN",
+            XPath = @"//ep2:bdoffad/ep2:AppPAN",
             Reencrypt = true,
             ReencryptionKeyType = KeyType.PanEncryptionKey
         )]
