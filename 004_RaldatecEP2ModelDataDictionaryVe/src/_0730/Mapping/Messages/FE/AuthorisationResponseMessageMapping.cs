@@ -29,7 +29,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Messages.FE
                 .ForMember(dst => dst.AcquirerId, opt => opt.MapFrom(src => src.AuthorisationResponse.AcquirerId))
                 .ForMember(dst => dst.AdditionalInfo, opt => opt.MapFrom(src => src.AuthorisationResponse.AdditionalInfo))
                 .ForMember(dst => dst.AmountAuthorised, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAuthorised.HasValue
-                                                                                    ? new UnversionedAmount { Value = src.AuthorisationResponse.AmountAuthorised.Value }
+                                                                                    ? (src.AuthorisationResponse.TransactionCurrencyCode.HasValue
+                                                                                        ? AmountConverter.Convert(src.AuthorisationResponse.AmountAuthorised,
+                                                                                                                  src.AuthorisationResponse.TransactionCurrencyCode,
+                                                                                                                  (byte)Raldatec.Common.AmountLibrary.Resources.CurrencyTable.GetCurrency(src.AuthorisationResponse.TransactionCurrencyCode.Value).DecimalDigits)
+                                                                                        : new UnversionedAmount { Value = src.AuthorisationResponse.AmountAuthorised.Value })
                                                                                     : null))
                 .ForMember(dst => dst.AmountAvailable, opt => opt.MapFrom(src => AmountConverter.Convert(src.AuthorisationResponse.AmountAvailable,
                                                                                                           src.AuthorisationResponse.AmountAvailableCurrencyCode,
