@@ -26,7 +26,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Messages.MIR
                 .ForMember(x => x.MerchantId, opt => opt.MapFrom(y => y.RafRequest.MerchantId))
                 .ForMember(x => x.PeriodEndDate, opt => opt.MapFrom(y => y.RafRequest.PeriodEndDate))
                 .ForMember(x => x.PmsId, opt => opt.MapFrom(y => y.RafRequest.PmsId))
-                .ForMember(x => x.MessageNumber, opt => opt.MapFrom(y => y.RafRequest.MessageNumber));
+                .ForMember(x => x.MessageNumber, opt => opt.MapFrom(y => y.RafRequest.MessageNumber))
+                .ForMember(x => x.Ep2Extensions, opt => opt.MapFrom(y => y.RafRequest.Ep2Extensions));
 				
 			// Unversioned to versioned: the whole internal request becomes the RafRequest body, so
 			// the map declared below must also be registered.
