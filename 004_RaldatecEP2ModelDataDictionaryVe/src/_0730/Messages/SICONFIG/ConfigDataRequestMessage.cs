@@ -77,9 +77,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SICONFIG
                 if (!(instance is ConfigDataRequest))
                     return false;
 
-                // ToUpper lets "acd" match ACD. It throws if ConfigDataObject is null, even though
-                // that field is itself mandatory.
-                string cdo = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                // ToUpper lets "acd" match ACD. A null ConfigDataObject reads as empty, so the
+                // field's own mandatory rule reports it.
+                string cdo = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
                 return (cdo.Equals(ConfigDataObjectType.ACD.ToString()) || cdo.Equals(ConfigDataObjectType.AISD.ToString()));
             }
         }
@@ -94,9 +94,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SICONFIG
                 if (!(instance is ConfigDataRequest))
                     return false;
 
-                // The same case folding as in WhenAcqCnfData; a null ConfigDataObject throws here
-                // too.
-                string cdo = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                // The same case folding as in WhenAcqCnfData; a null ConfigDataObject reads as
+                // empty here too.
+                string cdo = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
                 return (cdo.Equals(ConfigDataObjectType.TACD.ToString()) || cdo.Equals(ConfigDataObjectType.TCACD.ToString()) || cdo.Equals(ConfigDataObjectType.CPTD.ToString()));
             }
         }
@@ -127,7 +127,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SICONFIG
             {
                 // The && stops evaluation before the cast for other types, so no invalid cast can
                 // happen.
-                return !(!(instance is ConfigDataRequest)) && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper()
+                return !(!(instance is ConfigDataRequest)) && (((ConfigDataRequest) instance).ConfigDataObject ?? string.Empty).ToUpper()
                            .Equals(ConfigDataObjectType.TCACD.ToString());
             }
         }
@@ -147,7 +147,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.SICONFIG
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return !(!(instance is ConfigDataRequest)) && ((ConfigDataRequest) instance).ConfigDataObject.ToUpper()
+                return !(!(instance is ConfigDataRequest)) && (((ConfigDataRequest) instance).ConfigDataObject ?? string.Empty).ToUpper()
                            .Equals(ConfigDataObjectType.CAD.ToString());
             }
         }
