@@ -284,7 +284,7 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
             // unrelated files in the directory are never deleted.
             return (fileName.StartsWith(this.fileBase) &&
                     fileName.EndsWith(this.fileExtension) &&
-                    DateTime.TryParseExact(fileName.Replace(this.fileBase, string.Empty).Replace(this.fileExtension, string.Empty), dateFormat, null, System.Globalization.DateTimeStyles.None, out DateTime tmp));
+                    DateTime.TryParseExact(string.IsNullOrEmpty(this.fileExtension) ? fileName.Replace(this.fileBase, string.Empty) : fileName.Replace(this.fileBase, string.Empty).Replace(this.fileExtension, string.Empty), dateFormat, null, System.Globalization.DateTimeStyles.None, out DateTime tmp));
 
         }
 
