@@ -2789,19 +2789,19 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             }
 
 
-            // The template checks run after the rights checks and replace their result, so a
-            // matching template follows only the Show option, whatever the user's rights.
+            // The template checks run after the rights checks and narrow their result, so a
+            // matching template needs both the user's rights and the Show option.
             if (webTemplateID == 54 && configID == 0)
             {
-                show = this.ShowMySiteHostSite;
+                show = show && this.ShowMySiteHostSite;
             }
             else if (webTemplateID == 21 && configID == 0)
             {
-                show = this.ShowAllMySites;
+                show = show && this.ShowAllMySites;
             }
             else if (webTemplateID == 40 && configID == 0)
             {
-                show = this.ShowSSPSite;
+                show = show && this.ShowSSPSite;
             }
 
             return show;
