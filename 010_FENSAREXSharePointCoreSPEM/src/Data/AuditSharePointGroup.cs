@@ -99,9 +99,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 DataRow dataRow = DataTableMembers.NewRow();
 
                 // The role assignment is looked up per user on the group's parent web, so
-                // Permissions shows rights on that web, not on the group itself.
-                SPRoleAssignment member = group.ParentWeb.GetRoleAssignmentForMember(user);
-                SecurityMember securityMember = new SecurityMember(user.LoginName);
+                // Permissions shows rights on that web, not on the group itself. A member with no
+                // direct assignment there, e.g. one with access only through the group, gets none.
+                SPRoleAssignment member = null;
+                foreach (SPRoleAssignment assignment in group.ParentWeb.RoleAssignments)
+                    if (assignment.Member != null && assignment.Member.ID == user.ID) member = assignment;
 
                 dataRow["ImageUrl"] = "/_layouts/spem/assets/images/aduser.png";
                 dataRow["UserID"] = user.ID;
@@ -109,15 +111,15 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 dataRow["WebUrl"] = group.ParentWeb.Url;
                 dataRow["AccountName"] = user.LoginName;
                 dataRow["DisplayName"] = user.Name;
-                dataRow["Permissions"] = member.GetPermissionsString();
+                dataRow["Permissions"] = member != null ? member.GetPermissionsString() : string.Empty;
                 // The web URL is used both as the link base and, URL-encoded, as the obj parameter
                 // naming the web whose permissions are edited.
                 dataRow["EditPermissionsUrl"] = string.Format("{0}/_layouts/editprms.aspx?obj={1},WEB&sel={2}", group.ParentWeb.Url, SPEncode.UrlEncode(group.ParentWeb.Url), user.ID);
                 dataRow["ViewUserUrl"] = string.Format("{0}/_layouts/userdisp.aspx?ID={1}", group.ParentWeb.Url, user.ID);
                 dataRow["EditUserUrl"] = string.Format("{0}/_layouts/useredit.aspx?ID={1}", group.ParentWeb.Url, user.ID);
-                // The flag is true when the wrapper is a SecurityUser, so its value follows the
-                // SecurityMember type check rather than the column name.
-                dataRow["IsSecurityGroup"] = (securityMember is SecurityUser);
+                // The flag is true when the member is a directory security group rather than a
+                // single user account.
+                dataRow["IsSecurityGroup"] = user.IsDomainGroup;
 
                 DataTableMembers.Rows.Add(dataRow);
             }
