@@ -32,21 +32,25 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         {
             get
             {
-                // No locking: concurrent first reads can each build a list, and a reader may see
-                // the list while it is still being filled.
-                if (_allCategories == null)
+                // No locking: concurrent first reads can each build a list, but the cached field is
+                // only assigned once a list is completely filled.
+                List<Category> allCategories = _allCategories;
+
+                if (allCategories == null)
                 {
-                    _allCategories = new List<Category>();
+                    allCategories = new List<Category>();
 
                     using (DataTable datatable = AppManager.SPEMDatabaseManager.GetAllCategories())
                     {
                         foreach (DataRow dataRow in datatable.Rows)
                         {
-                            _allCategories.Add(new Category(dataRow, AppManager));
+                            allCategories.Add(new Category(dataRow, AppManager));
                         }
                     }
+
+                    _allCategories = allCategories;
                 }
-                return _allCategories;
+                return allCategories;
             }
         }
 
