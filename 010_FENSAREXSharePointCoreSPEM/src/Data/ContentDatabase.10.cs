@@ -137,17 +137,17 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     (SELECT COUNT(Title) AS SiteCount 
                         FROM Webs WHERE (TimeCreated BETWEEN DATEADD(day, - 30, { fn NOW() }) AND { fn NOW() })) AS Days0_30, 
                     (SELECT COUNT(Title) AS SiteCount 
-                        FROM Webs AS Webs WHERE (TimeCreated BETWEEN DATEADD(day, - 60, { fn NOW() })
-                            AND DATEADD(day, - 31, { fn NOW() }))) AS Days31_60, 
+                        FROM Webs AS Webs WHERE (TimeCreated >= DATEADD(day, - 60, { fn NOW() })
+                            AND TimeCreated < DATEADD(day, - 30, { fn NOW() }))) AS Days31_60, 
 		            (SELECT COUNT(Title) AS SiteCount
-                        FROM Webs AS Webs WHERE (TimeCreated BETWEEN DATEADD(day, - 90, { fn NOW() })
-                            AND DATEADD(day, - 61, { fn NOW() }))) AS Days61_90, 
+                        FROM Webs AS Webs WHERE (TimeCreated >= DATEADD(day, - 90, { fn NOW() })
+                            AND TimeCreated < DATEADD(day, - 60, { fn NOW() }))) AS Days61_90, 
 		            (SELECT COUNT(Title) AS SiteCount
-                        FROM Webs AS Webs WHERE (TimeCreated BETWEEN DATEADD(day, - 180, { fn NOW() })
-                            AND DATEADD(day, - 91, { fn NOW() }))) AS Days91_180, 
+                        FROM Webs AS Webs WHERE (TimeCreated >= DATEADD(day, - 180, { fn NOW() })
+                            AND TimeCreated < DATEADD(day, - 90, { fn NOW() }))) AS Days91_180, 
 		            (SELECT COUNT(Title) AS SiteCount
-                        FROM Webs AS Webs WHERE (TimeCreated BETWEEN DATEADD(year, - 1, { fn NOW() })
-                            AND DATEADD(day, - 181, { fn NOW() }))) AS Months6_12, 
+                        FROM Webs AS Webs WHERE (TimeCreated >= DATEADD(year, - 1, { fn NOW() })
+                            AND TimeCreated < DATEADD(day, - 180, { fn NOW() }))) AS Months6_12, 
 		            (SELECT COUNT(Title) AS SiteCount
                         FROM Webs AS Webs WHERE (TimeCreated < DATEADD(year, - 1, { fn NOW() }))) AS Year1Plus";
 
@@ -384,7 +384,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         {
             // Every subquery filters on the same @SiteGuid, each through whichever table holds the
             // site id. UserInfo rows with tp_DomainGroup 0 are counted as users and rows with 1 as
-            // groups. The ItemCount join here matches only on site and item id, not on list.
+            // groups. The ItemCount join here matches on site, list and item id.
             String queryString =
                 @"SELECT
 	                (SELECT COUNT(Title) AS InnerCount
@@ -396,7 +396,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 	                (SELECT COUNT(DirName) AS DocCount FROM AllDocs WHERE (NOT (Size IS NULL)) AND (DeleteTransactionId = 0) AND SiteId = @SiteGuid) AS DocCount, 
 	                (SELECT COUNT(dbo.AllUserData.tp_Author) AS InnerCount
 	                FROM dbo.AllUserData LEFT OUTER JOIN dbo.RecycleBin AS RecycleBin_2 ON 
-	                dbo.AllUserData.tp_SiteId = RecycleBin_2.SiteId AND dbo.AllUserData.tp_ID = RecycleBin_2.ListItemId
+	                dbo.AllUserData.tp_SiteId = RecycleBin_2.SiteId AND dbo.AllUserData.tp_ListId = RecycleBin_2.ListId AND
+	                dbo.AllUserData.tp_ID = RecycleBin_2.ListItemId
 	                WHERE (RecycleBin_2.ListItemId IS NULL) AND (tp_SiteId = @SiteGuid)) AS ItemCount, 
 	                (SELECT COUNT(UserId) AS InnerCount FROM dbo.ImmedSubscriptions WHERE SiteId = @SiteGuid) AS ImmedAlertCount, 
 	                (SELECT COUNT(UserId) AS InnerCount FROM dbo.SchedSubscriptions WHERE SiteId = @SiteGuid) AS SchedAlertCount, 
