@@ -550,7 +550,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     "INNER JOIN Perms ON RoleAssignment.ScopeId = Perms.ScopeId AND RoleAssignment.SiteId = Perms.SiteId AND " +
                         "Roles.SiteId = Perms.SiteId AND Roles.WebId = Perms.RoleDefWebId " +
                     "INNER JOIN Webs ON Perms.WebId = Webs.Id AND Perms.SiteId = Webs.SiteId AND Perms.ScopeId = Webs.ScopeId " +
-                "WHERE (UserInfo.tp_Login = @UserLogin) [SiteCollectionsFilter]";
+                "WHERE ((UserInfo.tp_Login = @UserLogin)[GroupsFilter]) [SiteCollectionsFilter]";
                 
             //get the filter for the site collections
             sqlSitesFilter = GetSiteCollectionsFilter("Webs.SiteId", listSites);
@@ -568,10 +568,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 {
                     tmpSqlGroupParm = listGroups[i];
                     tmpSqlGroupTitle = string.Format("@GroupName{0}", i);
-                    sqlTextCmd = string.Format("{0} OR (UserInfo.tp_Login = {1})", sqlTextCmd, tmpSqlGroupTitle);
+                    sqlTextCmd = sqlTextCmd.Replace("[GroupsFilter]", string.Format(" OR (UserInfo.tp_Login = {0})[GroupsFilter]", tmpSqlGroupTitle));
                     dicParameters.Add(tmpSqlGroupTitle, tmpSqlGroupParm);
                 }
             }
+
+            sqlTextCmd = sqlTextCmd.Replace("[GroupsFilter]", "");
 
             // The ORDER BY must come after every OR condition, since SQL accepts no predicates
             // after ORDER BY.
