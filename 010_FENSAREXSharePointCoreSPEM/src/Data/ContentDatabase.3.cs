@@ -103,12 +103,13 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     // equal.
                     string parameterName = string.Format("@GroupName{0}", i);
 
-                    // Each group login adds an OR term after the site filter. It goes into both
+                    // Each group login adds an OR term inside the login condition, ahead of the site
+                    // filter. It goes into both
                     // halves so the UNION matches the same logins on each side. With three groups,
                     // @GroupName0 to @GroupName2 each appear once in every half, giving six OR
                     // terms but only three parameters.
-                    query = string.Format("{0} OR (UserInfo.tp_Login = {1})", query, parameterName);
-                    groupQuery = string.Format("{0} OR (UserInfo.tp_Login = {1})", groupQuery, parameterName);
+                    query = query.Replace("(UserInfo.tp_Login = @UserLogin", string.Format("(UserInfo.tp_Login = @UserLogin OR UserInfo.tp_Login = {0}", parameterName));
+                    groupQuery = groupQuery.Replace("(UserInfo.tp_Login = @UserLogin", string.Format("(UserInfo.tp_Login = @UserLogin OR UserInfo.tp_Login = {0}", parameterName));
 
                     listSqlParameters.Add(parameterName, groupName);
                 }
@@ -211,7 +212,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     string groupName = listGroups[i];
                     string parameterName = string.Format("@GroupName{0}", i);
                     
-                    query = string.Format("{0} OR (UserInfo.tp_Login = {1})", query, parameterName);
+                    query = query.Replace("(UserInfo.tp_Login = @UserLogin", string.Format("(UserInfo.tp_Login = @UserLogin OR UserInfo.tp_Login = {0}", parameterName));
                     
                     listSqlParameters.Add(parameterName, groupName);
                 }
