@@ -81,7 +81,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     "Webs.SiteId AS SiteGuid, " +
                     "AllLists.tp_WebId AS WebGuid, " +
                     "Webs.Title AS WebTitle, " +
-                    "'' AS WebUrl, " +
+                    "@WebAppDefaultUrl + Webs.FullUrl AS WebUrl, " +
                     "@WebAppDefaultUrl + Webs.FullUrl AS WebUrl, " +
                     "Webs.ScopeId AS WebScopeGuid, " +
                     "AllLists.tp_ID AS ListGuid, " +
