@@ -279,7 +279,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             // The group name is tested in HAVING after grouping. Groups.Title is a grouped column,
             // so this gives the same rows a WHERE test would.
             sqlCmdText +=
-@"GROUP BY Webs.SiteId, Webs.Id, Groups.ID, Groups.Title, Webs.Title, Webs.FullUrl, Webs.FirstUniqueAncestorWebId, Webs.WebTemplate, CONVERT(int, Webs.ProvisionConfig) HAVING (Groups.Title LIKE N'%' + @GroupName + N'%') AND (COUNT(GroupMembership.MemberId) >= @MinMembersCount)";
+@"GROUP BY Webs.SiteId, Webs.Id, Groups.ID, Groups.Title, Webs.Title, Webs.FullUrl, Webs.FirstUniqueAncestorWebId, Webs.WebTemplate, CONVERT(int, Webs.ProvisionConfig) HAVING (Groups.Title LIKE N'%' + @GroupName + N'%') AND (COUNT(GroupMembership.MemberId) >= @MinMembersCount) AND (COUNT(GroupMembership.MemberId) <= @MaxMembersCount)";
 
             // Both branches replace the placeholder. If it were left in place, SQL Server would
             // read the bracketed text as an identifier.
@@ -304,11 +304,13 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 // Groups with no members count as 0, so a minMembersCount of 0 or less keeps every
                 // group that matches the name.
                 adapter.SelectCommand.Parameters.Add("@MinMembersCount", SqlDbType.Int);
+                adapter.SelectCommand.Parameters.Add("@MaxMembersCount", SqlDbType.Int);
 
                 //Configure parameter values
                 adapter.SelectCommand.Parameters["@WebAppDefaultUrl"].Value = this.DefaultUrl;
                 adapter.SelectCommand.Parameters["@GroupName"].Value = groupName;
                 adapter.SelectCommand.Parameters["@MinMembersCount"].Value = minMembersCount;
+                adapter.SelectCommand.Parameters["@MaxMembersCount"].Value = maxMembersCount;
 
                 adapter.Fill(dataTable);
             }
