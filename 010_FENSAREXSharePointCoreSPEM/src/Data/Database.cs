@@ -136,7 +136,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 {
                     string filter = "";
                     // Iterates this.Sites, not listSites, so a requested site absent from Sites is
-                    // dropped, and if none overlap the result is an empty string.
+                    // dropped, and if none overlap the result matches only the empty GUID.
                     foreach (Guid siteId in this.Sites)
                     {
                         if (listSites.Contains(siteId))
@@ -150,6 +150,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                                 filter = string.Format("{0} OR ({1} = N'{2}')", filter, columnName, siteId);
                             }
                         }
+                    }
+                    if (filter.Length == 0)
+                    {
+                        filter = string.Format("({0} = N'{1}')", columnName, Guid.Empty);
                     }
                     return filter;
                 }
