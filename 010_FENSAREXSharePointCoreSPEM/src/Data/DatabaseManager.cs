@@ -262,7 +262,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     newRow["WebGuid"] = dataRow.GetGuidValue("WebGuid");
                     newRow["GroupID"] = dataRow.GetIntValue("GroupID");
                     newRow["GroupTitle"] = dataRow.GetStringValue("GroupTitle");
-                    newRow["WebTitle"] = dataRow.GetStringValue("GroupTitle");
+                    newRow["WebTitle"] = dataRow.GetStringValue("WebTitle");
                     newRow["WebServerRelativeUrl"] = dataRow.GetStringValue("WebServerRelativeUrl");
                     newRow["WebAppUrl"] = dataRow.GetStringValue("WebAppUrl");
                     newRow["FullUrl"] = dataRow.GetStringValue("FullUrl");
@@ -525,21 +525,28 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         public DataSet GetFarmSecurityAccountSites(SecurityMember member, ProcessOptions processOptions)
         {
             RevertToAppPool revert = new RevertToAppPool();
-            // The group lookup below already runs under the pool identity. Because it sits before
-            // the try, an exception there skips the finally, and the switch back to the caller
-            // does not happen.
+            // The group lookup below already runs under the pool identity. If it throws, the
+            // switch back to the caller happens before the exception is passed on.
             revert.UseAppPoolIdentity();
             // If user is a Sharepoint user, get AD Groups
             String[] groups = null;
-            if (member is SecurityUser)
+            try
             {
-                SecurityUser securityUser = (SecurityUser)member;
-                groups = securityUser.GetGroups();
+                if (member is SecurityUser)
+                {
+                    SecurityUser securityUser = (SecurityUser)member;
+                    groups = securityUser.GetGroups();
+                }
+                else if (member is SecurityGroup)
+                {
+                    SecurityGroup securityGroup = (SecurityGroup)member;
+                    groups = securityGroup.GetGroups();
+                }
             }
-            else if (member is SecurityGroup)
+            catch
             {
-                SecurityGroup securityGroup = (SecurityGroup)member;
-                groups = securityGroup.GetGroups();
+                revert.ReturnToImpersonatingCurrentUser();
+                throw;
             }
 
             try
@@ -995,8 +1002,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
         /// <summary>
         /// Lists the SharePoint groups through which the account, or any of its directory groups,
-        /// has access. The group lookup runs under the pool identity and before the try, so a
-        /// failure there skips the switch back.
+        /// has access. The group lookup runs under the pool identity; if it fails, the switch back
+        /// happens before the exception is passed on.
         /// </summary>
         public DataTable GetFarmAccountSharePointGroupsAccess(SecurityMember member, ProcessOptions processOptions)
         {
@@ -1004,15 +1011,23 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             revert.UseAppPoolIdentity();
             // If user is a Sharepoint user, get AD Groups
             String[] groups = null;
-            if (member is SecurityUser)
+            try
             {
-                SecurityUser securityUser = (SecurityUser)member;
-                groups = securityUser.GetGroups();
+                if (member is SecurityUser)
+                {
+                    SecurityUser securityUser = (SecurityUser)member;
+                    groups = securityUser.GetGroups();
+                }
+                else if (member is SecurityGroup)
+                {
+                    SecurityGroup securityGroup = (SecurityGroup)member;
+                    groups = securityGroup.GetGroups();
+                }
             }
-            else if (member is SecurityGroup)
+            catch
             {
-                SecurityGroup securityGroup = (SecurityGroup)member;
-                groups = securityGroup.GetGroups();
+                revert.ReturnToImpersonatingCurrentUser();
+                throw;
             }
 
             try
@@ -1062,15 +1077,23 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             revert.UseAppPoolIdentity();
             // If user is a Sharepoint user, get AD Groups
             String[] groups = null;
-            if (member is SecurityUser)
+            try
             {
-                SecurityUser securityUser = (SecurityUser)member;
-                groups = securityUser.GetGroups();
+                if (member is SecurityUser)
+                {
+                    SecurityUser securityUser = (SecurityUser)member;
+                    groups = securityUser.GetGroups();
+                }
+                else if (member is SecurityGroup)
+                {
+                    SecurityGroup securityGroup = (SecurityGroup)member;
+                    groups = securityGroup.GetGroups();
+                }
             }
-            else if (member is SecurityGroup)
+            catch
             {
-                SecurityGroup securityGroup = (SecurityGroup)member;
-                groups = securityGroup.GetGroups();
+                revert.ReturnToImpersonatingCurrentUser();
+                throw;
             }
 
             try
