@@ -39,7 +39,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data.Entity
                              DestinationType = (FeatureScheduleDestinationType)linqFeatureSchedule.DestinationType,
                              DestinationAddress = linqFeatureSchedule.DestinationAddress,
                              Status = (FeatureScheduleStatus)linqFeatureSchedule.Status,
-                             LastRunOutcome = (ScheduledReportOutcome)linqFeatureSchedule.LastRunOutcome.Value,
+                             LastRunOutcome = (ScheduledReportOutcome)linqFeatureSchedule.LastRunOutcome.GetValueOrDefault(),
                          };
 
             // create the internal daily frequency
