@@ -377,7 +377,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         }
                     }
                 }
-                else if (Type == NodeDataType.List)
+                else if (Type == NodeDataType.List || Type == NodeDataType.DocLib)
                 {
                     using (SPSite site = new SPSite(SiteGuid))
                     {
