@@ -50,7 +50,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         {
             SPFolder result = null;
 
-            using (SPWeb web = item.Web)
+            SPWeb web = item.Web;
             {
                 SPFile file = null;
                 file = web.GetFile(item.Url);
@@ -237,7 +237,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 }
                 else if (target.Type == NodeDataType.Item)
                 {
+                    writer.WriteStartElement("Items");
                     WriteItemInfo(writer, target, target.SiteGuid, target.WebGuid, target.ListGuid, target.ItemGuid, includeChildren);
+                    writer.WriteEndElement();
                 }
             }
             else
@@ -315,7 +317,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     }
                     else if (target.Type == NodeDataType.Item)
                     {
+                        writer.WriteStartElement("Items");
                         WriteItemInfo(writer, target, target.SiteGuid, target.WebGuid, target.ListGuid, target.ItemGuid, includeChildren);
+                        writer.WriteEndElement();
                     }
                 }
             }
@@ -473,7 +477,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 else if (target.Type == NodeDataType.List || target.Type == NodeDataType.DocLib || target.Type == NodeDataType.Folder || target.Type == NodeDataType.Item)
                 {
                     //write path to list or folder or item
+                    writer.WriteStartElement("Lists");
                     WriteListInfo(writer, target, target.SiteGuid, target.WebGuid, target.ListGuid, includeChildren);
+                    writer.WriteEndElement();
                 }
             }
 
@@ -1125,9 +1131,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             if (parentNode != null)
             {
                 // SiteCollection elements are written under
-                // ManagedPaths/ManagedPath/SiteCollections, so this direct child path does not
-                // follow that layout.
-                result = parentNode.SelectNodes("//WebApplication[@WebApplicationId='" + webAppId.ToString() + "']/SiteCollections/SiteCollection");
+                // ManagedPaths/ManagedPath/SiteCollections, so this path follows that layout.
+                result = parentNode.SelectNodes("//WebApplication[@WebApplicationId='" + webAppId.ToString() + "']/ManagedPaths/ManagedPath/SiteCollections/SiteCollection");
             }
             return result;
         }
@@ -1338,7 +1343,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             XmlNode targetNode = null;
             // Each source type is looked up by the GUID its NodeData carries: the farm by path,
             // and the others by their id attribute anywhere in the document. A DocLib source
-            // matches none of these branches.
+            // is looked up like a list.
             if (source.Type == NodeDataType.Farm)
             {
                 targetNode = GetFarmNode(snapshot);
@@ -1355,7 +1360,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             {
                 targetNode = GetWebNode(source.WebGuid, snapshot);
             }
-            else if(source.Type == NodeDataType.List)
+            else if(source.Type == NodeDataType.List || source.Type == NodeDataType.DocLib)
             {
                 targetNode = GetListNode(source.ListGuid, snapshot);
             }
@@ -1367,6 +1372,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             {
                 targetNode = GetItemNode(source.ItemGuid, snapshot);
             }
+            if (targetNode == null)
+                throw new Exception("The selected object was not found in the snapshot.");
             string snapshottargetnodename = targetNode.Name;
 
             DataTable reportTable = new DataTable();
