@@ -63,7 +63,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         private BasicTable CreateSiteAdminInnerTable(string name)
         {
             // Create temporary BasicTable
-            using (BasicTable table = new BasicTable())
+            BasicTable table = new BasicTable();
             {
                 // Add empty dotted line row
                 table.AddRow(1);
@@ -125,7 +125,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         private BasicTable CreateUserRoleInnerTable(UserRole userRole)
         {
             // Create temporary BasicTable
-            using (BasicTable table = new BasicTable())
+            BasicTable table = new BasicTable();
             {
                 // Add empty dotted line row
                 table.AddRow(1);
@@ -136,8 +136,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                 // Add permission row
                 table.AddRow(1);
-                // The role name is inserted without HTML encoding.
-                table.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", userRole.Name));
+                // The role name is HTML encoded before it is inserted.
+                table.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", SecurityElement.Escape(userRole.Name)));
                 table.SetCellColumnSpan(1, 0, 3);
 
                 // Add header row
