@@ -74,10 +74,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         {
             get
             {
-                // Unlike the count properties below, this reads the node lists without a null
-                // check. After CreateGuidLists sets them to null, reading HasItems throws a
-                // NullReferenceException.
-                if ((_webApplicationNodes.Count > 0 || _prefixNodes.Count > 0 || _siteNodes.Count > 0))
+                // Reads the node lists through the count properties below, which treat a null
+                // list as empty.
+                if ((WebApplicationNodesCount > 0 || PrefixNodesCount > 0 || SiteNodesCount > 0))
                 {
                     return true;
                 }
