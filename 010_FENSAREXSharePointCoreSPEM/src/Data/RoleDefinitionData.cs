@@ -778,7 +778,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     // permission columns.
                     newTable.SetCellColumnSpan(0, 0, 3);
                     newTable.AddRow(1);
-                    newTable.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", userRole.Name));
+                    newTable.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", System.Web.HttpUtility.HtmlEncode(userRole.Name)));
                     newTable.SetCellColumnSpan(1, 0, 3);
                     newTable.AddRow(3);
                     newTable.SetCellValue(2, 0, "<span class='idf-labelheader'>List Permissions</span>");
