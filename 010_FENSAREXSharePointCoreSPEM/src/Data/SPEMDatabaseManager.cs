@@ -308,6 +308,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     DataRow dataRow = dataTable.Rows[0];
 
                     byte[] data1 = dataRow.GetBytesValue("AltViewStateData");
+                    if (data1 == null || data1.Length == 0) return null;
 
                     using (System.IO.MemoryStream stream1 = new System.IO.MemoryStream(data1))
                     {
@@ -721,6 +722,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
+                        string column = pageName.EndsWith("rpt_aspx") ? "AltSessionData" : "PriSessionData";
+                        if (dataRow.IsNull(column) || ((byte[])dataRow[column]).Length == 0) return null;
+
                         if (pageName.EndsWith("rpt_aspx"))
                         {
                             byte[] data = dataRow.GetBytesValue("AltSessionData");
@@ -784,6 +788,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
+                        string column = pageName.EndsWith("rpt_aspx") ? "AltSessionData" : "PriSessionData";
+                        if (dataRow.IsNull(column) || ((byte[])dataRow[column]).Length == 0) return null;
+
                         if (pageName.EndsWith("rpt_aspx"))
                         {
                             byte[] data = dataRow.GetBytesValue("AltSessionData");
@@ -846,6 +853,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     DataRow dataRow = dataTable.Rows[0];
 
                     byte[] data1 = dataRow.GetBytesValue("PriViewStateData");
+                    if (data1 == null || data1.Length == 0) return null;
 
                     using (System.IO.MemoryStream stream1 = new System.IO.MemoryStream(data1))
                     {
