@@ -177,8 +177,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data.Schedule
 			// If we are using an Advanced month scenario (Fist, Last, etc) then we do not care what the date is.
 			if (this._DayOfMonth.HasValue)
 			{
-				// They have selected a specific date, simply return this fromDate.
-				return fromDate;
+				// They have selected a specific date, so return fromDate set to that day, limited to the month's length.
+				return new DateTime(
+					fromDate.Year,
+					fromDate.Month,
+					Math.Min(this._DayOfMonth.Value, DateTime.DaysInMonth(fromDate.Year, fromDate.Month)))
+					+ fromDate.TimeOfDay;
 			}
 
 			// Get the number of days in our current month.
