@@ -307,7 +307,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data.Schedule
 
         static IEnumerable<Type> GetServiceModelKnownTypes()
         {
-            return new Type[] { typeof(HourlyFrequency), typeof(MinutesFrequency), typeof(OneTimeFrequency) };
+            return new Type[] { typeof(OneTimeSchedule), typeof(DailySchedule), typeof(WeeklySchedule), typeof(MonthlySchedule) };
         }
 
         /// <summary>
