@@ -35,6 +35,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         // If a given SPObject has to be disposed after we crawl it
         private bool shouldDispose;
 
+        // If the site collection was opened by this object and has to be disposed after we crawl it
+        private bool shouldDisposeSite;
+
         // Whether to include child objects of the given SPObject
         private bool includeChildren;
 
@@ -268,9 +271,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         // This Method closes the place-holders that this object opened itself
         public void CloseTarget()
         {
-            // Only Web and Site crawlers dispose, and only when shouldDispose shows this instance
-            // opened the object rather than receiving it from a parent.
-            if (Type == NodeDataType.Web)
+            // Objects are disposed only when the flags show this instance opened them rather
+            // than receiving them from a parent.
+            if (Type != NodeDataType.Site)
             {
                 if (spWeb != null)
                 {
@@ -279,6 +282,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         spWeb.Dispose();
                         spWeb = null;
                     }
+                }
+                if (spSite != null && shouldDisposeSite)
+                {
+                    spSite.Dispose();
+                    spSite = null;
                 }
             }
             // The root web is taken from spSite.RootWeb here, so spWeb is disposed before its
@@ -348,6 +356,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 // The flag is set before the open is tried, so a crawler that opens its own site
                 // collection also disposes the web opened below it.
                 shouldDispose = true;
+                shouldDisposeSite = true;
                 try
                 {
                     spSite = new SPSite(SiteCollectionId);
@@ -1022,25 +1031,27 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         CrawlChildXmlNode(xmlWeb);
                     }
                 }
-                if (Type == NodeDataType.List || Type == NodeDataType.Folder)
+                if (Type == NodeDataType.List || Type == NodeDataType.DocLib || Type == NodeDataType.Folder)
                 {
                     // Folders and items below a list are keyed by the ListId, and below a folder
                     // by the FolderId.
                     Guid parentID = Guid.Empty;
-                    if (Type == NodeDataType.List)
+                    NodeDataType parentType = Type;
+                    if (Type == NodeDataType.List || Type == NodeDataType.DocLib)
                     {
                         parentID = ListId;
+                        parentType = NodeDataType.List;
                     }
                     else
                     {
                         parentID = FolderId;
                     }
-                    XmlNodeList xmlFolders = PermissionsSnapshotData.GetFolderNodes(parentID, Type, SnapshotNode);
+                    XmlNodeList xmlFolders = PermissionsSnapshotData.GetFolderNodes(parentID, parentType, SnapshotNode);
                     foreach (XmlNode xmlFolder in xmlFolders)
                     {
                         CrawlChildXmlNode(xmlFolder);
                     }
-                    XmlNodeList xmlItems = PermissionsSnapshotData.GetItemNodes(parentID, Type, SnapshotNode);
+                    XmlNodeList xmlItems = PermissionsSnapshotData.GetItemNodes(parentID, parentType, SnapshotNode);
                     foreach (XmlNode xmlItem in xmlItems)
                     {
                         CrawlChildXmlNode(xmlItem);
@@ -1276,6 +1287,46 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         details = details + "; Added " + xmlUsername + " to Policy Level " + binding.Name + " in zone " + zone;
                     }
                 }
+                else
+                {
+                    // The member exists, so bring the policy bindings in line with the snapshot
+                    SPPolicy policy = policies[xmlUsername];
+                    XmlNodeList xmlZonePolicyBindings = GetPolicyBindings(xmlZonePolicy);
+                    List<Guid> xmlBindingIds = new List<Guid>();
+                    foreach (XmlNode xmlZonePolicyBinding in xmlZonePolicyBindings)
+                    {
+                        Guid bindingId = xmlZonePolicyBinding.GetAttributeGuidValue("Id");
+                        xmlBindingIds.Add(bindingId);
+                        bool bound = false;
+                        foreach (SPPolicyRole role in policy.PolicyRoleBindings)
+                        {
+                            if (role.Id == bindingId)
+                            {
+                                bound = true;
+                                break;
+                            }
+                        }
+                        if (!bound)
+                        {
+                            SPPolicyRole binding = spWebApp.PolicyRoles.GetById(bindingId);
+                            policy.PolicyRoleBindings.Add(binding);
+                            details = details + "; Added " + xmlUsername + " to Policy Level " + binding.Name + " in zone " + zone;
+                        }
+                    }
+                    List<SPPolicyRole> extraRoles = new List<SPPolicyRole>();
+                    foreach (SPPolicyRole role in policy.PolicyRoleBindings)
+                    {
+                        if (!xmlBindingIds.Contains(role.Id))
+                        {
+                            extraRoles.Add(role);
+                        }
+                    }
+                    foreach (SPPolicyRole role in extraRoles)
+                    {
+                        policy.PolicyRoleBindings.Remove(role);
+                        details = details + "; Removed " + xmlUsername + " from Policy Level " + role.Name + " in zone " + zone;
+                    }
+                }
 
                 // Save the changes to the web application
                 spWebApp.Update();
@@ -1411,6 +1462,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
             // Go through each administrator in the snapshot
             spWeb.AllowUnsafeUpdates = true;
+            List<int> snapshotAdminIDs = new List<int>();
             foreach (XmlNode xmlAdmin in xmlAdmins)
             {
                 SPUser admin;
@@ -1430,6 +1482,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     admin.Update();
                     details = details + "; Added " + admin.LoginName + " to site collection administrators";
                 }
+                snapshotAdminIDs.Add(admin.ID);
             }
 
             // Create a list of current adminstrator IDs
@@ -1448,7 +1501,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             foreach (int adminID in siteAdminIDs)
             {
                 // Check if administrator is in both lists
-                found = false;
+                found = snapshotAdminIDs.Contains(adminID);
                 foreach (XmlNode xmlAdmin in xmlAdmins)
                 {
                     // Match was found if IDs are identical
