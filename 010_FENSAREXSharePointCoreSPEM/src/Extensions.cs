@@ -584,6 +584,14 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
             return false;
         }
 
+        private static string GetRoleNames(SPPolicy.SPPolicyRoleBindingCollection roleBindings)
+        {
+            List<string> roleNames = new List<string>();
+            foreach (SPPolicyRole role in roleBindings)
+                roleNames.Add(role.Name);
+            return String.Join(", ", roleNames.ToArray());
+        }
+
         public override DataTable GetDataTableWebAppPolicies(List<Guid> listWebApps)
         {
             // The table is always returned, with no rows when nothing matches, and is never null.
@@ -630,7 +638,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 _dr["DisplayName"] = webAppPolicy.DisplayName;
                                 _dr["IsSystemUser"] = webAppPolicy.IsSystemUser;
                                 _dr["UserName"] = webAppPolicy.UserName;
-                                _dr["Roles"] = webAppPolicy.PolicyRoleBindings;
+                                _dr["Roles"] = GetRoleNames(webAppPolicy.PolicyRoleBindings);
                                 _dr["IsGrantPolicy"] = webAppPolicy.IsGrantPolicy();
                                 _dr["IsDenyPolicy"] = webAppPolicy.IsDenyPolicy();
                                 _dr["IsDomainGroup"] = false;
@@ -655,7 +663,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                         _dr["DisplayName"] = webAppPolicyGroup.DisplayName;
                                         _dr["IsSystemUser"] = webAppPolicyGroup.IsSystemUser;
                                         _dr["UserName"] = webAppPolicyGroup.UserName;
-                                        _dr["Roles"] = webAppPolicyGroup.PolicyRoleBindings;
+                                        _dr["Roles"] = GetRoleNames(webAppPolicyGroup.PolicyRoleBindings);
                                         _dr["IsGrantPolicy"] = webAppPolicyGroup.IsGrantPolicy();
                                         _dr["IsDenyPolicy"] = webAppPolicyGroup.IsDenyPolicy();
                                         _dr["IsDomainGroup"] = true;
