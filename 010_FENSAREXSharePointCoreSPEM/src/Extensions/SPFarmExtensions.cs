@@ -197,6 +197,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             return webApps.FirstOrDefault();
         }
 
+        private static bool UrlMatches(string zoneUrl, string url)
+        {
+            return string.Equals(zoneUrl.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase);
+        }
+
         public static SPWebApplication GetWebApplication(this SPFarm farm, string url)
         {
             List<SPWebApplication> webApps = farm.GetWebApplications();
@@ -213,27 +218,27 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
                 urlHTTPS = webApp.AlternateUrls.GetResponseUrl(SPUrlZone.Internet).Uri.ToString();
                 urlIntranet = webApp.AlternateUrls.GetResponseUrl(SPUrlZone.Intranet).Uri.ToString();
 
-                if (urlShared.Contains(url))
+                if (UrlMatches(urlShared, url))
                 {
                     return webApp;
                 }
 
-                if (urlDefault.Contains(url))
+                if (UrlMatches(urlDefault, url))
                 {
                     return webApp;
                 }
 
-                if (urlHTTP.Contains(url))
+                if (UrlMatches(urlHTTP, url))
                 {
                     return webApp;
                 }
 
-                if (urlHTTPS.Contains(url))
+                if (UrlMatches(urlHTTPS, url))
                 {
                     return webApp;
                 }
 
-                if (urlIntranet.Contains(url))
+                if (UrlMatches(urlIntranet, url))
                 {
                     return webApp;
                 }
