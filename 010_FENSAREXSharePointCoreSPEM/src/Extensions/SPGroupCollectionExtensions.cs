@@ -16,9 +16,19 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
                 foreach (SPGroup spGroup in listGroups)
                 {
                     // GetRoleAssignmentForMember throws when the group has no assignment on its
-                    // parent web, which aborts the whole listing.
-                    SPRoleAssignment spRole = spGroup.ParentWeb.GetRoleAssignmentForMember(spGroup);
-                    DataRow data = SPCollectionExtensionsUtility.FillSPGroupsDataRow(dataTable.NewRow(), spGroup, spRole.GetPermissionsString());
+                    // parent web, so it is called only when such an assignment exists.
+                    bool hasAssignment = false;
+                    foreach (SPRoleAssignment assignment in spGroup.ParentWeb.RoleAssignments)
+                    {
+                        if (assignment.Member != null && assignment.Member.ID == spGroup.ID)
+                        {
+                            hasAssignment = true;
+                            break;
+                        }
+                    }
+                    SPRoleAssignment spRole = hasAssignment ? spGroup.ParentWeb.GetRoleAssignmentForMember(spGroup) : null;
+                    string permissions = spRole != null ? spRole.GetPermissionsString() : string.Empty;
+                    DataRow data = SPCollectionExtensionsUtility.FillSPGroupsDataRow(dataTable.NewRow(), spGroup, permissions);
                     dataTable.Rows.Add(data);
                 }
             }
