@@ -280,13 +280,17 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             Dictionary<string, UserAccess> listAccess =
                 new Dictionary<string, UserAccess>();
 
-            // The indexer on SiteUsers throws when the login is not found, and this lookup is not
-            // wrapped in try/catch, unlike the group lookups below.
-            SPUser userOnGroupIfAny = list.ParentWeb.SiteUsers[userLogin];
-            if (userOnGroupIfAny != null)
+            // The indexer on SiteUsers throws when the login is not found, and the empty catch
+            // skips that user, as with the group lookups below.
+            try
             {
-                list.FillUserListAccess(false, userOnGroupIfAny, listAccess);
+                SPUser userOnGroupIfAny = list.ParentWeb.SiteUsers[userLogin];
+                if (userOnGroupIfAny != null)
+                {
+                    list.FillUserListAccess(false, userOnGroupIfAny, listAccess);
+                }
             }
+            catch { }
             string[] claimGroupsOfUser = group.GetGroups();
             foreach (string claimGroupsOfUserValue in claimGroupsOfUser)
             {
@@ -479,9 +483,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             {
                 List<ListItemData> result = new List<ListItemData>(0);
 
-                // list.ParentWeb.Site is disposed when this using block ends, so the list's SPSite
-                // is no longer usable by the caller after this call.
-                using (SPSite sPtSite = list.ParentWeb.Site)
+                // list.ParentWeb.Site belongs to the caller and is not disposed here.
+                SPSite sPtSite = list.ParentWeb.Site;
                 {
                     // The real column name of Title is needed because the query below works on raw
                     // database columns.
@@ -490,11 +493,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
                     SPWebApplication sPtWebApp = sPtSite.WebApplication;
 
                     string sPtWebAppName = sPtWebApp.DisplayName;
-                    string sPtDefaultZone = sPtWebApp.AlternateUrls.GetResponseUrl(SPUrlZone.Default).Uri.ToString();
-                    string sPtExtranetZone = sPtWebApp.AlternateUrls.GetResponseUrl(SPUrlZone.Extranet).Uri.ToString();
-                    string sPtIntranetZone = sPtWebApp.AlternateUrls.GetResponseUrl(SPUrlZone.Intranet).Uri.ToString();
-                    string sPtInternetZone = sPtWebApp.AlternateUrls.GetResponseUrl(SPUrlZone.Internet).Uri.ToString();
-                    string sPtCustomZone = sPtWebApp.AlternateUrls.GetResponseUrl(SPUrlZone.Custom).Uri.ToString();
+                    string sPtDefaultZone = GetZoneUrl(sPtWebApp, SPUrlZone.Default);
+                    string sPtExtranetZone = GetZoneUrl(sPtWebApp, SPUrlZone.Extranet);
+                    string sPtIntranetZone = GetZoneUrl(sPtWebApp, SPUrlZone.Intranet);
+                    string sPtInternetZone = GetZoneUrl(sPtWebApp, SPUrlZone.Internet);
+                    string sPtCustomZone = GetZoneUrl(sPtWebApp, SPUrlZone.Custom);
                     // All five zone URLs are passed along with the web application name. The
                     // meaning of 120 is not shown here.
                     ContentDatabase configDB = new ContentDatabase(120, sPtWebAppName, sPtDefaultZone,
@@ -523,6 +526,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             {
                 return new List<ListItemData>(0);
             }
+        }
+
+        private static string GetZoneUrl(SPWebApplication webApp, SPUrlZone zone)
+        {
+            SPAlternateUrl url = webApp.AlternateUrls.GetResponseUrl(zone);
+            return url == null ? string.Empty : url.Uri.ToString();
         }
 
         #endregion
