@@ -18,10 +18,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             {
                 if (spUser.IsDomainGroup)
                 {
-                    // Throws when the member has no role assignment on its parent web, ending the
-                    // listing.
-                    SPRoleAssignment spRole = spUser.ParentWeb.GetRoleAssignmentForMember(spUser);
-                    DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole.GetPermissionsString(), false);
+                    // A member with no role assignment on its parent web gets an empty permission
+                    // string.
+                    SPRoleAssignment spRole = HasRoleAssignment(spUser) ? spUser.ParentWeb.GetRoleAssignmentForMember(spUser) : null;
+                    DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole != null ? spRole.GetPermissionsString() : string.Empty, false);
                     dataTable.Rows.Add(dataRow);
                 }
             }
@@ -37,13 +37,24 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             {
                 if (!spUser.IsDomainGroup)
                 {
-                    // Same lookup as for groups, with the same failure when no assignment exists.
-                    SPRoleAssignment spRole = spUser.ParentWeb.GetRoleAssignmentForMember(spUser);
-                    DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole.GetPermissionsString(), true);
+                    // Same lookup as for groups, with the same empty result when no assignment exists.
+                    SPRoleAssignment spRole = HasRoleAssignment(spUser) ? spUser.ParentWeb.GetRoleAssignmentForMember(spUser) : null;
+                    DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole != null ? spRole.GetPermissionsString() : string.Empty, true);
                     dataTable.Rows.Add(dataRow);
                 }
             }
             return dataTable;
+        }
+
+        //-----======_____XxX_____======-----
+        private static bool HasRoleAssignment(SPUser spUser)
+        {
+            foreach (SPRoleAssignment assignment in spUser.ParentWeb.RoleAssignments)
+            {
+                if (assignment.Member != null && assignment.Member.ID == spUser.ID)
+                    return true;
+            }
+            return false;
         }
 
         //-----======_____XxX_____======-----
