@@ -15,9 +15,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
 
             string[] nameWord = webTemplate.Name.Split(new char[] { '#' });
             int templateId = webTemplate.ID;
-            // The name must contain a '#' followed by an integer; without one this throws
-            // IndexOutOfRangeException or FormatException.
-            int configuration = System.Convert.ToInt32(nameWord[1]);
+            // The name should contain a '#' followed by an integer; without one the
+            // configuration stays 0.
+            int configuration = 0;
+            if (nameWord.Length > 1) int.TryParse(nameWord[1], out configuration);
 
             #region Team Site
             // Within this family, configuration 2 picks the document icon and every other
