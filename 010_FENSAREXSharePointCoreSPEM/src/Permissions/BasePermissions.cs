@@ -19,20 +19,24 @@ namespace FENSAREX.SharePoint.Core.SPEM.Permissions
         /// every caller.
         /// </summary>
         private static List<BasePermission> _completeBasePermissionsList;
+        private static readonly object _completeBasePermissionsListLock = new object();
         public static List<BasePermission> CompleteBasePermissionsList
         {
-            // The null check has no lock, so two threads reading at the same moment may each build
-            // the list. The last assignment wins, and both lists hold the same entries.
+            // The null check and the build run under a lock, so the list is built once and is
+            // only handed out when complete.
             get
             {
-                // Lazy load
-                if (_completeBasePermissionsList == null)
+                lock (_completeBasePermissionsListLock)
                 {
-                    InitializeCompleteBasePermissionsList();
+                    // Lazy load
+                    if (_completeBasePermissionsList == null)
+                    {
+                        InitializeCompleteBasePermissionsList();
+                    }
+                    // The returned list is shared and can be changed. Anything a caller adds or
+                    // removes is seen by every later caller.
+                    return _completeBasePermissionsList;
                 }
-                // The returned list is shared and can be changed. Anything a caller adds or
-                // removes is seen by every later caller.
-                return _completeBasePermissionsList;
             }
         }
 
@@ -321,8 +325,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Permissions
         /// </summary>
         private static void InitializeCompleteBasePermissionsList()
         {
-            // The field is assigned before the entries are added. Another thread can therefore see
-            // the list while it is still partly filled.
+            // The field is assigned before the entries are added. The caller holds the lock, so no
+            // other thread sees the list while it is still partly filled.
             _completeBasePermissionsList = new List<BasePermission>();
             _completeBasePermissionsList.Add(new BasePermission(SPBasePermissions.AddAndCustomizePages));
             _completeBasePermissionsList.Add(new BasePermission(SPBasePermissions.AddDelPrivateWebParts));
