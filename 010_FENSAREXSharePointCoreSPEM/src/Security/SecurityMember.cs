@@ -225,9 +225,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
         {
             get
             {
-                // The getter always rebuilds the login from DomainName and SamAccountName and
-                // never reads the field the setter writes. With an empty domain the result starts
-                // with a backslash, for example "\jdoe".
+                // With a domain the getter rebuilds the login from DomainName and SamAccountName.
+                // With an empty domain it returns the stored login, or the bare account name.
+                if (string.IsNullOrEmpty(this.propDomainName))
+                {
+                    return string.IsNullOrEmpty(this.propLogin) ? this.SamAccountName : this.propLogin;
+                }
                 string _login = string.Format("{0}\\{1}", this.DomainName, this.SamAccountName);
                 return _login;
             }
@@ -289,8 +292,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                 this.SamAccountName = accountName;
             }
 
-            // The value passed to the Login setter is stored, but reads of Login still return
-            // DomainName + "\" + SamAccountName.
+            // The value passed to the Login setter is stored. When a domain is present, reads of
+            // Login return DomainName + "\" + SamAccountName.
             this.Login = accountName;
             this.IsFound = false;
         }
@@ -645,9 +648,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 _data_row["DisplayName"   ] = _web_policy.DisplayName;
                                 _data_row["IsSystemUser"  ] = _web_policy.IsSystemUser;
                                 _data_row["UserName"      ] = _web_policy.UserName;
-                                // The column is typed string, so the role binding collection is
-                                // stored as its ToString text, not as the individual role names.
-                                _data_row["Roles"         ] = _web_policy.PolicyRoleBindings;
+                                // The column is typed string, so the bound role names are joined
+                                // into one comma-separated value.
+                                _data_row["Roles"         ] = string.Join(", ", _web_policy.PolicyRoleBindings.Cast<Microsoft.SharePoint.Administration.SPPolicyRole>().Select(r => r.Name));
                                 _data_row["IsGrantPolicy" ] = _web_policy.IsGrantPolicy();
                                 _data_row["IsDenyPolicy"  ] = _web_policy.IsDenyPolicy();
                                 // False marks a policy matched on the user's own login. Group
@@ -679,7 +682,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                         _data_row["DisplayName"   ] = _web_group.DisplayName;
                                         _data_row["IsSystemUser"  ] = _web_group.IsSystemUser;
                                         _data_row["UserName"      ] = _web_group.UserName;
-                                        _data_row["Roles"         ] = _web_group.PolicyRoleBindings;
+                                        _data_row["Roles"         ] = string.Join(", ", _web_group.PolicyRoleBindings.Cast<Microsoft.SharePoint.Administration.SPPolicyRole>().Select(r => r.Name));
                                         _data_row["IsGrantPolicy" ] = _web_group.IsGrantPolicy();
                                         _data_row["IsDenyPolicy"  ] = _web_group.IsDenyPolicy();
                                         // True marks a row that applies through a directory group
