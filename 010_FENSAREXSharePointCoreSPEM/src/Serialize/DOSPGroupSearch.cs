@@ -268,6 +268,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Serialize
             this.ConfigID = dataRow.GetIntValue("ConfigID");
             this.GroupMemberCount = dataRow.GetIntValue("GroupMemberCount");
             this.GroupSettingsUrl = dataRow.GetStringValue("GroupSettingsUrl");
+            this.GroupMemershipUrl = dataRow.GetStringValue("GroupMemershipUrl");
             this.WebUrl = dataRow.GetStringValue("WebUrl");
             this.IconUrl = dataRow.GetStringValue("IconUrl");
             this.SiteIconUrl = dataRow.GetStringValue("SiteIconUrl");
