@@ -149,7 +149,7 @@ namespace FENSAREX.SharePoint.Framework.SPEM.FeatureSchedulerJob
             }
 
             // Create the job.
-            var jobDefinition = new FeatureSchedulerJobDefinition(FENSAREX.SharePoint.Core.SPEM.StaticStrings.FeatureSchedulerJobDefinitionName, SPFarm.Local.TimerService, spServer, SPJobLockType.Job)
+            var jobDefinition = new FeatureSchedulerJobDefinition(jobDefinitionName, SPFarm.Local.TimerService, spServer, SPJobLockType.Job)
             {
                 Title = jobDefinitionName
             };
