@@ -37,7 +37,33 @@ namespace FENSAREX.SharePoint.Framework.SPEM.FeatureSchedulerJob.Features.Featur
 
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
         {
-            DeleteJob(properties);
+            // The job is shared by the whole web application, so keep it while another site collection still uses the feature.
+            if (!IsActiveOnOtherSite(properties))
+                DeleteJob(properties);
+        }
+
+        private static bool IsActiveOnOtherSite(SPFeatureReceiverProperties properties)
+        {
+            if (properties == null)
+                return false;
+
+            var site = properties.Feature.Parent as SPSite;
+            if (site == null)
+                return false;
+
+            foreach (SPSite other in site.WebApplication.Sites)
+            {
+                try
+                {
+                    if (other.ID != site.ID && other.Features[properties.Feature.DefinitionId] != null)
+                        return true;
+                }
+                finally
+                {
+                    other.Dispose();
+                }
+            }
+            return false;
         }
 
         private static void InstallJob(SPFeatureReceiverProperties properties)
