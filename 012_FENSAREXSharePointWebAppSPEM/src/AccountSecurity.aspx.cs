@@ -249,7 +249,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                 // A placeholder from the miss above is neither a SecurityUser nor found, so it
                 // falls through to the not-found icon and message.
-                if (sm is SecurityUser || (sm != null && sm.IsFound))
+                if (sm is SecurityUser || (sm != null && sm.IsFound && !(sm is SecurityGroup)))
                 {
                     sIconUrl = "/_layouts/spem/assets/images/24/ADUser24.png";
                     sToolTip = "Active Directory User";
