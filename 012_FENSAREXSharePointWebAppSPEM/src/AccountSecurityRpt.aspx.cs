@@ -312,10 +312,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         SPWeb web = CurrentAppManager.GetCacheWeb(siteGuid, webGuid);
                         if (web != null)
                         {
-                            SPList list = web.Lists[listGuid];
+                            SPList list = null;
+                            try { list = web.Lists[listGuid]; } catch (SPException) { }
                             if (list != null)
                             {
-                                SPListItem item = list.GetItemById(itemID);
+                                SPListItem item = null;
+                                try { item = list.GetItemById(itemID); } catch (ArgumentException) { }
                                 if (item != null)
                                 {
                                     SPUser spUser = web.GetWebUser(accountName);
@@ -347,10 +349,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         SPWeb web = CurrentAppManager.GetCacheWeb(siteGuid, webGuid);
                         if (web != null)
                         {
-                            SPList list = web.Lists[listGuid];
+                            SPList list = null;
+                            try { list = web.Lists[listGuid]; } catch (SPException) { }
                             if (list != null)
                             {
-                                SPListItem item = list.GetItemById(itemID);
+                                SPListItem item = null;
+                                try { item = list.GetItemById(itemID); } catch (ArgumentException) { }
                                 if (item != null)
                                 {
                                     SPGroup spGroup = web.GetWebGroup(accountName);
