@@ -118,6 +118,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         private ActivityReportsData GetSessionData()
         {
             ActivityReportsData sessionData = null;
+            bool exportProcessing = false;
             
             try
             {
@@ -145,6 +146,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         xmlDocument.AppendChild(xmlProcessContainer);
                         
                         sessionData.ProcessOptions.RestoreToPreProcessingState();
+                        exportProcessing = true;
                         sessionData.Process(this.CurrentUserFeature, this.CurrentAppManager, xmlProcessContainer);
                     }
                 }
@@ -159,6 +161,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch // this will occur when the session state object has changed with a new build
             {
+                if (exportProcessing == true)
+                {
+                    throw;
+                }
+
                 sessionData = new ActivityReportsData(this.CurrentUserFeature.Title);
 
                 // This path writes through the database manager directly rather than
