@@ -225,6 +225,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             try
             {
+                string strExportUserName = System.Web.HttpContext.Current.Request.Params["ExportUserName"];
+                if (System.Web.HttpContext.Current.Request.Params["ScheduleId"] != null && strExportUserName != null)
+                {
+                    this.ExportOnly = true;
+                    this.ExportUserName = CryptoUtils.Decrypt(strExportUserName);
+                }
                 login = this.ExportOnly ? this.ExportUserName : Page.User.Identity.Name;
             }
             catch (Exception ex)
