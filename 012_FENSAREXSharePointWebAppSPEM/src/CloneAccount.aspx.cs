@@ -331,7 +331,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 		private void SetupStep3()
 		{
-			SessionDataObject.WizardStep = 4;
+			SessionDataObject.WizardStep = 3;
 			this.DxLabelStep3MainTitle.Text = "Pre-Process Summary";
 			this.DxLabelStep3SubTitle.Text = SessionDataObject.CloneHtmlString;
 
