@@ -595,7 +595,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView
         {
             var virtualNode = new TreeViewVirtualNode(treeViewNode.Name, treeViewNode.Text, treeViewNode.Image.Url)
             {
-                AllowCheck = this.ShowCheckBoxesForSitesAndWebs,
+                AllowCheck = (treeViewNode.Type == TreeViewNodeType.Prefix) ? this.ShowCheckBoxesForFarmsWebAppsAndManagedPaths : this.ShowCheckBoxesForSitesAndWebs,
                 Expanded = this.TreeExpandLevel >= 3
             };
 
