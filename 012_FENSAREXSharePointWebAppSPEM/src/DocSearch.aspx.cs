@@ -172,6 +172,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                // A failed rerun for an export-only request keeps the stored search and is raised.
+                if (this.ExportOnly && sessionDataObject != null)
+                {
+                    throw;
+                }
+
                 // Create a new Spc objects data
                 sessionDataObject = new DocSearchData(this.CurrentUserFeature.Title);
 
