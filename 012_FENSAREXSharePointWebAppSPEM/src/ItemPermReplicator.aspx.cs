@@ -777,16 +777,24 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         {
           SessionDataObject.SourceType = "Import";
 
-          byte[] data = FileImport.FileBytes;
-
-          // decode byte array to string
-          var enc = new UTF8Encoding();
-          string encryptedText = enc.GetString(data);
-
-          string xmlText = CryptoUtils.Decrypt(encryptedText);
-          
           XmlDocument xmlDoc = new XmlDocument();
-          xmlDoc.LoadXml(xmlText);
+          try
+          {
+            byte[] data = FileImport.FileBytes;
+
+            // decode byte array to string
+            var enc = new UTF8Encoding();
+            string encryptedText = enc.GetString(data);
+
+            string xmlText = CryptoUtils.Decrypt(encryptedText);
+
+            xmlDoc.LoadXml(xmlText);
+          }
+          catch (Exception ex)
+          {
+            DxLabelStep1Error.Text = ex.Message;
+            return;
+          }
 
           SessionDataObject.CurrentPermissionSet = new PermSet(xmlDoc);
           SessionDataObject.SourceSite = new NodeData(SessionDataObject.CurrentPermissionSet.SiteGuid);
@@ -1114,6 +1122,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         // configure target items
         List<TreeListNode> selectedItemKeys = DxTreeListStep7.GetSelectedNodes();
 
+        foreach (DataRow row in SessionDataObject.TargetItemsDataTable.Rows)
+        {
+          row["Active"] = false;
+        }
+
         // handle the check events
         foreach (TreeListNode node in selectedItemKeys)
         {
@@ -1287,7 +1300,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
       Guid doc_guid = (Guid)e.GetValue("DocGuid");
       Guid doc_scope_guid = (Guid)e.GetValue("DocScopeGuid");
       Guid parent_doc_scope_guid = (Guid)e.GetValue("ParentDocScopeGuid");
-      if (!doc_scope_guid.Equals(parent_doc_scope_guid))
+      if (doc_scope_guid.Equals(parent_doc_scope_guid))
       {
         List<TreeListNode> nodes = DxTreeListStep3.FindNodesByFieldValue("DocGuid", doc_guid);
         if (nodes.Count == 1)
