@@ -548,16 +548,24 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                         // The import file holds encrypted text. It is read as UTF-8 and decrypted
                         // back into the permission XML written by the Save button.
-                        byte[] fileBytes = this.FileImport.FileBytes;
-                        UTF8Encoding encoding = new UTF8Encoding();
-                        string encryptedString = encoding.GetString(fileBytes);
-                        var decryptedString = CryptoUtils.Decrypt(encryptedString);
-                        
                         XmlDocument document = new XmlDocument();
                         // Clearing the resolver stops the XML document from loading external
                         // entities or DTDs from the uploaded file.
                         document.XmlResolver = null;
-                        document.LoadXml(decryptedString);
+                        try
+                        {
+                            byte[] fileBytes = this.FileImport.FileBytes;
+                            UTF8Encoding encoding = new UTF8Encoding();
+                            string encryptedString = encoding.GetString(fileBytes);
+                            var decryptedString = CryptoUtils.Decrypt(encryptedString);
+
+                            document.LoadXml(decryptedString);
+                        }
+                        catch (Exception ex)
+                        {
+                            this.DxLabelStep1Error.Text = ex.Message;
+                            return;
+                        }
 
                         // Create the PermSet
                         this.SessionDataObject.CurrentPermissionSet = new PermSet(document);
@@ -667,6 +675,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             {
                 this.SetupStep2();
             }
+
+            this.SaveSessionState(this.SessionDataObject);
         }
         
         protected void DxButtonStep3Next_Click(object sender, EventArgs e)
@@ -698,6 +708,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected void DxButtonStep4Previous_Click(object sender, EventArgs e)
         {
             this.SetupStep3();
+            this.SaveSessionState(this.SessionDataObject);
         }
         
         protected void DxButtonStep4Next_Click(object sender, EventArgs e)
@@ -751,6 +762,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     // Selected target rows are flagged Active in the stored table. Rows that are
                     // not found, or errors raised while flagging, are skipped without a message.
                     // CreateResultsDataTable then builds the result rows from this table.
+                    foreach (DataRow row in this.SessionDataObject.TargetListsDataTable.Rows)
+                    {
+                        row["Active"] = false;
+                    }
+
                     foreach(var keyValue in keyValues)
                     {
                         var foundRows = this.SessionDataObject.TargetListsDataTable.Select(string.Format("ListGuid = '{0}'", keyValue.ToString()));
@@ -785,6 +801,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected void DxButtonStep6Previous_Click(object sender, EventArgs e)
         {
             this.SetupStep5();
+            this.SaveSessionState(this.SessionDataObject);
         }
         
         protected void DxButtonStep6Run_Click(object sender, EventArgs e)
