@@ -199,8 +199,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
         /// <summary>
         /// Returns the session object, or stores and returns a new empty one when session state is
-        /// missing, holds another type, or cannot be read. Any failure therefore sends the user
-        /// back to an empty input form instead of an error page.
+        /// missing, holds another type, or cannot be read. Outside an export-only request, any
+        /// failure therefore sends the user back to an empty input form instead of an error page.
         /// </summary>
         private ListSearchData GetSessionData()
         {
@@ -241,6 +241,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 retval = new ListSearchData();
                 this.SaveSessionState(retval);
 
@@ -726,6 +731,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // Convert.ToInt32 returns 0 for a null value, so an empty spin box means no minimum.
             this.SessionDataObject.MinItemCount = Convert.ToInt32(this.DxTextMinItemCount.Value);
 
+
+            this.SessionDataObject.ListTypes.Clear();
 
             if(this.DxCheckAnnouncements.Checked)
             {
