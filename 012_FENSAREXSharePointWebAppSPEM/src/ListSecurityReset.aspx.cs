@@ -275,6 +275,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     return;
                 }
 
+                foreach (DataRow activeRow in SessionDataObject.CurrentDataTable.Rows) activeRow["Active"] = false;
+
                 // Marks each selected list by its ListGuid. A key that matches no row, or more
                 // than one row, is skipped without an error.
                 foreach (object key in keyValues)
@@ -312,6 +314,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected void DxButtonStep3Previous_Click(object sender, EventArgs e)
         {
             SetupStep2();
+            SaveSessionState(SessionDataObject);
         }
 
         /// <summary>
