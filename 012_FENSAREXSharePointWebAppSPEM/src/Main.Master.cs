@@ -63,9 +63,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     BasePage basePage = this.Page as BasePage;
                     if (DxFeatureNameLabel != null) DxFeatureNameLabel.Text = basePage.PageTitle;
                     if (DxFeatureDescriptionLabel != null) DxFeatureDescriptionLabel.Text = basePage.PageDescription;
-                    // This line dereferences both labels, although the lines above test them for
-                    // null. The feature title area is hidden when both texts are empty.
-                    if (string.IsNullOrEmpty(DxFeatureNameLabel.Text) && string.IsNullOrEmpty(DxFeatureDescriptionLabel.Text))
+                    // A missing label is treated as having empty text. The feature title area is
+                    // hidden when both texts are empty.
+                    if ((DxFeatureNameLabel == null || string.IsNullOrEmpty(DxFeatureNameLabel.Text)) && (DxFeatureDescriptionLabel == null || string.IsNullOrEmpty(DxFeatureDescriptionLabel.Text)))
                     {
                         mainmaster_featuretitle.Visible = false;
                     }
