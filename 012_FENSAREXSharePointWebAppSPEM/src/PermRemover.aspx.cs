@@ -393,11 +393,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 					foreach (SPRoleDefinition oRoleDefinition in oRoleDefinitions)
 					{
 						oBasePermissions = oRoleDefinition.BasePermissions;
-						if (oBasePermissions != oLimitedAccessPermissions)
-						{
-							slRoleDefinitions.Add(oRoleDefinition.Name, oRoleDefinition.Name);
-						}
-						else if (oBasePermissions != SPBasePermissions.FullMask)
+						if (oBasePermissions != oLimitedAccessPermissions && oBasePermissions != SPBasePermissions.FullMask)
 						{
 							slRoleDefinitions.Add(oRoleDefinition.Name, oRoleDefinition.Name);
 						}
