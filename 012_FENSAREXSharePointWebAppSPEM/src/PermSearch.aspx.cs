@@ -139,6 +139,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			catch
 			{
+				// A failed export re-run is passed on so the stored search stays in session.
+				if (this.ExportOnly && result != null)
+				{
+					throw;
+				}
 				result = new FENSAREX.SharePoint.WebApp.SPEM.Session.PermSearchData();
 				this.SaveSessionState(result);
 			}
