@@ -728,7 +728,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 this.PanelCreateStep3.Visible = false;
                 this.PanelRevertStep2.Visible = false;
                 this.PanelRevertStep3.Visible = false;
-                this.PanelRevertStep4.Visible = false;
+                this.PanelRevertStep4.Visible = true;
                 this.PanelResultsWizard.Visible = false;
             }
         }
@@ -1136,6 +1136,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     }
 
                 }
+                else if ((this.RadioRevert.Checked || this.RadioCompare.Checked) && this.DxTreeViewRevert.SelectedNode == null)
+                {
+                    this.DxLabelRevertStep3Error.Text = Assets.Resources.SecuritySnapshot.SnapshotSiteSelectionNoInputErrorMessage;
+                }
                 else if (this.RadioRevert.Checked || this.RadioCompare.Checked)
                 {
                     this.SessionDataObject.IncludeChildren = this.CheckIncludeChildObjectsRevert.Checked;
@@ -1143,8 +1147,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     this.DxLabelRevertSnapshotFileName.Text = this.SessionDataObject.SnapshotFileName;
 
 
-                    // SelectedNode is read without a null check, so this step requires that a node
-                    // has been chosen in the snapshot tree.
+                    // This branch runs only when a node has been chosen in the snapshot tree.
                     NodeData node = new NodeData(this.DxTreeViewRevert.SelectedNode.Name);
                     this.SessionDataObject.SelectedNodeName = this.DxTreeViewRevert.SelectedNode.Text;
                     this.SessionDataObject.SelectedNodeType = node.Type.ToString();
