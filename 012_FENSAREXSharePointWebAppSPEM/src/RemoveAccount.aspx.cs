@@ -698,9 +698,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
                 GridViewWizardSummary.PageSize = pageSize;
                 GridViewWizardSummary.PageIndex = 0;
-                // Paging and sorting here rebind the grid to CurrentDataTable, while SetupStep4
-                // binds DataTableResultsSummary.
-                GridViewWizardSummary.DataSource = SessionDataObject.CurrentDataTable;
+                // Paging and sorting here rebind the grid to DataTableResultsSummary, the same
+                // table SetupStep4 binds.
+                GridViewWizardSummary.DataSource = SessionDataObject.DataTableResultsSummary;
                 GridViewWizardSummary.DataBind();
             });
         }
@@ -710,7 +710,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
                 GridViewWizardSummary.PageIndex = e.NewPageIndex;
-                GridViewWizardSummary.DataSource = SessionDataObject.CurrentDataTable;
+                GridViewWizardSummary.DataSource = SessionDataObject.DataTableResultsSummary;
                 GridViewWizardSummary.DataBind();
             });
         }
@@ -720,8 +720,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
                 SessionDataObject.CurrentSortField = e.SortExpression;
-                SessionDataObject.CurrentDataTable = SessionDataObject.CurrentDataTable.SortDataTable(SessionDataObject.CurrentSortExpression);
-                GridViewWizardSummary.DataSource = SessionDataObject.CurrentDataTable;
+                SessionDataObject.DataTableResultsSummary = SessionDataObject.DataTableResultsSummary.SortDataTable(SessionDataObject.CurrentSortExpression);
+                GridViewWizardSummary.DataSource = SessionDataObject.DataTableResultsSummary;
                 GridViewWizardSummary.DataBind();
                 SaveSessionState(SessionDataObject);
             });
