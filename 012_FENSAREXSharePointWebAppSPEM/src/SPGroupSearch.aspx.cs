@@ -140,6 +140,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 result = new SPGroupSearchData();
                 this.SaveSessionState(result);
 
