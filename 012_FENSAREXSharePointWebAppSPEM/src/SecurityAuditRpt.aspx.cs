@@ -211,6 +211,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (ExportOnly)
+                {
+                    throw;
+                }
+
                 auditData = new SecurityAuditData();
                 SaveSessionState(auditData);
                 return auditData;
@@ -478,7 +483,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                               DxLinkSiteInheritUrl.NavigateUrl = SessionDataObject.InheritSecuritySiteUrl;
                           }
                           
-                          DxTextInheritPermissions.Text = SessionDataObject.HasUniqueRoleDefinitions.ToString();
+                          DxTextInheritPermissions.Text = (!SessionDataObject.HasUniqueRoleDefinitions).ToString();
                           DxTextAnonymousAccess.Text = SessionDataObject.AnonymousAccessEnabled.ToString();
                           
                           DxTextTotalListsCount.Text = SessionDataObject.TotalListCount.ToString("N0");
