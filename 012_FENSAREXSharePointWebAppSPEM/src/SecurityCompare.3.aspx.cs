@@ -380,7 +380,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     {
                         UTF8Encoding oEncoding = new UTF8Encoding();
 
-                        string sSPReportPermissionsXML = oEncoding.GetString(bFile);
+                        string sSPReportPermissionsXML = oEncoding.GetString(bFile).TrimStart('\uFEFF');
 
                         oSPReportXMLDoc.LoadXml(sSPReportPermissionsXML);
 
@@ -541,7 +541,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     {
                         UTF8Encoding oEncoding = new UTF8Encoding();
 
-                        string sSPReportPermissionsXML = oEncoding.GetString(bFile);
+                        string sSPReportPermissionsXML = oEncoding.GetString(bFile).TrimStart('\uFEFF');
 
                         oSPReportXMLDoc.LoadXml(sSPReportPermissionsXML);
 
