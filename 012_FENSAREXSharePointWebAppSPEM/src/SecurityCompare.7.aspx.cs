@@ -107,9 +107,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     DxCallbackPanelRoleDefDetails.SetNestedTabPageLabelColorValue("DxPageControlRoleDef", "DxLabelRoleDefViewUsageData", roleDefinition.ColorRightsSitePermissionsViewUsageData);
 
                     // When there is no source definition, the source labels and check boxes are
-                    // not touched. They keep whatever the panel held before this callback, so a
-                    // previously selected definition's source values can still be shown beside
-                    // this one's target.
+                    // cleared, so a previously selected definition's source values are not shown
+                    // beside this one's target.
                     if (roleDefinition.HasSource)
                     {
                         DxCallbackPanelRoleDefDetails.SetLabelValue("DxTextRoleDefSourceName", roleDefinition.SourceRoleDefinition.Name);
@@ -168,9 +167,13 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         DxCallbackPanelRoleDefDetails.SetNestedTabPageCheckBoxValue("DxPageControlRoleDef", "DxCheckRoleDefSourceViewPages", roleDefinition.SourceRoleDefinition.HasSitePermissionsViewPages);
                         DxCallbackPanelRoleDefDetails.SetNestedTabPageCheckBoxValue("DxPageControlRoleDef", "DxCheckRoleDefSourceViewUsageData", roleDefinition.SourceRoleDefinition.HasSitePermissionsViewUsageData);
                     }
+                    else
+                    {
+                        ClearRoleDefSide("Source");
+                    }
 
-                    // Like the source branch, a missing target leaves the target labels and check
-                    // boxes as they were. Only HasTarget decides this, so TargetRoleDefinition is
+                    // Like the source branch, a missing target clears the target labels and check
+                    // boxes. Only HasTarget decides this, so TargetRoleDefinition is
                     // dereferenced only inside this block.
                     if (roleDefinition.HasTarget)
                     {
@@ -220,11 +223,34 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                         DxCallbackPanelRoleDefDetails.SetNestedTabPageCheckBoxValue("DxPageControlRoleDef", "DxCheckRoleDefTargetViewPages", roleDefinition.TargetRoleDefinition.HasSitePermissionsViewPages);
                         DxCallbackPanelRoleDefDetails.SetNestedTabPageCheckBoxValue("DxPageControlRoleDef", "DxCheckRoleDefTargetViewUsageData", roleDefinition.TargetRoleDefinition.HasSitePermissionsViewUsageData);
                     }
+                    else
+                    {
+                        ClearRoleDefSide("Target");
+                    }
                 }
             }
             catch
             { }
 
+        }
+
+        /// <summary>
+        /// Empties the labels and unticks the check boxes of one side ("Source" or "Target").
+        /// </summary>
+        private void ClearRoleDefSide(string side)
+        {
+            foreach (string field in new string[] { "Name", "Permissions", "Hidden", "Type", "Description" })
+                DxCallbackPanelRoleDefDetails.SetLabelValue("DxTextRoleDef" + side + field, string.Empty);
+
+            foreach (string right in new string[] {
+                "AddItems", "ApproveItems", "CreateAlerts", "DeleteItems", "DeleteVersions", "EditItems",
+                "ManageLists", "OpenItems", "OverrideCheckOut", "ViewApplicationPages", "ViewItems", "ViewVersions",
+                "AddRemovePersonalWebParts", "ManagePersonalViews", "UpdatePersonalWebParts",
+                "AddEditPages", "ApplyStyleSheets", "ApplyThemes", "BrowseDirectories", "BrowseUserInfo",
+                "CreateGroups", "CreateSubSites", "EditPersonalUserInfo", "EnumeratePermissions", "ManageAlerts",
+                "ManagePermissions", "ManageWebSite", "Open", "UseClientIntegrationFeatures", "UseRemoteInterfaces",
+                "UseSelfServiceSiteCreation", "ViewPages", "ViewUsageData" })
+                DxCallbackPanelRoleDefDetails.SetNestedTabPageCheckBoxValue("DxPageControlRoleDef", "DxCheckRoleDef" + side + right, false);
         }
 
 
