@@ -106,9 +106,13 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                         strMessage = "";
                         
                         oCurrentWeb = appManager.GetCacheWeb(oSiteGuid, oWebGuid);
-                        // When the web cannot be obtained from the cache, the row still reports
-                        // GridCompleted with an empty message, because those defaults were set
-                        // before the lookup.
+                        // When the web cannot be obtained from the cache, the row is reported as
+                        // an error.
+                        if (oCurrentWeb == null)
+                        {
+                            strStatus = "Error";
+                            strMessage = "The site could not be opened.";
+                        }
                         if (oCurrentWeb != null)
                         {
                             // This allows the user update to be written during a GET request. The
@@ -278,10 +282,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 dtlData = dtlData.SortDataTable(CurrentSortExpression);
 
                 DOSPGroupSearch oDO;
+                CurrentDataList.Clear();
                 foreach (DataRow dr in dtlData.Rows) {
                     oDO = new DOSPGroupSearch(dr);
-                    // Rows are appended to the existing list, which is not cleared here. Running
-                    // Process twice on the same instance therefore accumulates duplicates.
+                    // The list is cleared first, so a second Process call on the same instance
+                    // replaces the earlier results.
                     CurrentDataList.Add(oDO);
                 }
 
