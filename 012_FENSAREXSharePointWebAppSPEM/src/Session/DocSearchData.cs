@@ -261,6 +261,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				dt = dt.SortDataTable("WebTitle, ListTitle, ItemLeafName");
 
 				// iterate thru the data table      
+				this.CurrentDataList.Clear();
 				foreach (DataRow dr in dt.Rows) {
 					DODocSearch item = new DODocSearch(dr, appManager);
 					this.CurrentDataList.Add(item);
