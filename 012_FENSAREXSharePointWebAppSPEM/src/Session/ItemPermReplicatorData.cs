@@ -82,6 +82,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                         SPListItem currentItem = oList.GetItemById(intItemID);
                         if (currentItem.HasUniqueRoleAssignments) {
                             try {
+                                currentItem.ResetRoleInheritance();
                                 // With copyRoleAssignments false the item keeps no assignments, so
                                 // afterwards it holds only the copied set, plus the current user,
                                 // whom the platform adds when inheritance is broken.
@@ -96,6 +97,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                             } catch {
                             }
                         }
+                        bool bCurrentUserCopied = false;
                         try {
                             // Principals and role definitions are looked up by login and name in
                             // the target web; a member or role that isn't found there is left out
@@ -115,6 +117,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                                             roleAssignment.RoleDefinitionBindings.Add(spRoleDefinition);
                                     }
                                     currentItem.RoleAssignments.Add(roleAssignment);
+                                    if (principal is SPUser && oSPWeb.CurrentUser != null && principal.ID == oSPWeb.CurrentUser.ID)
+                                        bCurrentUserCopied = true;
                                 }
                             }
                             dr["Status"] = Common.GridCompleted;
@@ -126,7 +130,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                         // Takes away the assignment the current user got when inheritance was
                         // broken; any failure here is ignored.
                         try {
-                            currentItem.RoleAssignments.Remove(oSPWeb.CurrentUser);
+                            if (!bCurrentUserCopied)
+                                currentItem.RoleAssignments.Remove(oSPWeb.CurrentUser);
                         } catch {
                         }
                     } else {
