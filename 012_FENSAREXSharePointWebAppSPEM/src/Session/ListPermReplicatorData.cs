@@ -110,7 +110,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         public void CreateTargetListsDataTable(string strCurrentFeatureUrl, ApplicationManager oAppManager)
         {
             // The first web's table becomes the template, and later webs are appended to it. If no
-            // target web is found, the table stays null and the loop below throws.
+            // target web is found, an empty table with the expected columns is used.
             TargetListsDataTable = null;
             foreach (NodeData oNodeData in TargetSites)
             {
@@ -127,6 +127,20 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                         TargetListsDataTable.AppendDataTable(TempTable);
                     }
                 }
+            }
+
+            if (TargetListsDataTable == null)
+            {
+                TargetListsDataTable = new DataTable("DataTable");
+                TargetListsDataTable.Columns.Add("Active", typeof(Boolean));
+                TargetListsDataTable.Columns.Add("SiteGuid", typeof(Guid));
+                TargetListsDataTable.Columns.Add("WebGuid", typeof(Guid));
+                TargetListsDataTable.Columns.Add("ListGuid", typeof(Guid));
+                TargetListsDataTable.Columns.Add("WebTitle", typeof(string));
+                TargetListsDataTable.Columns.Add("DisplayName", typeof(string));
+                TargetListsDataTable.Columns.Add("SecurityImageUrl", typeof(string));
+                TargetListsDataTable.Columns.Add("Status", typeof(string));
+                TargetListsDataTable.Columns.Add("Message", typeof(string));
             }
 
             //--------------------------
@@ -240,6 +254,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                         }
                     }
 
+                    bool blnCurrentUserCopied = false;
+                    bool blnRemoveCurrentUser = false;
                     //------------------------------
                     // Now copy role assignment
                     try
@@ -260,6 +276,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
                             if (oPrincipal != null)
                             {
+                                if ((oPrincipal is SPUser) && (web.CurrentUser != null) && (oPrincipal.ID == web.CurrentUser.ID))
+                                {
+                                    blnCurrentUserCopied = true;
+                                }
                                 SPRoleAssignment oRoleAssignment = new SPRoleAssignment(oPrincipal);
                                 foreach (PermRole oRole in assignment.Roles)
                                 {
@@ -276,6 +296,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                             }
                         }
 
+                        blnRemoveCurrentUser = !blnCurrentUserCopied;
+
                         // Completed is reported even when some principals or roles were skipped
                         // above.
                         oRow["Status"] = FENSAREX.SharePoint.Core.SPEM.Common.GridCompleted;
@@ -291,9 +313,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     try
                     {
                         // Breaking inheritance grants the current user access to the list.
-                        // Removing that user afterwards leaves only the copied set, including when
-                        // the user was not part of it. Failures are ignored.
-                        oList.RoleAssignments.Remove(web.CurrentUser);
+                        // Removing that user afterwards leaves only the copied set. The user is kept
+                        // when copied from the source or when the copy failed. Failures are ignored.
+                        if (blnRemoveCurrentUser)
+                        {
+                            oList.RoleAssignments.Remove(web.CurrentUser);
+                        }
                     }
                     catch 
                     {
