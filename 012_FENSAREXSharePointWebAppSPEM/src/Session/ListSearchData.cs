@@ -197,11 +197,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
                 //------------------------------------------------
                 // Add each result row to the data list
+                CurrentDataList.Clear();
                 foreach (DataRow oRow in oDataTable.Rows)
                 {
                     DOListSearch oResult = new DOListSearch(oRow);
-                    // The results are appended, not replaced, so a second Process call on the same
-                    // instance adds to the earlier results.
+                    // The list is cleared first, so a second Process call on the same instance
+                    // replaces the earlier results.
                     CurrentDataList.Add(oResult);
                 }
 
