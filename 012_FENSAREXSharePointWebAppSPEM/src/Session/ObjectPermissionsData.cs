@@ -252,7 +252,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				// Iterate through sites
 				foreach (SPSite oSite in oSiteColls)
 				{
-					this.ProcessSiteCollection(webAppGuid, oSite.ID, appManager, securityManager, true);
+					using(oSite)
+					{
+						this.ProcessSiteCollection(webAppGuid, oSite.ID, appManager, securityManager, true);
+					}
 				}
 			}
 		}
@@ -392,6 +395,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				{
 					// Skips a sub-web whose ID equals the site collection ID, so an entry that
 					// shares that ID is not reported twice.
+					using(oSubWeb)
 					if(oSubWeb.ID.Equals(siteGuid) == false){
 						
 						// Process Current subweb if unique
@@ -517,6 +521,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				foreach (SPWeb oSubWeb in this.SPWebObject.Webs)
 				{
 					
+					using(oSubWeb)
 					if(oSubWeb.IsRootWeb.Equals(siteGuid) == false){
 						// Process Current subweb
 						if(this.ShowSites == true)
@@ -539,9 +544,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 									this.AuditList(oSubWeb.Site.WebApplication.Id, oSubWeb.Site.ID, oSubWeb.ID, oList.ID, appManager, securityManager);
 									
 									// Iterate through folders
-									foreach(SPListItem itemFolder in oList.Folders)
+									foreach(SPFolder oFolder in oList.RootFolder.SubFolders)
 									{
-										this.ProcessFolder(oSubWeb.Site.WebApplication.Id, oSubWeb.Site.ID, oSubWeb.ID, oList.ID, itemFolder.Folder, appManager, securityManager);
+										this.ProcessFolder(oSubWeb.Site.WebApplication.Id, oSubWeb.Site.ID, oSubWeb.ID, oList.ID, oFolder, appManager, securityManager);
 									}
 								}
 								
@@ -1899,10 +1904,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				// Gets security groups
 				foreach(SPRoleAssignment oRoleAssign in oRoleAssignments)
 				{
-					// The permission string is read from the web's role assignment for this
-					// member, not from the list or item assignment being iterated, so it shows the
-					// member's web-level permissions.
-					SPRoleAssignment roleAssign = oWeb.GetRoleAssignmentForMember(oRoleAssign.Member);
+					// The permission string is read from the list or item assignment being
+					// iterated, so it shows the permissions granted on that object.
+					SPRoleAssignment roleAssign = oRoleAssign;
 					string strPermissions = roleAssign.GetPermissionsString();
 					
 					if(oRoleAssign.Member is SPUser)
@@ -1937,7 +1941,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				// Gets share point groups
 				foreach(SPRoleAssignment oRoleAssign in oRoleAssignments)
 				{
-					// Unlike the security group version, this uses the list or item assignment
+					// As in the security group version, this uses the list or item assignment
 					// itself, so the permissions shown are the ones granted on that object.
 					SPRoleAssignment roleAssign = oRoleAssign;
 					string strPermissions = roleAssign.GetPermissionsString();
@@ -2215,8 +2219,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 					
 					this.ListImageUrl = this.SPListObject.ImageUrl;
 					this.ListTitle = this.SPListObject.Title;
-					// The default view URL is combined with the site URL by an extension, while
-					// the item path below joins the web URL and DefaultViewUrl directly.
+					// The default view URL is combined with the site URL by an extension, as in
+					// the item path below.
 					this.ListDefaultViewUrl = this.SPWebObject.Site.Url.CleanUrl(this.SPListObject.DefaultViewUrl);
 					this.ListVersion = this.SPListObject.Version;
 					
@@ -2318,7 +2322,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 						if(oList.HasUniqueRoleAssignments)
 						{
 							this.ItemInheritSecurityTitle = oList.Title;
-							this.ItemInheritSecurityUrl = this.SPWebObject.Url + oList.DefaultViewUrl;
+							this.ItemInheritSecurityUrl = this.SPWebObject.Site.Url.CleanUrl(oList.DefaultViewUrl);
 							
 							// Process list level
 							this.ProcessListSpecificAuditSections(this.SPWebObject, oList, securityManager);
@@ -2342,7 +2346,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 					
 					this.ListImageUrl = oList.ImageUrl;
 					this.ListTitle = oList.Title;
-					this.ListDefaultViewUrl = this.SPWebObject.Url + oList.DefaultViewUrl;
+					this.ListDefaultViewUrl = this.SPWebObject.Site.Url.CleanUrl(oList.DefaultViewUrl);
 					this.ListVersion = oList.Version;
 					
 					this.ProcessGeneralAuditSections(this.SPWebObject);
