@@ -152,10 +152,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         {
             foreach (SPRoleAssignment oRaColSource in oRoleAssignments)
             {
-                // Permissions are read from the web's role assignment for this member, not from
-                // the list or item assignment being walked, so the string shows the member's
-                // rights on the web.
-                SPRoleAssignment roleAssignment = oWeb.GetRoleAssignmentForMember(oRaColSource.Member);
+                // Permissions are read from the list or item assignment being walked, so the
+                // string shows the member's rights on that object.
+                SPRoleAssignment roleAssignment = oRaColSource;
                 string permissions = roleAssignment.GetPermissionsString();
                 // Only domain groups are collected here; individual users and SharePoint groups in
                 // the same assignments are skipped.
@@ -180,7 +179,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         {
             foreach (SPRoleAssignment oRA in oRoleAssignments)
             {
-                // Unlike the security group pass, permissions come from the list or item
+                // As in the security group pass, permissions come from the list or item
                 // assignment itself, so they reflect the rights on that object.
                 SPRoleAssignment roleAssignment = oRA;
                 string permissions = roleAssignment.GetPermissionsString();
@@ -530,10 +529,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     if (list.HasUniqueRoleAssignments)
                     {
                         ItemInheritSecurityTitle = list.Title;
-                        // Here the list link is the web URL with the list's default view URL
-                        // appended, unlike ProcessListAudit, which builds it through CleanUrl
-                        // against the site URL.
-                        ItemInheritSecurityUrl = web.Url + list.DefaultViewUrl;
+                        // Here the list link is built through CleanUrl against the site URL, as
+                        // in ProcessListAudit.
+                        ItemInheritSecurityUrl = web.Site.Url.CleanUrl(list.DefaultViewUrl);
                         ProcessListSpecificAuditSections(web, list, securityManager, appManager);
                     }
                     else
@@ -556,7 +554,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 // item report whichever inheritance branch ran.
                 ListImageUrl = list.ImageUrl;
                 ListTitle = list.Title;
-                ListDefaultViewUrl = web.Url + list.DefaultViewUrl;
+                ListDefaultViewUrl = web.Site.Url.CleanUrl(list.DefaultViewUrl);
                 ListVersion = list.Version;
                 // General sections (permission levels, site collection administrators, web
                 // application policies) are always read from the web, whatever object is audited.
