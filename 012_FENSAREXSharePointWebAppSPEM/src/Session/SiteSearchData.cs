@@ -151,6 +151,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 }
 
                 MaxRecordCountExceeded = false;
+                HasError = false;
+                CurrentException = null;
                 Completed = true;
                 ProcessTimeEnd = DateTime.Now;
             }
