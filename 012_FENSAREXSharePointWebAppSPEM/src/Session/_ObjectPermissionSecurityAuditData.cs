@@ -120,16 +120,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         #region Private Methods
         /// <summary>
         /// Records each domain group that holds a role assignment on a list or item. The permission
-        /// text comes from the web's assignment for that member, not from the list or item
-        /// assignment being walked.
+        /// text comes from the list or item assignment being walked.
         /// </summary>
         private void AuditListItemSecurityGroups(SPRoleAssignmentCollection oRoleAssignments, SPWeb oWeb, SecurityManager securityManager, ApplicationManager appManager)
         {
             foreach (SPRoleAssignment spRoleAssignment in oRoleAssignments)
             {               
                 //Get Assigned Role or Inherited role
-                SPRoleAssignment spWebRoleAssignment = oWeb.GetRoleAssignmentForMember(spRoleAssignment.Member);
-                string strPermissions = spWebRoleAssignment.GetPermissionsString();
+                string strPermissions = spRoleAssignment.GetPermissionsString();
 
                 //SPGroup || SPUser
                 if (spRoleAssignment.Member is SPUser)
@@ -153,7 +151,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             }
         }
         /// <summary>
-        /// Records each portal group that holds a role assignment on a list or item. Unlike the
+        /// Records each portal group that holds a role assignment on a list or item. As in the
         /// domain-group path, the permission text here is taken from that same list or item
         /// assignment.
         /// </summary>
@@ -491,8 +489,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 ListImageUrl = list.ImageUrl;
                 ListTitle = list.Title;
                 // The default view URL is made absolute from the site collection URL through
-                // CleanUrl. The item audit below builds the same field by plain concatenation with
-                // the web URL.
+                // CleanUrl. The item audit below builds the same field the same way.
                 ListDefaultViewUrl = spWeb.Site.Url.CleanUrl(list.DefaultViewUrl);
                 ListVersion = list.Version;
 
@@ -601,9 +598,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     if (list.HasUniqueRoleAssignments)
                     {
                         ItemInheritSecurityTitle = list.Title;
-                        // Built by plain concatenation with DefaultViewUrl, which is
-                        // server-relative.
-                        ItemInheritSecurityUrl = spWeb.Url + list.DefaultViewUrl;
+                        // DefaultViewUrl is server-relative, so it is made absolute through
+                        // CleanUrl, as in the list audit.
+                        ItemInheritSecurityUrl = spWeb.Site.Url.CleanUrl(list.DefaultViewUrl);
 
                         ProcessListSpecificAuditSections(spWeb, list, securityManager, appManager);
 
@@ -630,7 +627,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 // branch ran.
                 ListImageUrl = list.ImageUrl;
                 ListTitle = list.Title;
-                ListDefaultViewUrl = spWeb.Url + list.DefaultViewUrl;
+                ListDefaultViewUrl = spWeb.Site.Url.CleanUrl(list.DefaultViewUrl);
                 ListVersion = list.Version;
                 ProcessGeneralAuditSections(spWeb, securityManager, appManager);
             }
