@@ -1027,6 +1027,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     {
                         this.DxToolbarSite.Items.FindByName("Schedule").Enabled = false;
                         this.DxToolbarSite.Items.FindByName("Export").Enabled = false;
+                        this.SessionDataObject.ReportName = null;
+                        this.SaveSessionState(this.SessionDataObject);
 
                         var node = this.DxTreeViewMain.SelectedNode;
                         if (node != null)
