@@ -119,6 +119,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (ExportOnly)
+                {
+                    throw;
+                }
+
                 sessionDataObject = new SiteSearchData();
                 SaveSessionState(sessionDataObject);
                 return sessionDataObject;
