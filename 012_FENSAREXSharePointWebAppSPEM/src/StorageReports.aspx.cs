@@ -171,6 +171,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                // A failed export re-run is reported rather than hidden behind an empty session
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 // Error Handling - Switch to new session data set
                 sessionData = new StorageReportsData(this.CurrentUserFeature.Title);
                 this.SaveSessionState(sessionData);
