@@ -570,9 +570,9 @@ namespace FIBUExport.Common
         /// <returns>Formatted amount</returns>
         public static string FormatAmount(decimal amount, string currencyCode, bool showNumberGroupSeparator)
         {
-            // Uses the current culture's "n" format with its default digits and grouping; the
-            // currency code and separator flag are not applied.
-            return amount.ToString("n");
+            // Uses the current culture's "n" format, or "f" without grouping, with the currency's
+            // number of decimal digits.
+            return amount.ToString((showNumberGroupSeparator ? "n" : "f") + GetCurrencyDecimalDigits(currencyCode).ToString(CultureInfo.InvariantCulture));
         }
 
         public static string FormatCSVText(string text)
