@@ -185,6 +185,8 @@ namespace FIBUExport.Configuration.AccountFolder
                     if (account.Equals((object)detailRule.DestinationAccount))
                         return true;
                 }
+                if (IsAccountInRuleBasics(rule, account))
+                    return true;
             }
             //Walk ESR booking rules
             foreach (ESRBookingRule rule in FibuSyncConfiguration.Instance.ESRBookingStructure.BookingRules)
@@ -197,6 +199,8 @@ namespace FIBUExport.Configuration.AccountFolder
                     if (account.Equals((object)detailRule.DestinationAccount))
                         return true;
                 }
+                if (IsAccountInRuleBasics(rule, account))
+                    return true;
             }
             //Walk Swift booking rules
             foreach (SwiftBookingRule rule in FibuSyncConfiguration.Instance.SwiftBookingStructure.BookingRules)
@@ -207,6 +211,13 @@ namespace FIBUExport.Configuration.AccountFolder
                 foreach (SwiftDetailRule detailRule in rule.DetailRules)
                 {	//Check accounts
                     if (account.Equals((object)detailRule.DestinationAccount))
+                        return true;
+                }
+                if (IsAccountInRuleBasics(rule, account))
+                    return true;
+                foreach (var childrenBookingRule in rule.Children)
+                {	//Check child rule
+                    if (IsAccountInRuleBasics(childrenBookingRule, account))
                         return true;
                 }
             }
@@ -223,8 +234,33 @@ namespace FIBUExport.Configuration.AccountFolder
                     if (account.Equals((object)detailRule.Element1))
                         return true;
                 }
+                if (IsAccountInRuleBasics(rule, account))
+                    return true;
             }
             //No match, :-(
+            return false;
+        }
+
+        /// <summary>
+        /// Checks a rule, its detail rules and its nested single rules for the account.
+        /// </summary>
+        private bool IsAccountInRuleBasics(Configuration.Export.BookingRuleBasics bookingRule, Account account)
+        {
+            if (account.Equals((object)bookingRule.Element1))
+                return true;
+            foreach (Configuration.Export.DetailRule detailRule in bookingRule.DetailRules)
+            {
+                if (account.Equals((object)detailRule.Element1))
+                    return true;
+            }
+            if (bookingRule is Configuration.Export.BookingRule)
+            {
+                foreach (Configuration.Export.BookingRuleBasics rule in (bookingRule as Configuration.Export.BookingRule).MultiSingleRules)
+                {
+                    if (IsAccountInRuleBasics(rule, account))
+                        return true;
+                }
+            }
             return false;
         }
 
