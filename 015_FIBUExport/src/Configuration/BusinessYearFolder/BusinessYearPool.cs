@@ -72,6 +72,7 @@ namespace FIBUExport.Configuration.BusinessYearFolder
         public void RemoveBusinessYear(BusinessYear businessYear)
         {
             this.businessYears.Remove(businessYear);
+            this.cachedBusinessYear = null;
         }
 
         /// <summary>
