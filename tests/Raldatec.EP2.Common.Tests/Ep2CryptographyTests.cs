@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 using Raldatec.EP2.Common.Security;
+using Raldatec.EP2.Common.Security.KeyManagement.XmlFileKeyStore;
 using Xunit;
 
 namespace Raldatec.EP2.Common.Tests
@@ -54,6 +55,18 @@ namespace Raldatec.EP2.Common.Tests
             Assert.Equal(8, encrypted.Length);
             Assert.Equal(data, cryptography.TripleDesDecrypt(encrypted, Key24, true));
             Assert.Throws<ArgumentException>(() => cryptography.TripleDesEncrypt(data, Key24, false));
+        }
+
+        [Fact]
+        public void RsaEncryptTakesDataWhoseFirstByteHasTheTopBitSet()
+        {
+            var key = new XmlFileKeyStore(TestData.Path("keys")).GetPrivateKey(TestData.KeyId());
+            var data = (byte[])key.Modulus.Clone();
+            data[data.Length - 1]--;
+
+            var encrypted = cryptography.RsaEncrypt(data, key);
+
+            Assert.Equal(data, cryptography.RsaDecrypt(encrypted, key));
         }
 
         /// <summary>ISO 9797-1 MAC algorithm 3 with padding method 2, written with the framework's DES.</summary>

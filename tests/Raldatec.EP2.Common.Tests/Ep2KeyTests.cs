@@ -48,6 +48,14 @@ namespace Raldatec.EP2.Common.Tests
             Assert.IsType<NotSupportedException>(ex.InnerException);
         }
 
+        [Fact]
+        public void ExpiryYearAfter2029IsReadInThisCentury()
+        {
+            var blob = NewKey(1024, hashAlgorithm: 0x01).Format(PublicKeyFormat.Format1);
+
+            Assert.Equal(new DateTime(2031, 6, 1), Ep2Key.Parse(blob).ExpirationDate);
+        }
+
         private static Ep2Key NewKey(int bits, byte hashAlgorithm)
         {
             using (var rsa = new RSACryptoServiceProvider(bits))
