@@ -38,6 +38,17 @@ namespace Raldatec.EP2.Client.Tests
         }
 
         [Fact]
+        public void RunInitialisation_ASecondTime_ReplacesTheAcquirerConfiguration()
+        {
+            var terminal = fixture.NewInitialisedTerminal();
+
+            var response = SiInitClient.CreateInstance(fixture.TerminalContext()).SetTerminal(terminal).RunInitialisation(HostFixture.AcquirerId);
+
+            Assert.Null(response.ErrorNotification);
+            Assert.Same(response.Typed.AcquirerConfigData, terminal.AcquirerConfigDatas[HostFixture.AcquirerId]);
+        }
+
+        [Fact]
         public void RunInitialisation_WithAnotherComponentSecret_EndsInAnErrorNotification()
         {
             var terminal = TerminalTemplates.CardPresent(HostFixture.TerminalId, HostFixture.MerchantId, 1, 77, HostFixture.TerminalSecretBase64, null);

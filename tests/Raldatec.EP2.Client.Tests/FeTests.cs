@@ -41,6 +41,14 @@ namespace Raldatec.EP2.Client.Tests
         }
 
         [Fact]
+        public void CancelReservation0610_IsTypedAsTheCancelOfThatVersion()
+        {
+            var request = AuthorisationRequestHelper.GetAuthorisationRequestCancelReservation0610("0610", HostFixture.AcquirerId, fixture.Terminal, 4711);
+
+            Assert.Equal(TransactionTypeExtension.CancelReservationBefore0620Tnl256, request.TransactionTypeExtension);
+        }
+
+        [Fact]
         public void Reverse_IsAcknowledged()
         {
             var client = Client().SetCard(CardTemplates.EmvContactPinOnline(Guid.NewGuid(), HostFixture.Aid, HostFixture.IssuerMasterKey));
