@@ -113,7 +113,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 		/// RegularExpression(@"^((\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$"), Mandatory if not RefBased. unless negative outage data, then: Mandatory for all other Message Types if AID belongs to Applicable AID or AppPANSEQ is present and PAN not from (AppPAN + AppPANSEQ) or (AppPAN from Mastercard).
 		/// </summary>
 		[Ep2EncryptedDataElementRegex(Regex = @"^((\d{2})(0[1-9]|1[0-2])(0[1-9]|1[0-9]|2[0-9]|3[0-1]))?$")]
-		[Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppExpDate")]
+		[Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppExpDate")]
 		[Ep2ConditionCode(typeof(WhenNotReferenceBased), Ep2ConditionCode.Mandatory)]
 		[Ep2XmlItem(Name = "AppExpDate")]
 		public Ep2EncryptedDataElement<string> ApplicationExpirationDate { get; set; }
@@ -145,7 +145,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
 		/// <summary>
 		/// Empty in Case of Negative Outage Data. MaxLength(19), Mandatory if not RefBased. unless negative outage data, then: Mandatory for all other Message Types if AID belongs to Applicable AID or AppPANSeq is present and PAN not from (AppPAN + AppPANSeq) or (AppPAN from Mastercard).
 		/// </summary>
-		[Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdfin/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
+		[Ep2EncryptedDataElement(DoNotDecrypt = true, XPath = "//ep2:bdoffad/ep2:AppPAN", Reencrypt = true, ReencryptionKeyType = KeyType.PanEncryptionKey)]
 		[Ep2XmlItem(Name = "AppPAN")]
 		[Ep2ConditionCode(typeof(WhenNotReferenceBased), Ep2ConditionCode.Mandatory)]
 		public Ep2EncryptedDataElement<string> ApplicationPan { get; set; }
