@@ -21,11 +21,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Container
                 })
                 .ForMember(x => x.ContactlessKernelId, opt =>
                 {
-                    // The versioned kernel id is widened into its little-endian or big-endian byte
-                    // form by BitConverter, which follows the machine's byte order. The reverse
-                    // map reads back only index 0, so the two directions agree only on a
-                    // little-endian machine and only while the value fits in the first byte.
-                    opt.MapFrom(src => System.BitConverter.GetBytes(src.ContactlessKernelId));
+                    // The versioned kernel id becomes a single-byte array, the form the reverse
+                    // map reads back from index 0.
+                    opt.MapFrom(src => new byte[] { (byte)src.ContactlessKernelId });
                 })
                 .ForMember(x => x.CountryRestrictionBitmap, opt =>
                 {
