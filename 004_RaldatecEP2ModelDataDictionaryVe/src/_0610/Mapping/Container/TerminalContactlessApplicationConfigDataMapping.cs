@@ -15,7 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Container
         {
             mapperCfg.CreateMap<Versioned._0610.Container.TerminalContactlessApplicationConfigData, Unversioned.Container.TerminalContactlessApplicationConfigData>()
                 .ForMember(x => x.AsrpDataSupportedFlag, opt => { opt.Ignore(); })
-                .ForMember(x => x.ContactlessKernelId, opt => opt.MapFrom(src => BitConverter.GetBytes(src.ContactlessKernelId)))
+                .ForMember(x => x.ContactlessKernelId, opt => opt.MapFrom(src => new byte[] { (byte)src.ContactlessKernelId }))
                 .ForMember(x => x.CountryRestrictionBitmap, opt => { opt.Ignore(); })
                 .ForMember(x => x.ContactlessAccountVerificationCVMFlag, opt => { opt.Ignore(); })
                 .ForMember(x => x.ContactlessBalanceInquiryCVMFlag, opt => { opt.Ignore(); })
