@@ -48,13 +48,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Container
         /// <inheritdoc />
         public override string ToString()
         {
-            // Convert.ToBase64String throws ArgumentNullException on a null array, so
-            // AdditionalTerminalCapabilities must be set before this is called, even though the
-            // attributes only enforce it during validation. The kernel id is appended with no
+            // A null AdditionalTerminalCapabilities adds nothing. The kernel id is appended with no
             // separator. For example, bytes { 0x01, 0x02 } with KernelId 3 give "AQI=" + "3" =
             // "AQI=3". Base64 output is unpadded when the byte count is a multiple of three, so
             // the digits may follow the encoded text directly.
-            return Convert.ToBase64String(this.AdditionalTerminalCapabilities) + this.KernelId;
+            return Convert.ToBase64String(this.AdditionalTerminalCapabilities ?? new byte[0]) + this.KernelId;
         }
     }
 }
