@@ -51,10 +51,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Container
 
         public override string ToString()
         {
-            // Convert.ToBase64String throws on a null array, so ToString requires
-            // AdditionalTerminalCapabilities to be set. ContactlessTerminalCapabilities is left
-            // out of the string, and null nullable fields contribute nothing.
-            return Convert.ToBase64String(AdditionalTerminalCapabilities) +
+            // A null AdditionalTerminalCapabilities adds nothing. ContactlessTerminalCapabilities
+            // is left out of the string, and null nullable fields contribute nothing.
+            return Convert.ToBase64String(AdditionalTerminalCapabilities ?? new byte[0]) +
                    DataExchangeFlag +
                    KernelId +
                    KernelVersion +
