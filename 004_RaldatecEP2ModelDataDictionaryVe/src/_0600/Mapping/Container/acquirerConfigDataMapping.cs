@@ -16,13 +16,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
         public static void CreateMap(MapperConfigurationExpression mapperCfg)
         {
             // Only the Format1 public keys reach 0600, and the receipt index becomes a one-element
-            // array, so the static receipt key itself is not carried into this version.
+            // array; the static receipt key is carried across as is.
             mapperCfg.CreateMap<Unversioned.Container.AcquirerConfigData, AcquirerConfigData>()
                 .ForMember(x => x.ParentContainer, opt => opt.Ignore())
                 .ForMember(x => x.Ep2Extensions, opt => opt.Ignore())
                 .ForMember(x => x.AuthPublicKey, opt => opt.MapFrom(y => y.AuthPublicKeyFormat1))
                 .ForMember(x => x.DataSubPublicKey, opt => opt.MapFrom(y => y.DataSubPublicKeyFormat1))
-                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.Ignore())
+                .ForMember(x => x.StaticKeyPanReceipt, opt => opt.MapFrom(y => y.StaticKeyPanReceipt))
                 .ForMember(x => x.StaticKeyPanReceiptIndex, opt => opt.MapFrom(y => new[] { y.StaticKeyPanReceiptIndex }));
 
             // Format2 keys, receipt DOL data and certificate object lists have no 0600 source and
