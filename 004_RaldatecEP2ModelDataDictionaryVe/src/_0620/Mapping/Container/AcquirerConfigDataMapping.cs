@@ -19,13 +19,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Container
         {
             // Renames the Format1 public keys to this version's key names and wraps the single
             // index byte in a one-element array, so index 5 becomes { 5 }. StaticKeyPanReceipt is
-            // ignored in this direction.
+            // carried across as is.
             mapperCfg.CreateMap<Unversioned.Container.AcquirerConfigData, Versioned._0620.Container.AcquirerConfigData>()
 				.ForMember(x => x.ParentContainer, opt => opt.Ignore())
 				.ForMember(x => x.Ep2Extensions, opt => opt.Ignore())
 				.ForMember(x => x.AuthPublicKey, opt => opt.MapFrom(y => y.AuthPublicKeyFormat1))
 				.ForMember(x => x.DataSubPublicKey, opt => opt.MapFrom(y => y.DataSubPublicKeyFormat1))
-				.ForMember(x => x.StaticKeyPanReceipt, opt => opt.Ignore())
+				.ForMember(x => x.StaticKeyPanReceipt, opt => opt.MapFrom(y => y.StaticKeyPanReceipt))
 				.ForMember(x => x.StaticKeyPanReceiptIndex, opt => opt.MapFrom(y => new byte[] { y.StaticKeyPanReceiptIndex }))
 				;
 
