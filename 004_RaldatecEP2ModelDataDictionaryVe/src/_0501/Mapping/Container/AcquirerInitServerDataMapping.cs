@@ -24,7 +24,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Container
                 .ForMember(dst => dst.ConfigurationActivationDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.ConfigurationActivationDate)))
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat1, opt => opt.MapFrom(src => src.InitPublicKey))
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat2, opt => opt.Ignore())
-                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
             #endregion
             
