@@ -30,7 +30,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Mapping.Container
 				.ForMember(x => x.ConfigurationActivationDate, opt => { opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)); })
 				.ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => { opt.MapFrom(y => y.InitPublicKey); })
 				.ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => { opt.Ignore(); })
-				.ForMember(dst => dst.DataLastChangeDate, opt => { opt.MapFrom(src => src.DataLastChangeDate); })
+				.ForMember(dst => dst.DataLastChangeDate, opt => { opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)); })
 			;
 			// DataLastChangeDate is read from the container but never written back, so it is only
 			// ever read in. The Format1 key becomes InitPublicKey, and the activation date goes
