@@ -39,7 +39,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Mapping.Container
                 )
                 .ForMember(
                     dst => dst.DataLastChangeDate,
-                    opt => opt.MapFrom(src => src.DataLastChangeDate)
+                    opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate))
                 );
 
             // Unversioned to 5.2.0. DataLastChangeDate is ignored in this direction, so it is
