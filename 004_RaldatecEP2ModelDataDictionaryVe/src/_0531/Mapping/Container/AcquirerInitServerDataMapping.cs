@@ -19,7 +19,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Mapping.Container
                 .ForMember(x => x.ConfigurationActivationDate, opt => opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)))
                 .ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => opt.MapFrom(y => y.InitPublicKey))
                 .ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => opt.Ignore()) // ignored because semantics changed vs. the type in the EP2 v5.4.5 static data buffer (is now always the key)
-                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate))
+                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)))
                 ;
 
             // Outbound leaves DataLastChangeDate unset, so the inbound value never comes back out
