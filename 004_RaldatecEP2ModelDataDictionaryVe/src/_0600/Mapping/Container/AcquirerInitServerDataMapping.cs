@@ -20,7 +20,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping.Container
                   .ForMember(x => x.ConfigurationActivationDate, opt => opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)))
                   .ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => opt.MapFrom(y => y.InitPublicKey))
                   .ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => opt.Ignore())
-                  .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+                  .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
          // Parent link, extensions and last change date are ignored, so they stay unset on the
          // 0600 object after mapping back.
