@@ -21,7 +21,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping.Container
 				.ForMember(x => x.ConfigurationActivationDate, opt => opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)))
 				.ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => opt.MapFrom(y => y.InitPublicKey))
 				.ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => opt.Ignore())
-				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
 			// Going back, the format 2 key and the last change date are dropped, so a round trip
 			// does not keep them.
