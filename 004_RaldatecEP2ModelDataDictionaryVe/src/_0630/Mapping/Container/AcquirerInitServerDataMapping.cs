@@ -19,7 +19,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Mapping.Container
 					opt => opt.MapFrom(y => ep2DateConverter.ConvertToDateTimeOffset(y.ConfigurationActivationDate)))
 				.ForMember(x => x.AcquirerInitPublicKeyFormat1, opt => opt.Ignore())
 				.ForMember(x => x.AcquirerInitPublicKeyFormat2, opt => opt.MapFrom(y => y.InitPublicKey))
-				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+				.ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
 			// Outgoing: only the format 2 key is written back as InitPublicKey, so a format 1 key
 			// is dropped; DataLastChangeDate is not written.
