@@ -19,14 +19,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Container
         {
 
             // PublicKeyFormat1 has no 0710 source and stays unset; the 0710 InitPublicKey fills
-            // Format2. DataLastChangeDate is copied as is, with no date conversion here.
+            // Format2. DataLastChangeDate goes through the date converter.
             mapperCfg.CreateMap<v0710.AcquirerInitServerData, unversion.AcquirerInitServerData>()
                 .ForMember(dst => dst.ConfigurationActivationDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.ConfigurationActivationDate)))
 
                 //fields for unified distribution and version specific content
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat1, opt => opt.Ignore())
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat2, opt => opt.MapFrom(src => src.InitPublicKey))
-                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => src.DataLastChangeDate));
+                .ForMember(dst => dst.DataLastChangeDate, opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
 
             // Only the Format2 key is written back, so a Format1 key is dropped;
