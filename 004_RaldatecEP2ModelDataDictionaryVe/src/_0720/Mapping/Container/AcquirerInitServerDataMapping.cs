@@ -45,7 +45,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Container
                            opt => opt.MapFrom(src => src.InitPublicKey))
 
                 .ForMember(dst => dst.DataLastChangeDate,
-                           opt => opt.MapFrom(src => src.DataLastChangeDate));
+                           opt => opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)));
 
             // Going back to 0720, the parent link and extensions are ignored, so the caller has to
             // attach the record to its container. The last change date is also ignored and keeps
