@@ -22,7 +22,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Container
                 .ForMember(dst => dst.ConfigurationActivationDate, opt => { opt.MapFrom(src => ep2DateConverter.ConvertToDateTimeOffset(src.ConfigurationActivationDate)); })
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat1, opt => opt.Ignore())
                 .ForMember(dst => dst.AcquirerInitPublicKeyFormat2, opt => opt.MapFrom(src => src.InitPublicKey))
-                .ForMember(dst => dst.DataLastChangeDate, opt => { opt.MapFrom(src=>src.DataLastChangeDate); });
+                .ForMember(dst => dst.DataLastChangeDate, opt => { opt.MapFrom(src=>ep2DateConverter.ConvertToDateTimeOffset(src.DataLastChangeDate)); });
             // Writing direction: parent and extension links are left for the enclosing container,
             // and the last-change date is not written back.
             mapperCfg.CreateMap<g.AcquirerInitServerData, v.AcquirerInitServerData>()
