@@ -30,10 +30,14 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Mapping.Messages.FE
                 .ForMember(dst => dst.AdditionalInfo,
                     opt => opt.MapFrom(src => src.AuthorisationResponse.AdditionalInfo))
                 .ForMember(dst => dst.AmountAuthorised, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAuthorised.HasValue
-                    ? new Unversioned.Amount
+                    ? (src.AuthorisationResponse.TransactionCurrencyCode.HasValue
+                    ? Converter.AmountConverter.Convert(src.AuthorisationResponse.AmountAuthorised,
+                        src.AuthorisationResponse.TransactionCurrencyCode,
+                        (byte)CurrencyTable.GetCurrency(src.AuthorisationResponse.TransactionCurrencyCode.Value).DecimalDigits)
+                    : new Unversioned.Amount
                     {
                         Value = src.AuthorisationResponse.AmountAuthorised.Value,
-                    }
+                    })
                     : null))
                 .ForMember(dst => dst.AmountAvailable, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAvailable
                 .HasValue && src.AuthorisationResponse.AmountAvailableCurrencyCode.HasValue
