@@ -32,12 +32,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Messages.FE
         /// AutoMapper reports when the configuration is validated. The inbound map ignores
         /// IsDeferred, SchemeTransactionIdentifier, PosEntryMode and TransactionTypeExtension, so
         /// these always keep their default values. The amounts are not symmetric across the two
-        /// directions. Inbound, only AmountAvailable carries its own currency code.
-        /// AmountAuthorised, AmountOther and AmountReservation arrive without one and become an
-        /// Amount with only Value set. Outbound, the only amount-related fields written are
-        /// AmountAvailable, its currency code, and TransactionCurrencyCode taken from
-        /// AmountAuthorised. A round trip therefore can lose the currency that was attached to
-        /// AmountAuthorised on the business side.
+        /// directions. Inbound, AmountAvailable carries its own currency code and AmountAuthorised
+        /// takes TransactionCurrencyCode when that is present. AmountOther and AmountReservation
+        /// arrive without one and become an Amount with only Value set. Outbound, the only
+        /// amount-related fields written are AmountAvailable, its currency code, and
+        /// TransactionCurrencyCode taken from AmountAuthorised.
         /// </summary>
         public static void CreateMap(MapperConfigurationExpression mapperCfg)
         {
@@ -49,10 +48,15 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Messages.FE
 				.ForMember(dst => dst.AdditionalInfo, opt => opt.MapFrom(src => src.AuthorisationResponse.AdditionalInfo))
                 // EdFsDoc9784 ExtensionElements.AmountAuthorised (0-1) --> AmountAuthorised (0-1)
                 .ForMember(dst => dst.AmountAuthorised, opt => opt.MapFrom(src => src.AuthorisationResponse.AmountAuthorised.HasValue
-                    ? new Amount
-                    {
-                        Value = src.AuthorisationResponse.AmountAuthorised.Value
-                    }
+                    ? (src.AuthorisationResponse.TransactionCurrencyCode.HasValue
+                        ? AmountConverter.Convert(
+                            src.AuthorisationResponse.AmountAuthorised,
+                            src.AuthorisationResponse.TransactionCurrencyCode,
+                            (byte)CurrencyTable.GetCurrency(src.AuthorisationResponse.TransactionCurrencyCode.Value).DecimalDigits)
+                        : new Amount
+                        {
+                            Value = src.AuthorisationResponse.AmountAuthorised.Value
+                        })
                     : null))
                 // EdFsDoc9783 ExtensionElements.AmountAvailable (0-1) + ExtensionElements.AmountAvailableCurrencyCode (0-1) --> AmountAvailable (0-1)
                 .ForMember(dst => dst.AmountAvailable, opt => opt.MapFrom(src => 
