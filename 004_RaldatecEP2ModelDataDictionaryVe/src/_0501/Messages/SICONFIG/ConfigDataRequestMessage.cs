@@ -79,8 +79,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG
                 if (instance is ConfigDataRequest cdr)
                 {
                     // Upper-cased so that, for example, "acd" matches ACD; a null ConfigDataObject
-                    // throws here.
-                    var cf = cdr.ConfigDataObject.ToUpper();
+                    // reads as empty and does not match.
+                    var cf = (cdr.ConfigDataObject ?? string.Empty).ToUpper();
                     return cf.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) ||
                         cf.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
                 }
@@ -100,7 +100,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG
                 if (instance is ConfigDataRequest cdr)
                 {
                     // Case-insensitive match, with the same null behaviour as WhenAcqCnfData.
-                    var cf = cdr.ConfigDataObject.ToUpper();
+                    var cf = (cdr.ConfigDataObject ?? string.Empty).ToUpper();
                     return cf.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) ||
                         cf.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) ||
                         cf.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString());
@@ -120,7 +120,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.SICONFIG
                 if (instance is ConfigDataRequest cdr)
                 {
                     // Case-insensitive comparison against the enum member name.
-                    var cf = cdr.ConfigDataObject.ToUpper();
+                    var cf = (cdr.ConfigDataObject ?? string.Empty).ToUpper();
                     return cf.Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
                 }
 
