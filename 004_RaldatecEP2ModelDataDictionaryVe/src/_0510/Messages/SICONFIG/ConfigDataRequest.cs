@@ -79,8 +79,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.SICONFIG
                 }
 
                 // ToUpper lets a lowercase object name match the enum names; a null
-                // ConfigDataObject throws here.
-                var test = (instance as ConfigDataRequest).ConfigDataObject.ToUpper();
+                // ConfigDataObject reads as empty and does not match.
+                var test = ((instance as ConfigDataRequest).ConfigDataObject ?? string.Empty).ToUpper();
 
                 return test.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) || test.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
             }
@@ -98,7 +98,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.SICONFIG
                     return false;
                 }
 
-                var test = (instance as ConfigDataRequest).ConfigDataObject.ToUpper();
+                var test = ((instance as ConfigDataRequest).ConfigDataObject ?? string.Empty).ToUpper();
 
                 return test.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) || test.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) || test.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString());
             }
@@ -116,7 +116,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.SICONFIG
                     return false;
                 }
 
-                var test = (instance as ConfigDataRequest).ConfigDataObject.ToUpper();
+                var test = ((instance as ConfigDataRequest).ConfigDataObject ?? string.Empty).ToUpper();
 
                 return test.Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
             }
