@@ -14,7 +14,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.COI
     {
         /// <summary>
         /// Applies when ConfigDataObject names AD, compared case-insensitively through ToUpper; a
-        /// null ConfigDataObject throws here instead of returning false.
+        /// null ConfigDataObject reads as empty and returns false.
         /// </summary>
         public class WhenAdminDataRequest : Ep2ConditionCodeAttribute.IWhen
         {
@@ -27,7 +27,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.COI
 
                 // ToUpper uses the current culture, so the comparison result can depend on the
                 // thread culture.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -44,7 +44,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.COI
                     return false;
                 }
 
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
