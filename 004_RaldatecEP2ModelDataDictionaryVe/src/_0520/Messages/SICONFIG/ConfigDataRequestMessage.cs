@@ -87,9 +87,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SICONFIG
                     return false;
                 }
                 // ConfigDataObject is upper-cased before the match, so "acd" and "ACD" both make
-                // AcquirerId mandatory. A null ConfigDataObject throws here rather than returning
+                // AcquirerId mandatory. A null ConfigDataObject reads as empty and returns
                 // false.
-                var confDataObj = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var confDataObj = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
                 return confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) ||
                         confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
             }
@@ -103,7 +103,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SICONFIG
                 {
                     return false;
                 }
-                var confDataObj = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var confDataObj = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
                 // AID is required only for the TACD, TCACD and CPTD objects. For any other object
                 // it may be left null.
                 return confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) ||
@@ -120,7 +120,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.SICONFIG
                 {
                     return false;
                 }
-                var confDataObj = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var confDataObj = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
                 // RID is required only for the CAD object. The match is case-insensitive because
                 // of the ToUpper above.
                 return confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
