@@ -107,9 +107,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
                 if (!(instance is ConfigDataRequest)) return false;
 
                 // ConfigDataObject is upper-cased before comparison, so "acd" and "Acd" count as
-                // ACD. A null ConfigDataObject throws here rather than returning false, so this
-                // rule assumes the mandatory ConfigDataObject is set.
-                var configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                // ACD. A null ConfigDataObject reads as empty and returns false, leaving it to its
+                // own Mandatory condition.
+                var configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 // The acquirer ID becomes mandatory only for the ACD and AISD objects, matched
                 // against the enum member names. Renaming those enum members changes which
@@ -134,8 +134,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
                 if (!(instance is ConfigDataRequest)) return false;
 
                 // Upper-casing makes the object name case-insensitive, for example "tacd" matches
-                // TACD. A null ConfigDataObject throws instead of yielding false.
-                var configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                // TACD. A null ConfigDataObject reads as empty and yields false.
+                var configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 // The AID is required for TACD, TCACD and CPTD. The AID is a byte array, so an
                 // empty array is a present value, and its length is capped at 16 bytes by
@@ -162,9 +162,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.SICONFIG
                 // false.
                 if (!(instance is ConfigDataRequest)) return false;
 
-                // The comparison is case-insensitive through ToUpper. It throws on a null
-                // ConfigDataObject, as the other two rules do.
-                var configDataObject = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                // The comparison is case-insensitive through ToUpper. A null ConfigDataObject
+                // reads as empty, as in the other two rules.
+                var configDataObject = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 // The RID is required only when the object is CAD, and it is capped at 5 bytes by
                 // MaxLength. Every other object leaves it optional.
