@@ -67,9 +67,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.COI
         {
             public bool DoesApply(Ep2Container instance)
             {
-                // ToUpper throws if ConfigDataObject is null, so the mandatory ConfigDataObject
-                // must be set before this condition is evaluated.
-                return instance is ConfigDataRequest configDataRequest && configDataRequest.ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                // A null ConfigDataObject reads as empty, so this condition returns false and
+                // the mandatory ConfigDataObject reports it.
+                return instance is ConfigDataRequest configDataRequest && (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -79,7 +79,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.COI
             {
                 // Same rule as WhenAdminDataRequest, but against TCD, which makes TerminalId
                 // mandatory.
-                return instance is ConfigDataRequest configDataRequest && configDataRequest.ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return instance is ConfigDataRequest configDataRequest && (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
     }
