@@ -75,7 +75,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG
                 if (instance is ConfigDataRequest == false) return false;
 
                 // Upper-cased so the comparison ignores case; ToUpper uses the current culture.
-                var confDataObj = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var confDataObj = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 if (confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) || confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString())) return true;
 
@@ -97,7 +97,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG
                 // Any other container type never triggers the condition.
                 if (instance is ConfigDataRequest == false) return false;
 
-                var confDataObj = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var confDataObj = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 if (confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) || confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) || confDataObj.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString())) return true;
 
@@ -119,7 +119,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG
                 if (instance is ConfigDataRequest == false) return false;
 
                 // The case-insensitive match relies on the enum member names being uppercase.
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
+                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
             }
 
             #endregion
