@@ -36,8 +36,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG
         public byte[] AID { get; set; }
 
         /// <summary>
-        /// Up to eight letters only. The When classes call ToUpper on it without a null check, so
-        /// leaving it null would throw there.
+        /// Up to eight letters only. The When classes read a null value as empty, so leaving it
+        /// null makes them return false.
         /// </summary>
         [StringLength(8)]
         [RegularExpression(@"^[A-Za-z]*$")]
@@ -76,7 +76,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG
                     return false;
                 }
 
-                var cds = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var cds = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 return cds.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) ||
                        cds.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString());
@@ -95,7 +95,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG
                     return false;
                 }
 
-                var cds = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                var cds = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 return cds.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) ||
                        cds.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) ||
@@ -115,7 +115,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.SICONFIG
                     return false;
                 }
 
-                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
+                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString());
             }
         }
     }
