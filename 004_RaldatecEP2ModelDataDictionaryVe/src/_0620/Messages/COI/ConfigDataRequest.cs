@@ -81,9 +81,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.COI
             {
                 if (instance is ConfigDataRequest obj)
                 {
-                    // A null ConfigDataObject throws here; the check depends on the mandatory
-                    // ConfigDataObject being present.
-                    return obj.ConfigDataObject.ToUpper().Equals(ConfigDataObjectType.AD.ToString());
+                    // A null ConfigDataObject reads as empty and returns false; the mandatory
+                    // ConfigDataObject reports it.
+                    return (obj.ConfigDataObject ?? string.Empty).ToUpper().Equals(ConfigDataObjectType.AD.ToString());
                 }
                 return false;
             }
@@ -99,7 +99,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.COI
                 if (instance is ConfigDataRequest obj)
                 {
                     // ToUpper lets "tcd" match the TCD enum name.
-                    return obj.ConfigDataObject.ToUpper().Equals(ConfigDataObjectType.TCD.ToString());
+                    return (obj.ConfigDataObject ?? string.Empty).ToUpper().Equals(ConfigDataObjectType.TCD.ToString());
                 }
 
                 return false;
