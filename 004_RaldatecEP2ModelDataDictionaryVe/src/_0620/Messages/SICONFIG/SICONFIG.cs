@@ -210,7 +210,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.SICONFIG
 
                 // ToUpper is applied before comparing, so "acd" and "ACD" both match the enum
                 // member's name.
-                string val = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                string val = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 if (val.Equals(Unversioned.DataElements.ConfigDataObject.ACD.ToString()) || val.Equals(Unversioned.DataElements.ConfigDataObject.AISD.ToString()))
                 {
@@ -233,7 +233,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.SICONFIG
                     return false;
                 }
 
-                string val = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                string val = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 if (val.Equals(Unversioned.DataElements.ConfigDataObject.TACD.ToString()) || val.Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString()) || val.Equals(Unversioned.DataElements.ConfigDataObject.CPTD.ToString()))
                 {
@@ -258,7 +258,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.SICONFIG
 
                 // The value is compared with the enum member's name from ToString, so renaming a
                 // ConfigDataObject member changes what matches.
-                string val = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+                string val = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 
                 if (val.Equals(Unversioned.DataElements.ConfigDataObject.CAD.ToString()))
                 {
