@@ -20,7 +20,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI
 
         /// <summary>
         /// Matches when ConfigDataObject equals AD, ignoring case by upper-casing the value first.
-        /// A null ConfigDataObject would throw here rather than return false.
+        /// A null ConfigDataObject reads as empty and returns false.
         /// </summary>
         public class WhenAdminDataRequest : Ep2ConditionCodeAttribute.IWhen
         {
@@ -31,13 +31,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI
                 {
                     return false;
                 }
-                return request.ConfigDataObject.ToUpper().Equals(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                return (request.ConfigDataObject ?? string.Empty).ToUpper().Equals(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
         /// <summary>
         /// Matches when ConfigDataObject equals TCD, ignoring case by upper-casing the value first.
-        /// A null ConfigDataObject would throw here.
+        /// A null ConfigDataObject reads as empty here.
         /// </summary>
         public class WhenTrmCnfData : Ep2ConditionCodeAttribute.IWhen
         {
@@ -48,7 +48,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.COI
                 {
                     return false;
                 }
-                return request.ConfigDataObject.ToUpper().Equals(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return (request.ConfigDataObject ?? string.Empty).ToUpper().Equals(Raldatec.EP2.Model.DataDictionary.Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
