@@ -99,9 +99,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG
                     return false;
                 }
 
-                // Upper-casing makes "acd" match ACD; a null ConfigDataObject throws here, so the
-                // mandatory check on it must not be bypassed.
-                var configDataObject = configDataRequest.ConfigDataObject.ToUpper();
+                // Upper-casing makes "acd" match ACD; a null ConfigDataObject reads as empty, so
+                // the mandatory check on it reports it.
+                var configDataObject = (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper();
                 return configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.ACD.ToString() ) ||
                     configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.AISD.ToString() );
             }
@@ -123,7 +123,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG
 
                 // Comparison is against the enum names, so renaming an enum member changes which
                 // requests match.
-                var configDataObject = configDataRequest.ConfigDataObject.ToUpper();
+                var configDataObject = (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper();
                 return configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.TACD.ToString() ) ||
                     configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.TCACD.ToString() ) ||
                     configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.CPTD.ToString() );
@@ -144,7 +144,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG
                     return false;
                 }
 
-                var configDataObject = configDataRequest.ConfigDataObject.ToUpper();
+                var configDataObject = (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper();
                 return configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.TCACD.ToString() );
             }
         }
@@ -163,7 +163,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages.SICONFIG
                     return false;
                 }
 
-                var configDataObject = configDataRequest.ConfigDataObject.ToUpper();
+                var configDataObject = (configDataRequest.ConfigDataObject ?? string.Empty).ToUpper();
                 return configDataObject.Equals( Unversioned.DataElements.ConfigDataObject.CAD.ToString() );
             }
         }
