@@ -540,9 +540,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages
 							// carrying "acd" or "Aisd" still makes AcquirerId mandatory; the
 							// StringLength and letters-only regex on ConfigDataObject allow mixed
 							// case, which is why the upper-casing is needed. A null
-							// ConfigDataObject throws here rather than returning false, so its
-							// Mandatory condition has to hold before this rule is evaluated.
-							string configDataObjectInput = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+							// ConfigDataObject reads as empty and returns false, leaving it to
+							// its own Mandatory condition.
+							string configDataObjectInput = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 							// The comparison is against the enum member names rendered with
 							// ToString, so renaming a ConfigDataObject enum member changes which
 							// wire values make AcquirerId mandatory. Example: "ACD" or "AISD"
@@ -570,9 +570,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages
 		            if (instance is ConfigDataRequest)
 		            {
 		                // Same case-folding as the acquirer rule: "tcacd" and "TCACD" both make
-		                // AID mandatory. A null ConfigDataObject throws instead of returning
+		                // AID mandatory. A null ConfigDataObject reads as empty and returns
 		                // false.
-		                string configDataObjectInput = ((ConfigDataRequest)instance).ConfigDataObject.ToUpper();
+		                string configDataObjectInput = (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper();
 		                // AID becomes mandatory for three object kinds, TACD, TCACD and CPTD; any
 		                // other value, such as "ACD", leaves AID governed only by its MaxLength of
 		                // 16 bytes.
@@ -593,10 +593,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages
 		    {
 		        public bool DoesApply(Ep2Common.Versioned.Common.Ep2Container instance)
 		        {
-		            // A null ConfigDataObject throws here; a non-ConfigDataRequest container falls
-		            // through and returns false.
+		            // A null ConfigDataObject reads as empty; a non-ConfigDataRequest container
+		            // falls through and returns false.
 		            if (instance is ConfigDataRequest)
-		                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Ep2Common.Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
+		                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Ep2Common.Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
 		            return false;
 		        }
 
@@ -615,7 +615,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages
 		            // whitespace does not match; the letters-only regex on ConfigDataObject also
 		            // rejects such a value.
 		            if (instance is ConfigDataRequest)
-		                return ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Ep2Common.Unversioned.DataElements.ConfigDataObject.CAD.ToString());
+		                return (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Ep2Common.Unversioned.DataElements.ConfigDataObject.CAD.ToString());
 		            return false;
 		        }
 
