@@ -92,9 +92,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.COI
         {
             public bool DoesApply(Ep2Container instance)
             {
-                // ConfigDataObject is dereferenced without a null check, so it must be set before
-                // conditions are evaluated.
-                return instance is ConfigDataRequest && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
+                // A null ConfigDataObject reads as empty, so the conditions return false and its
+                // own Mandatory condition reports it.
+                return instance is ConfigDataRequest && (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.AD.ToString());
             }
         }
 
@@ -103,7 +103,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.COI
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
+                return instance is ConfigDataRequest && (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCD.ToString());
             }
         }
 
@@ -112,7 +112,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.COI
         {
             public bool DoesApply(Ep2Container instance)
             {
-                return instance is ConfigDataRequest && ((ConfigDataRequest)instance).ConfigDataObject.ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
+                return instance is ConfigDataRequest && (((ConfigDataRequest)instance).ConfigDataObject ?? string.Empty).ToUpper().Equals(Unversioned.DataElements.ConfigDataObject.TCACD.ToString());
             }
         }
     }
