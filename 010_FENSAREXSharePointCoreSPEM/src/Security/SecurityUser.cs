@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.DirectoryServices.AccountManagement;
 using System.Web;
 using System.Web.UI;
@@ -268,10 +269,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 dataRow["DisplayName"] = userpolicy.DisplayName;
                                 dataRow["IsSystemUser"] = userpolicy.IsSystemUser;
                                 dataRow["UserName"] = userpolicy.UserName;
-                                // The value is stored in a string column, so the role bindings
-                                // collection is kept as its string form, not as the individual
-                                // role names.
-                                dataRow["Roles"] = userpolicy.PolicyRoleBindings;
+                                // The column is typed string, so the bound role names are joined
+                                // into one comma-separated value.
+                                dataRow["Roles"] = string.Join(", ", userpolicy.PolicyRoleBindings.Cast<SPPolicyRole>().Select(r => r.Name));
                                 dataRow["IsGrantPolicy"] = userpolicy.IsGrantPolicy();
                                 dataRow["IsDenyPolicy"] = userpolicy.IsDenyPolicy();
                                 dataRow["IsDomainGroup"] = false;
@@ -300,7 +300,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                         dataRow["DisplayName"] = userpolicyDomainGroup.DisplayName;
                                         dataRow["IsSystemUser"] = userpolicyDomainGroup.IsSystemUser;
                                         dataRow["UserName"] = userpolicyDomainGroup.UserName;
-                                        dataRow["Roles"] = userpolicyDomainGroup.PolicyRoleBindings;
+                                        dataRow["Roles"] = string.Join(", ", userpolicyDomainGroup.PolicyRoleBindings.Cast<SPPolicyRole>().Select(r => r.Name));
                                         dataRow["IsGrantPolicy"] = userpolicyDomainGroup.IsGrantPolicy();
                                         dataRow["IsDenyPolicy"] = userpolicyDomainGroup.IsDenyPolicy();
                                         dataRow["IsDomainGroup"] = true;
