@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using FENSAREX.SharePoint.Core.SPEM.Security;
@@ -34,6 +36,16 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
             SecurityGroup group = Assert.IsType<SecurityGroup>(member);
             Assert.Equal(new[] { "bob", "carol" }, group.Users.Select(u => u.SamAccountName).OrderBy(s => s).ToArray());
             Assert.Equal("Global", group.GroupScope);
+        }
+
+        [Fact]
+        public void WebApplicationPolicyOfAUserListsItsRoleNames()
+        {
+            SecurityMember member = new SecurityManager((XmlDocument)null).GetMember(@"CONTOSO\spfarm", true);
+
+            var policies = member.GetDataTableWebAppPolicies(new List<Guid> { Farm.IntranetApp });
+
+            Assert.Equal("Full Read", policies.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["UserName"] == @"CONTOSO\spfarm")["Roles"]);
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Linq;
 using FENSAREX.SharePoint.Core.SPEM.Data;
+using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using Xunit;
 
 namespace FENSAREX.SharePoint.Core.SPEM.Tests
@@ -64,6 +66,21 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
             RoleAssignmentCompareData row = compare.RoleAssignments.Single(r => r.IsDifferent);
             Assert.True(row.IsPermissionsDifferent);
             Assert.Equal("Bob Brown", row.SourceRoleAssignment.MemberName);
+        }
+
+        [Fact]
+        public void MembersWithAccessOnlyThroughAGroupAreListed()
+        {
+            var web = Farm.Web(Farm.RootWeb);
+
+            DataTable users = web.SiteUsers.GetDataTableSiteSecurityUsers();
+            AuditSharePointGroup members = new AuditSharePointGroup(web.SiteGroups["Intranet Members"]);
+            AuditSharePointGroup visitors = new AuditSharePointGroup(web.SiteGroups["Intranet Visitors"]);
+
+            Assert.Equal(3, users.Rows.Count);
+            Assert.Equal(2, members.MembersCount);
+            Assert.False((bool)members.DataTableMembers.Rows[0]["IsSecurityGroup"]);
+            Assert.True((bool)visitors.DataTableMembers.Rows[0]["IsSecurityGroup"]);
         }
     }
 }

@@ -31,6 +31,14 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
         }
 
         [Fact]
+        public void MonthlyDayBeyondAShortMonthIsKeptInTheFollowingMonths()
+        {
+            DateTime afterFebruaryRun = new DateTime(2024, 2, 29, 9, 0, 0);
+
+            Assert.Equal(new DateTime(2024, 3, 31, 8, 30, 0), new MonthlySchedule(1, 31, AtEightThirty, Start, null).NextRunDate(afterFebruaryRun));
+        }
+
+        [Fact]
         public void RelativeMonthlyDaysFollowTheWeekdayNumbering()
         {
             DateTime from = new DateTime(2024, 3, 1);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using FENSAREX.SharePoint.Core.SPEM.Data;
 using Microsoft.SharePoint;
 using Xunit;
@@ -56,6 +57,23 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
             Assert.Equal(changed, Farm.Assignments(Farm.HrWeb));
             string csv = new System.IO.StreamReader(Farm.Web(Farm.RootWeb).GetFile(report).OpenBinaryStream()).ReadToEnd();
             Assert.Contains("Number of objects with differences: " + different, csv);
+        }
+
+        [Fact]
+        public void RevertingFromADocumentLibraryRestoresItsItems()
+        {
+            Guid sharedDocuments = new Guid("1c000000-0000-4000-8000-000000000001");
+            NodeData intranet = new NodeData(Guid.Empty, Farm.IntranetApp, Farm.IntranetSite, Farm.RootWeb, "Intranet", "/", NodeDataType.Web);
+            NodeData library = new NodeData(Guid.Empty, Farm.IntranetApp, Farm.IntranetSite, Farm.RootWeb, "Shared Documents", "/Shared Documents", NodeDataType.DocLib) { ListGuid = sharedDocuments };
+            SPWeb web = Farm.Web(Farm.RootWeb);
+            SPListItem budget = web.Lists[sharedDocuments].GetItemByUniqueId(new Guid("1d000000-0000-4000-8000-000000000003"));
+            PermissionsSnapshotData.CreateSnapshot(Library, "intranet.xml", intranet, "Intranet", true, true);
+            budget.RoleAssignments.Remove(web.SiteUsers[@"CONTOSO\carol"]);
+
+            int reverted, failed;
+            PermissionsSnapshotData.RevertCompareSnapshot(Library + "/intranet.xml", Library, library, false, true, false, true, out reverted, out failed);
+
+            Assert.Contains(budget.RoleAssignments.Cast<SPRoleAssignment>(), a => a.Member.Name == "Carol Clark");
         }
 
         [Fact]
