@@ -221,6 +221,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (ExportOnly)
+                {
+                    throw;
+                }
+
                 dataObject = new FENSAREX.SharePoint.WebApp.SPEM.Session.AccountAccessData();
                 SaveSessionState(dataObject);
                 return dataObject;
