@@ -131,8 +131,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
-                // Any failure while reading or rebuilding the session replaces it with a fresh
-                // empty object, so the page falls back to the input screen instead of erroring.
+                // A failed export re-run is raised; otherwise any failure while reading or
+                // rebuilding the session replaces it with a fresh empty object, so the page falls
+                // back to the input screen instead of erroring.
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 sessionDataObject = new PermLevelAccessData();
                 this.SaveSessionState(sessionDataObject); //for safety, save empty session data object
                 return sessionDataObject;
