@@ -146,6 +146,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 SiteCollectionAdminsData oSavedData = new SiteCollectionAdminsData();
                 SaveSessionState(oSavedData);
                 return oSavedData;
