@@ -121,8 +121,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 		#region methods
 
 		/// <summary>
-		/// Any failure while reading or re-processing the stored data falls back to a fresh
-		/// UsageReportsData, which is saved so the next request starts clean.
+		/// Outside an export-only request, any failure while reading or re-processing the stored
+		/// data falls back to a fresh UsageReportsData, which is saved so the next request starts
+		/// clean.
 		/// </summary>
 		private UsageReportsData GetSessionData()
 		{
@@ -167,6 +168,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			catch
 			{
+				if (ExportOnly)
+				{
+					throw;
+				}
+
 				result = new UsageReportsData(CurrentUserFeature.Title);
 				SaveSessionState(result);
 				return result;
