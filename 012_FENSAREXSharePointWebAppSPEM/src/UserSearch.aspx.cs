@@ -133,6 +133,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			catch 
 			{
+				if (ExportOnly)
+				{
+					throw;
+				}
+
 				var eData = new UserSearchData();
 				SaveSessionState(eData);
 				return eData;
