@@ -218,6 +218,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
+                if (ExportOnly)
+                {
+                    throw;
+                }
+
                 sessDataObj = new Session.SecurityInheritanceData();
                 sessDataObj.ImagesServerPath = Request.MapPath("/_layouts/images/");
                 CurrentAppManager.SPEMDatabaseManager.UpdateSession(CurrentUser.Login, Page.ToString(), sessDataObj);
