@@ -183,8 +183,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             }
             catch
             {
-                // Any failure while reading or rebuilding resets the user's state to a fresh one.
-                // Completed is then not set, so no report is shown.
+                // A failed export rebuild is raised. Otherwise any failure while reading or
+                // rebuilding resets the user's state to a fresh one. Completed is then not set, so
+                // no report is shown.
+                if (this.ExportOnly)
+                {
+                    throw;
+                }
+
                 oData = new Session.FarmReportsData()
                     {
                         ProcessLeadingHtml = RP.FarmReports.GeneratingReportDataMessage
