@@ -226,6 +226,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			}
 			catch
 			{
+				if (this.ExportOnly)
+				{
+					throw;
+				}
 
 				tmpGridViewData = new FENSAREX.SharePoint.WebApp.SPEM.Session.SiteManagerData();
 				tmpGridViewData.ImagesServerPath = this.Request.MapPath("/_layouts/images/");
