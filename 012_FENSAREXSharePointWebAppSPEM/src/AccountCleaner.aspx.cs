@@ -474,7 +474,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected void DxButtonPreProcessCancel_Click(object sender, EventArgs e)
         { RedirectToUrl("Default.aspx"); }
         protected void DxButtonStepPreProcessPrevious_Click(object sender, EventArgs e)
-        { SetupStep2(); }
+        { SetupStep2(); SaveSessionState(SessionDataObject); }
         protected void DxButtonStepPreProcessRun_Click(object sender, EventArgs e)
         {
             // Remove starts at the first site collection. CurrentProcessCount starts at 1, not 0,
