@@ -730,6 +730,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         {
             // ================================================================================
             SetupStep2();
+            this.SaveSessionState(SessionDataObject);
             // ================================================================================
         }
         /// <summary>
@@ -753,6 +754,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                     return;
                 }
                 // --------------------------------------------------------------------------------
+                foreach (DataRow activeRow in SessionDataObject.CurrentDataTable.Rows) activeRow["Active"] = false;
                 foreach(TreeListNode node in selectedNodes)
                 {
                     // ........................................................................
@@ -825,8 +827,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             Microsoft.SharePoint.SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
                 // Going back to Step 3 rebinds CurrentDataTable, which still carries the Active
-                // flags set earlier; they are not cleared.
+                // flags set earlier; Step 3 Next clears them before flagging the new selection.
                 SetupStep3();
+                this.SaveSessionState(SessionDataObject);
             });
             // ================================================================================
         }
