@@ -1463,6 +1463,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
     protected void DxButtonStep3Previous_Click(object sender, EventArgs e)
     {
         SetupStep2();
+        SaveSessionState(SessionDataObject);
     }
 
     protected void DxButtonStep3Run_Click(object sender, EventArgs e)
