@@ -1043,7 +1043,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
                         var encoder = new System.Text.UTF8Encoding();
                         // The upload is decoded as UTF-8 before parsing, so a file in another
                         // encoding may fail to parse or import with wrong characters.
-                        string value = encoder.GetString(content);
+                        string value = encoder.GetString(content).TrimStart('\uFEFF');
 
                         importDoc.LoadXml(value);
                         // A new PermissionSet replaces the current one before the import. If
