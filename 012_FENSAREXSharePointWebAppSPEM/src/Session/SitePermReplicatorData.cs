@@ -108,6 +108,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 
                     #region Copy Permissions
 
+                    bool bCurrentUserCopied = false;
                     try
                     {
                         List<PermAssignment> oListPermAssignments = this.CurrentPermissionSet.AssignmentsActive;
@@ -151,6 +152,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                                 if (roleAssignment.RoleDefinitionBindings.Count > 0)
                                 {
                                     oSPWebTarget.RoleAssignments.Add(roleAssignment);
+                                    if (principal is SPUser && oSPWebTarget.CurrentUser != null && principal.ID == oSPWebTarget.CurrentUser.ID)
+                                        bCurrentUserCopied = true;
                                 }
                             }
                         }
@@ -173,8 +176,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     try
                     {
                         // Removes the current user's own assignment, since breaking inheritance
-                        // can leave the acting user on the target.
-                        oSPWebTarget.RoleAssignments.Remove(oSPWebTarget.CurrentUser);
+                        // can leave the acting user on the target, unless it was copied.
+                        if (!bCurrentUserCopied)
+                            oSPWebTarget.RoleAssignments.Remove(oSPWebTarget.CurrentUser);
                     }
                     catch { }
                 }
