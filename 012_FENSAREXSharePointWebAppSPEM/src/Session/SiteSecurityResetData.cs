@@ -111,8 +111,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                     {
                         SPWeb oSPWeb = oAppManager.GetCacheWeb(siteGuid, webGuid);
 
-                        // A missing web is still marked completed, though no reset was done and no
-                        // details were logged.
+                        // A missing web is reported as an error; no reset is done and no details
+                        // are logged.
                         if (oSPWeb != null)
                         {
                             xmlAction.AddTextNode("Name", "Reset Site Security Inheritance");
@@ -130,8 +130,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                             dr["WebHasUniqueRoleDefinitions"] = oSPWeb.HasUniqueRoleDefinitions;
                         }
 
-                        dr["Status"] = FENSAREX.SharePoint.Core.SPEM.Common.GridCompleted;
-                        dr["Message"] = "Reset Site Permissions to inherit from parent site.";
+                        dr["Status"] = oSPWeb != null ? FENSAREX.SharePoint.Core.SPEM.Common.GridCompleted : FENSAREX.SharePoint.Core.SPEM.Common.GridError;
+                        dr["Message"] = oSPWeb != null ? "Reset Site Permissions to inherit from parent site." : "The site could not be opened.";
                     }
                     else
                     {
