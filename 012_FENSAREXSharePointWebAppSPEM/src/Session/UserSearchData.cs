@@ -145,6 +145,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 dataTable = dataTable.SortDataTable(CurrentSortExpression);
 
                 Serialize.DOUserSearch oItem;
+                CurrentDataList.Clear();
                 foreach (System.Data.DataRow dr in dataTable.Rows)
                 {
                     oItem = new Serialize.DOUserSearch(dr);
