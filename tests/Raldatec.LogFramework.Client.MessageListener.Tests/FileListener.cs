@@ -36,6 +36,21 @@ namespace Raldatec.LogFramework.Client.MessageListener.Tests
         }
 
         [Fact]
+        public void FileNameWithoutExtensionRollsOver()
+        {
+            var listener = new ALFFileMessageListener(Path.Combine(folder, "app"), 1, 10) { InternalErrorLogStore = ALFMessageListenerBase.ErrorLogStore.None, ThrowOnError = true };
+            listener.Format = ALFFileMessageListener.OutputFormat.SingleLine;
+            for (int i = 0; i < 3; i++)
+            {
+                listener.Write(new LogMessage("Tests", $"message {i} " + new string('x', 300)));
+            }
+
+            var backup = Directory.GetFiles(folder).Select(Path.GetFileName).Single(f => f != "app");
+            Assert.Matches(new Regex(@"^app\d{14}$"), backup);
+            Assert.Contains("message 2", File.ReadAllText(Path.Combine(folder, "app")));
+        }
+
+        [Fact]
         public void MessageLargerThanTheFileLimitIsRefused()
         {
             var listener = Listener();
