@@ -98,6 +98,33 @@ namespace FENSAREX.SharePoint.Framework.SPEM.FeatureSchedulerJob.Tests
         }
 
         [Fact]
+        public void JobStaysWhileAnotherSiteOfTheWebApplicationKeepsTheFeature()
+        {
+            string farm = Path.Combine(Path.GetTempPath(), "farm-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(farm, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml"))
+                .Replace("  </WebApplication>", "    <Site Id=\"5a000000-0000-4000-8000-000000000012\" Url=\"/sites/hr\" ContentDatabase=\"WSS_Content\">"
+                    + "<Web Id=\"5b000000-0000-4000-8000-000000000012\" Title=\"HR\" Template=\"1\" /></Site>\n  </WebApplication>"));
+            try
+            {
+                SPFarm.Reload(farm);
+                SPSite root = Site();
+                SPSite hr = new SPSite("http://intranet.contoso.local/sites/hr");
+                root.Features.Add(FeatureId);
+                hr.Features.Add(FeatureId);
+
+                root.Features.Remove(FeatureId);
+                Assert.Single(WebAppJobs(), JobName);
+
+                hr.Features.Remove(FeatureId);
+                Assert.DoesNotContain(JobName, WebAppJobs());
+            }
+            finally
+            {
+                File.Delete(farm);
+            }
+        }
+
+        [Fact]
         public void FeatureActivatedOnAWebApplicationAddsNoJob()
         {
             SPWebApplication webApp = Site().WebApplication;
@@ -144,6 +171,14 @@ namespace FENSAREX.SharePoint.Framework.SPEM.FeatureSchedulerJob.Tests
             FeatureSchedulerJobDefinition.UninstallJob(StaticStrings.FeatureSchedulerJobDefinitionName);
 
             Assert.Empty(SPFarm.Local.TimerService.JobDefinitions);
+        }
+
+        [Fact]
+        public void FarmJobIsInstalledUnderTheGivenName()
+        {
+            Assert.True(FeatureSchedulerJobDefinition.InstallJob("custom-scheduler", null, SPFarm.Local.Servers.First()));
+
+            Assert.Equal(new[] { "custom-scheduler" }, SPFarm.Local.TimerService.JobDefinitions.Select(j => j.Name).ToArray());
         }
     }
 }
