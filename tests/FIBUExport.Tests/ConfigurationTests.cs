@@ -73,6 +73,45 @@ public class ConfigurationTests
         }
     }
 
+    [Fact]
+    public void AccountUsedOnlyByANestedSingleRuleIsInARule()
+    {
+        FibuSyncConfiguration config = Fibu.Config;
+        try
+        {
+            FIBUExport.Configuration.AccountFolder.Account vat = config.AccountStructure.getAccountByAccountNo("2200");
+            Assert.False(config.AccountStructure.IsAccountInRule(vat));
+
+            config.EFTBookingStructure.BookingRules[0].MultiSingleRules.Add(new FIBUExport.Configuration.Export.BookingRuleBasics { SourceAccount = vat });
+
+            Assert.True(config.AccountStructure.IsAccountInRule(vat));
+        }
+        finally
+        {
+            Fibu.Reload();
+        }
+    }
+
+    [Fact]
+    public void RemovedBusinessYearIsNoLongerFound()
+    {
+        FIBUExport.Configuration.BusinessYearFolder.BusinessYearPool pool = new FIBUExport.Configuration.BusinessYearFolder.BusinessYearPool();
+        FIBUExport.Configuration.BusinessYearFolder.BusinessYear year = new FIBUExport.Configuration.BusinessYearFolder.BusinessYear { Identifier = "2024", StartDateTime = new DateTime(2024, 1, 1), EndDateTime = new DateTime(2024, 12, 31) };
+        pool.AddBusinessYear(year);
+        Assert.Equal("2024", pool.GetBusinessYearIdentifier(new DateTime(2024, 3, 5)));
+
+        pool.RemoveBusinessYear(year);
+
+        Assert.Throws<ApplicationException>(() => pool.GetBusinessYearIdentifier(new DateTime(2024, 3, 5)));
+    }
+
+    [Fact]
+    public void AmountIsFormattedWithTheCurrencysDigitsAndTheAskedGrouping()
+    {
+        Assert.Equal("1234.56", Util.FormatAmount(123456, "CHF"));
+        Assert.Equal("1,500", Util.FormatAmount(1500, "JPY", true));
+    }
+
     [Theory]
     [InlineData("000000123456789000000000124", true)]
     [InlineData("000000123456789000000000123", false)]
