@@ -12,7 +12,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 {
     public class ContainerMendTests
     {
-        private static readonly Lazy<IEp2ModelRepositoryServerSide> Server = new Lazy<IEp2ModelRepositoryServerSide>(() => ModelSetup.Factory().GetEp2ModelRepositoryServerSide());
 
         private static readonly XNamespace Ep2 = "http://www.eftpos2000.ch";
 
@@ -51,7 +50,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
                     new XElement(Ep2 + "bdfin", new XElement(Ep2 + "AppPAN", "ZmlufQ=="), new XElement(Ep2 + "AppExpDate", "ZmluZA==")),
                     new XElement(Ep2 + "bdoffad", new XElement(Ep2 + "AppPAN", "b2ZmcA=="), new XElement(Ep2 + "AppExpDate", "b2ZmZA==")))));
 
-            var items = Server.Value.GetDataElementsForDecryption(ModelType(version, "Messages.MISUBM.DataSubmissionFileNotificationMessage"), xml, new NoKeyInfo())
+            var items = ModelSetup.Server.Value.GetDataElementsForDecryption(ModelType(version, "Messages.MISUBM.DataSubmissionFileNotificationMessage"), xml, new NoKeyInfo())
                 .Where(i => i.OwnerProperty.DeclaringType.Name == "BatchDataOfflineAdvice").ToList();
 
             Assert.Equal("offp", Encoding.ASCII.GetString(items.Single(i => i.OwnerProperty.Name == "ApplicationPan").Ciphertext));

@@ -13,15 +13,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
     public class ModelJobsTests
     {
         // Building a repository loads and checks every version's model and mapping; one per test run.
-        private static readonly Lazy<IEp2ModelRepositoryClientSide> Client = new Lazy<IEp2ModelRepositoryClientSide>(() => ModelSetup.Factory().GetEp2ModelRepositoryClientSide());
-        private static readonly Lazy<IEp2ModelRepositoryServerSide> Server = new Lazy<IEp2ModelRepositoryServerSide>(() => ModelSetup.Factory().GetEp2ModelRepositoryServerSide());
 
         private static SessionStart Request(string version) => new SessionStart { Ep2SpecVersion = version, AcquirerId = 19, ConfigDownloadMode = 1, TerminalId = "ABCD1234", MessageNumber = 7 };
 
-        private static XDocument Serialize(string version, SessionStart request) => Client.Value.GetSiInitSerializer(version).SerializeSessionStart(request).Xml;
+        private static XDocument Serialize(string version, SessionStart request) => ModelSetup.Client.Value.GetSiInitSerializer(version).SerializeSessionStart(request).Xml;
 
         private static SessionStart Deserialize(string version, XDocument xml) =>
-            Server.Value.GetSiInitSerializer(version).DeserializeSessionStart(xml, new List<EncryptedDataElementExpanded>());
+            ModelSetup.Server.Value.GetSiInitSerializer(version).DeserializeSessionStart(xml, new List<EncryptedDataElementExpanded>());
 
         [Theory]
         [InlineData("0730")]

@@ -17,8 +17,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 {
     public class ModelMendTests
     {
-        private static readonly Lazy<IEp2ModelRepositoryClientSide> Client = new Lazy<IEp2ModelRepositoryClientSide>(() => ModelSetup.Factory().GetEp2ModelRepositoryClientSide());
-        private static readonly Lazy<IEp2ModelRepositoryServerSide> Server = new Lazy<IEp2ModelRepositoryServerSide>(() => ModelSetup.Factory().GetEp2ModelRepositoryServerSide());
 
         [Theory]
         [InlineData("0510")]
@@ -30,10 +28,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         public void ConfigDataRequestWithoutConfigDataObjectIsRejectedAsIncompleteParsing(string version)
         {
             var request = new ConfigDataRequest { Ep2SpecVersion = version, MessageNumber = 1, AcquirerId = 1234, SCId = 77, TerminalId = "12345678", ConfigDataObject = "TCD", DataRequestType = 1 };
-            var xml = Client.Value.GetCoiSerializer(version).SerializeConfigDataRequest(request).Xml;
+            var xml = ModelSetup.Client.Value.GetCoiSerializer(version).SerializeConfigDataRequest(request).Xml;
             xml.Descendants().Single(e => e.Name.LocalName == "ConfDataObj").Remove();
 
-            var error = Assert.Throws<Ep2ErrorException>(() => Server.Value.GetCoiSerializer(version).DeserializeConfigDataRequest(xml, new List<EncryptedDataElementExpanded>()));
+            var error = Assert.Throws<Ep2ErrorException>(() => ModelSetup.Server.Value.GetCoiSerializer(version).DeserializeConfigDataRequest(xml, new List<EncryptedDataElementExpanded>()));
 
             Assert.Equal(ErrorCode.W_INCOMPLETE_PARSING_RESULT, error.ErrorCode);
             Assert.Contains("ConfDataObj", error.Message);
@@ -52,9 +50,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
                 AuthorisationResult = Unversioned.DataElements.AuthorisationResult.Approved, AuthorisationResponseCode = "00", AuthorisationCode = "957911",
                 AmountAuthorised = new Amount(1250, 756, 2)
             };
-            var xml = Server.Value.GetFeSerializer(version).SerializeAuthorisationResponse(response).Xml;
+            var xml = ModelSetup.Server.Value.GetFeSerializer(version).SerializeAuthorisationResponse(response).Xml;
 
-            var back = Client.Value.GetFeSerializer(version).DeserializeAuthorisationResponse(xml, new List<EncryptedDataElementExpanded>());
+            var back = ModelSetup.Client.Value.GetFeSerializer(version).DeserializeAuthorisationResponse(xml, new List<EncryptedDataElementExpanded>());
 
             Assert.Equal(new Amount(1250, 756, 2), back.AmountAuthorised);
             Assert.Equal((short)756, back.AmountAuthorised.CurrencyCode);
@@ -68,7 +66,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
                 "<ep2:dsfntf ep2:msgnum=\"0\"><ep2:DSFDet><ep2:Remark/></ep2:DSFDet>" +
                 "<ep2:AcqID>1234</ep2:AcqID><ep2:TrmID>12345678</ep2:TrmID><ep2:DSFSeqCnt>5</ep2:DSFSeqCnt></ep2:dsfntf></ep2:message>";
 
-            var results = Server.Value.GetMiSubmSerializer("0730").DeserializeDataSubmissionFileNotification(new MemoryStream(Encoding.UTF8.GetBytes(dsf))).ToList();
+            var results = ModelSetup.Server.Value.GetMiSubmSerializer("0730").DeserializeDataSubmissionFileNotification(new MemoryStream(Encoding.UTF8.GetBytes(dsf))).ToList();
 
             var notification = results.Select(r => r.Content).OfType<DataSubmissionFileNotification>().Single();
             Assert.All(results, r => Assert.Null(r.ParsingException));

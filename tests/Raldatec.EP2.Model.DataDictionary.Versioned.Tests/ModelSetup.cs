@@ -37,6 +37,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         {
             return new Ep2ModelRepositoryFactory(Log, Extensions, Internationalization);
         }
+
+        // One client and one server repository, built once, for every test class.
+        public static readonly Lazy<IEp2ModelRepositoryClientSide> Client = new Lazy<IEp2ModelRepositoryClientSide>(() => Factory().GetEp2ModelRepositoryClientSide());
+        public static readonly Lazy<IEp2ModelRepositoryServerSide> Server = new Lazy<IEp2ModelRepositoryServerSide>(() => Factory().GetEp2ModelRepositoryServerSide());
     }
 
     internal class ModelLog : IEp2ModelLogger, IEp2ModelExtensionLogger
