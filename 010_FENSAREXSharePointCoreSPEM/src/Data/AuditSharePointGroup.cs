@@ -101,9 +101,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 // The role assignment is looked up per user on the group's parent web, so
                 // Permissions shows rights on that web, not on the group itself. A member with no
                 // direct assignment there, e.g. one with access only through the group, gets none.
-                SPRoleAssignment member = null;
-                foreach (SPRoleAssignment assignment in group.ParentWeb.RoleAssignments)
-                    if (assignment.Member != null && assignment.Member.ID == user.ID) member = assignment;
+                SPRoleAssignment member = group.ParentWeb.FindRoleAssignmentForMember(user);
 
                 dataRow["ImageUrl"] = "/_layouts/spem/assets/images/aduser.png";
                 dataRow["UserID"] = user.ID;

@@ -15,18 +15,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
             {
                 foreach (SPGroup spGroup in listGroups)
                 {
-                    // GetRoleAssignmentForMember throws when the group has no assignment on its
-                    // parent web, so it is called only when such an assignment exists.
-                    bool hasAssignment = false;
-                    foreach (SPRoleAssignment assignment in spGroup.ParentWeb.RoleAssignments)
-                    {
-                        if (assignment.Member != null && assignment.Member.ID == spGroup.ID)
-                        {
-                            hasAssignment = true;
-                            break;
-                        }
-                    }
-                    SPRoleAssignment spRole = hasAssignment ? spGroup.ParentWeb.GetRoleAssignmentForMember(spGroup) : null;
+                    // A group with no assignment on its parent web gets an empty permission string.
+                    SPRoleAssignment spRole = spGroup.ParentWeb.FindRoleAssignmentForMember(spGroup);
                     string permissions = spRole != null ? spRole.GetPermissionsString() : string.Empty;
                     DataRow data = SPCollectionExtensionsUtility.FillSPGroupsDataRow(dataTable.NewRow(), spGroup, permissions);
                     dataTable.Rows.Add(data);

@@ -20,7 +20,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
                 {
                     // A member with no role assignment on its parent web gets an empty permission
                     // string.
-                    SPRoleAssignment spRole = HasRoleAssignment(spUser) ? spUser.ParentWeb.GetRoleAssignmentForMember(spUser) : null;
+                    SPRoleAssignment spRole = spUser.ParentWeb.FindRoleAssignmentForMember(spUser);
                     DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole != null ? spRole.GetPermissionsString() : string.Empty, false);
                     dataTable.Rows.Add(dataRow);
                 }
@@ -38,23 +38,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
                 if (!spUser.IsDomainGroup)
                 {
                     // Same lookup as for groups, with the same empty result when no assignment exists.
-                    SPRoleAssignment spRole = HasRoleAssignment(spUser) ? spUser.ParentWeb.GetRoleAssignmentForMember(spUser) : null;
+                    SPRoleAssignment spRole = spUser.ParentWeb.FindRoleAssignmentForMember(spUser);
                     DataRow dataRow = SPCollectionExtensionsUtility.FillADUsersOrGroupsDataRow(dataTable.NewRow(), spUser, spRole != null ? spRole.GetPermissionsString() : string.Empty, true);
                     dataTable.Rows.Add(dataRow);
                 }
             }
             return dataTable;
-        }
-
-        //-----======_____XxX_____======-----
-        private static bool HasRoleAssignment(SPUser spUser)
-        {
-            foreach (SPRoleAssignment assignment in spUser.ParentWeb.RoleAssignments)
-            {
-                if (assignment.Member != null && assignment.Member.ID == spUser.ID)
-                    return true;
-            }
-            return false;
         }
 
         //-----======_____XxX_____======-----

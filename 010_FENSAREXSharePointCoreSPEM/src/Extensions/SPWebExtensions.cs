@@ -16,6 +16,20 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions
         }
 
         /// <summary>
+        /// The role assignment the principal holds on the web, or null when it holds none, e.g. a
+        /// member with access only through a group.
+        /// </summary>
+        public static SPRoleAssignment FindRoleAssignmentForMember(this SPWeb web, SPPrincipal principal)
+        {
+            foreach (SPRoleAssignment assignment in web.RoleAssignments)
+            {
+                if (assignment.Member != null && assignment.Member.ID == principal.ID)
+                    return assignment;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Stores the bytes as a file in the folder (web-relative or server-relative URL),
         /// replacing a file of the same name.
         /// </summary>
