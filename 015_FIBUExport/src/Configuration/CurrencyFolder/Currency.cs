@@ -186,8 +186,8 @@ namespace FIBUExport.Configuration.CurrencyFolder
                 {
                     foreach (CultureInfo c in CultureInfo.GetCultures(CultureTypes.SpecificCultures))
                     {
-                        // Constructing a RegionInfo from an LCID can throw for some cultures.
-                        RegionInfo r = new RegionInfo(c.LCID);
+                        // Built from the culture name, since custom cultures have no usable LCID.
+                        RegionInfo r = new RegionInfo(c.Name);
                         if (r.ISOCurrencySymbol == code.ToString())
                         {
                             symbol = r.CurrencySymbol;
