@@ -42,7 +42,7 @@ namespace FIBUExport.Configuration.Export.CSV
         }
 
         /// <summary>
-        /// ConsolidateBooking is not copied, so a copied rule starts with the default false.
+        /// ConsolidateBooking is copied along with the other settings.
         /// </summary>
         public CSVBookingRule(CSVBookingRule ruleToCopy)
             : base(ruleToCopy)
@@ -59,6 +59,7 @@ namespace FIBUExport.Configuration.Export.CSV
             }
             this.currencyFromSourceAccount = ruleToCopy.CurrencyFromSourceAccount;
             this.multiBookingAllowd = ruleToCopy.MultiBookingAllowd;
+            this.consolidateBooking = ruleToCopy.ConsolidateBooking;
         }
         #endregion
 
