@@ -216,20 +216,19 @@ namespace FIBUExport.Configuration.Export.DTA
         }
 
         /// <summary>
-        /// The footer total uses the default ToString, unlike the F2 used for each amount, so the
-        /// number of decimals depends on the decimal's scale.
+        /// The footer total uses F2 like each amount, so it always carries two decimals.
         /// </summary>
         public string GetFooter(decimal totalBetrag)
         {
             var s09 = "01" + verarbeitungstag
                       + ExtensionMethods.FixedLength(" ", 12, ' ', true)
                       + "00000"
-                      + verarbeitungstag
+                      + erstellungsDatum
                       + ExtensionMethods.FixedLength(" ", 7, ' ', true)
                       + ExtensionMethods.FixedLength(dtaID, 5, '0', false)
                       + ExtensionMethods.FixedLength(eingabeSequenz.ToString(), 5, '0', false)
                       + "89000"
-                      + ExtensionMethods.FixedLength(totalBetrag.ToString(), 16, ' ', true).Replace(".", ",")
+                      + ExtensionMethods.FixedLength(totalBetrag.ToString("F2"), 16, ' ', true).Replace(".", ",")
                       + ExtensionMethods.FixedLength(" ", 59, ' ', true);
             return s09;
         }
