@@ -361,8 +361,8 @@ namespace FIBUExport.Configuration.Export.EFT
         }
 
         /// <summary>
-        /// Called once per product/branch pair; every detail rule that matches the grouped
-        /// dimensions triggers addInfoMessage.
+        /// Called once per product/branch pair; addInfoMessage is triggered when no detail rule
+        /// matches the grouped dimensions.
         /// </summary>
         private void checkDetailRules(ref List<MessageObject> messages, Product product, CPBranch branch)
         {
@@ -386,12 +386,14 @@ namespace FIBUExport.Configuration.Export.EFT
                     sameProduct = true;
                 }
                 // A dimension that is not grouped counts as matching. With neither flag set, every
-                // detail rule qualifies, but addInfoMessage adds nothing in that case.
+                // detail rule qualifies, and addInfoMessage adds nothing in that case.
                 if ((groupProducts == false || sameProduct) && (groupBranches == false || sameBranch))
                 {
-                    addInfoMessage(ref messages, product, branch, sameProduct, sameBranch);
+                    return;
                 }
             }
+
+            addInfoMessage(ref messages, product, branch, false, false);
         }
 
         public override void checkIntegrity(ref List<MessageObject> messages)
