@@ -69,8 +69,8 @@ namespace FIBUExport.Configuration.Export.Swift
 
         public object Clone()
         {
-            // String.Clone returns the same instance; a null Value throws here.
-            var valueCopy = ((ICloneable)(this.val)).Clone();
+            // String.Clone returns the same instance; a null Value is copied as null.
+            var valueCopy = this.val == null ? null : ((ICloneable)(this.val)).Clone();
             return new SwiftBookingFilter(this.propertyName, (string)valueCopy, this.Operator);
         }
 
