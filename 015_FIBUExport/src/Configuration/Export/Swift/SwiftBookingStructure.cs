@@ -249,8 +249,8 @@ namespace FIBUExport.Configuration.Export.Swift
         }
 
         /// <summary>
-        /// Only ParentId lists are changed and dirtyFlag is not set, so GetBookingChildrenIds can
-        /// miss the new links until another change marks the map dirty.
+        /// Only ParentId lists are changed, and dirtyFlag is set so GetBookingChildrenIds
+        /// rebuilds the map with the new links on the next lookup.
         /// </summary>
         public void CopyChildrenByReference(string parentIdToCopy, string newParentId)
         {
@@ -259,6 +259,7 @@ namespace FIBUExport.Configuration.Export.Swift
                 if (child.ParentId.Contains(parentIdToCopy))
                     child.ParentId.Add(newParentId);
             }
+            this.dirtyFlag = true;
         }
 
         #endregion WEB API
