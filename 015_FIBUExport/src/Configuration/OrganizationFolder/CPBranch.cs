@@ -291,9 +291,9 @@ namespace FIBUExport.Configuration.OrganizationFolder
             if (this.AddInfo != newCPBranch.AddInfo)
                 this.AddInfo = newCPBranch.AddInfo;
 
-            // The terminal list is shared with newCPBranch, not copied, and the terminals keep
-            // their CPBranch reference to the other object.
-            this.terminals = newCPBranch.terminals;
+            // The terminal list is copied from newCPBranch, and the terminals get their CPBranch
+            // reference set to this branch.
+            this.Terminals = newCPBranch.Terminals;
         }
 
         /// <summary>
