@@ -33,14 +33,16 @@ namespace FIBUExport.Configuration.ProductFolder
 		/// <returns>A copy of this Product</returns>
 		public Product Clone()
 		{
-			// The copy keeps only acquirer, brand and product id; CardType and ValutaOffset fall
-			// back to 0 and Active to true from the constructor.
+			// The copy keeps acquirer, brand, product id, CardType, ValutaOffset and Active.
 			return new Product
 			{
 				AcquirerId = this.AcquirerId,
 				AcquirerName = this.AcquirerName,
 				Brand = this.Brand,
 				ProductId = this.ProductId,
+				CardType = this.CardType,
+				ValutaOffset = this.ValutaOffset,
+				Active = this.Active,
 			};
 		}
 
