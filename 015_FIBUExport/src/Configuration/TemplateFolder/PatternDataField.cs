@@ -211,7 +211,7 @@ namespace FIBUExport.Configuration.TemplateFolder
             stringBuilder.AppendLine(String.Format("<tr><td class=left>" + Resource.GetString("S551") + "</td><td>{0}</td></tr>", DataTypeStrategy.Name));
             stringBuilder.AppendLine(String.Format("<tr><td class=left>" + Resource.GetString("S552") + "</td><td>{0}</td></tr>", pattern));
             stringBuilder.AppendLine(String.Format("<tr><td class=left>" + Resource.GetString("S174") + "</td><td>{0}</td></tr>", PropertyInfo.DisplayName));
-            stringBuilder.AppendLine(String.Format("<tr><td class=left>" + Resource.GetString("S870") + "</td><td>{0}</td></tr>", regExVal.Replace("<", "&#x3C;")));
+            stringBuilder.AppendLine(String.Format("<tr><td class=left>" + Resource.GetString("S870") + "</td><td>{0}</td></tr>", (regExVal ?? string.Empty).Replace("<", "&#x3C;")));
             stringBuilder.AppendLine(@"</table>");
             return stringBuilder.ToString();
         }
