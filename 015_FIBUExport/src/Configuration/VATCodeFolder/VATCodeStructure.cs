@@ -83,7 +83,7 @@ namespace FIBUExport.Configuration.VATCodeFolder
         {
             foreach (VATCode existVATCode in this.vatCodes)
             {
-                if (existVATCode.Code.Equals(vatCode))
+                if (existVATCode.Code.Equals(vatCode.ToString()))
                 {
                     return false;
                 }
