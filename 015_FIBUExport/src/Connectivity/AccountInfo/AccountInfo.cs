@@ -176,8 +176,14 @@ namespace FIBUExport.Connectivity.AccountInfo
                         }
                     }
 
+                    if (!addToList && balances.Count > 0)
+                    {
+                        balances.RemoveAt(balances.Count - 1);
+                        addToList = true;
+                    }
+
                     if (addToList)
-                        balances.Add(new BalanceInfo(flagType, amount, currentDate, currency));
+                        balances.Add(new BalanceInfo(flagType, amount, currentDate, this.Currency));
                 }
 
                 return balances.ToArray();
