@@ -3,6 +3,7 @@ using System.Net;
 using System.Text;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using FIBUExport.Common;
@@ -90,7 +91,7 @@ namespace FIBUExport.Connectivity
 			this.req = (HttpWebRequest)WebRequest.Create(url);
 			this.req.Method = "POST";
 			this.req.CookieContainer = this.cc;
-			this.req.TransferEncoding = "multipart/form-data";
+			this.req.ContentType = "multipart/form-data";
 
 			// GetResponse throws WebException on an HTTP error status, so only successful statuses
 			// reach the return.
@@ -131,10 +132,10 @@ namespace FIBUExport.Connectivity
 				{
 					startDate = options.StartDate;
 					endDate = options.EndDate;
-					// Both dates are formatted with DateTime?.ToString in the current culture. A
+					// Both dates are formatted as day.month.year in the invariant culture. A
 					// null date becomes an empty string.
-					url = "https://ebanking.raiffeisen.ch/root/datatransfer/mt940download?MT940AccountNumber=all&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
-						"&EndDate=" + endDate.ToString() + "&Download=Abholen&output=xml";
+					url = "https://ebanking.raiffeisen.ch/root/datatransfer/mt940download?MT940AccountNumber=" + Uri.EscapeDataString(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + Uri.EscapeDataString(startDate.HasValue ? startDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) +
+						"&EndDate=" + Uri.EscapeDataString(endDate.HasValue ? endDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) + "&Download=Abholen&output=xml";
 				}
 			}
 
