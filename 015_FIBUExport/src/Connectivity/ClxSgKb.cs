@@ -90,13 +90,18 @@ namespace FIBUExport.Connectivity
 			this.req = (HttpWebRequest)WebRequest.Create(url);
 			this.req.Method = "POST";
 			this.req.CookieContainer = this.cc;
-			this.req.TransferEncoding = "multipart/form-data";
+			this.req.ContentType = "multipart/form-data";
 
 			// GetResponse throws WebException on an HTTP error status, so only successful statuses
 			// reach the return.
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			using (XmlReader xr = XmlReader.Create(new StringReader(rspFromServer)))
+			{
+				if (xr.ReadToFollowing("ErrorCode") && xr.ReadElementContentAsString() != "0")
+					return Result.ERROR;
+			}
 			return Result.SUCCESS;
 		}
 
@@ -133,7 +138,7 @@ namespace FIBUExport.Connectivity
 					endDate = options.EndDate;
 					// Both dates are formatted with DateTime?.ToString in the current culture. A
 					// null date becomes an empty string.
-					url = "https://onba.ch/sgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=all&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
+					url = "https://www.onba.ch/sgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + Uri.EscapeDataString(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
 						"&EndDate=" + endDate.ToString() + "&Download=Abholen&output=xml";
 				}
 			}
@@ -251,7 +256,7 @@ namespace FIBUExport.Connectivity
 			// NullReferenceException if initialize has not run first.
 			this.logonParams = logonParams;
 			string url = "https://www.onba.ch/softCertLogin/offlinetool/";
-			string enc_logonname = logonParams.LogonName;
+			string enc_logonname = Uri.EscapeDataString(logonParams.LogonName);
 			string postData = "lang=" + logonParams.LanguageCode + "&password=" + enc_logonname;
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
@@ -307,7 +312,7 @@ namespace FIBUExport.Connectivity
 			this.storeCertificate(encryptedCredentials, plainUserPwd, cert);
 
 			string url = "https://www.onba.ch/softCertActivation/offlinetool/activation/";
-			string postData = "lang=de&codeA=" + configData.ActivationA + "&codeB=" + configData.ActivationB;
+			string postData = "lang=de&codeA=" + Uri.EscapeDataString(configData.ActivationA) + "&codeB=" + Uri.EscapeDataString(configData.ActivationB);
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// The activation request sets no cookie container. Only the following logon collects
@@ -343,7 +348,7 @@ namespace FIBUExport.Connectivity
 			string newPassword = parameters[LogonNameKey];
 
 			url = "https://www.onba.ch/softCertLogin/offlinetool/";
-			postData = "lang=DE&password=" + configData.OldPwd + "&new_password=" + newPassword;
+			postData = "lang=DE&password=" + Uri.EscapeDataString(configData.OldPwd) + "&new_password=" + Uri.EscapeDataString(newPassword);
 			byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// Second request of the activation: the logon that completes it, per the block above.
