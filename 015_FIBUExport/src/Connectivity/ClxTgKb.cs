@@ -97,6 +97,12 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
+			using (XmlReader xr = XmlReader.Create(new StringReader(rspFromServer)))
+			{
+				if (xr.ReadToFollowing("ErrorCode") && xr.ReadElementContentAsString() != "0")
+					return Result.ERROR;
+			}
 			return Result.SUCCESS;
 		}
 
@@ -133,7 +139,7 @@ namespace FIBUExport.Connectivity
 					endDate = options.EndDate;
 					// Both dates are formatted with DateTime?.ToString in the current culture. A
 					// null date becomes an empty string.
-					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=all&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
+					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + WebUtility.UrlEncode(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
 						"&EndDate=" + endDate.ToString() + "&Download=Abholen&output=xml";
 				}
 			}
@@ -147,6 +153,7 @@ namespace FIBUExport.Connectivity
 			// Statement bytes therefore pass through unchanged.
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream(), Encoding.GetEncoding(28591));
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 			// A second reader is needed later because XmlReader only moves forward. This one is
 			// used up finding ErrorCode, which may come after EXPORT_DATA.
@@ -251,7 +258,7 @@ namespace FIBUExport.Connectivity
 			// NullReferenceException if initialize has not run first.
 			this.logonParams = logonParams;
 			string url = "https://banking.tkb.ch/softCertLogin/offlinetool/";
-			string enc_logonname = logonParams.LogonName;
+			string enc_logonname = WebUtility.UrlEncode(logonParams.LogonName);
 			string postData = "lang=" + logonParams.LanguageCode + "&password=" + enc_logonname;
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
@@ -274,6 +281,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 
 		}
@@ -307,7 +315,7 @@ namespace FIBUExport.Connectivity
 			this.storeCertificate(encryptedCredentials, plainUserPwd, cert);
 
 			string url = "https://banking.tkb.ch/softCertActivation/offlinetool/activation/";
-			string postData = "lang=de&codeA=" + configData.ActivationA + "&codeB=" + configData.ActivationB;
+			string postData = "lang=de&codeA=" + WebUtility.UrlEncode(configData.ActivationA) + "&codeB=" + WebUtility.UrlEncode(configData.ActivationB);
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// The activation request sets no cookie container. Only the following logon collects
@@ -340,10 +348,11 @@ namespace FIBUExport.Connectivity
 			*
 			************************************************************/
 
+			this.rsp.Close();
 			string newPassword = parameters[LogonNameKey];
 
 			url = "https://banking.tkb.ch/softCertLogin/offlinetool/";
-			postData = "lang=DE&password=" + configData.OldPwd + "&new_password=" + newPassword;
+			postData = "lang=DE&password=" + WebUtility.UrlEncode(configData.OldPwd) + "&new_password=" + WebUtility.UrlEncode(newPassword);
 			byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// Second request of the activation: the logon that completes it, per the block above.
@@ -362,6 +371,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			rspReader = new StreamReader(this.rsp.GetResponseStream());
 			rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 			// Returned once both requests have completed without an exception. The response bodies
 			// are not inspected.
@@ -390,6 +400,7 @@ namespace FIBUExport.Connectivity
 			this.req.CookieContainer = this.cc;
 
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
+			this.rsp.Close();
 		}
 
 		/// <summary>
@@ -432,6 +443,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 		}
 		#endregion
 	}
