@@ -66,7 +66,7 @@ namespace FIBUExport.Connectivity.EBICS.Mappers
                         // One line per reason, as "code: info1, info2"; a missing reason code
                         // leaves the line starting with ": ".
                         paymentGroup.Message = string.Join(Environment.NewLine, paymentInstruction.StsRsnInf
-                            .Select(statusReasonInfo => statusReasonInfo.Rsn?.Item + ": " + String.Join(", ", statusReasonInfo.AddtlInf)));
+                            .Select(statusReasonInfo => statusReasonInfo.Rsn?.Item + ": " + String.Join(", ", statusReasonInfo.AddtlInf ?? Enumerable.Empty<string>())));
                     }
                 }
             }
