@@ -236,11 +236,17 @@ namespace FIBUExport.Connectivity
 								}
 								else if (File.Exists(destFileName))
 								{
-									// Only the "Titel_" prefix carries the counter; a name without
-									// it is not changed and File.Create overwrites the existing
-									// file.
-									appendID = appendID + 1;
-									destFileName = destFileName.Replace("Titel_", "Titel_" + appendID.ToString() + " ");
+									// The counter goes after the "Titel_" prefix, or before the
+									// extension when there is none, until the name is unused.
+									string baseFileName = destFileName;
+									do
+									{
+										appendID = appendID + 1;
+										destFileName = baseFileName.Contains("Titel_")
+											? baseFileName.Replace("Titel_", "Titel_" + appendID.ToString() + " ")
+											: Path.Combine(Path.GetDirectoryName(baseFileName), Path.GetFileNameWithoutExtension(baseFileName) + " " + appendID.ToString() + Path.GetExtension(baseFileName));
+									}
+									while (File.Exists(destFileName));
 									FileStream destFile = File.Create(destFileName);
 									extractor.ExtractFile(fileEntryName, destFile);
 									destFile.Close();
