@@ -92,7 +92,7 @@ namespace FIBUExport.Connectivity
 			Result returnValue = Result.ERROR;
 			checkInit();
 			//Login
-			string postData = string.Format("client={0}&isiwebuserid={1}&isiwebpasswd={2}&submit=Senden", parameters["WESMandant"], parameters["UserName"], InBOXConfig.Password);
+			string postData = string.Format("client={0}&isiwebuserid={1}&isiwebpasswd={2}&submit=Senden", Uri.EscapeDataString(parameters["WESMandant"]), Uri.EscapeDataString(parameters["UserName"]), Uri.EscapeDataString(InBOXConfig.Password));
 			byte[] data = encoding.GetBytes(postData);
 			request = (HttpWebRequest)WebRequest.Create(LoginURL);
 			request.Method = "POST";
@@ -118,6 +118,14 @@ namespace FIBUExport.Connectivity
 			//Redirect to logpage
 			request = (HttpWebRequest)WebRequest.Create(LoginURL);
 			request.CookieContainer = cookies;
+
+			if (useProxy)
+			{
+				var myWebProxy = new WebProxy(proxyAddress, proxyPort);
+				myWebProxy.Credentials = CredentialCache.DefaultCredentials;
+				request.Proxy = myWebProxy;
+				request.Credentials = myWebProxy.Credentials;
+			}
 			response = (HttpWebResponse)request.GetResponse();
 			string result = new StreamReader(response.GetResponseStream()).ReadToEnd();
 			//Check for login failure
