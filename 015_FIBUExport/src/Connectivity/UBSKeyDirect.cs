@@ -64,7 +64,9 @@ namespace FIBUExport.Connectivity
             Util.checkHash(Path.Combine(fixProgramPath, "FixReceive.exe"), "876523A5B7CCEB8CE6C054E2B88BB53C6E15FD65");
 
             // A new temporary comm file is created on every initialize call.
+            string previousCommConfigFileName = commConfigFileName;
             commConfigFileName = getCommConfigFile(useProxy, proxyAddress, proxyPort, proxyUser, proxyPassword, logPath);
+            tryDeleteFile(previousCommConfigFileName);
             this.encryptedCredentials = encryptedCredentials;
             this.password = password;
             this.logPath = logPath;
@@ -142,7 +144,15 @@ namespace FIBUExport.Connectivity
             // the log events.
             new Thread(() =>
             {
-                receive(function, targetFileName);
+                try
+                {
+                    receive(function, targetFileName);
+                }
+                catch (Exception ex)
+                {
+                    lastResult = Result.ERROR;
+                    OnRaiseLogEvent(new LogEventArgs(ex.Message));
+                }
             }).Start();            
         }
 
@@ -165,6 +175,7 @@ namespace FIBUExport.Connectivity
                 // the run ends.
                 string decryptedUserFileName = getDecryptedUserFile(encryptedCredentials, password);
                 process = null;
+                Process proc = null;
 
                 try
                 {                   
@@ -181,7 +192,8 @@ namespace FIBUExport.Connectivity
                         throw new Exception(string.Format("External Application {0} not found!", fixReceiveApp));
                     }
 
-                    process = new Process();
+                    proc = new Process();
+                    process = proc;
                     ProcessStartInfo pInfo = new ProcessStartInfo(fixReceiveApp);
 
                     pInfo.Arguments = getReceiveArguments(function, decryptedUserFileName, targetFileName, commConfigFileName, false);
@@ -192,16 +204,16 @@ namespace FIBUExport.Connectivity
                     pInfo.UseShellExecute = false;
                     pInfo.RedirectStandardOutput = true;
 
-                    process.StartInfo = pInfo;
-                    process.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
-                    process.Start();
+                    proc.StartInfo = pInfo;
+                    proc.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
+                    proc.Start();
                     // Output is drained asynchronously, so a full pipe cannot stall the child
                     // while this thread waits.
-                    process.BeginOutputReadLine();
+                    proc.BeginOutputReadLine();
                     // timeout is in seconds, so 120 × 1000 = 120000 ms.
-                    if (!process.WaitForExit(timeout * 1000))
+                    if (!proc.WaitForExit(timeout * 1000))
                     {
-                        process.Kill();
+                        proc.Kill();
                         process = null;
                         lastResult = Result.ERROR;
                         throw new Exception("External process has timed out");
@@ -209,7 +221,7 @@ namespace FIBUExport.Connectivity
 
                     // Exit code 0 means success and 2 means no data. Code 1 and any other code are
                     // errors.
-                    switch (process.ExitCode)
+                    switch (proc.ExitCode)
                     {
                         case 0:
                             lastResult = Result.SUCCESS;
@@ -241,13 +253,13 @@ namespace FIBUExport.Connectivity
                 {
                     // Also reached after a timeout or an exception. Kills a child that is still
                     // running and clears the process field.
-                    if (process != null)
+                    if (proc != null)
                     {
-                        if (!process.HasExited)
+                        if (!proc.HasExited)
                         {
                             try
                             {
-                                process.Kill();
+                                proc.Kill();
                             }
                             catch { }
                         }
