@@ -454,18 +454,18 @@ namespace Raldatec.FixedLengthRecords
             {
                 string val = value;
                 int fixedPointIndex;
-                // Only '.' is recognised when parsing, even if SeparatorChar is set to another
-                // character for output, so text written with a custom separator does not parse
-                // back.
-                if ((fixedPointIndex = val.LastIndexOf(".")) > 0)
+                // SeparatorChar is recognised when parsing, the same character used for output.
+                if ((fixedPointIndex = val.LastIndexOf(separatorChar)) > 0)
                 {
-                    // A dot in the input overrides FixedPointIndex with the number of characters
-                    // after the last dot. "12.345" sets the index to 3 and parses 12345, so the
-                    // stored long holds the value scaled by 10^index. A dot at position 0 is not
+                    // A separator in the input overrides FixedPointIndex with the number of characters
+                    // after the last separator. "12.345" sets the index to 3 and parses 12345, so the
+                    // stored long holds the value scaled by 10^index. A separator at position 0 is not
                     // treated as a separator.
                     FixedPointIndex = value.Length - fixedPointIndex - 1;
                     val = val.Remove(fixedPointIndex, 1);
                 }
+                if (thousandSeparator.Length > 0)
+                    val = val.Replace(thousandSeparator, string.Empty);
                 // The length check uses the formatted text, which includes the separator and any
                 // thousand separators, so it counts more characters than the digits alone.
                 if (formatNumber(long.Parse(val)).Length > FieldLength || long.Parse(val) < 0)
@@ -632,8 +632,7 @@ namespace Raldatec.FixedLengthRecords
                     try
                     {
                         // Each field is read from its own Offset, so fields may overlap or leave
-                        // gaps. The Record getter below still just concatenates the field texts in
-                        // field order and ignores Offset.
+                        // gaps. The Record getter below writes each field text at its Offset.
                         val = record.Substring(fixedField.Offset, fixedField.FieldLength);
                     }
                     catch (Exception ex)
@@ -669,7 +668,13 @@ namespace Raldatec.FixedLengthRecords
                     FixedField fixedField = fieldInfo.GetValue(this) as FixedField;
 
                     if (fixedField != null)
-                        sb.Append(fixedField.Text);
+                    {
+                        string text = fixedField.Text;
+                        if (sb.Length < fixedField.Offset + text.Length)
+                            sb.Append(' ', fixedField.Offset + text.Length - sb.Length);
+                        sb.Remove(fixedField.Offset, text.Length);
+                        sb.Insert(fixedField.Offset, text);
+                    }
                 }
 
                 return sb.ToString();
