@@ -44,14 +44,16 @@ namespace FIBUExport.Transformation.Export.AbacusConnect
         }
 
         /// <summary>
-        /// Duplicates are skipped silently. The deadline and receivable date are read through
-        /// .Value, so a document missing either date throws here.
+        /// Duplicates are skipped silently. A document without payment term or deadline gets an
+        /// empty deadline; the receivable date is read through .Value.
         /// </summary>
         public void Add(DocumentComType document)
         {
             if(!Exists(document))
                 dataSet.DocumentTable.Rows.Add(GetId(document), document.Currency, document.Amount, document.KeyAmount, 
-                    document.CustomerNumber.ToString(), document.StatusIdentification, document.PaymentTerm.DeadlineAsDate.Value, document.AccountReceivableDate.Value,document.Text);
+                    document.CustomerNumber.ToString(), document.StatusIdentification,
+                    (document.PaymentTerm != null && document.PaymentTerm.DeadlineAsDate.HasValue) ? (object)document.PaymentTerm.DeadlineAsDate.Value : DBNull.Value,
+                    document.AccountReceivableDate.Value, document.Text);
         }
         public void Remove(DocumentComType document)
         {
