@@ -184,12 +184,14 @@ namespace FIBUExport.Transformation.Export.AbacusConnect
         public bool Authenticated { get { return authenticated; } }
 
         /// <summary>
-        /// If the connector is not a Connector, the cast gives null and the next line throws
-        /// NullReferenceException.
+        /// If the connector is neither a Connector nor a CyvoNoor, the cast gives null and the next
+        /// line throws NullReferenceException.
         /// </summary>
         public void SetCredentials(ILinkedDebitorConnector connector)
         {
             cyvoNoor = connector as Connector;
+            if (cyvoNoor == null && connector is CyvoNoor)
+                cyvoNoor = ((CyvoNoor)connector).MappedConnector;
             cyvoNoor.LoggingHandler += new Raldatec.Utils.Common.NetLogEventHandler(Util.LogXmlNetTraffic);
 
             documentProxy = new DocumentProxy(cyvoNoor);
