@@ -312,7 +312,7 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 			// TaxData carries the code and the inclusive (I) or exclusive (E) flag. The rate and
 			// amounts are emitted as empty elements.
 			XmlElement taxdata = createLinkedList("TaxData");
-			if (booking.VATRequired)
+			if (booking.VATRequired && !detailBooking.VATRequired)
 			{
 				XmlElement taxIncluded = doc.CreateElement("TaxIncluded");
 				taxIncluded.AppendChild(doc.CreateTextNode(booking.VATExclusive ? "E" : "I"));
