@@ -82,15 +82,16 @@ namespace FIBUExport.Transformation.Export.AxaptaCSVExport
 						// lines.
 						b.Append(booking.Element1.Currency.ToString());
 						b.Append(';');
-						// The text is cut to 60 characters. It is not escaped, so a semicolon
-						// inside it shifts the following columns.
-						if (detail.BookingText.Length > 60)
+						// The text is cut to 60 characters. Semicolons inside it are replaced
+						// by commas so the following columns keep their position.
+						string bookingText = detail.BookingText.Replace(';', ',');
+						if (bookingText.Length > 60)
 						{
-							b.Append(detail.BookingText.Substring(0, 60));
+							b.Append(bookingText.Substring(0, 60));
 						}
 						else
 						{
-							b.Append(detail.BookingText);
+							b.Append(bookingText);
 						}
 						b.Append(';');
 						b.Append(booking.Element4);
