@@ -7,8 +7,8 @@ using static FIBUExport.Transformation.Import.DTA.ImportDTAData;
 namespace FIBUExport.Transformation.Export.DTA
 {
 	/// <summary>
-	/// Builds a DTA payment file from parsed lines. The sequence counter and running total are
-	/// fields, so they carry over if writeDTA is called again on the same instance.
+	/// Builds a DTA payment file from parsed lines. The output, sequence counter and running
+	/// total are reset by each writeDTA call, so every file starts at sequence 1.
 	/// </summary>
 	public class DTAExport
 	{
@@ -29,6 +29,9 @@ namespace FIBUExport.Transformation.Export.DTA
 		public void writeDTA(string fileName, List<ParsedLine> parsedLines, string[] adresseAuftrag, string[] verwendung, int spesen, string verarbeitungstag)
 		{
 			this.parsedLines = parsedLines;
+			output = "";
+			totalBetrag = 0;
+			eingabeSequenz = 1;
 			// Each line's segments use the current sequence number, and the number is then
 			// advanced. Three payments get 1, 2 and 3.
 			foreach (ParsedLine p in parsedLines)
