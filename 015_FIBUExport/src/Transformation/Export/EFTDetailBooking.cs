@@ -118,9 +118,9 @@ namespace FIBUExport.Transformation.Export
                                 ret += eftBooking.Reimbursement.ReimbursementId;
                             break;
                         case 'j':
-                            // Unlike its neighbours this reads Transaction without a null check,
-                            // so it needs a transaction booking.
-                            ret += eftBooking.Transaction.RetrievalNumber;
+                            // Only transaction bookings carry a retrieval number.
+                            if (eftBooking.Transaction != null)
+                                ret += eftBooking.Transaction.RetrievalNumber;
                             break;
                         case 'k':
                             break;
@@ -208,7 +208,7 @@ namespace FIBUExport.Transformation.Export
                                 ret += eftBooking.Transaction.AccountingOffice;
                             break;
                         case '6':
-                            // The guard tests Transaction but the value is read from Batch.
+                            // The guard tests Transaction; Batch then returns the transaction's batch.
                             if (eftBooking.Transaction != null)
                                 ret += eftBooking.Batch.ExtTerminalId;
                             break;
@@ -307,10 +307,9 @@ namespace FIBUExport.Transformation.Export
                 {
                     List<Settlement> tmp = new List<Settlement>();
                     if (eftBooking.Settlement != null) tmp.Add(eftBooking.Settlement); else tmp = eftBooking.Reimbursement.Settlements;
-                    // The reference id always comes from the first batch of the first
-                    // reimbursement settlement, even when a single settlement is checked, so both
-                    // lists must be non-empty.
-                    string ret = eftBooking.Reimbursement.Settlements.First().Batches.First().EP2MerchantId;
+                    // The reference id comes from the first batch of the first settlement in
+                    // scope, so both lists must be non-empty.
+                    string ret = tmp.First().Batches.First().EP2MerchantId;
                     foreach(Settlement set in tmp)
                         foreach (Batch batch in set.Batches)
                             if (batch.EP2MerchantId != ret) return string.Empty;
