@@ -104,9 +104,9 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
                 sb.Append(booking.Currency.ToString());
                 sb.Append(';');
 
-                // Text is cut to 90 characters but written raw, so a ';' inside it shifts every
-                // following column.
-                string bookingText = detailBooking.BookingText;
+                // Text is cut to 90 characters; a ';' inside it is written as ',' so the
+                // following columns keep their position.
+                string bookingText = detailBooking.BookingText.Replace(';', ',');
                 if (bookingText.Length > 90)
                     bookingText = bookingText.Substring(0, 90);
                 sb.Append(bookingText);
