@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
 using FIBUExport.Resources;
@@ -262,7 +263,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
                 amountInGlCurrencyVat.AppendChild(doc.CreateTextNode(Util.FormatAmount(amountVAT, booking.Currency)));
                 taxInfo.AppendChild(amountInGlCurrencyVat);
                 XmlElement taxRateVat = doc.CreateElement("Tax-Rate");
-                taxRateVat.AppendChild(doc.CreateTextNode(string.Format("{0:0.0}", theVat.Rate)));
+                taxRateVat.AppendChild(doc.CreateTextNode(string.Format(CultureInfo.InvariantCulture, "{0:0.0}", theVat.Rate)));
                 taxInfo.AppendChild(taxRateVat);
                 XmlElement taxCoefVat = doc.CreateElement("Tax-Coef");
                 taxCoefVat.AppendChild(doc.CreateTextNode(theVat.Coefficient.ToString()));
