@@ -66,9 +66,8 @@ namespace FIBUExport.Transformation.Export.ProConceptTXTExport
 						sb.Append(stringFormer(booking.Element5, 10, stringType.alphanumeric));
 						sb.Append(DateTime.Now.ToString("yyyyMMdd"));
 						sb.Append(booking.Element1.Currency);
-						// Subtracts the whole booking's VAT from a single detail's amount, as the
-						// 03 part 1 line does.
-						long netAmount = detailBooking.Amount - booking.GetAmountVAT(false);
+						// Subtracts the booking's VAT on this detail's amount, as the 03 part 1 line does.
+						long netAmount = detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive);
 						sb.Append(stringFormer(netAmount.ToString(), 18, stringType.numeric));
 						sb.Append(stringFormer(FibuSyncConfiguration.Instance.BusinessYearPool.GetBusinessYearIdentifier(
 							detailBooking.BookingDate), 5, stringType.alphanumeric));
