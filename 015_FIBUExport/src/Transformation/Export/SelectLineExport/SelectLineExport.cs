@@ -49,6 +49,7 @@ namespace FIBUExport.Transformation.Export.SelectLineExport
 
 		private string CreateBookings(ArrayList bookings, List<MessageObject> resultMessages)
 		{
+			sb.Length = 0;
 			foreach (Booking booking in bookings)
 			{
 				if (!booking.Ignore)
