@@ -41,13 +41,13 @@ namespace FIBUExport.Transformation.Export.SesamExport
 		private string currency;
 
 		/// <summary>
-		/// The stylesheet turns each child of data into a brace block: the element name, then every
+		/// The stylesheet turns each child of sys and data into a brace block: the element name, then every
 		/// attribute as "name = value", separated by the Whitespace text from config, with child
 		/// elements nested inside the same braces.
 		/// </summary>
 		private string xsltString = @"	<xsl:stylesheet xmlns:xsl='http://www.w3.org/1999/XSL/Transform' version='1.0'>
 <xsl:template match='root'>
-		<xsl:apply-templates select='/root/data/*'/>
+		<xsl:apply-templates select='/root/sys/* | /root/data/*'/>
 </xsl:template>
 <xsl:template match='*'>
 {<xsl:value-of select = 'name()'/><xsl:value-of select='/root/config/Whitespace/.' /><xsl:for-each select = '@*'><xsl:value-of select = 'name()'/> = <xsl:value-of select = '.'/><xsl:value-of select='/root/config/Whitespace/.' /></xsl:for-each>
@@ -91,8 +91,8 @@ namespace FIBUExport.Transformation.Export.SesamExport
 
 			XmlElement syselement = doc.CreateElement("sys");
 			createSYSInfo(syselement);
-			// The sys element sits outside data, so the stylesheet never writes it; only children
-			// of data reach the file.
+			// The sys element comes before data, so the stylesheet writes its Sys header first,
+			// ahead of the children of data.
 			doc.DocumentElement.AppendChild(syselement);
 
 			XmlElement dataelement = doc.CreateElement("data");
