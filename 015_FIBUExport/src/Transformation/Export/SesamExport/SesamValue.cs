@@ -206,7 +206,7 @@ namespace FIBUExport.Transformation.Export.SesamExport
 				if (detBooking.VATRequired)
 					return detBooking.GetAmountVATExclusive(inKeyCurrency);
 				else if (booking.VATRequired)
-					return booking.GetAmountVATInclusive(inKeyCurrency);
+					return ExportHelper.GetAmountVATInclusive(inKeyCurrency ? booking.AmountInKeyCurrency : detBooking.Amount, booking.VATCode, booking.VATExclusive);
 				else 
 					return detBooking.GetAmountVATInclusive(inKeyCurrency);
 			}
