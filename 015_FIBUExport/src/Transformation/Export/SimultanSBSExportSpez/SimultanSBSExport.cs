@@ -271,7 +271,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
             {
                 if (booking.VATRequired)
                 {
-                    sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - booking.GetAmountVAT(false))); // Nettowert
+                    sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - booking.GetAmountVAT(false))); // Nettowert
                     sb.AppendLine();
                 }
                 else
