@@ -141,7 +141,7 @@ namespace FIBUExport.Transformation.Export.SorecoXpert
             dcFlag *= booking.Amount < 0 ? -1 : 1;
 
             // XE Soreco always has amounts as absolute - sign is given with debit/credit flag
-            long absoluteCurrAmount = Math.Abs(booking.Amount);
+            long absoluteCurrAmount = Math.Abs(isCounterpart ? counterpart.Amount : booking.Amount);
             long absoluteCHFAmount = ExportHelper.AmountToKeyCurrency(absoluteCurrAmount, booking.Currency);
 
             sb.Append("IID02");
