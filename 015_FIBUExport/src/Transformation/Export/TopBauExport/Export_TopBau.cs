@@ -28,8 +28,7 @@ namespace FIBUExport.Transformation.Export.TopBauExport
     ]
 	public class TopBauExport : Export
 	{
-		// Field-level buffer, not reset in run, so a second run on the same instance repeats
-		// earlier lines.
+		// Field-level buffer, reset at the start of each run.
 		private StringBuilder sb = new StringBuilder();
 		private Char seperator;
 
@@ -41,6 +40,7 @@ namespace FIBUExport.Transformation.Export.TopBauExport
 
 		public override void run(string filename, bool saveFile, List<MessageObject> resultMessages)
 		{
+			sb.Length = 0;
 			string text = CreateBookings(this.strategy.Bookings, resultMessages);
 
 			if (saveFile)
