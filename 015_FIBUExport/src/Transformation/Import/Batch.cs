@@ -238,7 +238,8 @@ namespace FIBUExport.Transformation.Import
                         throw new ApplicationException("Multiple Commission Currencies in Batch " + this.BatchId);
                     }
 
-                    return commissionCurrency.First().Key;
+                    if (commissionCurrency.Any())
+                        return commissionCurrency.First().Key;
                 }
 
                 return Currency;
@@ -379,8 +380,8 @@ namespace FIBUExport.Transformation.Import
                 sb.Append(';');
 
                 // The external terminal id is preferred. The internal one is used only when the
-                // external id is an empty string.
-                if (extTerminalId == String.Empty)
+                // external id is null or an empty string.
+                if (String.IsNullOrEmpty(extTerminalId))
                     sb.Append(TerminalId);
                 else
                     sb.Append(extTerminalId);
