@@ -162,10 +162,19 @@ namespace FIBUExport.Transformation.Import.CSVGenericImport
             if (stat == status.DEFAULT &&
                 csvConfig.DataFieldPool.GetAllColumnIds().Contains(column))
             {
-                object dataRowValue = this.ParseField(readLine, sbField.ToString(), csvConfig.DataFieldPool.GetDataFieldByColumnNo(column), row);
+                DataField lastDataField = csvConfig.DataFieldPool.GetDataFieldByColumnNo(column);
+                object dataRowValue = this.ParseField(readLine, sbField.ToString(), lastDataField, row);
                 if (dataRowValue == null)
                 {
-                    rowWithError = true;
+                    if (sbField.Length > 0)
+                    {
+                        rowWithError = true;
+                    }
+                    else if (lastDataField.DataTypeStrategy is DataTypeDate)
+                    {
+                        rowWithError = true;
+                        this.errorReport.AddImportCSVErrorRow(new ImportCSVErrorRow(row, lastDataField, Resource.GetString("S773"), readLine, new NullReferenceException()));
+                    }
                 }
                 dataRow[dataRowArrayPos] = dataRowValue;
             }
