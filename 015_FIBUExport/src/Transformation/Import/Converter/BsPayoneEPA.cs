@@ -261,7 +261,7 @@ public class BsPayoneEPA : IFileConverter
 		foreach (string inputFile in inputFiles)
 		{
 			string text7 = string.Empty;
-			StreamReader streamReader = new StreamReader(inputFile, Encoding.ASCII);
+			using StreamReader streamReader = new StreamReader(inputFile, Encoding.ASCII);
 			while ((text7 = streamReader.ReadLine()) != null)
 			{
 				// The header is written once, at the first "100" line. If no "100" line is ever
