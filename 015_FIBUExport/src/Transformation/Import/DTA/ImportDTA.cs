@@ -10,7 +10,7 @@ namespace FIBUExport.Transformation.Import.DTA
   public class ImportDTA : ImportStrategy
   {
      private int igonredByActivationDate;
-     private List<CSVBooking> bookings;
+     private List<CSVBooking> bookings = new List<CSVBooking>();
 
 
     public ImportDTA()
@@ -20,9 +20,8 @@ namespace FIBUExport.Transformation.Import.DTA
 
     public override ArrayList Bookings
     {
-      // Returns an empty list with capacity only; bookings is never assigned, so this getter
-      // throws.
-      get { return new ArrayList(bookings.Count); }
+      // Returns a copy of the bookings list.
+      get { return new ArrayList(bookings); }
     }
 
     public override ArrayList Payments
