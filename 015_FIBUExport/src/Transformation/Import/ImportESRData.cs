@@ -43,7 +43,8 @@ namespace FIBUExport.Transformation.Import
             string dataLine;
             // Encoding.Default is the machine's ANSI code page, so non-ASCII characters read
             // correctly only when the file was written in that same code page.
-            System.IO.StreamReader reader = new StreamReader(filename, Encoding.Default);
+            using (System.IO.StreamReader reader = new StreamReader(filename, Encoding.Default))
+            {
             while ((dataLine = reader.ReadLine()) != null)
             {
                 // Blank lines are skipped, so empty lines between records or a trailing newline do
@@ -89,6 +90,7 @@ namespace FIBUExport.Transformation.Import
                         throw new Exception("Import error on line '" + dataLine + "'\n\n. Error message: " + exp.Message);
                     }
                 }
+            }
             }
 
             //Pruefen ob alles Stimmt...
