@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using System.Linq;
 using System.IO.Compression;
 using System.Text;
+using System.Globalization;
 
 namespace FIBUExport.Transformation.Import
 {
@@ -195,9 +196,9 @@ namespace FIBUExport.Transformation.Import
                             foreach (XElement balanceContent in xBalance)
                             {
                                 currency = balanceContent.Element(strDefaultNamespace + "Amt").Attribute("Ccy").Value;
-                                // Convert.ToDecimal uses the current culture. A decimal point may
-                                // be misread where ',' is the decimal separator.
-                                balance = Convert.ToInt64(Convert.ToDecimal(balanceContent.Element(strDefaultNamespace + "Amt").Value));
+                                // Convert.ToDecimal uses the invariant culture, matching the
+                                // decimal point used in the file.
+                                balance = Convert.ToInt64(Convert.ToDecimal(balanceContent.Element(strDefaultNamespace + "Amt").Value, CultureInfo.InvariantCulture));
                             }
                             IEnumerable<XElement> elements = statementContainer.Elements(strDefaultNamespace + "Ntry");
                             foreach (XElement swift053 in elements)
@@ -236,9 +237,9 @@ namespace FIBUExport.Transformation.Import
                             long balance = 0;
                             XDocument oDoc = new XDocument();
                             oDoc = XDocument.Load(xmlReader);
-                            // The namespace is fixed to camt.053.001.04. Zipped files in another
-                            // version match no elements and return nothing.
-                            XNamespace strDefaultNamespace = "urn:iso:std:iso:20022:tech:xsd:camt.053.001.04";
+                            // The namespace is taken from the root element, so any camt.053
+                            // version is accepted.
+                            XNamespace strDefaultNamespace = oDoc.Root != null ? oDoc.Root.Name.Namespace : XNamespace.None;
                             foreach (XElement document in oDoc.Elements(strDefaultNamespace + "Document"))
                             {
                                 foreach (XElement container in document.Elements(strDefaultNamespace + "BkToCstmrStmt"))
@@ -272,7 +273,7 @@ namespace FIBUExport.Transformation.Import
                                             foreach (XElement balanceContent in xBalance)
                                             {
                                                 currency = balanceContent.Element(strDefaultNamespace + "Amt").Attribute("Ccy").Value;
-                                                balance = Convert.ToInt64(Convert.ToDecimal(balanceContent.Element(strDefaultNamespace + "Amt").Value));
+                                                balance = Convert.ToInt64(Convert.ToDecimal(balanceContent.Element(strDefaultNamespace + "Amt").Value, CultureInfo.InvariantCulture));
                                             }
                                         }
                                         IEnumerable<XElement> elements = statementContainer.Elements(strDefaultNamespace + "Ntry");
@@ -417,7 +418,7 @@ namespace FIBUExport.Transformation.Import
                 {
                     // Plain files, and archives whose extraction failed, are appended byte for
                     // byte.
-                    FileStream fileStream = new FileStream(fileName, FileMode.Open);
+                    FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                     int count = 2048;
                     byte[] bytes = new byte[2048];
                     do
