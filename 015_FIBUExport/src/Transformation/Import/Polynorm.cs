@@ -82,7 +82,7 @@ namespace FIBUExport.Transformation.Import
 
                 // Input is read as ASCII, so any byte above 127 arrives as '?'. Branch, date and
                 // amount text must therefore be plain ASCII to match and parse.
-                StreamReader sr = new StreamReader(inputFile, Encoding.ASCII);
+                using (StreamReader sr = new StreamReader(inputFile, Encoding.ASCII))
                 while ((line = sr.ReadLine()) != null)
                 {
                     //Remove Hochkomma
