@@ -3,6 +3,7 @@ using FIBUExport.Configuration;
 using FIBUExport.Configuration.ProductFolder;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.IO;
 using System.Xml.Linq;
@@ -98,8 +99,8 @@ namespace FIBUExport.Transformation.Import
                             {
                                 // Minor units are turned into major units, so 12345 becomes
                                 // 123.45. The result is kept as a string and parsed again for the
-                                // sums, so both steps use the current culture.
-                                TrxAmt = (System.Convert.ToDouble(ele.Value) / 100).ToString();
+                                // sums, so both steps use the invariant culture.
+                                TrxAmt = (System.Convert.ToDouble(ele.Value) / 100).ToString(CultureInfo.InvariantCulture);
 
                                 // The amount goes to the brand resolved most recently. If BrandID
                                 // comes after TrxAmt in a record, the previous record's brand is
@@ -107,36 +108,36 @@ namespace FIBUExport.Transformation.Import
                                 switch (FDSBrand)
                                 {
                                     case "MasterCard":
-                                        MCTrxAmt += System.Convert.ToDouble(TrxAmt);
+                                        MCTrxAmt += System.Convert.ToDouble(TrxAmt, CultureInfo.InvariantCulture);
                                         break;
                                     case "VISA":
-                                        VTrxAmt += System.Convert.ToDouble(TrxAmt);
+                                        VTrxAmt += System.Convert.ToDouble(TrxAmt, CultureInfo.InvariantCulture);
                                         break;
                                     default:
-                                        TrxAmt_Total += System.Convert.ToDouble(TrxAmt);
+                                        TrxAmt_Total += System.Convert.ToDouble(TrxAmt, CultureInfo.InvariantCulture);
                                         break;
                                 }
                             }
                             if (ele.Name == eft2000fds + "AmtFee")
                             {
-                                AmtFee = (System.Convert.ToDouble(ele.Value) / 100).ToString();
+                                AmtFee = (System.Convert.ToDouble(ele.Value) / 100).ToString(CultureInfo.InvariantCulture);
 
                                 switch (FDSBrand)
                                 {
                                     case "MasterCard":
-                                        MCAmtFee += System.Convert.ToDouble(AmtFee);
+                                        MCAmtFee += System.Convert.ToDouble(AmtFee, CultureInfo.InvariantCulture);
                                         break;
                                     case "VISA":
-                                        VAmtFee += System.Convert.ToDouble(AmtFee);
+                                        VAmtFee += System.Convert.ToDouble(AmtFee, CultureInfo.InvariantCulture);
                                         break;
                                     default:
-                                        AmtFee_Total += System.Convert.ToDouble(AmtFee);
+                                        AmtFee_Total += System.Convert.ToDouble(AmtFee, CultureInfo.InvariantCulture);
                                         break;
                                 }
                             }
                             if (ele.Name == eft2000fds + "AmtSettlement")
                             {
-                                AmtSettlement = (System.Convert.ToDouble(ele.Value) / 100).ToString();
+                                AmtSettlement = (System.Convert.ToDouble(ele.Value) / 100).ToString(CultureInfo.InvariantCulture);
                             }
                             if (ele.Name == eft2000fds + "AcqPayDate")
                             {
@@ -183,15 +184,16 @@ namespace FIBUExport.Transformation.Import
                     {
                         // SET lines always use CHF and write 0 in the amount column. The
                         // transaction date column repeats the pay date.
-                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, MCAmtFee.ToString(), MCTrxAmt.ToString(), "0", "Mastercard", AcqPayDate, "CHF", "", "", "");
+                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, MCAmtFee.ToString(CultureInfo.InvariantCulture), MCTrxAmt.ToString(CultureInfo.InvariantCulture), "0", "Mastercard", AcqPayDate, "CHF", "", "", "");
                         sbText.AppendLine();
-                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, VAmtFee.ToString(), VTrxAmt.ToString(), "0", "Visa", AcqPayDate, "CHF", "", "", "");
+                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, VAmtFee.ToString(CultureInfo.InvariantCulture), VTrxAmt.ToString(CultureInfo.InvariantCulture), "0", "Visa", AcqPayDate, "CHF", "", "", "");
+                        sbText.AppendLine();
                     }
                     else
                     {
                         // AmtFee_Total and TrxAmt_Total only collect brands other than MasterCard
                         // and VISA.
-                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, AmtFee_Total.ToString(), TrxAmt_Total.ToString(), "0", FDSBrand, AcqPayDate, "CHF", "", "", "");
+                        sbText.AppendFormat(@"{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", "SET", AcqPayDate, AmtFee_Total.ToString(CultureInfo.InvariantCulture), TrxAmt_Total.ToString(CultureInfo.InvariantCulture), "0", FDSBrand, AcqPayDate, "CHF", "", "", "");
                         sbText.AppendLine();
                     }
                 }
@@ -247,7 +249,7 @@ namespace FIBUExport.Transformation.Import
                     sbText.AppendLine();
                 }
 
-                result = sbText.ToString();
+                result += sbText.ToString();
             }
 
             // Encoding.Default is the system ANSI code page, not UTF-8.
