@@ -133,13 +133,13 @@ namespace FIBUExport.Transformation.Import
                     }
                     // With acq_post and extension 4, the commission is always negative, whatever
                     // the sign of the fee.
-                    if (this.TrxTypeExtension == 4 && this.Product.AcquirerId == "acq_post")
+                    else if (this.TrxTypeExtension == 4 && this.Product.AcquirerId == "acq_post")
                     {
                         CommissionAmount = System.Math.Abs(this.AmountFee) * -1;
                     }
                     // For acq_first, the fee becomes a positive commission, and extension 4 makes
                     // it negative and also forces the coefficient to -1 for the amounts below.
-                    if (this.Product.AcquirerId == "acq_first")
+                    else if (this.Product.AcquirerId == "acq_first")
                     {
                         if (this.AmountFee > 0)
                             this.CommissionAmount = System.Math.Abs(this.AmountFee);
