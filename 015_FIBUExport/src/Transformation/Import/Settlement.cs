@@ -374,44 +374,44 @@ namespace FIBUExport.Transformation.Import
 				bb.Append(TransactionCount);
 				bb.Append(';');
 
-				// Location is looked up by location ID; the fields below assume the branch exists
-				// in the organization structure.
+				// Location is looked up by location ID; the fields below stay empty when the branch
+				// is missing from the organization structure.
 				var loc = Location;
 				
 				//CentralId
-				bb.Append(loc.CentralId);
+				bb.Append(loc?.CentralId);
 				bb.Append(';');
 
 				//BranchId
-				bb.Append(loc.BranchId);
+				bb.Append(loc?.BranchId);
 				bb.Append(';');
 
 				//Shopname
-				bb.Append(Util.FormatCSVText(loc.CommonName));
+				bb.Append(Util.FormatCSVText(loc?.CommonName ?? string.Empty));
 				bb.Append(';');
 
 				//Street
-				bb.Append(Util.FormatCSVText(loc.Street));
+				bb.Append(Util.FormatCSVText(loc?.Street ?? string.Empty));
 				bb.Append(';');
 
 				//Postal Code
-				bb.Append(Util.FormatCSVText(loc.PostalCode));
+				bb.Append(Util.FormatCSVText(loc?.PostalCode ?? string.Empty));
 				bb.Append(';');
 
 				//City
-				bb.Append(Util.FormatCSVText(loc.City));
+				bb.Append(Util.FormatCSVText(loc?.City ?? string.Empty));
 				bb.Append(';');
 
 				//ProductID
-				bb.Append(product.ProductId);
+				bb.Append(product?.ProductId);
 				bb.Append(';');
 
 				//Bankname
-				bb.Append(Util.FormatCSVText(product.AcquirerName));
+				bb.Append(Util.FormatCSVText(product?.AcquirerName ?? string.Empty));
 				bb.Append(';');
 
 				//'Brand'
-				bb.Append(Util.FormatCSVText(product.Brand));
+				bb.Append(Util.FormatCSVText(product?.Brand ?? string.Empty));
 				bb.Append(';');
 
 				// Reimbursement Date (valuta date); CR10020
