@@ -76,10 +76,14 @@ namespace FIBUExport.Transformation.Import {
             try
             {
                 // The optional entry date is MMdd at 9 to 12 and borrows its year from the value
-                // date. For example, "61:2401150116C..." gives value date 2024-01-15 and booking
-                // date 2024-01-16.
+                // date, or the following year when the value date is in December and the entry
+                // date in January. For example, "61:2401150116C..." gives value date 2024-01-15
+                // and booking date 2024-01-16.
                 string actualBookingToken = umsatzZeile.Substring(3, 2) + umsatzZeile.Substring(9, 4);
                 this.bookingDate = DateTime.ParseExact(actualBookingToken, "yyMMdd", null);
+                if (this.valuta.Month == 12 && this.bookingDate.Month == 1) {
+                    this.bookingDate = this.bookingDate.AddYears(1);
+                }
             }
             catch
             {
@@ -203,7 +207,7 @@ namespace FIBUExport.Transformation.Import {
             this.currencyType = (txDtls ?? ntry).Element(nscamt53 + "Amt").Attribute("Ccy").Value;
             this.originCurrencyCode = this.currencyType;
             curr = this.currencyType;
-            this.amount = getSwiftAmount((txDtls ?? ntry).Element(nscamt53 + "Amt").Value);
+            this.amount = getSwiftAmount((txDtls ?? ntry).Element(nscamt53 + "Amt").Value.Replace(".", ","));
 
             // The null-conditional chain leaves bookingKey null when any level of the bank
             // transaction code is absent.
@@ -320,9 +324,9 @@ namespace FIBUExport.Transformation.Import {
 
         public DCFlagType DCFlagType {
             get {
-                // Only "C" and the reversal "RD" count as credit; every other value, including
-                // empty, counts as debit.
-                if (dcFlag == "C" || dcFlag == "RD") {
+                // Only "C", the reversal "RD" and the camt indicator "CRDT" count as credit; every
+                // other value, including empty, counts as debit.
+                if (dcFlag == "C" || dcFlag == "RD" || dcFlag == "CRDT") {
                     return DCFlagType.Credit;
                 } else {
                     return DCFlagType.Debit;
