@@ -151,6 +151,7 @@ namespace CyvoNo.Common
                 // lastSessionCheck stays at its default before the first check, so that first
                 // check always runs.
                 if (Utils.GetTimeDiff(lastSessionCheck) > 10) loggedIn = IsSessionAlive(param);
+                if (!loggedIn) currentLoginToken = string.Empty;
                 isLoggedIn = loggedIn;
             }
             return isLoggedIn;
@@ -177,6 +178,7 @@ namespace CyvoNo.Common
                 catch (Exception ex)
                 {
                     loggedIn = false;
+                    currentLoginToken = string.Empty;
                     throw new Exception(this.ExtractFaultExceptionMessage(endpoint, ex));
                 }
             }
@@ -288,6 +290,7 @@ namespace CyvoNo.Common
                     {
                         timeout = true;
                         this.Logout(param);
+                        throw new Exception("The server did not report the request as finished within 10 seconds.");
                     }
                 }
                 LogMessage(requestDelegate.Method, response);
