@@ -470,6 +470,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             if (hasErrors)
