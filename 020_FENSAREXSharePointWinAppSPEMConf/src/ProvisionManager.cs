@@ -231,6 +231,10 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                     SqlConnection conn = new SqlConnection(SPEMDatabaseConnectionString);
                     SPEMDatabaseName = conn.Database;
                     SPEMDatabaseServer = conn.DataSource;
+                    SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder(SPEMDatabaseConnectionString);
+                    SPEMDatabaseSqlAuth = !oBuilder.IntegratedSecurity;
+                    SPEMDatabaseSqlUserName = oBuilder.UserID;
+                    SPEMDatabaseSqlPassword = oBuilder.Password;
                 }
                 catch
                 {
