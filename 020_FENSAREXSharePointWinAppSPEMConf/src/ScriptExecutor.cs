@@ -319,6 +319,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             if (errorsFound)
