@@ -223,10 +223,6 @@ abstract class FOTableWithVariableHeaders : FOTable
 		// don't care if it'll fit or not, 'cos the last line or body will be replaced.
 		// the ispacing.getAbsorbInFull() bit percolates up from a row, through the parent body
 		// to this object, the table geometry object.
-		if (getDoesHeaderApplyToThisFragment()) {
-			positionHeader(rc, stack);
-		}
-
 		if (getDoesFooterApplyToThisFragment()) {
 			// The footer is placed at the running offset, which is below the last body.
 			positionFooter(rc, stack);
@@ -240,8 +236,7 @@ abstract class FOTableWithVariableHeaders : FOTable
 		 * to force each child to support the area we've just been laid out in arrangeChildrenInRowSpan().
 		 */
 		resetRowWidths(rc, stack);
-		// Height is recomputed unconditionally, unlike the fixed table, because the header may
-		// have moved.
+		// Height is recomputed unconditionally, unlike the fixed table.
 		recalcOwnBPD(rc);
 
 		return success;
