@@ -71,6 +71,7 @@ namespace ibex4.layout
 			// The container is put on the line first, and its area fields are then copied to the
 			// block aspect.
 			placeOneWord(rc, stack, current_block, ic, current_column_number_zerobased);
+			if (fob == null) { return; }
 			fob.setAreaFieldsAndColorsFrom(ic, false, false);
 			// Children start inside the block aspect's before and start border and padding.
 			fob.content_offset_top_edge = fob.getBorderAndPaddingBefore();
