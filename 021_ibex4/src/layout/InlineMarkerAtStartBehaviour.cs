@@ -24,7 +24,7 @@ namespace ibex4.layout
 				if(eWhitespaceCollapse.collapse != whitespace_collapse) {
 					return false;
 				}
-                return getStartOrEndMarkerIsRetained(word) && false;
+                return !getStartOrEndMarkerIsRetained(word);
 		}
 
 		/// <summary>
