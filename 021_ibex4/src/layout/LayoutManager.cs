@@ -266,9 +266,9 @@ namespace ibex4.layout
                             int this_block_top = block.getCumulativeOffsetFromReferenceAreaV(stack);
 
                             // Example: a float at 100 with height 50 ends at 150. A block top at
-                            // 120 gives 120 - 150 + 1 = -29, which is added to the block's top
+                            // 120 gives 150 - 120 + 1 = 31, which is added to the block's top
                             // offset.
-                            int shift_up_dist = this_block_top - this_float_bottom + 1;
+                            int shift_up_dist = this_float_bottom - this_block_top + 1;
 
                             //CHANGE BLOCK POSITION   
                             block.allocation_offset_top_edge += shift_up_dist;
@@ -290,13 +290,13 @@ namespace ibex4.layout
                         if (rightFOFloatSide != null)
                         {
                             //unoffset the float's position within the refarea, to get a refarea-relative float position
-                            int this_float_top = rightFOFloatSide.getCumulativeOffsetFromReferenceAreaV(stack) -
+                            int this_float_top = rightFOFloatSide.getCumulativeOffsetFromReferenceAreaV(stack) +
                                                     rightFOFloatSide.allocation_block_progression_dimension;
 
                             //unoffset the block
                             int this_block_bottom = block.getCumulativeOffsetFromReferenceAreaV(stack);
 
-                            int shift_down_dist = this_block_bottom - this_float_top;
+                            int shift_down_dist = this_float_top - this_block_bottom;
 
                             //CHANGE BLOCK POSITION   
                             block.allocation_offset_top_edge += shift_down_dist;
