@@ -23,7 +23,7 @@ namespace ibex4.xml.tags
             // block.
             string flt="none";
             if(!GenericMap.empty(attrs))
-                flt=attrs.getString("float");
+                flt=attrs.getString("float")??"none";
             // A float inside static-content is logged at info level and becomes a plain block.
             FOStaticContent fos=context.getContainingStaticContent();
             if(fos!=null)
