@@ -203,15 +203,15 @@ namespace xsvg.SharpVectors.Renderer.PDF
 				write(buff);
 			}
 			buff.Length = 0;
-			// A zero line width is set alongside the clip; it stays in force for later drawing
-			// until the graphics state is restored.
-			buff.Append(" 0 w");
-			write(buff);
-
-			buff.Length = 0;
 			// 'W n' makes the path the clip without painting it; the intersection lasts until the
 			// enclosing 'Q'.
 			buff.Append(" W n");
+			write(buff);
+
+			buff.Length = 0;
+			// A zero line width is set alongside the clip; it stays in force for later drawing
+			// until the graphics state is restored.
+			buff.Append(" 0 w");
 			write(buff);
 		}
 
@@ -352,15 +352,16 @@ namespace xsvg.SharpVectors.Renderer.PDF
 					pntf[0].X = gradient_rect.Left;
 					pntf[0].Y = gradient_rect.Top;
 					pntf[1].X = gradient_rect.Left + gradient_rect.Width;
-					pntf[1].Y = gradient_rect.Top + gradient_rect.Height;
+					pntf[1].Y = gradient_rect.Top;
 					transform.TransformPoints(pntf);
 			
-					// The gradient vector becomes horizontal from x 0: the end point keeps only
-					// the x displacement and takes the start point's y, so any vertical part of
-					// the transformed rectangle is lost.
+					// The gradient runs along the rectangle's top edge, which the brush transform
+					// turns to the gradient's direction. The vector starts at 0,0: the end point
+					// keeps the x and y displacement of the transformed edge.
 					pntf[1].X -=pntf[0].X;	// change to a displacement
 					pntf[0].X = 0;
-					pntf[1].Y  =pntf[0].Y;
+					pntf[1].Y -=pntf[0].Y;
+					pntf[0].Y = 0;
 
 					coordlist.push_back(pntf[0].X);
 					coordlist.push_back(pntf[0].Y); 
@@ -427,13 +428,12 @@ namespace xsvg.SharpVectors.Renderer.PDF
 					Matrix transform = pgb.Transform;
 
 					GenericList coordlist = new GenericList();		// x1,y1,focus,x2,y2,diameter of gradient
-					float minx = 0;
-					float miny = 0;
-					float maxx = 0;
-					float maxy = 0;
+					float minx = float.MaxValue;
+					float miny = float.MaxValue;
+					float maxx = float.MinValue;
+					float maxy = float.MinValue;
 
-					// Bounds start at 0 rather than the first point, so they always include the
-					// origin; a path lying wholly at positive coordinates gets min 0.
+					// Bounds are taken from the path points only; the path has at least one point.
 					foreach (PointF point_f in path.PathPoints)
 					{
 						minx = Math.Min(minx, point_f.X);
