@@ -180,7 +180,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover {
                     sqlConnection.Close();
                 }
             }
-            sqlConnection = new SqlConnection( BuildConnectionString( true ) );
+            sqlConnection = new SqlConnection( BuildConnectionString( false ) );
             sqlConnection.Open();
         }
 
