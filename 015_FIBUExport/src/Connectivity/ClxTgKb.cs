@@ -90,7 +90,7 @@ namespace FIBUExport.Connectivity
 			this.req = (HttpWebRequest)WebRequest.Create(url);
 			this.req.Method = "POST";
 			this.req.CookieContainer = this.cc;
-			this.req.TransferEncoding = "multipart/form-data";
+			this.req.ContentType = "multipart/form-data";
 
 			// GetResponse throws WebException on an HTTP error status, so only successful statuses
 			// reach the return.
