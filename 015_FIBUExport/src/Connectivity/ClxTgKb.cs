@@ -3,6 +3,7 @@ using System.Net;
 using System.Text;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using FIBUExport.Common;
@@ -137,10 +138,10 @@ namespace FIBUExport.Connectivity
 				{
 					startDate = options.StartDate;
 					endDate = options.EndDate;
-					// Both dates are formatted with DateTime?.ToString in the current culture. A
+					// Both dates are formatted as day.month.year in the invariant culture. A
 					// null date becomes an empty string.
-					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + WebUtility.UrlEncode(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + startDate.ToString() +
-						"&EndDate=" + endDate.ToString() + "&Download=Abholen&output=xml";
+					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + WebUtility.UrlEncode(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + WebUtility.UrlEncode(startDate.HasValue ? startDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) +
+						"&EndDate=" + WebUtility.UrlEncode(endDate.HasValue ? endDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) + "&Download=Abholen&output=xml";
 				}
 			}
 
