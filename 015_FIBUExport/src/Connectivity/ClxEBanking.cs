@@ -252,7 +252,7 @@ namespace FIBUExport.Connectivity
 			// NullReferenceException if initialize has not run first.
 			this.logonParams = logonParams;
             string url = "https://ebanking.raiffeisen.ch/softCertLogin/";
-            string enc_logonname = logonParams.LogonName;
+            string enc_logonname = Uri.EscapeDataString(logonParams.LogonName);
 			string postData = "lang=" + logonParams.LanguageCode + "&password=" + enc_logonname;
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
@@ -308,7 +308,7 @@ namespace FIBUExport.Connectivity
 			this.storeCertificate(encryptedCredentials, plainUserPwd, cert);
 
 			string url = "https://ebanking.raiffeisen.ch/softCertActivation/";
-			string postData = "lang=de&codeA=" + configData.ActivationA + "&codeB=" + configData.ActivationB;
+			string postData = "lang=de&codeA=" + Uri.EscapeDataString(configData.ActivationA) + "&codeB=" + Uri.EscapeDataString(configData.ActivationB);
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// The activation request sets no cookie container. Only the following logon collects
@@ -344,7 +344,7 @@ namespace FIBUExport.Connectivity
 			string newPassword = parameters[LogonNameKey];
 
 			url = "https://ebanking.raiffeisen.ch/softCertLogin/";
-			postData = "lang=DE&password=" + configData.OldPwd + "&new_password=" + newPassword;
+			postData = "lang=DE&password=" + Uri.EscapeDataString(configData.OldPwd) + "&new_password=" + Uri.EscapeDataString(newPassword);
 			byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// Second request of the activation: the logon that completes it, per the block above.
