@@ -98,6 +98,11 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			using (XmlReader xr = XmlReader.Create(new StringReader(rspFromServer)))
+			{
+				if (xr.ReadToFollowing("ErrorCode") && xr.ReadElementContentAsString() != "0")
+					return Result.ERROR;
+			}
 			return Result.SUCCESS;
 		}
 
