@@ -98,6 +98,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 			using (XmlReader xr = XmlReader.Create(new StringReader(rspFromServer)))
 			{
 				if (xr.ReadToFollowing("ErrorCode") && xr.ReadElementContentAsString() != "0")
@@ -153,6 +154,7 @@ namespace FIBUExport.Connectivity
 			// Statement bytes therefore pass through unchanged.
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream(), Encoding.GetEncoding(28591));
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 			// A second reader is needed later because XmlReader only moves forward. This one is
 			// used up finding ErrorCode, which may come after EXPORT_DATA.
@@ -280,6 +282,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 
 		}
@@ -328,6 +331,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 			/*************************************************************
 			*  Second part of the activation.
@@ -368,6 +372,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			rspReader = new StreamReader(this.rsp.GetResponseStream());
 			rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 
 			// Returned once both requests have completed without an exception. The response bodies
 			// are not inspected.
@@ -396,6 +401,7 @@ namespace FIBUExport.Connectivity
 			this.req.CookieContainer = this.cc;
 
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
+			this.rsp.Close();
 		}
 
 		/// <summary>
@@ -438,6 +444,7 @@ namespace FIBUExport.Connectivity
 			this.rsp = (HttpWebResponse)this.req.GetResponse();
 			StreamReader rspReader = new StreamReader(this.rsp.GetResponseStream());
 			string rspFromServer = rspReader.ReadToEnd();
+			this.rsp.Close();
 		}
 		#endregion
 	}
