@@ -127,7 +127,7 @@ namespace FIBUExport.Configuration.TemplateFolder
                 stringBuilder.AppendLine(@"<td>" + i.PropertyInfo.DisplayName + @"</td>");
                 // Only '<' is escaped, so a regex like "(?<x>\d)" shows as text instead of an
                 // opening tag.
-                stringBuilder.AppendLine(@"<td>" + i.RegExValue.Replace("<", "&#x3C;") + @"</td>");
+                stringBuilder.AppendLine(@"<td>" + (i.RegExValue ?? string.Empty).Replace("<", "&#x3C;") + @"</td>");
                 stringBuilder.AppendLine(@"</tr>");
             }
 
