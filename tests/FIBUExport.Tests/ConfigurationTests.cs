@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using FIBUExport.Common;
 using FIBUExport.Configuration;
+using FIBUExport.Configuration.Export.EFT;
 using FIBUExport.Configuration.Export.Swift;
+using FIBUExport.Configuration.OrganizationFolder;
+using FIBUExport.Configuration.VATCodeFolder;
+using FIBUExport.Resources;
+using FIBUExport.Transformation.Export.DTA;
+using FIBUExport.Transformation.Import.DTA;
 using Xunit;
 
 public class ConfigurationTests
@@ -90,6 +97,61 @@ public class ConfigurationTests
         {
             Fibu.Reload();
         }
+    }
+
+    [Fact]
+    public void GroupedRuleReportsTheBranchWithoutADetailRule()
+    {
+        FibuSyncConfiguration config = Fibu.Config;
+        CPBranch zurich = new CPBranch(null, "1", "LOC1", "Zurich", "", "", ""), bern = new CPBranch(null, "2", "LOC2", "Bern", "", "", "");
+        EFTBookingRule rule = new EFTBookingRule { Description = "Card sales", Posting = PostingType.Compound, GroupBranches = true };
+        rule.addProduct(config.ProductPool.getProductById(1));
+        rule.addBranch(zurich);
+        rule.addBranch(bern);
+        rule.DetailRules.Add(new EFTDetailRule { CPBranch = zurich });
+
+        List<MessageObject> messages = new List<MessageObject>();
+        rule.checkIntegrity(ref messages);
+
+        Assert.Equal(new[] { string.Format(Resource.GetString("S680"), "Card sales", bern.Description) },
+            messages.Where(m => m.Title == Resource.GetString("S679")).Select(m => m.Message));
+    }
+
+    [Fact]
+    public void ChildrenCopiedToAnotherRuleAreFoundUnderIt()
+    {
+        SwiftBookingStructure structure = new SwiftBookingStructure();
+        SwiftBookingRuleChild child = new SwiftBookingRuleChild();
+        structure.AddBookingChildToParent(child, "rule-1");
+        Assert.Single(structure.GetBookingChildren("rule-1"));
+
+        structure.CopyChildrenByReference("rule-1", "rule-2");
+
+        Assert.Equal(new[] { child }, structure.GetBookingChildren("rule-2"));
+    }
+
+    [Fact]
+    public void NumberOfAnExistingVatCodeIsNotUnique()
+    {
+        VATCodeStructure codes = new VATCodeStructure();
+        codes.AddVATCode(new VATCode { Code = "12" });
+        Assert.False(codes.IsVATCodeUnique(12));
+        Assert.True(codes.IsVATCodeUnique(13));
+    }
+
+    [Fact]
+    public void DtaTotalRecordHasTheFilesCreationDateAndTwoDecimals()
+    {
+        Assert.NotNull(Fibu.Config);
+        string file = Fibu.Output("total.dta");
+        List<ImportDTAData.ParsedLine> payments = new List<ImportDTAData.ParsedLine> { new ImportDTAData.ParsedLine { Betrag = 100m, Name = "Muster AG", Konto = "CH9300762011623852957", Adresse = "Bahnhofstrasse 1", Ort = "8001 Zurich" } };
+        new DTAExport("00762", "CH9300762011623852957").writeDTA(file, payments,
+            new[] { "Example AG", "Bahnhofstrasse 1", "8001 Zurich" }, new[] { "Invoice", "", "" }, 0, "240305");
+
+        string dta = File.ReadAllText(file, System.Text.Encoding.GetEncoding(1250));
+        string header = dta.Substring(0, 128), total = dta.Substring(dta.Length - 128);
+        Assert.Equal(header.Substring(25, 6), total.Substring(25, 6));
+        Assert.Equal("100,00", total.Substring(53, 16).TrimEnd());
     }
 
     [Fact]
