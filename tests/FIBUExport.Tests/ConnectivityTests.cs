@@ -1,10 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using FIBUExport.Configuration;
 using FIBUExport.Configuration.ConnectivityFolder;
 using FIBUExport.Connectivity;
+using FIBUExport.Connectivity.AccountInfo;
+using FIBUExport.Connectivity.EBICS.Mappers;
+using FIBUExport.Connectivity.EBICS.Models.Pain002;
 using FIBUExport.Connectivity.PaymentInfo;
 using FIBUExport.Transformation.Import;
 using Xunit;
@@ -82,5 +86,41 @@ public class ConnectivityTests
                 Directory.Delete(root, true);
             }
         }
+    }
+
+    [Fact]
+    public void RejectionReasonWithoutAdditionalInformationIsMapped()
+    {
+        Assert.NotNull(Fibu.Config);
+        Pain002Document report = new Pain002Document
+        {
+            CstmrPmtStsRpt = new CustomerPaymentStatusReportV03CH
+            {
+                GrpHdr = new GroupHeader36 { CreDtTm = new DateTime(2024, 3, 5) },
+                OrgnlGrpInfAndSts = new OriginalGroupInformation20CH { OrgnlMsgId = "MSG-REASON" },
+                OrgnlPmtInfAndSts = new[] { new OriginalPaymentInstruction { OrgnlPmtInfId = "PMT-1", PmtInfSts = PaymentGroupStatus.RJCT,
+                    StsRsnInf = new[] { new StatusReasonInformation8 { Rsn = new StatusReason6Choice { Cd = "AC01" } } } } },
+            },
+        };
+
+        new Pain002Mapper().MapToPaymentFileInfo("ebics", "payments.xml", new[] { report });
+
+        Assert.Equal("AC01: ", PaymentFileInfoPool.Instance.PaymentFileInfos.Single(p => p.ReferenceId == "MSG-REASON").PaymentGroups.Single().Message);
+    }
+
+    [Fact]
+    public void BalancePreviewShowsEachDayWithAllItsTransactions()
+    {
+        Assert.NotNull(Fibu.Config);
+        string file = Fibu.Output("intraday.mt940");
+        File.WriteAllText(file,
+            ":20:STMT240304\r\n:25:CH9300762011623852957\r\n:28C:00044/001\r\n:60F:C240301CHF10000,00\r\n:62F:C240304CHF10000,00\r\n-\r\n" +
+            File.ReadAllText(Fibu.Input("statement.mt940")));
+        SwiftMessage[] messages = new ImportSWIFTData(new[] { file }, true).SwiftMessages;
+        AccountBalance account = new AccountBalance(messages[0], string.Empty);
+
+        account.AddIntradayBalance(messages[1]);
+
+        Assert.Equal(new[] { "05.03.2024 1095000" }, account.BalancePreview.Select(b => b.Valuta.ToString("dd.MM.yyyy") + " " + b.Amount));
     }
 }
