@@ -266,7 +266,7 @@ namespace FIBUExport.Transformation.Export.GenericXMLExport
                 taxRateVat.AppendChild(doc.CreateTextNode(string.Format(CultureInfo.InvariantCulture, "{0:0.0}", theVat.Rate)));
                 taxInfo.AppendChild(taxRateVat);
                 XmlElement taxCoefVat = doc.CreateElement("Tax-Coef");
-                taxCoefVat.AppendChild(doc.CreateTextNode(theVat.Coefficient.ToString()));
+                taxCoefVat.AppendChild(doc.CreateTextNode(theVat.Coefficient.ToString(CultureInfo.InvariantCulture)));
                 taxInfo.AppendChild(taxCoefVat);
                 XmlElement taxCodeVat = doc.CreateElement("Tax-Code");
                 taxCodeVat.AppendChild(doc.CreateTextNode(theVat.Code));
