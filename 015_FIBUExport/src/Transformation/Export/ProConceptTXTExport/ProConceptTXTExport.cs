@@ -145,7 +145,8 @@ namespace FIBUExport.Transformation.Export.ProConceptTXTExport
 			sb.Append(' ', 10);
 			sb.Append(stringFormer(detailBooking.BookingText, 100, stringType.alphanumeric));
 			sb.Append(booking.Element1.Currency);
-			long netAmount = detailBooking.Amount - booking.GetAmountVAT(false);
+			long amountVAT = ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive);
+			long netAmount = detailBooking.Amount - amountVAT;
 			// Debit goes in the first 18-character column and credit in the second; part 2 uses
 			// the opposite order so both lines balance.
 			if (booking.DCFlag == DCFlagType.Debet) // debit
@@ -172,7 +173,7 @@ namespace FIBUExport.Transformation.Export.ProConceptTXTExport
 				// Removing the dot depends on culture; with a decimal comma the comma stays in the
 				// text and the field is written space-padded instead of zero-filled.
 				sb.Append(stringFormer(booking.VATCode.Rate.ToString().Replace(".", ""), 6, stringType.numeric));
-				sb.Append(stringFormer(booking.GetAmountVAT(false).ToString(), 18, stringType.numeric));
+				sb.Append(stringFormer(amountVAT.ToString(), 18, stringType.numeric));
 			}
 			else
 			{
