@@ -323,9 +323,9 @@ namespace FIBUExport.Transformation.Export.AbacusExport
 
 			XmlElement taxData = createLinkedList("TaxData");
 
-			// Both the booking's and the detail's VAT data are appended to the same TaxData
-			// element, which is attached only when at least one of them requires VAT.
-			if (booking.VATRequired)
+			// The TaxData element carries the detail's VAT when the detail requires VAT, otherwise
+			// the booking's; it is attached only when one of them requires VAT.
+			if (booking.VATRequired && !detailBooking.VATRequired)
 			{
 				XmlElement taxIncluded = doc.CreateElement("TaxIncluded");
 				taxIncluded.AppendChild(doc.CreateTextNode(booking.VATExclusive ? "E" : "I"));
