@@ -84,7 +84,7 @@ namespace FIBUExport.Transformation.Export.SelectLineExport
 			sb.Append(creditAccount);
 			sb.Append(SEP); // CREDITOR
 			// Capped at 40 characters; Math.Min keeps shorter texts from throwing in Substring.
-			sb.Append(detailBooking.BookingText.Substring(0, Math.Min(detailBooking.BookingText.Length, 40)));
+			sb.Append(detailBooking.BookingText.Substring(0, Math.Min(detailBooking.BookingText.Length, 40)).Replace(SEP, ','));
 			sb.Append(SEP); // TXT
 			// The side is given by the debit and credit accounts, so the amount is written without
 			// sign.
