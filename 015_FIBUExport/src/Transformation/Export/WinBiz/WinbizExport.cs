@@ -66,7 +66,7 @@ namespace FIBUExport.Transformation.Export.WinBiz
                 sb.Append(';');
 
                 // Buchungstext
-                string desc = db.BookingText;
+                string desc = db.BookingText.Replace(';', ',');
                 // Booking text is cut to 100 characters for the Winbiz field.
                 if (desc.Length > 100)
                 {
