@@ -24,8 +24,7 @@ namespace FIBUExport.Transformation.Export.PebeExport
 	{
 		#region Private Vars
 
-		// The builder is a field and is never cleared, so a second run on the same instance
-		// repeats earlier lines.
+		// The builder is a field and is cleared at the start of each run.
 		private StringBuilder sb = new StringBuilder();
 
 		#endregion
@@ -82,6 +81,7 @@ namespace FIBUExport.Transformation.Export.PebeExport
 
 		private string CreateBookings(ArrayList bookings, List<MessageObject> resultMessages)
 		{
+			sb.Length = 0;
 			foreach (Booking booking in bookings)
 			{
 				if (!booking.Ignore)
