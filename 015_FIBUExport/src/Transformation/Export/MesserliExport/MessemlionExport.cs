@@ -81,8 +81,7 @@ namespace FIBUExport.Transformation.Export.MesserliExport
     public class MesserliExport : Export
     {
         /// <summary>
-        /// Lines accumulate in this field across calls to run, so one instance should serve a
-        /// single export.
+        /// Lines are built in this field, which is cleared at the start of each run.
         /// </summary>
         StringBuilder sb = new StringBuilder();
         /// <summary>
@@ -127,6 +126,7 @@ namespace FIBUExport.Transformation.Export.MesserliExport
         /// <returns>A string containing the resulting transformation.</returns>
         private string CreateBookings(System.Collections.ArrayList bookings, List<MessageObject> resultMessages)
         {
+            sb.Length = 0;
             foreach (Booking booking in bookings)
             {
                 if (booking.Ignore == false)
