@@ -275,13 +275,13 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExport
 			sb.AppendLine();
 
 			// When only the booking has VAT, the destination amount is reduced by the
-			// booking-level VAT.
+			// booking-level VAT unless that VAT is exclusive, as on the source side.
 			if (!detailBooking.VATRequired)
 			{
 				if (booking.VATRequired)
 				{
 					// alles VAT-Exclusive
-					sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - booking.GetAmountVAT()));
+					sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - booking.GetAmountVAT()));
 					sb.AppendLine();
 				}
 				else
