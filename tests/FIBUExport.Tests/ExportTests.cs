@@ -97,6 +97,62 @@ public class ExportTests
     }
 
     [Theory]
+    [InlineData(typeof(FIBUExport.Transformation.Export.SelectLineExport.SelectLineExport))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.TopBauExport.TopBauExport))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.PebeExport.PebeExport))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.MesserliExport.MesserliExport))]
+    public void ExportRunTwiceWritesOnlyTheSecondRunsLines(Type type)
+    {
+        Export export = (Export)Activator.CreateInstance(type);
+        string first = Run(export);
+        Assert.Equal(first, Run(export));
+    }
+
+    [Theory]
+    [InlineData(typeof(FIBUExport.Transformation.Export.AxaptaCSVExport.AxaptaCSVExport))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.GenericCSVExport.GenericCSVExport20Recon))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.SelectLineExport.SelectLineExport))]
+    public void SemicolonInABookingTextKeepsTheColumns(Type type)
+    {
+        Export export = (Export)Activator.CreateInstance(type);
+        ImportEFT import = ImportedBookings();
+        ((Booking)import.Bookings[0]).DetailBookings[0].BookingText = "Visa; 03.03.2024";
+        export.ImportStrategy = import;
+        string file = Fibu.Output("semicolon_" + type.Name + export.FileNameExtension);
+        export.run(file, true, new List<MessageObject>());
+
+        string[] lines = File.ReadAllLines(file);
+        Assert.Contains(lines, l => l.Contains("Visa, 03.03.2024"));
+        Assert.Single(lines.Where(l => l.Contains("03.03.2024") || l.Contains("Commission")).Select(l => l.Split(';').Length).Distinct());
+    }
+
+    [Fact]
+    public void SesamTafFileStartsWithTheSysHeader()
+    {
+        string taf = Run(new FIBUExport.Transformation.Export.SesamExport.SesamTAFExport());
+        Assert.StartsWith("{Sys Chars = ANSI MType = 1 FmtD = dd.MM.yy", taf.Trim());
+        Assert.Contains("{Blg", taf);
+    }
+
+    [Fact]
+    public void AbacusXml2018WritesOneTaxCodePerEntryWhenBothSidesCarryVat()
+    {
+        ImportEFT import = ImportedBookings();
+        Booking booking = (Booking)import.Bookings[0];
+        booking.VATCode = Fibu.Config.VATCodeStructure.VATCodes[0];
+        booking.DetailBookings[0].VATCode = Fibu.Config.VATCodeStructure.VATCodes[0];
+        FIBUExport.Transformation.Export.AbacusExport.AbacusXML2018Export export = new FIBUExport.Transformation.Export.AbacusExport.AbacusXML2018Export();
+        export.ImportStrategy = import;
+        string file = Fibu.Output("vat_both.xml");
+        export.run(file, true, new List<MessageObject>());
+
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.Load(file);
+        Assert.Equal(1, doc.SelectNodes("//Entry[1]/SingleInformation/TaxData/TaxCode").Count);
+        Assert.Equal("V81", doc.SelectSingleNode("//Entry[1]/SingleInformation/TaxData/TaxCode").InnerText);
+    }
+
+    [Theory]
     [InlineData(500, DCFlagType.Debit, "1091", "3200")]
     [InlineData(-500, DCFlagType.Debit, "3200", "1091")]
     [InlineData(500, DCFlagType.Credit, "3200", "1091")]
