@@ -52,6 +52,10 @@ public class ImportTests
         Assert.Empty(import.Bookings);
         Assert.Equal(new[] { "BA-0001", "BA-0002" }, messages.Select(m => m.Message.Split('\'')[1]).ToArray());
         Assert.All(messages, m => Assert.Equal("Batch not booked", m.Title));
+
+        import.SaveToCSV(Fibu.Output("eft_other_branch.csv"));
+        string[] csv = File.ReadAllLines(Fibu.Output("eft_other_branch.csv"));
+        Assert.Contains(csv, l => l.StartsWith("2;S-0001;CHF;150.00;147.00;0.00;3.00") && l.Contains(";;;;;;"));
     }
 
     [Fact]
@@ -124,6 +128,45 @@ public class ImportTests
     }
 
     [Fact]
+    public void Mt940EntryDateInJanuaryAfterADecemberValueDateFallsInTheNextYear()
+    {
+        Assert.NotNull(Fibu.Config);
+        string file = Fibu.Output("yearend.mt940");
+        File.WriteAllText(file, File.ReadAllText(Fibu.Input("statement.mt940")).Replace(":61:2403050305C", ":61:2312310102C"));
+        SwiftUmsatz entry = new ImportSWIFTData(new[] { file }).SwiftMessages[0].SwiftUmsaetze[0];
+
+        Assert.Equal(new DateTime(2023, 12, 31), entry.Valuta);
+        Assert.Equal(new DateTime(2024, 1, 2), entry.BookingDate);
+    }
+
+    [Fact]
+    public void Camt053CreditEntryIsACreditWithItsAmountUnderACommaCulture()
+    {
+        FibuSyncConfiguration config = Fibu.Config;
+        string file = Fibu.Output("statement.camt053.xml");
+        File.WriteAllText(file, "<Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt><Stmt>"
+            + "<Acct><Id><IBAN>CH9300762011623852957</IBAN></Id></Acct><Bal><Amt Ccy=\"CHF\">10950.00</Amt></Bal>"
+            + "<Ntry><Amt Ccy=\"CHF\">1250.50</Amt><CdtDbtInd>CRDT</CdtDbtInd><BookgDt><Dt>2024-03-05</Dt></BookgDt><ValDt><Dt>2024-03-05</Dt></ValDt></Ntry>"
+            + "</Stmt></BkToCstmrStmt></Document>");
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        bool camt053 = config.Settings.Camt053;
+        config.Settings.Camt053 = true;
+        try
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            SwiftUmsatz entry = new ImportSWIFTData(new[] { file }).SwiftMessages[0].SwiftUmsaetze[0];
+
+            Assert.Equal(DCFlagType.Credit, entry.DCFlagType);
+            Assert.Equal(125050, entry.Amount);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            config.Settings.Camt053 = camt053;
+        }
+    }
+
+    [Fact]
     public void CsvRowsAreBookedWhereTheFilterMatches()
     {
         FibuSyncConfiguration config = Fibu.Config;
@@ -178,6 +221,29 @@ public class ImportTests
         Assert.StartsWith("01000000", dta);
         Assert.Contains("Muster AG", dta);
         Assert.Contains("DE89370400440532013000", dta);
+    }
+
+    [Fact]
+    public void DtaFileWrittenTwiceByOneExportHoldsOnlyItsOwnPayments()
+    {
+        ImportDTAData data = new ImportDTAData();
+        data.ReadFile(Fibu.Input("payments.dta.csv"));
+        DTAExport export = new DTAExport("00762", "CH9300762011623852957");
+        string[] address = { "Example AG", "Bahnhofstrasse 1", "8001 Zurich", "" };
+        string[] purpose = { "Invoice", "", "", "" };
+        export.writeDTA(Fibu.Output("payments1.dta"), data.ParsedLines, address, purpose, 0, "240305");
+        export.writeDTA(Fibu.Output("payments2.dta"), data.ParsedLines, address, purpose, 0, "240305");
+
+        Assert.Equal(File.ReadAllText(Fibu.Output("payments1.dta")), File.ReadAllText(Fibu.Output("payments2.dta")));
+    }
+
+    [Fact]
+    public void PostFinanceFilesAreAllConverted()
+    {
+        string output = Fibu.Output("postfinance_two.csv");
+        Fibu.Config.ServerPool.GetServer("postfinance").FileConverter.Convert(new[] { Fibu.Input("postfinance_fds.xml"), Fibu.Input("postfinance_fds.xml") }, output);
+
+        Assert.Equal(4, File.ReadAllLines(output).Length);
     }
 
     [Theory]
