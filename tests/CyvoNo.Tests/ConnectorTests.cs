@@ -79,15 +79,11 @@ public class ConnectorTests : IDisposable
     }
 
     [Fact]
-    public void InvalidSessionTokenIsReportedWithCode8001()
+    public void ExpiredSessionTokenIsReplacedByNewLogin()
     {
         Assert.True(documents.Login());
         connector.CurrentLoginToken = "expired";
 
-        Exception ex = Assert.Throws<Exception>(() => documents.GetDocumentInfo(5001));
-        Assert.StartsWith("[8001]", ex.Message);
-
-        connector.CurrentLoginToken = string.Empty;
         Assert.NotNull(documents.GetDocumentInfo(5001));
     }
 }
