@@ -86,4 +86,18 @@ public class ConnectorTests : IDisposable
 
         Assert.NotNull(documents.GetDocumentInfo(5001));
     }
+
+    [Fact]
+    public void FailedSessionCheckIsFollowedByNewLogin()
+    {
+        Assert.True(documents.Login());
+        server.Dispose();
+        Assert.Throws<Exception>(() => documents.GetDocumentInfo(5001));
+
+        using (AbacusServer.AbacusServer restarted = new AbacusServer.AbacusServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "abacus-data.xml")))
+        {
+            restarted.Start(server.Port);
+            Assert.NotNull(documents.GetDocumentInfo(5001));
+        }
+    }
 }
