@@ -158,6 +158,27 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator.Tests
         }
 
         [Fact]
+        public void UpgradeOfAnInstallationWithASqlLoginKeepsThatLogin()
+        {
+            Fresh();
+            SPFarm.Local.Properties.Add(StaticStrings.SPEMApplicationUrl, "http://localhost:8080/_layouts/spem");
+            SPFarm.Local.Properties.Add(StaticStrings.SPEMDBConnectionString,
+                "Data Source=127.0.0.1;Initial Catalog=Melretro_SPEM;User Id=spem;Password=spem-pass;");
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                ProvisionManager manager = ProvisionManager.Instance;
+                Assert.False(manager.IsNew);
+
+                // The 3.x update rebuilds the connection string (its script then fails: no SQL Server).
+                WinForms.Call(manager, "UpdateDatabase");
+                var stored = new System.Data.SqlClient.SqlConnectionStringBuilder(manager.SPEMDatabaseConnectionString);
+                Assert.False(stored.IntegratedSecurity);
+                Assert.Equal("spem", stored.UserID);
+                Assert.Equal("spem-pass", stored.Password);
+            }
+        }
+
+        [Fact]
         public void TimerJobPageChoosesTheActionFromTheTimerServiceAndWhereTheJobIs()
         {
             string farm = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "farm.xml"));
