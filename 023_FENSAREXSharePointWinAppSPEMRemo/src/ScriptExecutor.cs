@@ -245,6 +245,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover {
                         break;
                     }
                 } catch ( Exception ) {
+                    throw;
                 }
             }
             if ( existErrors ) {
