@@ -525,13 +525,13 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         public DataSet GetFarmSecurityAccountSites(SecurityMember member, ProcessOptions processOptions)
         {
             RevertToAppPool revert = new RevertToAppPool();
-            // The group lookup below already runs under the pool identity. If it throws, the
-            // switch back to the caller happens before the exception is passed on.
+            // The group lookup below already runs under the pool identity. It sits inside the
+            // try, so the finally switches back to the caller also when it throws.
             revert.UseAppPoolIdentity();
-            // If user is a Sharepoint user, get AD Groups
-            String[] groups = null;
             try
             {
+                // If user is a Sharepoint user, get AD Groups
+                String[] groups = null;
                 if (member is SecurityUser)
                 {
                     SecurityUser securityUser = (SecurityUser)member;
@@ -542,15 +542,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     SecurityGroup securityGroup = (SecurityGroup)member;
                     groups = securityGroup.GetGroups();
                 }
-            }
-            catch
-            {
-                revert.ReturnToImpersonatingCurrentUser();
-                throw;
-            }
 
-            try
-            {
                 using (DataSet dataSetQueryResults = new DataSet("SPEMDataSet"))
                 {
                     foreach (Guid webAppGuid in processOptions.WebApplications)
@@ -1002,17 +994,17 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
         /// <summary>
         /// Lists the SharePoint groups through which the account, or any of its directory groups,
-        /// has access. The group lookup runs under the pool identity; if it fails, the switch back
-        /// happens before the exception is passed on.
+        /// has access. The group lookup runs under the pool identity, inside the try whose finally
+        /// switches back.
         /// </summary>
         public DataTable GetFarmAccountSharePointGroupsAccess(SecurityMember member, ProcessOptions processOptions)
         {
             RevertToAppPool revert = new RevertToAppPool();
             revert.UseAppPoolIdentity();
-            // If user is a Sharepoint user, get AD Groups
-            String[] groups = null;
             try
             {
+                // If user is a Sharepoint user, get AD Groups
+                String[] groups = null;
                 if (member is SecurityUser)
                 {
                     SecurityUser securityUser = (SecurityUser)member;
@@ -1023,15 +1015,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     SecurityGroup securityGroup = (SecurityGroup)member;
                     groups = securityGroup.GetGroups();
                 }
-            }
-            catch
-            {
-                revert.ReturnToImpersonatingCurrentUser();
-                throw;
-            }
 
-            try
-            {
                 using (DataTable tableSPGroupAccess = new DataTable("SPEMDataTable"))
                 {
                     foreach (Guid webAppGuid in processOptions.WebApplications)
@@ -1075,10 +1059,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         {
             RevertToAppPool revert = new RevertToAppPool();
             revert.UseAppPoolIdentity();
-            // If user is a Sharepoint user, get AD Groups
-            String[] groups = null;
             try
             {
+                // If user is a Sharepoint user, get AD Groups
+                String[] groups = null;
                 if (member is SecurityUser)
                 {
                     SecurityUser securityUser = (SecurityUser)member;
@@ -1089,15 +1073,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     SecurityGroup securityGroup = (SecurityGroup)member;
                     groups = securityGroup.GetGroups();
                 }
-            }
-            catch
-            {
-                revert.ReturnToImpersonatingCurrentUser();
-                throw;
-            }
 
-            try
-            {
                 using (DataTable tableSPGroupAccess = new DataTable("SPEMDataTable"))
                 {
                     foreach (Guid webAppGuid in processOptions.WebApplications)
