@@ -10,8 +10,7 @@ namespace ibex4.destinations {
 		public override RenderingContext createAppropriateRenderingContext(DocumentBase document) {
 			// Page layout still runs through a PDF rendering context here, with no encryptor or
 			// catalog; only the returned destination draws through GDI.
-			RenderingContext rc = new PDFRenderingContext(new ObjectNumberer(),  document, null, null, new Assembler(), document.getFontFactory());
-			return rc;
+			return new PDFRenderingContext(new ObjectNumberer(),  document, null, null, new Assembler(), document.getFontFactory());
 		}
 
 		public override Destination getDestination(RenderingContext rc) {

@@ -114,8 +114,7 @@ internal class FOBlockContainer : BlockWithBlockLevelChildren, AReferenceArea, I
     /// Creates a clone of the source FO block container.
     /// </summary>
     public override object Clone() {
-	    FOBlockContainer other = (FOBlockContainer) base.Clone();
-	    return other;
+	    return (FOBlockContainer) base.Clone();
     }
     /// <summary>
     /// Each call builds a fresh adaptor and helper, so no layout state survives between calls.

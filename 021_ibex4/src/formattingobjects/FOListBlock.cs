@@ -28,8 +28,7 @@ namespace ibex4.formattingobjects {
 		}
 
 		public override object Clone() {
-			FOListBlock result = (FOListBlock)base.Clone();
-			return result;
+			return (FOListBlock)base.Clone();
 		}
 
 		public void add(FOListItem item) {

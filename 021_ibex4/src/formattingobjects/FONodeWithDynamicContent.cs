@@ -31,8 +31,7 @@ internal abstract class FONodeWithDynamicContent : BlockOrInlineLevelNode {
 	}
 
     public override object Clone() {
-        FormattingObject res = (FormattingObject) base.Clone();
-        return res;
+        return (FormattingObject) base.Clone();
     }
 
 	// Default implementation does nothing.

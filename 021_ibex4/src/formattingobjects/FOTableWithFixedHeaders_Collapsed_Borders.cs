@@ -67,9 +67,7 @@ class FOTableWithFixedHeaders_Collapsed_Borders : FOTableWithFixedHeaders
 		SolutionHelper helpMe = new SolutionHelper();
 		// The collapsed adaptor recollapses the last border after a split.
 		SolutionHelperAdaptor helperAdaptor = new SolutionHelperAdaptor_FOTable_Fixed_Collapsed(this);
-		BlockLevelNode r = helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
-
-		return r;
+		return helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
 	}
 	#endregion
 

@@ -63,9 +63,7 @@ class FOTableWithVariableHeaders_Collapsed_Borders : FOTableWithVariableHeaders
 		 */
 		SolutionHelperAdaptor helperAdaptor = new SolutionHelperAdaptor_FOTable_Variable_Collapsed(this);
 
-		BlockLevelNode r = helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
-
-		return r;
+		return helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
 	}
 
 	/// <summary>

@@ -55,9 +55,7 @@ class FOTableWithVariableHeaders_Separate_Borders : FOTableWithVariableHeaders
 
 		SolutionHelper helpMe = new SolutionHelper();
 		SolutionHelperAdaptor helperAdaptor = new SolutionHelperAdaptor_FOTable_Variable_Separate(this);
-		BlockLevelNode r = helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
-
-		return r;
+		return helpMe.splitForVerticalLayout(rc, stack, region, best, helperAdaptor, regionUnpositionedBlocks);
 	}
 	#endregion
 

@@ -12,8 +12,7 @@ namespace ibex4.gdi {
 		public override RenderingContext createAppropriateRenderingContext(DocumentBase document) {
 			// Encryptor and catalog are null because no PDF file is written; pages go to metafiles
 			// instead.
-			RenderingContext rc = new GDIRenderingContext(new ObjectNumberer(), document, null, null, new Assembler(), document.getFontFactory());
-			return rc;
+			return new GDIRenderingContext(new ObjectNumberer(), document, null, null, new Assembler(), document.getFontFactory());
 		}
 
 		public override Destination getDestination(RenderingContext rc) {

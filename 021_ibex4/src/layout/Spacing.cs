@@ -45,10 +45,8 @@ namespace ibex4.layout
 		}
 		public object Clone()
 		{
-			Spacing result = null;
 			// A shallow copy is enough because every field is a value type.
-			result = (Spacing)(this.MemberwiseClone());
-			return result;
+			return this.MemberwiseClone();
 		}
 
 		/// <summary>

@@ -31,8 +31,7 @@ namespace ibex4.regions
 			{
 				return null;
 			}
-			NormalFlowReferenceArea nfra = _sra.getNFRA_first();
-			return nfra;
+			return _sra.getNFRA_first();
 		}
 
 		public override int getChildElementsSize()

@@ -134,8 +134,7 @@ internal abstract class InlineLevelNode : FONodeWithDynamicContent, AnObjectWith
     /// Creates a clone of the source InlineLevelNode
     /// </summary>
     public override object Clone() {
-	    FormattingObject other = (FormattingObject)base.Clone();
-	    return other;
+	    return (FormattingObject)base.Clone();
     }
 	public virtual bool getIsWhitespace() {
 		return false;
