@@ -17,7 +17,7 @@ namespace ibex4.regions
 		public SolutionHelperAdaptor_SRA_All(SpanReferenceArea block)
 			: base(block)
 		{
-			_sra = (SpanReferenceArea)block;
+			_sra = block;
 		}
 
 		public override bool empty()

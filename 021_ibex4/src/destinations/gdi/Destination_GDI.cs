@@ -44,7 +44,7 @@ namespace ibex4.destinations.gdi {
 				page.page_width = pva.allocation_inline_progression_dimension;
 			}
 			
-			GDIDocument gdi_doc = (GDIDocument) rc.getGDIDocument();
+			GDIDocument gdi_doc = rc.getGDIDocument();
 			
 			// The graphics passed down is always null; drawToPageImages makes its own device
 			// context from a 1 by 1 bitmap.

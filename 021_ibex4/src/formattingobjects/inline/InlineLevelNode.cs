@@ -128,7 +128,7 @@ internal abstract class InlineLevelNode : FONodeWithDynamicContent, AnObjectWith
 	public virtual void appendBidiTypes(RenderingContext rc, GenericList types, GenericList chars) {
 		// default
 		types.push_back(BidiType.ON);
-		chars.push_back((char)' ');
+		chars.push_back(' ');
 	}
     /// <summary>
     /// Creates a clone of the source InlineLevelNode

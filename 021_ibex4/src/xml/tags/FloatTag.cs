@@ -66,7 +66,7 @@ namespace ibex4.xml.tags
                         FOFloatAnchor_InlineLevel fai=new FOFloatAnchor_InlineLevel(rc);
                         fai.setProperties_ZOrder_Parent(attrs,context,true);
                         pbc.push_back(fai);
-                        fa=(IFloatAnchor)fai;
+                        fa=fai;
                     }
                 }
                 else if(bil is IPushbackBlockChild)

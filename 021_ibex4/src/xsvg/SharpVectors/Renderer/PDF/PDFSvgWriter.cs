@@ -293,7 +293,7 @@ namespace xsvg.SharpVectors.Renderer.PDF
 
 			if (brush is SolidBrush) 
 			{ 
-				SolidBrush sb = (SolidBrush)brush as SolidBrush;
+				SolidBrush sb = (SolidBrush)brush;
 
 				buff.Length = 0;
 
@@ -596,8 +596,8 @@ namespace xsvg.SharpVectors.Renderer.PDF
 			// Shifting left then right by 30 on an unsigned value keeps bits 0 and 1, the GDI+
 			// point type (Start 0, Line 1, Bezier 3); marker and CloseSubpath flags sit above
 			// them. Example: 0x81 (Line plus CloseSubpath) gives 1.
-			chaff = (((uint)chaff) << 30);
-			chaff = (((uint)chaff) >> 30);
+			chaff = (chaff << 30);
+			chaff = (chaff >> 30);
 			return (int)chaff;
 		}
 			
