@@ -117,12 +117,12 @@ namespace ibex4.regions
 			{
 				return;
 			}
-			int span_full_width_exclusive_of_gap = mcr.getColumnWidthIncludingGap();
-			int dy = 0;
+			int column_width_including_gap = mcr.getColumnWidthIncludingGap();
+			int dx = 0;
 			foreach (NormalFlowReferenceArea nfra in _children.reversed())
 			{
-				nfra.allocation_offset_left_edge = dy;
-				dy += span_full_width_exclusive_of_gap;
+				nfra.allocation_offset_left_edge = dx;
+				dx += column_width_including_gap;
 			} 
 		}
 
