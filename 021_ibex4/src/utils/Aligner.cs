@@ -17,18 +17,18 @@ namespace ibex4.utils
             {
                 return;
             }
-            GenericList blocks1 = new GenericList();
+            GenericList blocks_in_flow = new GenericList();
             ListSelector selector = Selectors.selector_excl_abs_pos_block_containers;
             while (enumerator.MoveNext())
             {
                 object o = enumerator.Current;
                 if (selector.include_in_subset(o))
                 {
-                    blocks1.push_back(o);
+                    blocks_in_flow.push_back(o);
                 }
             }
 
-            if (blocks1 == null || blocks1.empty())
+            if (blocks_in_flow == null || blocks_in_flow.empty())
             {
                 return;
             }
@@ -40,7 +40,7 @@ namespace ibex4.utils
             {
                 int amount = container.content_block_progression_dimension;
 
-                ObjectWithAttributes last_o = (ObjectWithAttributes) blocks1.last_untyped();
+                ObjectWithAttributes last_o = (ObjectWithAttributes) blocks_in_flow.last_untyped();
                 int lastv = last_o.allocation_offset_top_edge + last_o.allocation_block_progression_dimension;
                 amount -= lastv;
                 amount -= last_o.space_after;
@@ -54,7 +54,7 @@ namespace ibex4.utils
                 // are never shifted up.
                 if (amount > 0)
                 {
-                    foreach (ObjectWithAttributes belt in blocks1)
+                    foreach (ObjectWithAttributes belt in blocks_in_flow)
                     {
                         belt.allocation_offset_top_edge += amount;
                     }
@@ -74,9 +74,9 @@ namespace ibex4.utils
             }
             // An empty subset returns, so a collection made only of absolutely positioned
             // containers is left alone.
-            IReadOnlyList blocks1 = blocks.subset(Selectors.selector_excl_abs_pos_block_containers);
+            IReadOnlyList blocks_in_flow = blocks.subset(Selectors.selector_excl_abs_pos_block_containers);
 
-            if (blocks1 == null || blocks1.empty())
+            if (blocks_in_flow == null || blocks_in_flow.empty())
             {
                 return;
             }
@@ -85,7 +85,7 @@ namespace ibex4.utils
             {
                 int amount = container.content_block_progression_dimension;
 
-                ObjectWithAttributes last_o = (ObjectWithAttributes) blocks1.last_untyped();
+                ObjectWithAttributes last_o = (ObjectWithAttributes) blocks_in_flow.last_untyped();
                 int lastv = last_o.allocation_offset_top_edge + last_o.allocation_block_progression_dimension;
                 amount -= lastv;
 
@@ -95,7 +95,7 @@ namespace ibex4.utils
                 }
                 if (amount > 0)
                 {
-                    foreach (ObjectWithAttributes belt in blocks1)
+                    foreach (ObjectWithAttributes belt in blocks_in_flow)
                     {
                         belt.allocation_offset_top_edge += amount;
                     }

@@ -36,8 +36,8 @@ namespace ibex4.formattingobjects.flowmaps
 				return false;
 			foreach(FOFlowNameSpecifier fnn in _flowNameSpecifiers)
 			{
-				string bah=fnn.get(Properties.flow_name).getSpecifiedWithUnits();
-				if(flow_name.Equals(bah))
+				string specified_name=fnn.get(Properties.flow_name).getSpecifiedWithUnits();
+				if(flow_name.Equals(specified_name))
                 {
                     return true;
                 }

@@ -26,13 +26,13 @@ namespace ibex4.destinations.pdf.writers {
 		public static PDFTransparencyGroupXObject createXObjectAndMaybeTransparencyGroup(RenderingContext rc, LogicalImage image) {
 			PDFTransparencyGroupXObject ret = null;
 			if (rc is PDFRenderingContext) {
-				var rc2 = (PDFRenderingContext) rc;
-				rc2.createImageXObjectIfNeeded(image);
+				var pdf_rc = (PDFRenderingContext) rc;
+				pdf_rc.createImageXObjectIfNeeded(image);
 				if (image.getUseTransparencyGroup()) {
-					ret = rc2.getTransparencyGroupForImage(image);
-					rc2.setImageToXObjectMapping(image, ret);
+					ret = pdf_rc.getTransparencyGroupForImage(image);
+					pdf_rc.setImageToXObjectMapping(image, ret);
 				} else {
-					rc2.setImageToXObjectMapping(image, image.getXObject());
+					pdf_rc.setImageToXObjectMapping(image, image.getXObject());
 				}
 			}
 			return ret;
