@@ -164,21 +164,21 @@ namespace FIBUExport.Common
                     // from index 0 by the same Substring formula.
                     startIndex = -separator.Length;
                 }
-                int num2 = text.IndexOf(separator, startIndex + separator.Length);
-                if (num2 != -1)
+                int separatorIndex = text.IndexOf(separator, startIndex + separator.Length);
+                if (separatorIndex != -1)
                 {
                     do
                     {
                         // Takes the text between the end of the previous separator and the start
                         // of the next one, e.g. "a;b;c" with ";" yields "a" then "b".
-                        list.Add(text.Substring(startIndex + separator.Length, (num2 - startIndex) - separator.Length));
-                        startIndex = num2;
-                        num2 = text.IndexOf(separator, startIndex + separator.Length);
+                        list.Add(text.Substring(startIndex + separator.Length, (separatorIndex - startIndex) - separator.Length));
+                        startIndex = separatorIndex;
+                        separatorIndex = text.IndexOf(separator, startIndex + separator.Length);
                     }
-                    while ((num2 != -1) && ((startIndex + separator.Length) < text.Length));
+                    while ((separatorIndex != -1) && ((startIndex + separator.Length) < text.Length));
                     // Adds the tail after the last separator; a trailing separator therefore adds
                     // no empty final piece.
-                    if (num2 == -1 && (startIndex + separator.Length) < text.Length)
+                    if (separatorIndex == -1 && (startIndex + separator.Length) < text.Length)
                     {
                         list.Add(text.Substring(startIndex + separator.Length));
                     }

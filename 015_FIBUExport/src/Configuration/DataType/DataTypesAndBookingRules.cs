@@ -30,15 +30,15 @@ namespace FIBUExport.Configuration.DataType
 			// affix is stripped only when the value actually carries it.
 			if (pattern.Length > 0 && pattern.IndexOf('#') >= 0)
 			{
-				string text = pattern.Substring(0, pattern.IndexOf('#'));
-				if (text.Length > 0 && value.StartsWith(text))
+				string prefix = pattern.Substring(0, pattern.IndexOf('#'));
+				if (prefix.Length > 0 && value.StartsWith(prefix))
 				{
-					value = value.Substring(text.Length);
+					value = value.Substring(prefix.Length);
 				}
-				string text2 = pattern.Substring(pattern.LastIndexOf('#') + 1);
-				if (text2.Length > 0 && value.EndsWith(text2))
+				string suffix = pattern.Substring(pattern.LastIndexOf('#') + 1);
+				if (suffix.Length > 0 && value.EndsWith(suffix))
 				{
-					value = value.Substring(0, value.Length - text2.Length);
+					value = value.Substring(0, value.Length - suffix.Length);
 				}
 			}
 			try
@@ -900,15 +900,15 @@ namespace FIBUExport.Configuration.Export
 			// Indices are removed one after another, so each removal shifts the positions that
 			// follow. Pass indices in descending order, for example {3, 1}, to remove the intended
 			// entries.
-			foreach (int num in indexList)
+			foreach (int index in indexList)
 			{
 				if (Posting == PostingType.MultiSingle)
 				{
-					multiSingleRules.RemoveAt(num);
+					multiSingleRules.RemoveAt(index);
 				}
 				else
 				{
-					detailRules.RemoveAt(num);
+					detailRules.RemoveAt(index);
 				}
 			}
 		}
@@ -984,15 +984,15 @@ namespace FIBUExport.Configuration.Export
 			{
 				// The primary currency comes first, followed by the others separated by '/', for
 				// example "CHF/EUR/USD".
-				string text = Currency;
+				string currencies = Currency;
 				foreach (string current in CurrencyList)
 				{
 					if (current != Currency)
 					{
-						text = text + "/" + current;
+						currencies = currencies + "/" + current;
 					}
 				}
-				return text;
+				return currencies;
 			}
 		}
 

@@ -245,73 +245,73 @@ public class BsPayoneEPA : IFileConverter
 		StringBuilder stringBuilder = new StringBuilder();
 		// These values persist across lines and files. A "510" or "612" line reuses the date,
 		// reference and card from the last "210" or "510" line seen before it.
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
-		decimal num = default(decimal);
-		decimal num2 = default(decimal);
-		decimal num3 = default(decimal);
-		decimal num4 = default(decimal);
-		decimal num5 = default(decimal);
-		string text4 = string.Empty;
-		string text5 = string.Empty;
-		string text6 = string.Empty;
+		string payoutDate = string.Empty;
+		string recordDate = string.Empty;
+		string reference = string.Empty;
+		decimal grossAmount = default(decimal);
+		decimal netAmount = default(decimal);
+		decimal disagio = default(decimal);
+		decimal fee = default(decimal);
+		decimal transactionAmount = default(decimal);
+		string location = string.Empty;
+		string terminalId = string.Empty;
+		string card = string.Empty;
 		// Record order matters: a "510" or "612" line before any "210" line has an empty payout
-		// date, and text.Substring(0, 10) then throws.
+		// date, and payoutDate.Substring(0, 10) then throws.
 		foreach (string inputFile in inputFiles)
 		{
-			string text7 = string.Empty;
+			string line = string.Empty;
 			using StreamReader streamReader = new StreamReader(inputFile, Encoding.ASCII);
-			while ((text7 = streamReader.ReadLine()) != null)
+			while ((line = streamReader.ReadLine()) != null)
 			{
 				// The header is written once, at the first "100" line. If no "100" line is ever
 				// seen, the report has no header.
-				if (text7.StartsWith("100") && stringBuilder.Length == 0)
+				if (line.StartsWith("100") && stringBuilder.Length == 0)
 				{
 					stringBuilder.AppendLine(string.Format("Date du paiment;Montant Brut;Disagio;Frais;Montant Net;Reference;Carte;Date & heure;Montant Transaction;TerminalID;Société"));
 				}
-				if (text7.StartsWith("210"))
+				if (line.StartsWith("210"))
 				{
 					// The date is turned back into a string in the current culture, and the report
 					// keeps only its first 10 characters. That matches the date part only for
 					// culture formats like "dd.MM.yyyy HH:mm:ss".
-					text = DateTime.ParseExact(text7.Substring(240, 8), "yyyyMMdd", null).ToString();
+					payoutDate = DateTime.ParseExact(line.Substring(240, 8), "yyyyMMdd", null).ToString();
 					// Amounts are 12 digits in cents. For example, "000000012345" / 100 gives
 					// 123.45. Decimal output also uses the current culture's separator.
-					num = System.Convert.ToDecimal(text7.Substring(105, 12)) / 100.0m;
-					num2 = System.Convert.ToDecimal(text7.Substring(171, 12)) / 100.0m;
-					num3 = System.Convert.ToDecimal(text7.Substring(124, 12)) / 100.0m;
-					num4 = System.Convert.ToDecimal(text7.Substring(143, 12)) / 100.0m;
-					text3 = text7.Substring(61, 16);
+					grossAmount = System.Convert.ToDecimal(line.Substring(105, 12)) / 100.0m;
+					netAmount = System.Convert.ToDecimal(line.Substring(171, 12)) / 100.0m;
+					disagio = System.Convert.ToDecimal(line.Substring(124, 12)) / 100.0m;
+					fee = System.Convert.ToDecimal(line.Substring(143, 12)) / 100.0m;
+					reference = line.Substring(61, 16);
 					// A payout row. The card and transaction columns stay empty.
-					stringBuilder.AppendLine(string.Format(text.Substring(0, 10) + ";" + num.ToString() + ";" + num3.ToString() + ";" + num4.ToString() + ";" + num2.ToString() + ";" + text3 + ";"));
+					stringBuilder.AppendLine(string.Format(payoutDate.Substring(0, 10) + ";" + grossAmount.ToString() + ";" + disagio.ToString() + ";" + fee.ToString() + ";" + netAmount.ToString() + ";" + reference + ";"));
 				}
-				if (text7.StartsWith("510"))
+				if (line.StartsWith("510"))
 				{
-					text2 = DateTime.ParseExact(text7.Substring(240, 8), "yyyyMMdd", null).ToString();
+					recordDate = DateTime.ParseExact(line.Substring(240, 8), "yyyyMMdd", null).ToString();
 					// Gross amount and net amount sit at other offsets than in a "210" record.
 					// Discount and fee use the same offsets.
-					num = System.Convert.ToDecimal(text7.Substring(86, 12)) / 100.0m;
-					num2 = System.Convert.ToDecimal(text7.Substring(188, 12)) / 100.0m;
-					num3 = System.Convert.ToDecimal(text7.Substring(124, 12)) / 100.0m;
-					num4 = System.Convert.ToDecimal(text7.Substring(143, 12)) / 100.0m;
-					text6 = ((Cards)System.Convert.ToInt32(text7.Substring(3, 2))).ToString();
+					grossAmount = System.Convert.ToDecimal(line.Substring(86, 12)) / 100.0m;
+					netAmount = System.Convert.ToDecimal(line.Substring(188, 12)) / 100.0m;
+					disagio = System.Convert.ToDecimal(line.Substring(124, 12)) / 100.0m;
+					fee = System.Convert.ToDecimal(line.Substring(143, 12)) / 100.0m;
+					card = ((Cards)System.Convert.ToInt32(line.Substring(3, 2))).ToString();
 					// A card-type row. Column 8 holds this record's own date, truncated like the
 					// payout date.
-					stringBuilder.AppendLine(string.Format(text.Substring(0, 10) + ";" + num.ToString() + ";" + num3.ToString() + ";" + num4.ToString() + ";" + num2.ToString() + ";" + text3 + ";" + text6 + ";" + text2.Substring(0, 10)));
+					stringBuilder.AppendLine(string.Format(payoutDate.Substring(0, 10) + ";" + grossAmount.ToString() + ";" + disagio.ToString() + ";" + fee.ToString() + ";" + netAmount.ToString() + ";" + reference + ";" + card + ";" + recordDate.Substring(0, 10)));
 				}
-				if (text7.StartsWith("612"))
+				if (line.StartsWith("612"))
 				{
 					// The transaction timestamp is written in full, not cut to 10 characters like
 					// the other dates.
-					text2 = DateTime.ParseExact(text7.Substring(49, 14), "yyyyMMddHHmmss", null).ToString();
+					recordDate = DateTime.ParseExact(line.Substring(49, 14), "yyyyMMddHHmmss", null).ToString();
 					// Ten digits in cents, e.g. "0000000450" gives 4.50.
-					num5 = System.Convert.ToDecimal(text7.Substring(33, 10)) / 100.0m;
-					text5 = text7.Substring(69, 8);
-					text4 = Stao[text5];
+					transactionAmount = System.Convert.ToDecimal(line.Substring(33, 10)) / 100.0m;
+					terminalId = line.Substring(69, 8);
+					location = Stao[terminalId];
 					// A transaction row. The amount columns of the payout are left empty, and the
 					// card comes from the last "510" line.
-					stringBuilder.AppendLine(string.Format(text.Substring(0, 10) + ";;;;;" + text3 + ";" + text6 + ";" + text2 + ";" + num5.ToString() + ";" + text5 + ";" + text4));
+					stringBuilder.AppendLine(string.Format(payoutDate.Substring(0, 10) + ";;;;;" + reference + ";" + card + ";" + recordDate + ";" + transactionAmount.ToString() + ";" + terminalId + ";" + location));
 				}
 			}
 		}
