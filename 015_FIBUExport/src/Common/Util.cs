@@ -134,8 +134,7 @@ namespace FIBUExport.Common
                             // The type attribute names a class in FIBUExport.Common, looked up
                             // case-insensitively, which must have a constructor taking the
                             // XmlElement; an unknown name throws.
-                            object obj2 = Activator.CreateInstance(executingAssembly.GetType("FIBUExport.Common." + element.GetAttribute("type"), true, true), new object[] { element });
-                            list.Add((MessageObject)obj2);
+                            list.Add((MessageObject)Activator.CreateInstance(executingAssembly.GetType("FIBUExport.Common." + element.GetAttribute("type"), true, true), new object[] { element }));
                         }
                     }
                 }

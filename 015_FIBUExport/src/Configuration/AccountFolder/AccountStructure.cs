@@ -177,12 +177,12 @@ namespace FIBUExport.Configuration.AccountFolder
             {	//Check accounts
                 // Each rule set is walked in turn and the first match returns, so a used account
                 // stops the search early.
-                if (account.Equals((object)rule.SourceAccount))
+                if (account.Equals(rule.SourceAccount))
                     return true;
                 //Check detail account
                 foreach (EFTDetailRule detailRule in rule.DetailRules)
                 {	//Check account
-                    if (account.Equals((object)detailRule.DestinationAccount))
+                    if (account.Equals(detailRule.DestinationAccount))
                         return true;
                 }
                 if (IsAccountInRuleBasics(rule, account))
@@ -191,12 +191,12 @@ namespace FIBUExport.Configuration.AccountFolder
             //Walk ESR booking rules
             foreach (ESRBookingRule rule in FibuSyncConfiguration.Instance.ESRBookingStructure.BookingRules)
             {	//Check account
-                if (account.Equals((object)rule.SourceAccount))
+                if (account.Equals(rule.SourceAccount))
                     return true;
                 //Check detail account
                 foreach (ESRDetailRule detailRule in rule.DetailRules)
                 {	//Check account
-                    if (account.Equals((object)detailRule.DestinationAccount))
+                    if (account.Equals(detailRule.DestinationAccount))
                         return true;
                 }
                 if (IsAccountInRuleBasics(rule, account))
@@ -205,12 +205,12 @@ namespace FIBUExport.Configuration.AccountFolder
             //Walk Swift booking rules
             foreach (SwiftBookingRule rule in FibuSyncConfiguration.Instance.SwiftBookingStructure.BookingRules)
             {	//Check account
-                if (account.Equals((object)rule.SourceAccount))
+                if (account.Equals(rule.SourceAccount))
                     return true;
                 //Check detail account
                 foreach (SwiftDetailRule detailRule in rule.DetailRules)
                 {	//Check accounts
-                    if (account.Equals((object)detailRule.DestinationAccount))
+                    if (account.Equals(detailRule.DestinationAccount))
                         return true;
                 }
                 if (IsAccountInRuleBasics(rule, account))
@@ -226,12 +226,12 @@ namespace FIBUExport.Configuration.AccountFolder
             {	//Check account
                 // CSV rules keep their account in Element1 rather than a source or destination
                 // account property.
-                if (account.Equals((object)rule.Element1))
+                if (account.Equals(rule.Element1))
                     return true;
                 //Check detail account
                 foreach (CSVDetailRule detailRule in rule.DetailRules)
                 {	//Check account
-                    if (account.Equals((object)detailRule.Element1))
+                    if (account.Equals(detailRule.Element1))
                         return true;
                 }
                 if (IsAccountInRuleBasics(rule, account))
@@ -246,11 +246,11 @@ namespace FIBUExport.Configuration.AccountFolder
         /// </summary>
         private bool IsAccountInRuleBasics(Configuration.Export.BookingRuleBasics bookingRule, Account account)
         {
-            if (account.Equals((object)bookingRule.Element1))
+            if (account.Equals(bookingRule.Element1))
                 return true;
             foreach (Configuration.Export.DetailRule detailRule in bookingRule.DetailRules)
             {
-                if (account.Equals((object)detailRule.Element1))
+                if (account.Equals(detailRule.Element1))
                     return true;
             }
             if (bookingRule is Configuration.Export.BookingRule)

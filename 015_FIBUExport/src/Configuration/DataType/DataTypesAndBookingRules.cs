@@ -1019,9 +1019,9 @@ namespace FIBUExport.Configuration.Export
 			}
 			// Only the rule's own detail rules are checked here, never those of the multi-single
 			// sub-rules.
-			foreach (object obj in detailRules)
+			foreach (DetailRule detailRule in detailRules)
 			{
-				((DetailRule)obj).checkIntegrity(this, messages);
+				detailRule.checkIntegrity(this, messages);
 			}
 		}
 

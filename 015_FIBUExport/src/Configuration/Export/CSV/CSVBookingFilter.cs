@@ -70,7 +70,7 @@ namespace FIBUExport.Configuration.Export.CSV
         public object Clone()
         {
             object tmp = value.Clone();
-            return (object)new CSVBookingFilter(fieldGuid, operatorGuid, (String)tmp);
+            return new CSVBookingFilter(fieldGuid, operatorGuid, (String)tmp);
         }
         #endregion
 
