@@ -341,13 +341,13 @@ namespace FIBUExport.Common
         public static string getDefaultLanguage()
         {
             string filename = getLanguageFilename();
-            string str2 = string.Empty;
+            string language = string.Empty;
             if (File.Exists(filename))
             {
                 // The file holds one XML-serialised string, the culture name.
                 XmlSerializer serializer = new XmlSerializer(typeof(string));
                 TextReader reader = new StreamReader(filename);
-                str2 = (string)serializer.Deserialize(reader);
+                language = (string)serializer.Deserialize(reader);
                 reader.Close();
             }
             else
@@ -356,7 +356,7 @@ namespace FIBUExport.Common
                 // treats as "keep the system UI culture".
                 setDefaultLanguage("");
             }
-            return str2;
+            return language;
         }
 
         public static void setDefaultLanguage(string languageId)

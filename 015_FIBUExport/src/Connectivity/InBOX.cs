@@ -70,17 +70,17 @@ namespace FIBUExport.Connectivity
 		public Result ReceiveEDocuments(string targetPath, out EDocuments eDocuments, bool getDelta = true)
 		{
 			eDocuments = new EDocuments(EDocType.ZIP, targetPath);
-			string temp = "inBOX_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".zip";
-			string targetFileName = Path.Combine(targetPath, temp);
-			Result tmp = receiveExportFile(targetFileName);
-			if (tmp == Result.SUCCESS)
+			string archiveName = "inBOX_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".zip";
+			string targetFileName = Path.Combine(targetPath, archiveName);
+			Result result = receiveExportFile(targetFileName);
+			if (result == Result.SUCCESS)
 			{
-				eDocuments.AddReceivedFile(temp);
+				eDocuments.AddReceivedFile(archiveName);
 				// An archive whose entries were all skipped or failed is reported as NO_DATA.
 				if (!eDocuments.HasFiles)
-				{ tmp = Result.NO_DATA; }
+				{ result = Result.NO_DATA; }
 			}
-			return tmp;
+			return result;
 		}
 
 		private Result receiveExportFile(string targetFileName)
