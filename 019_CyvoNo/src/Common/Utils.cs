@@ -10,7 +10,7 @@ namespace CyvoNo.Common
         /// </summary>
         public static long GetTimeDiff(DateTime timeToCompare)
         {
-            long diff = (DateTime.Now.Ticks - timeToCompare.Ticks) / 10000000;
+            long diff = (DateTime.Now.Ticks - timeToCompare.Ticks) / TimeSpan.TicksPerSecond;
             return diff;
         }
     }
