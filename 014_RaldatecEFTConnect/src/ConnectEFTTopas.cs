@@ -284,7 +284,7 @@ namespace Raldatec.EFTConnect
         {
             // Bit 1 selects the "-nktu" variant of the export URLs. Amounts are always requested
             // in minor units, and both values stay null until this is called.
-            urlAddition = ((configuration & 1) != 0) ? "-nktu" : "";
+            urlAddition = ((configuration & (int)EFTConfigurationFlag.IsNKTU) != 0) ? "-nktu" : "";
             amountFormat = "minor";
         }
 
