@@ -216,7 +216,7 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
             {
                 // For example, MaxFileSize 1000 gives maxBytes 1,000,000; a value above
                 // int.MaxValue / 1000 overflows this product.
-                int maxBytes = (int)1000 * this.MaxFileSize;
+                int maxBytes = 1000 * this.MaxFileSize;
                 int bufferLength = Math.Min(buffer.Length, buffer.GetLength(0));
                 fs.Seek(0, SeekOrigin.End); // Always append
 
