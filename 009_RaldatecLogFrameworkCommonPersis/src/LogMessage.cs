@@ -184,18 +184,18 @@ namespace Raldatec.LogFramework.Common.PersistenceService.Contract
         /// Row for one correlation, for example "( 0) Order                : 42", with the index
         /// right-aligned to width 2 and the type left-aligned to width 20.
         /// </summary>
-        private static void AppendLine(StringBuilder stringBuilder, string col1, int col2, object col3, object col4)
+        private static void AppendLine(StringBuilder stringBuilder, string label, int index, object type, object key)
         {
-            string col = $"({col2, 2}) {col3, -20} : {col4}";
-            AppendLine(stringBuilder, col1, col);
+            string value = $"({index, 2}) {type, -20} : {key}";
+            AppendLine(stringBuilder, label, value);
         }
 
         /// <summary>
         /// Label is left-aligned to width 20 so the values line up in a column.
         /// </summary>
-        private static void AppendLine(StringBuilder stringBuilder, string col1, object col2)
+        private static void AppendLine(StringBuilder stringBuilder, string label, object value)
         {
-            stringBuilder.AppendFormat("{0, -20} : {1}", col1, col2);
+            stringBuilder.AppendFormat("{0, -20} : {1}", label, value);
             stringBuilder.AppendLine();
         }
     }
