@@ -333,8 +333,8 @@ namespace CyvoNo.Common
                 // Faulthandler is still null because exception cast failed and needs a try to another exceptiontype
                 try
                 {
-                    System.Net.WebException ex2 = (System.Net.WebException)lastException;
-                    if (ex2.Message != null) return ex2.Message;
+                    System.Net.WebException webException = (System.Net.WebException)lastException;
+                    if (webException.Message != null) return webException.Message;
                 }
                 catch (System.InvalidCastException)
                 {
