@@ -168,8 +168,7 @@ namespace Raldatec.LogFramework.Client.MessageListener.Listeners
         {
             // Severity and verbosity are bit flags: a message passes only if all of its severity
             // bits are set in LogVerbosity.
-            bool result = o is LogMessage logMessage && ((int)logMessage.Severity & (int)LogVerbosity) == (int)logMessage.Severity;
-            return result;
+            return o is LogMessage logMessage && ((int)logMessage.Severity & (int)LogVerbosity) == (int)logMessage.Severity;
         }
 
         /// <summary>
