@@ -184,8 +184,7 @@ namespace EbicsCmd
 				// folder.
 				return null;
 			}
-			EbicsFileSpoolerFolder hSpoolerFolder = new EbicsFileSpoolerFolder(sSpoolerFolderPath, aCredentials);
-			return hSpoolerFolder;
+			return new EbicsFileSpoolerFolder(sSpoolerFolderPath, aCredentials);
 		}
 
 		public IEbicsContactFolder GetContactFolder()
