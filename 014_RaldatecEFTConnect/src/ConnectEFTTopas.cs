@@ -74,9 +74,7 @@ namespace Raldatec.EFTConnect
                 httpWebRequest.Timeout = timeout.Value;
             }
 
-            HttpWebResponse httpWebResp = (HttpWebResponse)httpWebRequest.GetResponse();
-
-            return httpWebResp;
+            return (HttpWebResponse)httpWebRequest.GetResponse();
         }
 
         private XmlDocument receiveXmlDocument(string url, int? timeout)

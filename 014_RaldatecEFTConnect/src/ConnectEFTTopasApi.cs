@@ -158,8 +158,7 @@ namespace Raldatec.EFTConnect
         {
             var request = CreateApiRequest(apiOrganizationStructureRelativeUrl);
             var responseXml = GetApiResponseXml(request);
-            var transformedXml = TransformXml(responseXml);
-            return transformedXml;
+            return TransformXml(responseXml);
         }
 
         public bool ImpersonateUser(string impersonateUserName) => throw new NotSupportedException();
@@ -308,8 +307,7 @@ namespace Raldatec.EFTConnect
             string content = GetContent(response.GetResponseStream());
             response.Close();
 
-            XDocument xDocument = XDocument.Parse(content);
-            return xDocument;
+            return XDocument.Parse(content);
         }
 
         private string GetContent(Stream responseStream)
