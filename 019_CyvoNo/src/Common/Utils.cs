@@ -10,8 +10,7 @@ namespace CyvoNo.Common
         /// </summary>
         public static long GetTimeDiff(DateTime timeToCompare)
         {
-            long diff = (DateTime.Now.Ticks - timeToCompare.Ticks) / TimeSpan.TicksPerSecond;
-            return diff;
+            return (DateTime.Now.Ticks - timeToCompare.Ticks) / TimeSpan.TicksPerSecond;
         }
     }
 }
