@@ -307,16 +307,16 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                     DataRow dataRow = dataTable.Rows[0];
 
-                    byte[] data1 = dataRow.GetBytesValue("AltViewStateData");
-                    if (data1 == null || data1.Length == 0) return null;
+                    byte[] data = dataRow.GetBytesValue("AltViewStateData");
+                    if (data == null || data.Length == 0) return null;
 
-                    using (System.IO.MemoryStream stream1 = new System.IO.MemoryStream(data1))
+                    using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                     {
-                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter1 = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-                        stream1.Position = 0;
+                        stream.Position = 0;
 
-                        return formatter1.Deserialize(stream1);
+                        return formatter.Deserialize(stream);
                     }
                 }
             }
@@ -852,16 +852,16 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                     DataRow dataRow = dataTable.Rows[0];
 
-                    byte[] data1 = dataRow.GetBytesValue("PriViewStateData");
-                    if (data1 == null || data1.Length == 0) return null;
+                    byte[] data = dataRow.GetBytesValue("PriViewStateData");
+                    if (data == null || data.Length == 0) return null;
 
-                    using (System.IO.MemoryStream stream1 = new System.IO.MemoryStream(data1))
+                    using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                     {
-                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter1 = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-                        stream1.Position = 0;
+                        stream.Position = 0;
 
-                        return formatter1.Deserialize(stream1);
+                        return formatter.Deserialize(stream);
                     }
                 }
             }
