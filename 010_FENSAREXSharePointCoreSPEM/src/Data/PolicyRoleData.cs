@@ -1041,15 +1041,15 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 // and deny bits would stop at the grant-only branch. For example, grant ViewPages
                 // with deny nothing gives the access icon, while grant ViewPages with deny
                 // DeleteListItems gives the mixed icon.
-                if ((this._grantPermissions != (SPBasePermissions)0L) && (this._denyPermissions != (SPBasePermissions)0L))
+                if ((this._grantPermissions != SPBasePermissions.EmptyMask) && (this._denyPermissions != SPBasePermissions.EmptyMask))
                 {
                     return "/_layouts/spem/assets/images/policymixed.png";
                 }
-                if (this._grantPermissions != (SPBasePermissions)0L)
+                if (this._grantPermissions != SPBasePermissions.EmptyMask)
                 {
                     return "/_layouts/spem/assets/images/policyaccess.png";
                 }
-                if (this._denyPermissions != (SPBasePermissions)0L)
+                if (this._denyPermissions != SPBasePermissions.EmptyMask)
                 {
                     return "/_layouts/spem/assets/images/policydeny.png";
                 }

@@ -216,7 +216,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data.Entity
                 pendingSchedules = db.FeatureSchedules
                     .Where(fs => fs.Enabled &&
                             fs.NextRun <= DateTime.Now &&
-                            fs.Status != 1)
+                            fs.Status != (int)FeatureScheduleStatus.Running)
                     .Select(fs => fs.ScheduleId)
                     .ToList();
             }
