@@ -275,8 +275,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
         private TableRow CreateRow()
         {
-            TableRow row = new TableRow();
-            return row;
+            return new TableRow();
         }
 
         private void InitDataMembers()

@@ -1286,8 +1286,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         }
                     }
 
-                    DataTable siteCollectionAdmins = dataSet.SortDataTable("WebTitle");
-                    return siteCollectionAdmins;
+                    return dataSet.SortDataTable("WebTitle");
                 }
             }
             catch
@@ -1381,8 +1380,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                             contentDatabase.FillSiteUserProps(accountLogin, dataTable, processOptions.Sites);
                         }
                     }
-                    DataTable siteCollectionAdmins = dataTable.SortDataTable("WebTitle");
-                    return siteCollectionAdmins;
+                    return dataTable.SortDataTable("WebTitle");
                 }
             }
             catch
@@ -1865,8 +1863,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                             contentDatabase.FillAuditLog(eventsTable, listSites);
                         }
                     }
-                    DataTable sortedEventsTable = eventsTable.SortDataTable("EventDate");
-                    return sortedEventsTable;
+                    return eventsTable.SortDataTable("EventDate");
                 }
             }
             catch

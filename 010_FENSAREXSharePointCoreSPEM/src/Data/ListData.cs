@@ -387,8 +387,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 cd = new ContentDatabase(180, "", "", "", "", "", "", site.ContentDatabase); 
             }
 
-            DataTable dataTable = cd.GetSiteListItemsAll(this.ListTitleColumnName, this.ListGuid, this.WebGuid, this.SiteGuid);
-            return dataTable;
+            return cd.GetSiteListItemsAll(this.ListTitleColumnName, this.ListGuid, this.WebGuid, this.SiteGuid);
         }
 
         /// <summary>

@@ -351,8 +351,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
-                        AuditLog audit = new AuditLog(dataRow);
-                        return audit;
+                        return new AuditLog(dataRow);
                     }
                 }
             }
@@ -473,8 +472,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
-                        Error error = new Error(dataRow);
-                        return error;
+                        return new Error(dataRow);
                     }
                 }
             }
@@ -649,8 +647,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     DataTable dataTable = new DataTable("DataTable");
                     adapter.Fill(dataTable);
 
-                    List<Feature> list = dataTable.Rows.Cast<DataRow>().Select(dataRow => new Feature(dataRow)).ToList();
-                    return list;
+                    return dataTable.Rows.Cast<DataRow>().Select(dataRow => new Feature(dataRow)).ToList();
                 }
             }
             catch
@@ -1044,8 +1041,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
-                        int userID = dataRow.GetIntValue("UserID");
-                        return userID;
+                        return dataRow.GetIntValue("UserID");
                     }
                 }
             }

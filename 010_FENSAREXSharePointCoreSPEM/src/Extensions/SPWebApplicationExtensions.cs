@@ -62,8 +62,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions {
         /// <param name="webApplication">The web application.</param>
         public static string GetDefaultUrlHost(this SPWebApplication webApplication) {
             try {
-                string urlHost = webApplication.AlternateUrls.GetResponseUrl(SPUrlZone.Default).Uri.DnsSafeHost;
-                return urlHost;
+                return webApplication.AlternateUrls.GetResponseUrl(SPUrlZone.Default).Uri.DnsSafeHost;
             } catch { 
                 return "";
             }

@@ -231,8 +231,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                 {
                     return string.IsNullOrEmpty(this.propLogin) ? this.SamAccountName : this.propLogin;
                 }
-                string _login = string.Format("{0}\\{1}", this.DomainName, this.SamAccountName);
-                return _login;
+                return string.Format("{0}\\{1}", this.DomainName, this.SamAccountName);
             }
             set { this.propLogin = value; }
         }
