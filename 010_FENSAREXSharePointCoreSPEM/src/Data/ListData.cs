@@ -384,7 +384,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             {
                 // Only the content database reference is taken inside the using block; cd is used
                 // after the SPSite is disposed.
-                cd = new ContentDatabase(180, "", "", "", "", "", "", site.ContentDatabase); 
+                cd = new ContentDatabase(Common.SqlCommandTimeout, "", "", "", "", "", "", site.ContentDatabase); 
             }
 
             return cd.GetSiteListItemsAll(this.ListTitleColumnName, this.ListGuid, this.WebGuid, this.SiteGuid);
