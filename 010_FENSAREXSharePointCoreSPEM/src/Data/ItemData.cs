@@ -699,9 +699,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             objects.Add(AccountName);
             objects.Add(AccountType);
 
-            var x = string.Format("{0}?AuditType=Item&SiteGuid={1}&WebGuid={2}&ListGuid={3}&ItemGuid={4}&ItemID={5}&AccountName={6}&AccountType={7}", objects.ToArray());
+            var url = string.Format("{0}?AuditType=Item&SiteGuid={1}&WebGuid={2}&ListGuid={3}&ItemGuid={4}&ItemID={5}&AccountName={6}&AccountType={7}", objects.ToArray());
 
-            return Microsoft.SharePoint.Utilities.SPEncode.UrlEncodeAsUrl(x);
+            return Microsoft.SharePoint.Utilities.SPEncode.UrlEncodeAsUrl(url);
         }
 
         #endregion
