@@ -2665,20 +2665,20 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         /// </summary>
         public bool SetExpandedLevelState(int defaultExpandLevel, int nodeLevel)
         {
-            bool expandol = false;
+            bool expanded = false;
 
             // A node is expanded when its level is at or below the default level, e.g. with the
             // default 99 every node of level 99 or less is open.
             if (nodeLevel <= defaultExpandLevel)
             {
-                expandol = true;
+                expanded = true;
             }
             else
             {
-                expandol = false;
+                expanded = false;
             }
 
-            return expandol;
+            return expanded;
         }
 
         #endregion
