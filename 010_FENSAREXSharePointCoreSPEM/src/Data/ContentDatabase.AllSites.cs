@@ -80,9 +80,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             SearchSiteRoles(roleName, tableName, dataTable, null);
         }
 
-        public void SearchSites(string title, string url, string tableName, DateTime sateStart, DateTime dateEnd, DataTable dataTable)
+        public void SearchSites(string title, string url, string tableName, DateTime dateStart, DateTime dateEnd, DataTable dataTable)
         {
-            SearchSites(title, url, tableName, sateStart, dateEnd, dataTable, null);
+            SearchSites(title, url, tableName, dateStart, dateEnd, dataTable, null);
         }
 
         public void ReportStorageDocuments(ulong minSize, bool searchStatePublished, bool searchStateDrafts, bool searchStateVersions, bool searchStateDeleted, DataTable dataTable)

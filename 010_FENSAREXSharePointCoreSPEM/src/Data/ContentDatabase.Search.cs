@@ -367,11 +367,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         /// <param name="title">The name of the site to search</param>
         /// <param name="url">The url string to search</param>
         /// <param name="tableName">The name of the DataTable to fill</param>
-        /// <param name="sateStart">The date to start the creation date search</param>
+        /// <param name="dateStart">The date to start the creation date search</param>
         /// <param name="dateEnd">The date to stop the creation date search</param>
         /// <param name="dataTable">The DataTable object that will be filled with the search results</param>
         /// <param name="listSites">A List of Guids of the sites to use in the search, null for no filter</param>
-        public void SearchSites(string title, string url, string tableName, DateTime sateStart, DateTime dateEnd, DataTable dataTable, List<Guid> listSites)
+        public void SearchSites(string title, string url, string tableName, DateTime dateStart, DateTime dateEnd, DataTable dataTable, List<Guid> listSites)
         {
             // The url text is matched against the default address followed by the web's FullUrl,
             // so a caller can search with part of the full address as well as part of the relative
@@ -405,7 +405,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 adapter.SelectCommand.Parameters["@WebAppDefaultUrl"].Value = this.DefaultUrl;
                 adapter.SelectCommand.Parameters["@Title"].Value = title;
                 adapter.SelectCommand.Parameters["@Url"].Value = url;
-                adapter.SelectCommand.Parameters["@DateStart"].Value = sateStart;
+                adapter.SelectCommand.Parameters["@DateStart"].Value = dateStart;
                 adapter.SelectCommand.Parameters["@DateEnd"].Value = dateEnd;
 
                 adapter.Fill(dataTable);
