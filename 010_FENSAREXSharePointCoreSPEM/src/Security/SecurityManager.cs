@@ -511,11 +511,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
             {
                 using (PrincipalSearchResult<Principal> results = userPrincipal.GetAuthorizationGroups())
                 {
-                    foreach (Principal obj in results)
+                    foreach (Principal principal in results)
                     {
-                        if (obj is GroupPrincipal)
+                        if (principal is GroupPrincipal)
                         {
-                            using (GroupPrincipal groupPrincipal = (GroupPrincipal)obj)
+                            using (GroupPrincipal groupPrincipal = (GroupPrincipal)principal)
                             {
                                 SecurityGroup group = new SecurityGroup(groupPrincipal);
 
@@ -536,9 +536,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 }
                             }
                         }
-                        else if (obj is UserPrincipal)
+                        else if (principal is UserPrincipal)
                         {
-                            using (UserPrincipal uPrincipal = (UserPrincipal)obj)
+                            using (UserPrincipal uPrincipal = (UserPrincipal)principal)
                             {
                                 SecurityUser member = new SecurityUser(uPrincipal);
 
@@ -557,7 +557,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                         }
                         else
                         {
-                            SecurityMember member = new SecurityMember(obj);
+                            SecurityMember member = new SecurityMember(principal);
 
                             if (!String.IsNullOrEmpty(member.DomainName))
                             {
@@ -581,11 +581,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
             {
                 using (PrincipalSearchResult<Principal> results = userPrincipal.GetGroups())
                 {
-                    foreach (Principal obj in results)
+                    foreach (Principal principal in results)
                     {
-                        if (obj is GroupPrincipal)
+                        if (principal is GroupPrincipal)
                         {
-                            using (GroupPrincipal groupPrincipal = (GroupPrincipal)obj)
+                            using (GroupPrincipal groupPrincipal = (GroupPrincipal)principal)
                             {
                                 SecurityGroup group = new SecurityGroup(groupPrincipal);
 
@@ -602,9 +602,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 }
                             }
                         }
-                        else if (obj is UserPrincipal)
+                        else if (principal is UserPrincipal)
                         {
-                            using (UserPrincipal uPrincipal = (UserPrincipal)obj)
+                            using (UserPrincipal uPrincipal = (UserPrincipal)principal)
                             {
                                 SecurityUser member = new SecurityUser(uPrincipal);
 
@@ -623,7 +623,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                         }
                         else
                         {
-                            SecurityMember member = new SecurityMember(obj);
+                            SecurityMember member = new SecurityMember(principal);
 
                             if (!String.IsNullOrEmpty(member.DomainName))
                             {
@@ -660,11 +660,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
 
             PrincipalSearchResult<Principal> results = groupPrincipal.GetGroups();
 
-            foreach (Principal obj in results)
+            foreach (Principal principal in results)
             {
-                if (obj is GroupPrincipal)
+                if (principal is GroupPrincipal)
                 {
-                    using (GroupPrincipal gPrincipal = (GroupPrincipal)obj)
+                    using (GroupPrincipal gPrincipal = (GroupPrincipal)principal)
                     {
                         SecurityGroup group = new SecurityGroup(gPrincipal);
 
@@ -681,9 +681,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                         }
                     }
                 }
-                else if (obj is UserPrincipal)
+                else if (principal is UserPrincipal)
                 {
-                    using (UserPrincipal uPrincipal = (UserPrincipal)obj)
+                    using (UserPrincipal uPrincipal = (UserPrincipal)principal)
                     {
                         SecurityUser member = new SecurityUser(uPrincipal);
 
@@ -702,7 +702,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                 }
                 else
                 {
-                    SecurityMember member = new SecurityMember(obj);
+                    SecurityMember member = new SecurityMember(principal);
 
                     if (!String.IsNullOrEmpty(member.DomainName))
                     {
@@ -732,11 +732,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
             // Passing true expands nested groups, so members of subgroups are listed directly.
             PrincipalSearchResult<Principal> results = groupPrincipal.GetMembers(true);
 
-            foreach (Principal obj in results)
+            foreach (Principal principal in results)
             {
-                if (obj is GroupPrincipal)
+                if (principal is GroupPrincipal)
                 {
-                    using (GroupPrincipal gPrincipal = (GroupPrincipal)obj)
+                    using (GroupPrincipal gPrincipal = (GroupPrincipal)principal)
                     {
                         SecurityGroup group = new SecurityGroup(gPrincipal);
 
@@ -753,9 +753,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                         }
                     }
                 }
-                else if (obj is UserPrincipal)
+                else if (principal is UserPrincipal)
                 {
-                    using (UserPrincipal uPrincipal = (UserPrincipal)obj)
+                    using (UserPrincipal uPrincipal = (UserPrincipal)principal)
                     {
                         SecurityUser member = new SecurityUser(uPrincipal);
 
@@ -774,7 +774,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                 }
                 else
                 {
-                    SecurityMember member = new SecurityMember(obj);
+                    SecurityMember member = new SecurityMember(principal);
 
                     if (!String.IsNullOrEmpty(member.DomainName))
                     {
