@@ -266,17 +266,17 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
 
             ConnectToDatabase();
             int statementCount = 0;
-            int statementIndex = 0;
+            int statementTotal = 0;
             bool errorsFound = false;
 
             FENSAREX.SharePoint.WinApp.SPEM.Configurator.ScriptExecutor.SqlStatement[] statements = SplitScriptByGo(script);
             // Total used for the percentage. Forced to 1 so the division cannot be by zero. With 4
             // batches, progress goes 25, 50, 75, 100.
-            statementIndex = statements.Length;
+            statementTotal = statements.Length;
 
-            if (statementIndex == 0)
+            if (statementTotal == 0)
             {
-                statementIndex = 1;
+                statementTotal = 1;
             }
 
             foreach (SqlStatement item in statements)
@@ -286,7 +286,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 try
                 {
                     statementCount++;
-                    OnStatus(new ProgressEventArgs("Execute SQL script", 100 * statementCount / statementIndex));
+                    OnStatus(new ProgressEventArgs("Execute SQL script", 100 * statementCount / statementTotal));
                     // Empty batches are skipped but still counted for progress.
                     if ((!(item.Statement == null)) && (item.Statement.Length > 0))
                     {

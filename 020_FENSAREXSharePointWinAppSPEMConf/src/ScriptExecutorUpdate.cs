@@ -354,12 +354,12 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                         }
                         if ((logLocation.Length > 0) && (logLocation != "{Server default}"))
                         {
-                            string updateLocation = string.Empty;
+                            string logFileClause = string.Empty;
 
-                            updateLocation += "NAME= [" + logFileName.Replace("]", "]]") + "], ";
-                            updateLocation += "FILENAME='" + System.IO.Path.Combine(logLocation, logFile).Replace("'", "''") + "'";
+                            logFileClause += "NAME= [" + logFileName.Replace("]", "]]") + "], ";
+                            logFileClause += "FILENAME='" + System.IO.Path.Combine(logLocation, logFile).Replace("'", "''") + "'";
 
-                            filegroup += ("\r\n LOG ON (" + updateLocation + ")");
+                            filegroup += ("\r\n LOG ON (" + logFileClause + ")");
                         }
                     }
                     if ((collate.Length > 0) && (collate != "(Server default)"))
@@ -426,14 +426,14 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
             ConnectToDatabase();
 
             int statementCount = 0;
-            int statementIndex = 0;
+            int statementTotal = 0;
             bool hasErrors = false;
 
             SqlStatement[] statements = SplitScriptByGo(script);
-            statementIndex = statements.Length;
-            if (statementIndex == 0)
+            statementTotal = statements.Length;
+            if (statementTotal == 0)
             {
-                statementIndex = 1;
+                statementTotal = 1;
             }
 
             foreach (SqlStatement statement in statements)
@@ -442,7 +442,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 try
                 {
                     statementCount++;
-                    OnStatus(new ProgressEventArgs("Execute SQL script", 100 * statementCount / (statementIndex)));
+                    OnStatus(new ProgressEventArgs("Execute SQL script", 100 * statementCount / (statementTotal)));
                     if ((statement.Statement != null) && (statement.Statement.Length > 0))
                     {
                         ExecuteSQLCommand(statement.Statement);
