@@ -327,7 +327,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         {
             try
             {
-                DatabaseInfo dbInfo = new DatabaseInfo();
                 using (ScriptExecutor oScriptExecutor = new ScriptExecutor())
                 {
                     oScriptExecutor.ServerName = SPEMDatabaseServer;
@@ -357,7 +356,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         {
             try
             {
-                DatabaseInfo dbInfo = new DatabaseInfo();
                 using (ScriptExecutor oScriptExecutor = new ScriptExecutor())
                 {
                     oScriptExecutor.ServerName = SPEMDatabaseServer;
@@ -867,7 +865,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         {
             try
             {
-                DatabaseInfo oDatabaseInfo = new DatabaseInfo();
                 using (ScriptExecutorUpdate oScriptExecutor = new ScriptExecutorUpdate())
                 {
                     oScriptExecutor.ServerName = SPEMDatabaseServer;
@@ -1378,7 +1375,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         {
             try
             {
-                foreach (SPSite oSite in (IEnumerable)SelectedWebApplication.Sites)
+                foreach (SPSite oSite in SelectedWebApplication.Sites)
                 {
 
                     // Each site root is requested on a pool thread with the current credentials,

@@ -269,7 +269,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
             int statementTotal = 0;
             bool errorsFound = false;
 
-            FENSAREX.SharePoint.WinApp.SPEM.Configurator.ScriptExecutor.SqlStatement[] statements = SplitScriptByGo(script);
+            SqlStatement[] statements = SplitScriptByGo(script);
             // Total used for the percentage. Forced to 1 so the division cannot be by zero. With 4
             // batches, progress goes 25, 50, 75, 100.
             statementTotal = statements.Length;
@@ -297,8 +297,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 {
                     // False means stop the whole run; true means go on with the next batch and
                     // report errors at the end.
-                    bool res = ErrorHandlingProcess(ex);
-                    if (!res)
+                    if (!ErrorHandlingProcess(ex))
                     {
                         // progress exit when abort
                         string warning = "Execute SQL script canceled";
