@@ -387,7 +387,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         /// </summary>
         public int GetRemovedFeatureScheduledJobCount()
         {
-            int x = 0;
+            int jobCount = 0;
             using (SqlConnection conn = new SqlConnection(this.SPEMDatabaseConnectionString))
             {
                 try
@@ -396,12 +396,12 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
 
                     using (SqlCommand cmd = new SqlCommand("SELECT COUNT(ScheduleID) FROM [FeatureSchedules] WHERE [FeatureId] = 33", conn))
                     {
-                        x = (int)cmd.ExecuteScalar();
+                        jobCount = (int)cmd.ExecuteScalar();
                     }
                 }
                 catch
                 {
-                    x = 0;
+                    jobCount = 0;
                 }
                 finally
                 {
@@ -409,7 +409,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
                 }
             }
 
-            return x;
+            return jobCount;
         }
 
         /// <summary>
