@@ -57,7 +57,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof (CtrlAdminUser));
             this.PanelDetails = new System.Windows.Forms.Panel();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelNoteCaption = new System.Windows.Forms.Label();
             this.labelNote = new System.Windows.Forms.Label();
             this.LabelExample = new System.Windows.Forms.Label();
             this.TextSPEMAdminUser = new System.Windows.Forms.TextBox();
@@ -69,7 +69,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
             // 
             // PanelDetails
             // 
-            this.PanelDetails.Controls.Add(this.label1);
+            this.PanelDetails.Controls.Add(this.labelNoteCaption);
             this.PanelDetails.Controls.Add(this.labelNote);
             this.PanelDetails.Controls.Add(this.LabelExample);
             this.PanelDetails.Controls.Add(this.TextSPEMAdminUser);
@@ -81,14 +81,14 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
             this.PanelDetails.Size = new System.Drawing.Size(536, 352);
             this.PanelDetails.TabIndex = 13;
             // 
-            // label1
+            // labelNoteCaption
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(9, 89);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(33, 13);
-            this.label1.TabIndex = 12;
-            this.label1.Text = "Note:";
+            this.labelNoteCaption.AutoSize = true;
+            this.labelNoteCaption.Location = new System.Drawing.Point(9, 89);
+            this.labelNoteCaption.Name = "labelNoteCaption";
+            this.labelNoteCaption.Size = new System.Drawing.Size(33, 13);
+            this.labelNoteCaption.TabIndex = 12;
+            this.labelNoteCaption.Text = "Note:";
             // 
             // labelNote
             // 
@@ -164,6 +164,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Configurator
         public System.Windows.Forms.TextBox TextSPEMAdminUser;
         private System.Windows.Forms.Label LabelExample;
         private System.Windows.Forms.Label labelNote;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelNoteCaption;
     }
 }
