@@ -275,8 +275,8 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.ADLookup
         private Label LabelTitle;
         private Label LabelProperties;
         private ListView ListViewProperties;
-        private ColumnHeader columnHeader1;
-        private ColumnHeader columnHeader2;
+        private ColumnHeader ColumnPropertyName;
+        private ColumnHeader ColumnPropertyValue;
         private Label LabelVersion;
 
         protected override void Dispose(bool disposing)
@@ -305,8 +305,8 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.ADLookup
             this.LabelTitle = new System.Windows.Forms.Label();
             this.LabelProperties = new System.Windows.Forms.Label();
             this.ListViewProperties = new System.Windows.Forms.ListView();
-            this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-            this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+            this.ColumnPropertyName = new System.Windows.Forms.ColumnHeader();
+            this.ColumnPropertyValue = new System.Windows.Forms.ColumnHeader();
             this.LabelVersion = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
@@ -405,8 +405,8 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.ADLookup
             // ListViewProperties
             // 
             this.ListViewProperties.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.columnHeader1,
-            this.columnHeader2});
+            this.ColumnPropertyName,
+            this.ColumnPropertyValue});
             this.ListViewProperties.FullRowSelect = true;
             this.ListViewProperties.Location = new System.Drawing.Point(40, 112);
             this.ListViewProperties.Name = "ListViewProperties";
@@ -415,15 +415,15 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.ADLookup
             this.ListViewProperties.UseCompatibleStateImageBehavior = false;
             this.ListViewProperties.View = System.Windows.Forms.View.Details;
             // 
-            // columnHeader1
+            // ColumnPropertyName
             // 
-            this.columnHeader1.Text = "Name";
-            this.columnHeader1.Width = 196;
+            this.ColumnPropertyName.Text = "Name";
+            this.ColumnPropertyName.Width = 196;
             // 
-            // columnHeader2
+            // ColumnPropertyValue
             // 
-            this.columnHeader2.Text = "Value";
-            this.columnHeader2.Width = 271;
+            this.ColumnPropertyValue.Text = "Value";
+            this.ColumnPropertyValue.Width = 271;
             // 
             // LabelVersion
             // 
