@@ -288,65 +288,65 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover {
         }
 
         private SqlStatement[] SplitScriptByGo( string script ) {
-            int p = 0;
+            int matchStart = 0;
             int lineNumber = 1;
-            int l = script.Length;
-            int d = 0;
-            int f = 0;
-            int g = 0;
-            int pos = 0;
-            ArrayList ss = new ArrayList();
+            int scriptLength = script.Length;
+            int matchRowStart = 0;
+            int matchRowEnd = 0;
+            int prevStringStart = 0;
+            int rowSkip = 0;
+            ArrayList statements = new ArrayList();
 
-            for ( ; p < l; p++ ) {
-                if ( ( p + 1 < l ) && ( script.Substring( p, 2 ) == "\r\n" ) ) {
-                    f = p;
-                    p += 2;
-                    pos = 2;
+            for ( ; matchStart < scriptLength; matchStart++ ) {
+                if ( ( matchStart + 1 < scriptLength ) && ( script.Substring( matchStart, 2 ) == "\r\n" ) ) {
+                    matchRowEnd = matchStart;
+                    matchStart += 2;
+                    rowSkip = 2;
                     lineNumber++;
                 } else
-                    if ( script.Substring( p, 1 ) == "\n" ) {
-                        f = p;
-                        p++;
-                        pos = 1;
+                    if ( script.Substring( matchStart, 1 ) == "\n" ) {
+                        matchRowEnd = matchStart;
+                        matchStart++;
+                        rowSkip = 1;
                         lineNumber++;
                     }
-                if ( f - d > 0 ) {
-                    string buf = script.Substring( d, ( f - d + 1 ) );
+                if ( matchRowEnd - matchRowStart > 0 ) {
+                    string buf = script.Substring( matchRowStart, ( matchRowEnd - matchRowStart + 1 ) );
                     if ( buf.ToUpper().Trim() == "GO" ) {
                         SqlStatement item = new SqlStatement();
-                        if ( d >= g )
-                            item.Statement = script.Substring( g, ( d - g + 1 ) );
+                        if ( matchRowStart >= prevStringStart )
+                            item.Statement = script.Substring( prevStringStart, ( matchRowStart - prevStringStart + 1 ) );
                         item.Line = lineNumber;
-                        ss.Add( item );
-                        g = f + pos;
+                        statements.Add( item );
+                        prevStringStart = matchRowEnd + rowSkip;
                     }
                 }
-                d = f;
+                matchRowStart = matchRowEnd;
             }
-            if ( ( l - 1 - g ) > 0 ) {
-                string buf = script.Substring( d, ( ( l - 1 ) - d + 1 ) );
+            if ( ( scriptLength - 1 - prevStringStart ) > 0 ) {
+                string buf = script.Substring( matchRowStart, ( ( scriptLength - 1 ) - matchRowStart + 1 ) );
                 if ( buf.ToUpper().Trim() == "GO" ) {
                     SqlStatement item = new SqlStatement();
-                    if ( d >= g )
-                        item.Statement = script.Substring( g, ( d - g + 1 ) );
+                    if ( matchRowStart >= prevStringStart )
+                        item.Statement = script.Substring( prevStringStart, ( matchRowStart - prevStringStart + 1 ) );
                     item.Line = lineNumber;
-                    ss.Add( item );
-                    g = f;
-                } else if ( ( l - 1 - g ) > 0 ) {
+                    statements.Add( item );
+                    prevStringStart = matchRowEnd;
+                } else if ( ( scriptLength - 1 - prevStringStart ) > 0 ) {
                     SqlStatement item = new SqlStatement();
-                    item.Statement = script.Substring( g, ( l - g ) );
+                    item.Statement = script.Substring( prevStringStart, ( scriptLength - prevStringStart ) );
                     item.Line = lineNumber;
-                    ss.Add( item );
-                    g = f;
+                    statements.Add( item );
+                    prevStringStart = matchRowEnd;
                 }
             }
-            if ( ss.Count == 0 ) {
+            if ( statements.Count == 0 ) {
                 SqlStatement item = new SqlStatement();
                 item.Statement = script;
                 item.Line = lineNumber;
-                ss.Add( item );
+                statements.Add( item );
             }
-            return ( SqlStatement[] ) ss.ToArray( typeof ( SqlStatement ) );
+            return ( SqlStatement[] ) statements.ToArray( typeof ( SqlStatement ) );
         }
 
         public void Dispose() {
