@@ -119,7 +119,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
         /// </summary>
         private String GetDatabaseName(String databaseConnectionString)
         {
-            String regex = "";
             String[] values = databaseConnectionString.Split(';');
             foreach (String value in values)
             {
@@ -130,7 +129,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
                }
             }
 
-            return regex;
+            return "";
         }
 
         /// <summary>
@@ -139,7 +138,6 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
         /// </summary>
         private String GetServerName(String databaseConnectionString)
         {
-            String regex = "";
             String[] values = databaseConnectionString.Split(';');
             foreach (String value in values)
             {
@@ -149,7 +147,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
                     return splitValue[1];
                 }
             }
-            return regex;
+            return "";
         }
         
 

@@ -237,8 +237,7 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
        /// </summary>
        public static Stream GetEmbeddedResource(String resource) //source is the path + name of the resource
        {
-           Assembly current_ass =  System.Reflection.Assembly.GetExecutingAssembly();
-           return current_ass.GetManifestResourceStream(resource);
+           return Assembly.GetExecutingAssembly().GetManifestResourceStream(resource);
        }
 
        #endregion METHODS (Public static)
