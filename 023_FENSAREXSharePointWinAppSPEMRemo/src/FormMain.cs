@@ -160,12 +160,12 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
         {
             //Get the IIS settings of the web application hosting the site
             SPSite oSite = new SPSite(_applicationUrl);
-            SPIisSettings Uiis = oSite.WebApplication.GetIisSettingsWithFallback(SPUrlZone.Default);
+            SPIisSettings iisSettings = oSite.WebApplication.GetIisSettingsWithFallback(SPUrlZone.Default);
             IISVirtualRoot virtualRootHelper = new IISVirtualRoot();
             string output = string.Empty;
 
             string strVDirPath = "IIS://localhost/W3SVC/"
-                     + Uiis.PreferredInstanceId + "/Root/_layouts";
+                     + iisSettings.PreferredInstanceId + "/Root/_layouts";
 
 
 

@@ -77,10 +77,10 @@ namespace FENSAREX.SharePoint.WinApp.SPEM.Remover
 
             // WindowsIdentity duplicates the token, so the handle from LogonUser can be closed
             // right after this line.
-            System.Security.Principal.WindowsIdentity windows = new WindowsIdentity(phUsertoken);
+            WindowsIdentity identity = new WindowsIdentity(phUsertoken);
             CloseHandle(phUsertoken);
 
-            return windows;
+            return identity;
         }
 
         protected internal void Undo()
