@@ -205,8 +205,8 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		public static AuthorisationRequest GetOnlineAdviceRequest(string ep2Version, Conversation<AuthorisationRequest, AuthorisationResponse> authorisationConversation, Amount amount, int transactionSequenceCounter)
 		{
-			int num = int.Parse(ep2Version);
-			OriginalDataElements value = new OriginalDataElements
+			int ep2NumericVersion = int.Parse(ep2Version);
+			OriginalDataElements originalDataElements = new OriginalDataElements
 			{
 				Aid = authorisationConversation.RequestMessage.Aid,
 				TransactionTypeExtension = authorisationConversation.RequestMessage.TransactionTypeExtension,
@@ -219,7 +219,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			// Below version 630 the advice repeats the card data of the original request: PAN,
 			// tracks, CVC2, service code, CVM results, TVR and entry mode. From 630 on it carries
 			// only the AID and the original data elements.
-			if (num < 630)
+			if (ep2NumericVersion < 630)
 			{
 				AuthorisationRequest authorisationRequest = new AuthorisationRequest
 				{
@@ -232,7 +232,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 					CardholderVerificationMethodResults = authorisationConversation.RequestMessage.CardholderVerificationMethodResults,
 					Ep2SpecVersion = ep2Version,
 					MessageNumber = 1,
-					OriginalDataElements = value,
+					OriginalDataElements = originalDataElements,
 					PosEntryMode = authorisationConversation.RequestMessage.PosEntryMode,
 					ServiceCode = authorisationConversation.RequestMessage.ServiceCode,
 					TerminalId = authorisationConversation.RequestMessage.TerminalId,
@@ -253,7 +253,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				Aid = authorisationConversation.RequestMessage.Aid,
 				Ep2SpecVersion = ep2Version,
 				MessageNumber = 1,
-				OriginalDataElements = value,
+				OriginalDataElements = originalDataElements,
 				TerminalId = authorisationConversation.RequestMessage.TerminalId,
 				TransactionDateTime = DateTimeOffset.Now,
 				TransactionSequenceCounter = transactionSequenceCounter,
@@ -273,7 +273,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			// The version string must parse as an integer, for example "710", so that it can be
 			// compared with thresholds such as 630 and 700. A non-numeric version throws a
 			// FormatException.
-			int num = int.Parse(ep2Version);
+			int ep2NumericVersion = int.Parse(ep2Version);
 			AuthorisationRequest authorisationRequest;
 			if (card is EmvContactCard emvContactCard)
 			{
@@ -369,7 +369,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			}
 			// From version 700 on, balance conversion and offline account funding also send "no
 			// CVM" and a clean TVR. Below 700 they keep the card's own values.
-			if (num >= 700 && (transactionTypeExtension == TransactionTypeExtension.BalanceConversion || transactionTypeExtension == TransactionTypeExtension.OfflineAccountFunding))
+			if (ep2NumericVersion >= 700 && (transactionTypeExtension == TransactionTypeExtension.BalanceConversion || transactionTypeExtension == TransactionTypeExtension.OfflineAccountFunding))
 			{
 				authorisationRequest.CardholderVerificationMethodResults = CvmResultsTemplates.CvmResultNoCvmUnknown();
 				authorisationRequest.TerminalVerificationResults = TerminalVerificationResults.NoExceptionsOccurred.ToByteArray();
@@ -385,7 +385,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				}
 				// Below version 630 a refund keeps the TVR the card reported. From 630 on it is
 				// replaced with "no exceptions".
-				if (num >= 630)
+				if (ep2NumericVersion >= 630)
 				{
 					authorisationRequest.TerminalVerificationResults = TerminalVerificationResults.NoExceptionsOccurred.ToByteArray();
 				}
@@ -445,9 +445,9 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			return basicAuthorisationRequest;
 		}
 
-		public static AuthorisationRequest GetAuthorisationRequestContactless(this EmvContactlessCard emvCtlessC2Card, string ep2Version, long acquirerId, Terminal terminal, Amount amount, DateTimeOffset transactionDateTime, TransactionTypeExtension transactionTypeExtension, Amount amountOther = null)
+		public static AuthorisationRequest GetAuthorisationRequestContactless(this EmvContactlessCard emvContactlessCard, string ep2Version, long acquirerId, Terminal terminal, Amount amount, DateTimeOffset transactionDateTime, TransactionTypeExtension transactionTypeExtension, Amount amountOther = null)
 		{
-			AuthorisationRequest basicEmvAuthorisationRequest = GetBasicEmvAuthorisationRequest(emvCtlessC2Card, ep2Version, acquirerId, terminal, amount, transactionDateTime, transactionTypeExtension, amountOther);
+			AuthorisationRequest basicEmvAuthorisationRequest = GetBasicEmvAuthorisationRequest(emvContactlessCard, ep2Version, acquirerId, terminal, amount, transactionDateTime, transactionTypeExtension, amountOther);
 			basicEmvAuthorisationRequest.ContactlessTerminalCapabilities = terminal.ContactlessTerminalCapabilities;
 			// The kernel id defaults to 2. AddC2Data and AddC3Data may set it again afterwards.
 			basicEmvAuthorisationRequest.ContactlessKernelId = new byte[1] { 2 };
