@@ -29,7 +29,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		public static AuthorisationRequest GetAuthorisationRequestCancelReservation0610(string ep2Version, long acquirerId, Terminal terminal, long transactionReferenceNumber)
 		{
-			AuthorisationRequest authorisationRequest = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				Ep2SpecVersion = ep2Version,
@@ -41,13 +41,12 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
 				TransactionTypeExtension = TransactionTypeExtension.CancelReservationBefore0620Tnl256
 			};
-			return authorisationRequest;
 		}
 
 		public static AuthorisationRequest GetAuthorisationRequestReservationContinue(string ep2Version, long acquirerId, Terminal terminal, TransactionTypeExtension transactionTypeExtension, long transactionReferenceNumber, Amount amount)
 		{
 			int ep2NumericVersion = int.Parse(ep2Version);
-			AuthorisationRequest authorisationRequest = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				AmountAuthorised = amount,
@@ -61,7 +60,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
 				TransactionTypeExtension = transactionTypeExtension
 			};
-			return authorisationRequest;
 		}
 
 		public static AuthorisationRequest GetAuthorisationRequestPreAuthorisationContinue(string ep2Version, long acquirerId, Terminal terminal, ECommerceCard card, TransactionTypeExtension transactionTypeExtension, long transactionReferenceNumber, Amount amount, DateTimeOffset transactionDateTime)
@@ -77,7 +75,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				authorisationRequest.TransactionReferenceNumber = transactionReferenceNumber;
 				return authorisationRequest;
 			}
-			AuthorisationRequest authorisationRequest2 = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				AmountAuthorised = amount,
@@ -90,7 +88,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
 				TransactionTypeExtension = transactionTypeExtension
 			};
-			return authorisationRequest2;
 		}
 
 		/// <summary>
@@ -100,7 +97,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		public static AuthorisationRequest GetAuthorisationRequestFollowOn(string ep2Version, long acquirerId, Terminal terminal, TransactionTypeExtension transactionTypeExtension, long originalTransactionReferenceNumber, Amount amount)
 		{
 			int ep2NumericVersion = int.Parse(ep2Version);
-			AuthorisationRequest authorisationRequest = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				AmountAuthorised = amount,
@@ -114,7 +111,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
 				TransactionTypeExtension = transactionTypeExtension
 			};
-			return authorisationRequest;
 		}
 
 		/// <summary>
@@ -145,7 +141,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		public static ReversalNotification GetReversalNotificationFromAuthorisation(string ep2Version, Terminal terminal, Conversation<AuthorisationRequest, AuthorisationResponse> authorisationConversation, ReversalMessageReasonCode reversalMessageReasonCode)
 		{
-			ReversalNotification reversalNotification = new ReversalNotification
+			return new ReversalNotification
 			{
 				AcquirerId = authorisationConversation.RequestMessage.AcquirerId,
 				Aid = ((reversalMessageReasonCode != ReversalMessageReasonCode.TransactionNotCompleted) ? authorisationConversation.RequestMessage.Aid : null),
@@ -169,7 +165,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				Ep2SpecVersion = ep2Version,
 				MessageNumber = 1
 			};
-			return reversalNotification;
 		}
 
 		/// <summary>
@@ -179,7 +174,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		public static AuthorisationResponse GetOfflineAuthorisationResponseFromAuthorisationRequest(AuthorisationRequest authorisationRequest, bool isOfflineApproved = true)
 		{
-			AuthorisationResponse authorisationResponse = new AuthorisationResponse
+			return new AuthorisationResponse
 			{
 				AcquirerId = authorisationRequest.AcquirerId,
 				AmountAuthorised = authorisationRequest.AmountAuthorised,
@@ -195,7 +190,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = authorisationRequest.TransactionSequenceCounter,
 				TransactionTypeExtension = authorisationRequest.TransactionTypeExtension
 			};
-			return authorisationResponse;
 		}
 
 		/// <summary>
@@ -221,7 +215,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			// only the AID and the original data elements.
 			if (ep2NumericVersion < 630)
 			{
-				AuthorisationRequest authorisationRequest = new AuthorisationRequest
+				return new AuthorisationRequest
 				{
 					AcquirerId = authorisationConversation.RequestMessage.AcquirerId,
 					AmountAuthorised = amount,
@@ -244,9 +238,8 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 					TransactionSequenceCounter = transactionSequenceCounter,
 					TransactionTypeExtension = TransactionTypeExtension.CancelReservation
 				};
-				return authorisationRequest;
 			}
-			AuthorisationRequest authorisationRequest2 = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = authorisationConversation.RequestMessage.AcquirerId,
 				AmountAuthorised = amount,
@@ -259,7 +252,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = transactionSequenceCounter,
 				TransactionTypeExtension = TransactionTypeExtension.CancelReservation
 			};
-			return authorisationRequest2;
 		}
 
 		/// <summary>
@@ -492,7 +484,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 
 		public static AuthorisationRequest GetAuthorisationRequestECommerce(this ECommerceCard eCommerceCard, string ep2Version, long acquirerId, Terminal terminal, Amount amount, TransactionTypeExtension transactionTypeExtension)
 		{
-			AuthorisationRequest authorisationRequest = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				AmountAuthorised = amount,
@@ -515,7 +507,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				Wallet = eCommerceCard.Wallet,
 				AutomatedAddressVerification = eCommerceCard.AutomatedAddressVerification
 			};
-			return authorisationRequest;
 		}
 
 		public static void AddECommerceAuthenticationData(this ECommerceElvibexSafeKeyCard eCommerceCard, AuthorisationRequest authorisationRequest)
@@ -616,7 +607,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 		/// </summary>
 		private static AuthorisationRequest GetBasicAuthorisationRequest(ICard card, string ep2Version, long acquirerId, Terminal terminal, Amount amount, DateTimeOffset transactionDateTime, TransactionTypeExtension transactionTypeExtension, Amount amountOther = null)
 		{
-			AuthorisationRequest authorisationRequest = new AuthorisationRequest
+			return new AuthorisationRequest
 			{
 				AcquirerId = acquirerId,
 				Aid = card.Aid,
@@ -633,7 +624,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 				TransactionSequenceCounter = terminal.GetNextTransactionSequenceCounter(),
 				TransactionTypeExtension = transactionTypeExtension
 			};
-			return authorisationRequest;
 		}
 
 		/// <summary>

@@ -69,15 +69,13 @@ namespace Raldatec.EP2.Client.GenericClientInterface.SiInit
         /// </summary>
         public SessionStart GetSessionStart(long acquirerId, ConfigDownloadMode configDownloadMode)
         {
-            var sessionStart = new SessionStart
+            return new SessionStart
             {
                 AcquirerId = acquirerId,
                 ConfigDownloadMode = (short)configDownloadMode,
                 Ep2SpecVersion = communicationContext.Ep2Version,
                 TerminalId = terminalId
             };
-
-            return sessionStart;
         }
 
         /// <summary>

@@ -214,7 +214,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
         /// </summary>
         public CpaTerminalDataElementsForACGeneration GetTerminalDataToStartSession(long amountAuthorised, long? amountOther, short transactionCurrencyCode, short? terminalCountryCode, DateTimeOffset transactionDateTime, TransactionTypeExtension transactionTypeExtension)
         {
-            var cpaTerminalData = new CpaTerminalDataElementsForACGeneration
+            return new CpaTerminalDataElementsForACGeneration
             {
                 AmountAuthorised = amountAuthorised,
                 AmountOther = amountOther,
@@ -225,7 +225,6 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
                 Tvr = TerminalVerificationResults,
                 UnpredictableNumber = NextUnpredictableNumber(),
             };
-            return cpaTerminalData;
         }
 
         /// <summary>
