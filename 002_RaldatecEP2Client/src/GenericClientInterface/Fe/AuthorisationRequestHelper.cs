@@ -584,7 +584,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Fe
 			basicAuthorisationRequest.ApplicationEffectiveDate = emvCard.ApplicationEffectiveDate;
 			basicAuthorisationRequest.ApplicationInterchangeProfile = emvCard.ApplicationInterchangeProfile.ToByteArray();
 			// A missing PAN sequence number stays null rather than becoming zero.
-			basicAuthorisationRequest.ApplicationPanSequenceNumber = ((!emvCard.PanSequenceNumber.HasValue) ? null : new short?((short)emvCard.PanSequenceNumber.GetValueOrDefault()));
+			basicAuthorisationRequest.ApplicationPanSequenceNumber = emvCard.PanSequenceNumber;
 			basicAuthorisationRequest.ApplicationTransactionCounter = emvCard.GetAtc();
 			basicAuthorisationRequest.CryptogramInformationData = new byte[1] { (byte)emvCard.CurrentEmvSession.CryptogramInformationData };
 			basicAuthorisationRequest.IssuerApplicationData = emvCard.CurrentEmvSession.IssuerApplicationData;

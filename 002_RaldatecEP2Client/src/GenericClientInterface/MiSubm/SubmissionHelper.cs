@@ -44,7 +44,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 				AdditionalInfo = authorisation.ResponseMessage?.AdditionalInfo,
 				ApplicationConfigurationVersion = application?.ApplicationConfigurationVersion,
 				ApplicationExpirationDate = authorisation.ApplicationExpirationDate,
-				EncryptedApplicationExpirationDate = (authorisation.ApplicationExpirationDateEncrypted == null) ? (EncryptedDataElement<ExpirationDate>)null : new EncryptedDataElement<ExpirationDate>
+				EncryptedApplicationExpirationDate = (authorisation.ApplicationExpirationDateEncrypted == null) ? null : new EncryptedDataElement<ExpirationDate>
 				{
 					Ciphertext = authorisation.ApplicationExpirationDateEncrypted
 				},
@@ -136,7 +136,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 			if (authorisation.RequestMessage.PosEntryMode.IsEmv() || authorisation.RequestMessage.PosEntryMode.IsMagStripe())
 			{
 				// The service code is sent only for chip or magnetic stripe entry.
-				retVal.ServiceCode = (authorisation.RequestMessage.ServiceCode != null) ? (int?)authorisation.RequestMessage.ServiceCode : null;
+				retVal.ServiceCode = authorisation.RequestMessage.ServiceCode;
 			}
 
 			if (authorisation.RequestMessage.PosEntryMode.IsContactless())
@@ -186,7 +186,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 				AcquirerTransactionCertificate = authorisation.AcquirerTransactionCertificate,
 				ApplicationConfigurationVersion = application?.ApplicationConfigurationVersion,
 				ApplicationExpirationDate = authorisation.ApplicationExpirationDate,
-				EncryptedApplicationExpirationDate = (authorisation.ApplicationExpirationDateEncrypted == null) ? (EncryptedDataElement<ExpirationDate>)null : new EncryptedDataElement<ExpirationDate>
+				EncryptedApplicationExpirationDate = (authorisation.ApplicationExpirationDateEncrypted == null) ? null : new EncryptedDataElement<ExpirationDate>
 				{
 					Ciphertext = authorisation.ApplicationExpirationDateEncrypted
 				},
@@ -205,7 +205,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.MiSubm
 				ElectronicCommerceIndicator = authorisation.RequestMessage.ElectronicCommerceIndicator,
 				InAppFlag = authorisation.RequestMessage.InAppFlag,
 				WalletProvider = authorisation.RequestMessage.WalletProvider,
-				MessageType = (short?)1,
+				MessageType = 1,
 				NumberOfInstallments = authorisation.ResponseMessage?.Installment?.NumberOfInstallments?.First(),
 				OriginalReservationData = authorisation.ResponseMessage?.OriginalReservationData,
 				OriginalTransactionData = authorisation.ResponseMessage?.OriginalTransactionData,

@@ -97,7 +97,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
                             SenderIdentifier = request.SCId.PadLeft(11, '0'),
                             PublicKeyOwnerIdentifierType = Ep2KeyOwnerIdentifierType.AcquirerId,
                             PublicKeyOwnerIdentifier = request.AcquirerId.PadLeft(11, '0'),
-                            PublicKeyIndex = (int)acqPubKey.PublicKeyIndex,
+                            PublicKeyIndex = acqPubKey.PublicKeyIndex,
                             SessionKeyCryptogram = securitySession.SessionKeyCryptogram,
                         };
                         // The header length field counts the header itself plus the XML payload.
@@ -231,7 +231,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
                         SenderIdentifier = request.SCId.PadLeft(11, '0'),
                         PublicKeyOwnerIdentifierType = Ep2KeyOwnerIdentifierType.AcquirerId,
                         PublicKeyOwnerIdentifier = request.AcquirerId.PadLeft(11, '0'),
-                        PublicKeyIndex = (int)acqPubKey.PublicKeyIndex,
+                        PublicKeyIndex = acqPubKey.PublicKeyIndex,
                         SessionKeyCryptogram = securitySession.SessionKeyCryptogram,
                     };
                     header.Length = header.HeaderLength + sendCoiMsg.Length;

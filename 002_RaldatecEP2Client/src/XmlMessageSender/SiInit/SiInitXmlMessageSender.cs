@@ -163,7 +163,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 									SenderIdentifier = request.TerminalId.PadLeft(8, '0'),
 									PublicKeyOwnerIdentifierType = Ep2KeyOwnerIdentifierType.AcqByProsIdentifier,
 									PublicKeyOwnerIdentifier = request.AcquirerId.ToString().PadLeft(11, '0'),
-									PublicKeyIndex = (int)acquirerKey.PublicKeyIndex,
+									PublicKeyIndex = acquirerKey.PublicKeyIndex,
 									SessionKeyCryptogram = securitySession.SessionKeyCryptogram
 								};
 
