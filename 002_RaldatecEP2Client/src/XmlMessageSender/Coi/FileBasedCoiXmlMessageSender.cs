@@ -73,7 +73,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
          var nsMgr = new XmlNamespaceManager(tcd.NameTable);
          // The same manager is reused for the AISD and AD queries, so all three documents are
          // expected to use this namespace.
-         nsMgr.AddNamespace("ep2", "http://www.eftpos2000.ch");
+         nsMgr.AddNamespace("ep2", Constants.ep2Namespace.NamespaceName);
 
          //Get MerchantId
          string merchantId = GetMerchantId(request.MerchantId, tcd, nsMgr);
@@ -190,7 +190,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.Coi
 
             // Prepare NameSpaceManager (makes it easier to query certain XPath expressions in the XML stream)
             var nsMgr = new XmlNamespaceManager(tcd.NameTable);
-            nsMgr.AddNamespace("ep2", "http://www.eftpos2000.ch");
+            nsMgr.AddNamespace("ep2", Constants.ep2Namespace.NamespaceName);
 
             //Get ScId (from TCD file if availabe; if not from request object)
             string scId = GetScId(request.SCId, tcd, nsMgr);

@@ -179,7 +179,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
                 return null;
             }
 
-            var t = DateTime.ParseExact(expDateString, "yyMM", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+            var t = DateTime.ParseExact(expDateString, TrackDataHelper.ExpDateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
             // Maps two-digit years to 2000-2099: "9912" parses as 1999 and becomes 2099.
             var year = t.Year < 2000 ? (t.Year % 100) + 2000 : t.Year;
 

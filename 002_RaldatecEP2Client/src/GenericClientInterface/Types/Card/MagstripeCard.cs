@@ -61,7 +61,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
 
             // Throws FormatException if the two-digit year and month are not a valid date, for
             // example a month of 13.
-            var t = DateTime.ParseExact(expDateString, "yyMM", System.Globalization.CultureInfo.InvariantCulture,
+            var t = DateTime.ParseExact(expDateString, TrackDataHelper.ExpDateFormat, System.Globalization.CultureInfo.InvariantCulture,
                 DateTimeStyles.None);
             // Two-digit years map to 2000-2099, as in the chip cards.
             var year = t.Year < 2000 ? (t.Year % 100) + 2000 : t.Year;

@@ -38,7 +38,7 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
             }
 
             // Throws FormatException on an invalid year and month pair.
-            var t = DateTime.ParseExact(expDateString, "yyMM", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+            var t = DateTime.ParseExact(expDateString, TrackDataHelper.ExpDateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
             // "3012" parses as 2030; any year that parses before 2000 is moved into the 2000s.
             var year = t.Year < 2000 ? (t.Year % 100) + 2000 : t.Year;
 
