@@ -305,7 +305,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
          **/
         private XDocument LoadMessage(SiConfigState state, SiConfigRequest request, int messageNum, bool acquirerDataChanged, XElement configDataRequest)
         {
-            XDocument logsCfgPreloadReq = null;
+            XDocument message = null;
             switch (state)
             {
                 case SiConfigState.SessionStart:
@@ -323,10 +323,10 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                                                 acquirerDataChanged
                                                                     ? new XElement("AcqDatChanged", "1")
                                                                     : null)));
-                    logsCfgPreloadReq = sessionStartMessage;
+                    message = sessionStartMessage;
                     break;
                 case SiConfigState.ConfigDataAck:
-                    logsCfgPreloadReq = request.ConfigDataAcknowledgeMessage ??
+                    message = request.ConfigDataAcknowledgeMessage ??
                                         new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                             new XElement(ep2Namespace + "message",
                                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
@@ -337,7 +337,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                                     new XElement(ep2Namespace + "TrmID", request.TerminalId))));
                     break;
                 case SiConfigState.RemoveConfigDataAck:
-                    logsCfgPreloadReq = request.RemoveConfigDataAcknowledgeMessage ??
+                    message = request.RemoveConfigDataAcknowledgeMessage ??
                                         new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                             new XElement(ep2Namespace + "message",
                                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
@@ -348,7 +348,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                                     new XElement(ep2Namespace + "TrmID", request.TerminalId))));
                     break;
                 case SiConfigState.ActivateConfigDataAck:
-                    logsCfgPreloadReq = request.ActivateConfigDataAcknowledgeMessage ??
+                    message = request.ActivateConfigDataAcknowledgeMessage ??
                                         new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                             new XElement(ep2Namespace + "message",
                                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
@@ -359,7 +359,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                                     new XElement(ep2Namespace + "TrmID", request.TerminalId))));
                     break;
                 case SiConfigState.ResetTerminalAck:
-                    logsCfgPreloadReq = request.ActivateConfigDataAcknowledgeMessage ??
+                    message = request.ActivateConfigDataAcknowledgeMessage ??
                                         new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                             new XElement(ep2Namespace + "message",
                                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
@@ -374,7 +374,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                     // notification carrying ErrCode 1.
                     if (request.SiConfigDataProvider == null)
                     {
-                        logsCfgPreloadReq = new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
+                        message = new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                             new XElement(ep2Namespace + "message",
                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
                                 new XAttribute("specversion", request.Ep2SpecVersion),
@@ -392,7 +392,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                         IEnumerable<XElement> configData =
                             request.SiConfigDataProvider.GetConfigData(configDataRequest);
 
-                        logsCfgPreloadReq =
+                        message =
                             new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                 new XElement(ep2Namespace + "message",
                                     new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
@@ -407,7 +407,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                 case SiConfigState.Error:
                     // This error notification carries ErrCode 9999 and, unlike the other generated
                     // messages, has no msgnum attribute.
-                    logsCfgPreloadReq = new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
+                    message = new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                         new XElement(ep2Namespace + "message",
                             new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
                             new XAttribute("specversion", request.Ep2SpecVersion),
@@ -419,7 +419,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                 default:
                     throw new ArgumentOutOfRangeException("state");
             }
-            return logsCfgPreloadReq;
+            return message;
         }
     }
 }

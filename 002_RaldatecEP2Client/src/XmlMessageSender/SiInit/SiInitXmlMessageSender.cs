@@ -129,8 +129,8 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 							// falls back to MAC only.
 							var encodingInfo = Ep2EncodingInformation.StaticEncrypted | Ep2EncodingInformation.SecurityProfile;
 
-							var condition = true;
-							while (condition)
+							var sessionOpen = true;
+							while (sessionOpen)
 							{
 								// The sent message is added to the result before the reply, so the
 								// returned list alternates request, response, starting with the
@@ -232,11 +232,11 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiInit
 										break;
 									case "sessend":
 										state = SiInitState.SessionEnd;
-										condition = false;
+										sessionOpen = false;
 										break;
 									case "errntf":
 										state = SiInitState.Error;
-										condition = false;
+										sessionOpen = false;
 										break;
 								}
 
