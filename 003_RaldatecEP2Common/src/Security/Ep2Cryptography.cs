@@ -359,7 +359,7 @@ namespace Raldatec.EP2.Common.Security
 
             if (!doPadding)
             {
-                if (data.Length % 8 != 0)
+                if (data.Length % BLOCK_SIZE != 0)
                 {
                     throw new ArgumentException("Input data is not block size length. Use padding option.");
                 }
@@ -447,10 +447,10 @@ namespace Raldatec.EP2.Common.Security
             int dataLength = data.Length;
             // Always yields 1 to 8, so a whole block of padding is added when the length is
             // already a multiple of 8.
-            int padCompletingBlock = 8 - (dataLength % 8);
+            int padCompletingBlock = BLOCK_SIZE - (dataLength % BLOCK_SIZE);
             if (padCompletingBlock == 0)
             {
-                padCompletingBlock += 8; // this will add a complete block of padding
+                padCompletingBlock += BLOCK_SIZE; // this will add a complete block of padding
             }
             byte[] padding = new byte[padCompletingBlock];
 
