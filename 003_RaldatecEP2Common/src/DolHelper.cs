@@ -98,10 +98,10 @@ namespace Raldatec.EP2.Common
             return result.ToArray();
         }
 
-        private static void AddField(ref List<byte> result, string value, DolMapping DolMapping, byte length)
+        private static void AddField(ref List<byte> result, string value, DolMapping dolMapping, byte length)
         {
             byte[] dolValue;
-            switch (DolMapping.Format)
+            switch (dolMapping.Format)
             {
                 case DOLFormat.Numeric:
                     dolValue = Conversion.HexStringToByteArrayLeftPadded(value, "0");
@@ -123,7 +123,7 @@ namespace Raldatec.EP2.Common
             {
                 // pad
 
-                switch (DolMapping.Format)
+                switch (dolMapping.Format)
                 {
                     case DOLFormat.Numeric:
                         dolValue = PadLeft(dolValue, length);
@@ -139,7 +139,7 @@ namespace Raldatec.EP2.Common
             if (dolValue.Length > length)
             {
                 // Cut
-                if (DolMapping.Format == DOLFormat.Numeric)
+                if (dolMapping.Format == DOLFormat.Numeric)
                 {
                     // Cut from left
                     dolValue = dolValue.Skip(dolValue.Length - length).Take(length).ToArray();
