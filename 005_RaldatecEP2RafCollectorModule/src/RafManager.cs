@@ -32,7 +32,7 @@ namespace Raldatec.EP2.RafCollector.Module
             List<RafFile> fileList = new List<RafFile>();
 
 
-            var timeOffSet = TimeSpan.Parse(ConfigurationManager.AppSettings["PeEndDateOffset"]);
+            var timeOffSet = TimeSpan.Parse(ConfigurationManager.AppSettings[Constants.AppSettings.PEENDDATE_OFFSET]);
 
             var toDate = ((DateTime.Now.Add(timeOffSet)));
             // Stepping by whole days keeps the time of day of the latest stored date, so the last
@@ -80,7 +80,7 @@ namespace Raldatec.EP2.RafCollector.Module
             dataAccess.UpdateRafFile(rafFileConfiguration, rafFile);
 
             // EnableFileHistory must be present and parse as a bool.
-            if (bool.Parse(ConfigurationManager.AppSettings["EnableFileHistory"]))
+            if (bool.Parse(ConfigurationManager.AppSettings[Constants.AppSettings.ENABLE_FILEHISTORY]))
             {
                 dataAccess.UpdateFileHistory(rafFileConfiguration, rafFile);
             }
