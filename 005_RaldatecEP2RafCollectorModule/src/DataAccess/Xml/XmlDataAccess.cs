@@ -301,9 +301,9 @@ namespace Raldatec.EP2.RafCollector.Module.DataAccess.Xml
         {
             // One read and one write for the whole batch, instead of one per file as in
             // AddRafFile.
-            var file = mapper.Map<List<RafFileEntry>>(rafFiles);
+            var files = mapper.Map<List<RafFileEntry>>(rafFiles);
             var schedulePlan = DeserializeSchedulePlan(configuration);
-            schedulePlan.RafFiles.AddRange(file);
+            schedulePlan.RafFiles.AddRange(files);
             SerializeSchedulePlan(schedulePlan, configuration);
         }
 
