@@ -276,9 +276,7 @@ namespace Raldatec.EP2.RafCollector.Module.DataAccess.Xml
             var schedulePlan = DeserializeSchedulePlan(configuration);
             // With no files yet, a StartDate of 2024-03-10 gives 2024-03-09, so the first period
             // follows the day before the start.
-            var endDate = schedulePlan.RafFiles.Select(x => x.PeEndDate).DefaultIfEmpty(configuration.StartDate.AddDays(-1)).Max();
-
-            return endDate;
+            return schedulePlan.RafFiles.Select(x => x.PeEndDate).DefaultIfEmpty(configuration.StartDate.AddDays(-1)).Max();
         }
 
         /// <summary>
