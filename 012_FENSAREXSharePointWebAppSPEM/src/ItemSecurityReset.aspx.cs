@@ -262,7 +262,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             Int32 itemType = Convert.ToInt32(container.GetValue("ItemType"));
             // ItemType 1 is treated as a folder here and in the other cell helpers. Every other
             // value is shown as a file, with its icon looked up from the file name.
-            if (itemType == 1)
+            if (itemType == (int)DocType.Folder)
                 return "/_layouts/spem/assets/images/folder.png";
             else
                 return string.Concat("/_layouts/images/", Microsoft.SharePoint.Utilities.SPUtility.MapToIcon(CurrentAppManager.HostWeb, leafName, string.Empty));
@@ -370,7 +370,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             Int32 itemType = Convert.ToInt32(container.GetValue("ItemType"));
             // A folder always shows its LeafName. An item shows its ItemTitle when that is not
             // empty, and falls back to LeafName otherwise.
-            if (itemType == 1)
+            if (itemType == (int)DocType.Folder)
                 return leafName;
             else
                 if (itemTitle != null && itemTitle.Length > 0)
@@ -409,7 +409,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 int itemType = Convert.ToInt32(container.GetValue("ItemType"));
                 // --------------------------------------------------------------------
                 // For folders
-                if (itemType == 1)
+                if (itemType == (int)DocType.Folder)
                 {
                     string leafName = Convert.ToString(container.GetValue("LeafName"));
                     string docPath = Convert.ToString(container.GetValue("DocPath"));

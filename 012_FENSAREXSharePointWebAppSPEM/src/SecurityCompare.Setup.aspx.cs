@@ -212,7 +212,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			// ItemType 1 is treated as a folder and gets the fixed folder icon. Other types get an
 			// icon chosen from the file name.
-			if (itemType == 1)
+			if (itemType == (int)DocType.Folder)
 			{
 				return "/_layouts/spem/assets/images/folder.png";
 			}
@@ -346,7 +346,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			// Folders always show their leaf name. Other items show their title when it is
 			// non-empty and fall back to the leaf name otherwise.
-			if (itemType == 1)
+			if (itemType == (int)DocType.Folder)
 			{
 				return leafName;
 			}
@@ -387,7 +387,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 				// In a plain list only folders link by path. Items link to the list display form
 				// with their ID, and that URL is not encoded.
-				if (itemType == 1)
+				if (itemType == (int)DocType.Folder)
 				{
 					string fileLeafName = Convert.ToString(container.GetValue("LeafName"));
 					string docPath = Convert.ToString(container.GetValue("DocPath"));
@@ -429,7 +429,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 				int itemType = Convert.ToInt32(container.GetValue("ItemType"));
 
-				if (itemType == 1)
+				if (itemType == (int)DocType.Folder)
 				{
 					string fileLeafName = Convert.ToString(container.GetValue("LeafName"));
 					string docPath = Convert.ToString(container.GetValue("DocPath"));

@@ -601,7 +601,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
 
         Int32 itemType = Convert.ToInt32(container.GetValue("ItemType"));
 
-        if (itemType == 1)
+        if (itemType == (int)DocType.Folder)
         {
             return "/_layouts/spem/assets/images/folder.png";
         }
@@ -691,7 +691,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
 
         Int32 itemType = Convert.ToInt32(container.GetValue("ItemType"));
 
-        if (itemType == 1)
+        if (itemType == (int)DocType.Folder)
         {
             return leafName;
         }
@@ -725,7 +725,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
             Int32 itemID = Convert.ToInt32(container.GetValue("ItemID"));
             Int32 itemType = Convert.ToInt32(container.GetValue("ItemType"));
 
-            if (itemType == 1)
+            if (itemType == (int)DocType.Folder)
             {
                 string leafName = Convert.ToString(container.GetValue("LeafName"));
                 string docPath = Convert.ToString(container.GetValue("DocPath"));

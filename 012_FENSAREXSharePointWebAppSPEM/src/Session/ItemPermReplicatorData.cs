@@ -193,7 +193,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session {
                 dr["Active"] = false;
                 // Non-folder items sharing their parent's scope inherit their permissions, so they
                 // are dropped in this first pass.
-                if (listScopeGuid.Equals(parentListScopeGuid) && intItemType != 1) {
+                if (listScopeGuid.Equals(parentListScopeGuid) && intItemType != (int)DocType.Folder) {
                     //force remove data rows from first batch
                     dr["RemoveDataRow"] = true;
                 }

@@ -173,7 +173,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 oRow["Active"] = false;
 
                 // Scan for documents that inherit security from their parent
-                if ((gDocScopeGuid.Equals(gParentDocScopeGuid)) && (intItemType != 1))
+                if ((gDocScopeGuid.Equals(gParentDocScopeGuid)) && (intItemType != (int)DocType.Folder))
                 {
                     // Remove the document
                     oRow["RemoveDataRow"] = true;
