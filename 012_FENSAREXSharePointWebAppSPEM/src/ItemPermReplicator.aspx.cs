@@ -342,8 +342,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
       {
         if (item_active)
         {
-          string policy_type_unique_icon_url = Convert.ToString(container.GetValue("SecurityImageUrl"));
-          return policy_type_unique_icon_url;
+          return Convert.ToString(container.GetValue("SecurityImageUrl"));
         }
       }
 
@@ -359,16 +358,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
     {
       Guid doc_guid = new Guid( Convert.ToString(container.GetValue("DocGuid")));
       Int32 item_id = Convert.ToInt32(container.GetValue("ItemID"));
-      string permissions_url = SessionDataObject.SourceWebUrl + "/_layouts/User.aspx?obj=" + SessionDataObject.SourceListGuid.ToString("B") + "," + item_id + ",LISTITEM&List=" + SessionDataObject.SourceListGuid.ToString("B");
-      return permissions_url;
+      return SessionDataObject.SourceWebUrl + "/_layouts/User.aspx?obj=" + SessionDataObject.SourceListGuid.ToString("B") + "," + item_id + ",LISTITEM&List=" + SessionDataObject.SourceListGuid.ToString("B");
     }
     
     protected string GetTargetItemPermissionsLinkUrl(TreeListDataCellTemplateContainer container)
     {
       Guid doc_guid = new Guid( Convert.ToString(container.GetValue("DocGuid")));
       Int32 item_id = Convert.ToInt32(container.GetValue("ItemID"));
-      string permissions_url = SessionDataObject.TargetWebUrl + "/_layouts/User.aspx?obj=" + SessionDataObject.TargetListGuid.ToString("B") + "," + item_id + ",LISTITEM&List=" + SessionDataObject.TargetListGuid.ToString("B");
-      return permissions_url;
+      return SessionDataObject.TargetWebUrl + "/_layouts/User.aspx?obj=" + SessionDataObject.TargetListGuid.ToString("B") + "," + item_id + ",LISTITEM&List=" + SessionDataObject.TargetListGuid.ToString("B");
     }
     
     protected string GetItemDisplayText(TreeListDataCellTemplateContainer container)

@@ -268,8 +268,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			{
 				if (active)
 				{
-					string imageUrl = Convert.ToString(container.GetValue("SecurityImageUrl"));
-					return imageUrl;
+					return Convert.ToString(container.GetValue("SecurityImageUrl"));
 				}
 			}
 
@@ -296,9 +295,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			// The format specifier {1:B} writes the list Guid in braces, in the form
 			// {xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx}. The same braced Guid goes into both obj and
 			// List, and the item id sits between them, e.g. obj={…},42,LISTITEM.
-			string url = string.Format("{0}/_layouts/User.aspx?obj={1:B},{2},LISTITEM&List={1:B}", this.SessionDataObject.SourcePermSet.WebUrl, this.SessionDataObject.SourcePermSet.ListGuid, itemId);
-
-			return url;
+			return string.Format("{0}/_layouts/User.aspx?obj={1:B},{2},LISTITEM&List={1:B}", this.SessionDataObject.SourcePermSet.WebUrl, this.SessionDataObject.SourcePermSet.ListGuid, itemId);
 		}
 
 		/// <summary>
@@ -313,9 +310,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
 			// This builds the same permissions URL as the source version, but uses the target web
 			// and list.
-			string url = string.Format("{0}/_layouts/User.aspx?obj={1:B},{2},LISTITEM&List={1:B}", this.SessionDataObject.TargetPermSet.WebUrl, this.SessionDataObject.TargetPermSet.ListGuid, itemId);
-
-			return url;
+			return string.Format("{0}/_layouts/User.aspx?obj={1:B},{2},LISTITEM&List={1:B}", this.SessionDataObject.TargetPermSet.WebUrl, this.SessionDataObject.TargetPermSet.ListGuid, itemId);
 		}
 
 		/// <summary>

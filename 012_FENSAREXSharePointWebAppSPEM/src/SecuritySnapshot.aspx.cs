@@ -637,8 +637,7 @@ public class SecuritySnapshot : FENSAREX.SharePoint.WebApp.SPEM.FeatureBasePage
         {
             if (isActive)
             {
-                string securityImageUrl = Convert.ToString(container.GetValue("SecurityImageUrl"));
-                return securityImageUrl;
+                return Convert.ToString(container.GetValue("SecurityImageUrl"));
             }
         }
 

@@ -118,8 +118,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
             // can mean either no data or an error.
             try
             {
-                var sessionObject = this.AppManager.SPEMDatabaseManager.GetSessionData(this.CurrentUser.Login, this.Page.ToString());
-                return sessionObject;
+                return this.AppManager.SPEMDatabaseManager.GetSessionData(this.CurrentUser.Login, this.Page.ToString());
             }
             catch
             {

@@ -559,36 +559,31 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls.ScopeSelectionTreeView
         private TreeViewVirtualNode CreateListTreeViewNode(SPEMTreeViewNode parentTreeViewNode, SPList list)
         {
             var newNodeData = SPEMTreeViewNode.CreateListNode(list.Title, parentTreeViewNode, list.ID);
-            var virtualNode = CreateTreeViewVirtualNode(newNodeData);
-            return virtualNode;
+            return CreateTreeViewVirtualNode(newNodeData);
         }
 
         private TreeViewVirtualNode CreateDocumentLibraryTreeViewNode(SPEMTreeViewNode parentTreeViewNode, SPList list)
         {
             var newNodeData = SPEMTreeViewNode.CreateDocumentLibraryNode(list.Title, parentTreeViewNode, list.ID);
-            var virtualNode = CreateTreeViewVirtualNode(newNodeData);
-            return virtualNode;
+            return CreateTreeViewVirtualNode(newNodeData);
         }
 
         private TreeViewVirtualNode CreateSiteTreeViewNode(SPEMTreeViewNode parentTreeViewNode, DataRow nodeDataRow)
         {
             var newNodeData = SPEMTreeViewNode.CreateSiteNode(nodeDataRow.GetStringValue("WebTitle"), parentTreeViewNode.FarmGuid, parentTreeViewNode.WebApplicationGuid, parentTreeViewNode.PrefixName, nodeDataRow.GetGuidValue("SiteGuid"), nodeDataRow.GetGuidValue("WebGuid"), nodeDataRow.GetIntValue("WebTemplateID"), nodeDataRow.GetIntValue("WebConfigurationID"));
-            var virtualNode = CreateTreeViewVirtualNode(newNodeData);
-            return virtualNode;
+            return CreateTreeViewVirtualNode(newNodeData);
         }
 
         private TreeViewVirtualNode CreateWebTreeViewNode(SPEMTreeViewNode parentTreeViewNode, DataRow nodeDataRow)
         {
             var newNodeData = SPEMTreeViewNode.CreateWebNode(nodeDataRow.GetStringValue("WebTitle"), parentTreeViewNode.FarmGuid, parentTreeViewNode.WebApplicationGuid, parentTreeViewNode.PrefixName, nodeDataRow.GetGuidValue("SiteGuid"), nodeDataRow.GetGuidValue("WebGuid"), nodeDataRow.GetIntValue("WebTemplateID"), nodeDataRow.GetIntValue("WebConfigurationID"));
-            var virtualNode = CreateTreeViewVirtualNode(newNodeData);
-            return virtualNode;
+            return CreateTreeViewVirtualNode(newNodeData);
         }
 
         private TreeViewVirtualNode CreatePrefixTreeViewNode(SPEMTreeViewNode parentTreeViewNode, SPPrefix prefix)
         {
             var newNodeData = SPEMTreeViewNode.CreatePrefixNode(prefix.GetTitle(), parentTreeViewNode.FarmGuid, parentTreeViewNode.WebApplicationGuid, prefix.Name);
-            var virtualNode = CreateTreeViewVirtualNode(newNodeData);
-            return virtualNode;
+            return CreateTreeViewVirtualNode(newNodeData);
         }
 
         private TreeViewVirtualNode CreateTreeViewVirtualNode(SPEMTreeViewNode treeViewNode)
