@@ -485,7 +485,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         {
             // The Guid constructor throws on an empty or malformed ItemGuid, which fails the whole
             // cell render.
-            Guid ItemGuid = new Guid((string)Convert.ToString(container.GetValue("ItemGuid")));
+            Guid ItemGuid = new Guid(Convert.ToString(container.GetValue("ItemGuid")));
             Int32 itemId = Convert.ToInt32(container.GetValue("ItemID"));
 
             // Values are joined raw and then the whole URL is encoded by UrlEncodeAsUrl below,
@@ -607,7 +607,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
         protected string GetItemPermissionsLinkUrl(TreeListDataCellTemplateContainer container)
         {
-            Guid ItemGuid = new Guid((string)Convert.ToString(container.GetValue("ItemGuid")));
+            Guid ItemGuid = new Guid(Convert.ToString(container.GetValue("ItemGuid")));
             Int32 itemId = Convert.ToInt32(container.GetValue("ItemID"));
 
             // Builds obj as "{listGuid},itemId,LISTITEM". The "B" format wraps the guid in braces,
@@ -622,8 +622,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         protected string GetItemSecurityImageUrl(TreeListDataCellTemplateContainer container)
         {
             // Both scope guids must parse, or the cell throws.
-            Guid itemGuid = new Guid((string)Convert.ToString(container.GetValue("ItemScopeGuid")));
-            Guid parentItemGuid = new Guid((string)Convert.ToString(container.GetValue("ItemParentScopeGuid")));
+            Guid itemGuid = new Guid(Convert.ToString(container.GetValue("ItemScopeGuid")));
+            Guid parentItemGuid = new Guid(Convert.ToString(container.GetValue("ItemParentScopeGuid")));
 
             // The same scope as the parent means permissions are inherited. A differing scope
             // means unique permissions.

@@ -307,8 +307,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
                 // Each FindControl result may be null when the row template lacks that control,
                 // and every use below checks for null first.
                 Label oLabelTitleMulti = (Label)oEventArgs.Row.FindControl("LabelTitleMulti");
-                Control oControlTableAccess = (Control)oEventArgs.Row.FindControl("TableAccessLevel");
-                Control oControlTableAccessHeader = (Control)oEventArgs.Row.FindControl("TableAccessLevelHeader");
+                Control oControlTableAccess = oEventArgs.Row.FindControl("TableAccessLevel");
+                Control oControlTableAccessHeader = oEventArgs.Row.FindControl("TableAccessLevelHeader");
 
                 Label oLabelTitlePermissions = (Label)oEventArgs.Row.FindControl("LabelTitlePermissions");
                 Panel oPanelInnerDetails = (Panel)oEventArgs.Row.FindControl("PanelInnerDetails");

@@ -236,11 +236,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
 
                 // Template controls may be missing from the row, so each one is null-checked
                 // before use.
-                System.Web.UI.WebControls.Image imageIcon = (System.Web.UI.WebControls.Image)(object)oEventArgs.Row.FindControl("ImageTitleIcon");
-                System.Web.UI.WebControls.Label labelMulti = (System.Web.UI.WebControls.Label)(object)oEventArgs.Row.FindControl("LabelTitleMulti");
-                Control tableAccessLevel = (Control)oEventArgs.Row.FindControl("TableAccessLevel");
-                Control tableAccessLevelHeader = (Control)oEventArgs.Row.FindControl("TableAccessLevelHeader");
-                System.Web.UI.WebControls.Label labelPermissions = (System.Web.UI.WebControls.Label)(object)oEventArgs.Row.FindControl("LabelTitlePermissions");
+                System.Web.UI.WebControls.Image imageIcon = (System.Web.UI.WebControls.Image)oEventArgs.Row.FindControl("ImageTitleIcon");
+                System.Web.UI.WebControls.Label labelMulti = (System.Web.UI.WebControls.Label)oEventArgs.Row.FindControl("LabelTitleMulti");
+                Control tableAccessLevel = oEventArgs.Row.FindControl("TableAccessLevel");
+                Control tableAccessLevelHeader = oEventArgs.Row.FindControl("TableAccessLevelHeader");
+                System.Web.UI.WebControls.Label labelPermissions = (System.Web.UI.WebControls.Label)oEventArgs.Row.FindControl("LabelTitlePermissions");
                 System.Web.UI.WebControls.Panel panelInnerDetails = (System.Web.UI.WebControls.Panel)(object)oEventArgs.Row.FindControl("PanelInnerDetails");
 
                 // Set the icons for the user account

@@ -116,12 +116,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls {
                 // grid leaves it empty.
                 _userAccessList.Add(oUserAccess);
 
-                Image oImageTitleIcon = (Image)oEventArgs.Row.FindControl("ImageTitleIcon") as Image;
-                Label oLabelTitleMulti = (Label)oEventArgs.Row.FindControl("LabelTitleMulti") as Label;
-                Control oTableAccessLevel = oEventArgs.Row.FindControl("TableAccessLevel") as Control;
-                Control oTableAccessLevelHeader = oEventArgs.Row.FindControl("TableAccessLevelHeader") as Control;
-                Label oLabelTitlePermissions = (Label)oEventArgs.Row.FindControl("LabelTitlePermissions") as Label;
-                Panel oPanelInnerDetails = (Panel)oEventArgs.Row.FindControl("PanelInnerDetails") as Panel;
+                Image oImageTitleIcon = (Image)oEventArgs.Row.FindControl("ImageTitleIcon");
+                Label oLabelTitleMulti = (Label)oEventArgs.Row.FindControl("LabelTitleMulti");
+                Control oTableAccessLevel = oEventArgs.Row.FindControl("TableAccessLevel");
+                Control oTableAccessLevelHeader = oEventArgs.Row.FindControl("TableAccessLevelHeader");
+                Label oLabelTitlePermissions = (Label)oEventArgs.Row.FindControl("LabelTitlePermissions");
+                Panel oPanelInnerDetails = (Panel)oEventArgs.Row.FindControl("PanelInnerDetails");
 
                 // SharePoint group takes precedence over domain group; anything else is shown as a
                 // user account.

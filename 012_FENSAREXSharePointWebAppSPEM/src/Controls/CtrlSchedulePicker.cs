@@ -168,7 +168,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Controls
 
             // Build the schedule object
 
-            if (((ASPxCheckBox)this.DxCheckRecurring).Checked)
+            if (this.DxCheckRecurring.Checked)
             {
                 // Day
                 if (((ASPxCheckBox)this.DxRadioDaily).Checked)

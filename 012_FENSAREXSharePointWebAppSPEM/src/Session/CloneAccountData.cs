@@ -87,7 +87,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 						if (SecurityAccessGroups.ContainsKey(strGroup)) {
 							// update the hash			
 							try {
-								SecurityGroupAccessData oSecurityGroupAccessData = (SecurityGroupAccessData)SecurityAccessGroups[strGroup];
+								SecurityGroupAccessData oSecurityGroupAccessData = SecurityAccessGroups[strGroup];
 								oSecurityGroupAccessData.SiteTitles.Add(oWeb.Title);
 								oSecurityGroupAccessData.SiteUrls.Add(oWeb.Url);
 							}
@@ -122,7 +122,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 						if (SecurityAccessGroups.ContainsKey(strGroup)) {
 							// update the hash			
 							try {
-								SecurityGroupAccessData oSecurityGroupAccessData = (SecurityGroupAccessData)SecurityAccessGroups[strGroup];
+								SecurityGroupAccessData oSecurityGroupAccessData = SecurityAccessGroups[strGroup];
 								oSecurityGroupAccessData.SiteTitles.Add(oWeb.Title);
 								oSecurityGroupAccessData.SiteUrls.Add(oWeb.Url);
 							}

@@ -218,7 +218,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				throw new Exception("Process is timeout.");
 			}
 			
-			List<SPWebApplication> webApps = SPFarm.Local.GetWebApplications( (bool)appManager.ShowCentralAdminSite );
+			List<SPWebApplication> webApps = SPFarm.Local.GetWebApplications( appManager.ShowCentralAdminSite );
 			
 			foreach(var webApp in webApps)
 			{
@@ -2624,16 +2624,16 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 								// remainders, throw and are skipped by the empty catch.
 								SPBasePermissions permission = (SPBasePermissions)Enum.Parse(typeof(SPBasePermissions), p);
 								
-								if(BasePermissions.GetType((SPBasePermissions)permission) != BasePermissionType.ListSPBase)
+								if(BasePermissions.GetType(permission) != BasePermissionType.ListSPBase)
 								{
 									
 									System.Data.DataRow newDataRow = permissionPolicyDataTable.NewRow();
 									
-									newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName((SPBasePermissions)permission);
-									newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription((SPBasePermissions)permission);
-									newDataRow["PermissionPolicyType"] = BasePermissions.GetType((SPBasePermissions)permission);
+									newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName(permission);
+									newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription(permission);
+									newDataRow["PermissionPolicyType"] = BasePermissions.GetType(permission);
 									
-									newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType((SPBasePermissions)permission).ToString());
+									newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType(permission).ToString());
 									
 									newDataRow["PermissionPolicyState"] = "Grant";
 									
@@ -2682,15 +2682,15 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 								try{
 									SPBasePermissions permission = (SPBasePermissions)Enum.Parse(typeof(SPBasePermissions), p);
 									
-									if(BasePermissions.GetType((SPBasePermissions)permission) != BasePermissionType.ListSPBase)
+									if(BasePermissions.GetType(permission) != BasePermissionType.ListSPBase)
 									{
 										System.Data.DataRow newDataRow = permissionPolicyDataTable.NewRow();
 										
-										newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName((SPBasePermissions)permission);
-										newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription((SPBasePermissions)permission);
-										newDataRow["PermissionPolicyType"] = BasePermissions.GetType((SPBasePermissions)permission);
+										newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName(permission);
+										newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription(permission);
+										newDataRow["PermissionPolicyType"] = BasePermissions.GetType(permission);
 										
-										newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType((SPBasePermissions)permission).ToString());
+										newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType(permission).ToString());
 										
 										newDataRow["PermissionPolicyState"] = "Deny";
 										
@@ -2736,15 +2736,15 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 								try{
 									SPBasePermissions permission = (SPBasePermissions)Enum.Parse(typeof(SPBasePermissions), p);
 									
-									if(BasePermissions.GetType((SPBasePermissions)permission) != BasePermissionType.ListSPBase)
+									if(BasePermissions.GetType(permission) != BasePermissionType.ListSPBase)
 									{
 										System.Data.DataRow newDataRow = permissionPolicyDataTable.NewRow();
 										
-										newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName((SPBasePermissions)permission);
-										newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription((SPBasePermissions)permission);
-										newDataRow["PermissionPolicyType"] = BasePermissions.GetType((SPBasePermissions)permission);
+										newDataRow["PermissionPolicyDisplayName"] = BasePermissions.GetName(permission);
+										newDataRow["PermissionPolicyDescription"] = BasePermissions.GetDescription(permission);
+										newDataRow["PermissionPolicyType"] = BasePermissions.GetType(permission);
 										
-										newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType((SPBasePermissions)permission).ToString());
+										newDataRow["OrderByTerm"] = this.PermissionPolicySortOrder(BasePermissions.GetType(permission).ToString());
 										
 										newDataRow["PermissionPolicyState"] = "Deny";
 										
