@@ -520,14 +520,14 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // default checkbox state.
             if (item.DataItem != null && item.DataItem is NodeData)
             {
-                var npo = (NodeData) item.DataItem;
+                var nodeData = (NodeData) item.DataItem;
 
                 // Only sites and lists with unique role assignments can be checked. Any other node
                 // type, and any site or list that inherits its permissions, cannot be selected as
                 // a side of the comparison.
-                if (npo.Type == NodeDataType.Site || npo.Type == NodeDataType.List)
+                if (nodeData.Type == NodeDataType.Site || nodeData.Type == NodeDataType.List)
                 {
-                    if (!npo.HasUniqueRoleAssignments)
+                    if (!nodeData.HasUniqueRoleAssignments)
                     {
                         item.AllowCheck = false;
                     }
@@ -553,11 +553,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             if (item.DataItem != null && item.DataItem is NodeData)
             {
-                var npo = (NodeData) item.DataItem;
+                var nodeData = (NodeData) item.DataItem;
 
-                if (npo.Type == NodeDataType.Site || npo.Type == NodeDataType.List)
+                if (nodeData.Type == NodeDataType.Site || nodeData.Type == NodeDataType.List)
                 {
-                    if (!npo.HasUniqueRoleAssignments)
+                    if (!nodeData.HasUniqueRoleAssignments)
                     {
                         item.AllowCheck = false;
                     }

@@ -165,9 +165,9 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             SecurityMember member = securityManager.GetMember(this.AccountName, true);
             if (member == null)
             {
-                string[] array = this.AccountName.Split(@"\\".ToCharArray());
-                string domainName = array[0];
-                string samAccountName = array[1];
+                string[] accountParts = this.AccountName.Split(@"\\".ToCharArray());
+                string domainName = accountParts[0];
+                string samAccountName = accountParts[1];
                 member = new SecurityMember();
                 member.DomainName = domainName;
                 member.SamAccountName = samAccountName;

@@ -364,12 +364,12 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 			
 			DataRow dr;
 			
-			foreach(SecurityGroupAccessData obj in SecurityAccessGroups.Values) {
+			foreach(SecurityGroupAccessData groupAccess in SecurityAccessGroups.Values) {
 				dr = dt.NewRow();
-				dr["GroupName"] = obj.GroupName;
-				dr["DisplayName"] = obj.DisplayName;
-				dr["SiteTitles"] = obj.GetSiteTitles();
-				dr["SiteUrls"] = obj.GetSiteUrls();
+				dr["GroupName"] = groupAccess.GroupName;
+				dr["DisplayName"] = groupAccess.DisplayName;
+				dr["SiteTitles"] = groupAccess.GetSiteTitles();
+				dr["SiteUrls"] = groupAccess.GetSiteUrls();
 				dt.Rows.Add(dr);
 			}
 			
