@@ -559,7 +559,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                             }
                         }
 
-                        //Fix for TFS 1451: Reset Inheritance for Site Collection must not allowed - Checking for root Site
+                        //Reset Inheritance for Site Collection must not allowed - Checking for root Site
                         if (so != null)
                         {
                             // The root web of a site collection has no parent to inherit from, so
