@@ -515,7 +515,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             // from the leaf name's extension.
             Int32 itemTypeId = Convert.ToInt32(container.GetValue("ItemTypeID"));
 
-            if (itemTypeId == 1)
+            if (itemTypeId == (int)DocType.Folder)
             {
                 return "/_layouts/spem/assets/images/folder.png";
             }
@@ -545,7 +545,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 
             // Folders always show their leaf name. Other items show the title when it is
             // non-empty, else the leaf name.
-            if (itemTypeId == 1)
+            if (itemTypeId == (int)DocType.Folder)
             {
                 return leafName;
             }
@@ -585,7 +585,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 itemId = Convert.ToInt32(container.GetValue("ItemID"));
                 itemTypeId = Convert.ToInt32(container.GetValue("ItemTypeID"));
 
-                if (itemTypeId == 1)
+                if (itemTypeId == (int)DocType.Folder)
                 {
                     string fileName = Convert.ToString(container.GetValue("ItemLeafName"));
                     string path = Convert.ToString(container.GetValue("ItemPath"));

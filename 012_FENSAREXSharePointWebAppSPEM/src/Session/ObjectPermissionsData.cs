@@ -2518,10 +2518,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 				// full and empty entries; the empty mask yields no rows.
 				if(roleDefinitionData.BasePermissionsList.Count == 1)
 				{
-					if(roleDefinitionData.BasePermissionsList.First().SPBasePermission == (SPBasePermissions)long.MaxValue)
+					if(roleDefinitionData.BasePermissionsList.First().SPBasePermission == SPBasePermissions.FullMask)
 					{
-						permissionsList = BasePermissions.CompleteBasePermissionsList.FindAll(s => s.SPBasePermission != (SPBasePermissions)long.MaxValue && s.SPBasePermission != (SPBasePermissions)0L);
-					}else if(roleDefinitionData.BasePermissionsList.First().SPBasePermission == (SPBasePermissions)0L)
+						permissionsList = BasePermissions.CompleteBasePermissionsList.FindAll(s => s.SPBasePermission != SPBasePermissions.FullMask && s.SPBasePermission != SPBasePermissions.EmptyMask);
+					}else if(roleDefinitionData.BasePermissionsList.First().SPBasePermission == SPBasePermissions.EmptyMask)
 					{
 						permissionsList = new List<BasePermission>();
 					}
@@ -2593,7 +2593,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 						// If the mask text is the full-permission value, every known permission is
 						// granted and the list-type entries are left out, as in the per-permission
 						// branch.
-						if(p.Equals(((SPBasePermissions)long.MaxValue).ToString()))
+						if(p.Equals(SPBasePermissions.FullMask.ToString()))
 						{
 							var permissions = BasePermissions.CompleteBasePermissionsList;
 							
@@ -2655,7 +2655,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 					{
 						if(!string.IsNullOrEmpty(p))
 						{
-							if(p.Equals(((SPBasePermissions)long.MaxValue).ToString()))
+							if(p.Equals(SPBasePermissions.FullMask.ToString()))
 							{
 								var permissions = BasePermissions.CompleteBasePermissionsList;
 								
@@ -2709,7 +2709,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 						if(!string.IsNullOrEmpty(p))
 						{
 							
-							if(p.Equals(((SPBasePermissions)long.MaxValue).ToString()))
+							if(p.Equals(SPBasePermissions.FullMask.ToString()))
 							{
 								var permissions = BasePermissions.CompleteBasePermissionsList;
 								
