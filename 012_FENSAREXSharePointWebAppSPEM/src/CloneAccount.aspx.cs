@@ -591,7 +591,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
 			if (treeView == null || e == null)
 				return;
 
-			string nodeName = (string)e.NodeName;
+			string nodeName = e.NodeName;
 			// The user's expand level applies only when the application-wide level is 99. Any
 			// other application value overrides it.
 			int expandLevel = CurrentUser.DefaultTreeExpandLevel;
