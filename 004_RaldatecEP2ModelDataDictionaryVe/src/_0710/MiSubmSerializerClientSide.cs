@@ -73,8 +73,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
 
             // Each batch item is mapped to its 7.10 container type before being written, so items
             // must be written in the order the model expects after the notification.
-            var item2 = this.mapper.MapOutgoing<Unversioned.Container.BatchDataFinancial, BatchDataFinancial>(batchDataFinancial);
-            this.serializer.WriteItem(item2);
+            var bdfin = this.mapper.MapOutgoing<Unversioned.Container.BatchDataFinancial, BatchDataFinancial>(batchDataFinancial);
+            this.serializer.WriteItem(bdfin);
         }
 
         /// <summary>Writes a BatchDataOfflineAdvice to to the output stream.</summary>
@@ -86,8 +86,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
                 throw new System.InvalidOperationException("Cannot serialize Submission. DSF serialization must start with Start");
             }
 
-            var item2 = this.mapper.MapOutgoing<Unversioned.Container.BatchDataOfflineAdvice, BatchDataOfflineAdvice>(batchDataOfflineAdvice);
-            this.serializer.WriteItem(item2);
+            var bdoffad = this.mapper.MapOutgoing<Unversioned.Container.BatchDataOfflineAdvice, BatchDataOfflineAdvice>(batchDataOfflineAdvice);
+            this.serializer.WriteItem(bdoffad);
         }
 
         /// <summary>Finishes the serialization. Will raise an exception if not all required items inside a stream element have been written (e.g. lastSubmissionFlag!=true and only 1 item was written)</summary>
