@@ -128,10 +128,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         {
             // Each Serialize method maps the unversioned message into its 7.10 counterpart before
             // writing, so mapping errors surface before any XML is produced.
-            var activateConfigDataAck001 = mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
+            var activateConfigDataAckMessage = mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
             // The generic serializer returns a SerializationResponse rather than writing to a
             // stream, so the caller decides where the XML goes.
-            return GenericEp2Serializer.Serialize(logger, modelRepository, activateConfigDataAck001);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, activateConfigDataAckMessage);
         }
 
         /// <summary>Serializes a ConfigDataAck messages to an XML based serialization response</summary>
@@ -140,8 +140,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         {
             // The configuration acknowledgement is mapped to the 7.10 message and then serialized
             // the same way as the other acknowledgements.
-            var configDataAck001 = mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
-            return GenericEp2Serializer.Serialize(logger, modelRepository, configDataAck001);
+            var configDataAckMessage = mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, configDataAckMessage);
         }
 
         /// <summary>Serializes a RemoveConfigDataAck messages to an XML based serialization response</summary>
@@ -149,8 +149,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         public SerializationResponse SerializeRemoveConfigDataAck(RemoveConfigDataAck removeConfigDataAck)
         {
             // The removal acknowledgement follows the same map-then-serialize order.
-            var removeConfigDataAck001 = mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
-            return GenericEp2Serializer.Serialize(logger, modelRepository, removeConfigDataAck001);
+            var removeConfigDataAckMessage = mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, removeConfigDataAckMessage);
         }
 
         /// <summary>Serializes a SessionStart messages to an XML based serialization response</summary>
@@ -159,8 +159,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         {
             // Session start is sent by this side, unlike session end, which is only ever
             // deserialized here.
-            var sessionStart001 = mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
-            return GenericEp2Serializer.Serialize(logger, modelRepository, sessionStart001);
+            var sessionStartMessage = mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, sessionStartMessage);
         }
 
         /// <summary>Serializes a ResetTerminalAck messages to an XML based serialization response</summary>
@@ -169,8 +169,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         {
             // The reset acknowledgement answers the reset notification deserialized above and is
             // serialized the same way.
-            var resetTerminalAck001 = mapper.MapOutgoing<ResetTerminalAck, ResetTerminalAckMessage>(resetTerminalAck);
-            return GenericEp2Serializer.Serialize(logger, modelRepository, resetTerminalAck001);
+            var resetTerminalAckMessage = mapper.MapOutgoing<ResetTerminalAck, ResetTerminalAckMessage>(resetTerminalAck);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, resetTerminalAckMessage);
         }
 
         /// <summary>Serializes a ConfigDataResponse messages to an XML based serialization response</summary>
@@ -179,8 +179,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
         {
             // The configuration response answers the configuration request deserialized above and
             // is also mapped before it is serialized.
-            var configDataResponse001 = mapper.MapOutgoing<ConfigDataResponse, ConfigDataResponseMessage>(configDataResponse);
-            return GenericEp2Serializer.Serialize(logger, modelRepository, configDataResponse001);
+            var configDataResponseMessage = mapper.MapOutgoing<ConfigDataResponse, ConfigDataResponseMessage>(configDataResponse);
+            return GenericEp2Serializer.Serialize(logger, modelRepository, configDataResponseMessage);
         }
     }
 }
