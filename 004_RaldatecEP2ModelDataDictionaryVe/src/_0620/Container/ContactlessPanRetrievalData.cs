@@ -35,13 +35,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
 
                 // The grandparent supplies the kernel ID; both parent links must be set for the
                 // mandatory fields to be enforced.
-                var invokingClass2 = invokingClass.ParentContainer;
-                if (!(invokingClass2 is TerminalContactlessApplicationConfigData))
+                var grandParent = invokingClass.ParentContainer;
+                if (!(grandParent is TerminalContactlessApplicationConfigData))
                 {
                     return false;
                 }
 
-                return ((TerminalContactlessApplicationConfigData) invokingClass2).ContactlessKernelId.IsKernel2();
+                return ((TerminalContactlessApplicationConfigData) grandParent).ContactlessKernelId.IsKernel2();
             }
         }
 
