@@ -100,11 +100,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
             if (!dataElementWorkingContext.ContainsKey(model))
             {
                 startingPointContext = modelRepository.GetDataElements(model)
-                    .Select(p =>
-                    {
-                        var element = new Ep2DataElementWorkingContext(p);
-                        return element;
-                    }).ToList();
+                    .Select(p => new Ep2DataElementWorkingContext(p)).ToList();
                 dataElementWorkingContext.Add(model, startingPointContext);
             }
             else
@@ -319,8 +315,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 
             if (typeof(Ep2Container).IsAssignableFrom(dataElement.Property.PropertyType))
             {
-                var result = DeserializeXmlElement(parent, dataElement.Property.PropertyType, xmlElement, encryptedItems, ref invalidDataElements);
-                return result;
+                return DeserializeXmlElement(parent, dataElement.Property.PropertyType, xmlElement, encryptedItems, ref invalidDataElements);
             }
 
             throw new ArgumentOutOfRangeException(

@@ -365,13 +365,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
             // The helper builds one exception from all invalid items collected for this container
             // and its nested ones.
             var containerParsingException = Ep2ErrorExceptionHelper.GetEp2ErrorExceptionFromInvalidDataElementExceptions(invalidItems);
-            var result = new Ep2StreamParsingResult
+            return new Ep2StreamParsingResult
             {
                 Container = currentContext.Container,
                 ParsingException = containerParsingException,
                 RawXml = string.Empty
             };
-            return result;
         }
 
         /// <summary>
@@ -392,7 +391,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
             var container = Activator.CreateInstance(dataElement.Property.PropertyType) as Ep2Container;
             container.ParentContainer = currentContext.Container;
             dataElement.Property.SetValue(currentContext.Container, container);
-            var newContext = new NodeContext
+            return new NodeContext
             {
                 Container = container,
                 DataElements = GetDataElementsForModel(container),
@@ -404,7 +403,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
                     NamespacePrefix = reader.Prefix
                 }
             };
-            return newContext;
         }
 
         /// <summary>
