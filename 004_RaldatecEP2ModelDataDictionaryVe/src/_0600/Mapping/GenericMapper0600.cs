@@ -68,9 +68,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Mapping
                 extensionMapper.Value.PrepareModelForMapping(message);
             }
 
-            var ep2Message = this.mapper.Map<T>(message);
-
-            return ep2Message;
+            return this.mapper.Map<T>(message);
         }
     }
 }

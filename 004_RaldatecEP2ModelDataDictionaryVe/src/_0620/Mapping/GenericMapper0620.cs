@@ -72,8 +72,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Mapping
                 pair.Value.PrepareModelForMapping(message);
             }
 
-            var domainModel = mapper.Map<T>(message);
-            return domainModel;
+            return mapper.Map<T>(message);
         }
     }
 }
