@@ -77,29 +77,29 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 		/// </summary>
 		public SerializationResponse SerializeActivateConfigDataAck(ActivateConfigDataAck activateConfigDataAck)
 		{
-			var unmappedRequest = mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, unmappedRequest);
+			var mappedRequest = mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
+			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 			return result;
 		}
 
 		public SerializationResponse SerializeConfigDataAck(ConfigDataAck configDataAck)
 		{
-			var unmappedRequest = mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, unmappedRequest);
+			var mappedRequest = mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
+			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 			return result;
 		}
 
 		public SerializationResponse SerializeRemoveConfigDataAck(RemoveConfigDataAck removeConfigDataAck)
 		{
-			var unmappedRequest = mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, unmappedRequest);
+			var mappedRequest = mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
+			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 			return result;
 		}
 
 		public SerializationResponse SerializeSessionStart(SessionStart sessionStart)
 		{
-			var unmappedRequest = mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, unmappedRequest);
+			var mappedRequest = mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
+			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 			return result;
 		}
 	}
