@@ -34,8 +34,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720
         {
             // An empty list of encrypted data elements is passed, so no encrypted elements are
             // supplied for this message.
-            var mappedMessage = GenericEp2Serializer.Deserialize<DataSubmissionFileAckMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<DataSubmissionFileAck>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<DataSubmissionFileAckMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<DataSubmissionFileAck>(versionedMessage);
         }
     }
 }

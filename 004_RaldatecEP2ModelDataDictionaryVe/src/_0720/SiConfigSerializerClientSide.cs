@@ -47,39 +47,39 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720
         {
             // No encrypted data elements are supplied, as in every deserialize method of this
             // class.
-            var mappedMessage = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ActivateConfigDataNotification>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<ActivateConfigDataNotification>(versionedMessage);
             
         }
 
         public ConfigDataNotification DeserializeConfigDataNotification(XDocument response)
         {
-            var mappedMessage = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ConfigDataNotification>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<ConfigDataNotification>(versionedMessage);
         }
 
         public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(XDocument response)
         {
-            var mappedMessage = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<RemoveConfigDataNotification>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<RemoveConfigDataNotification>(versionedMessage);
         }
 
         public SessionEnd DeserializeSessionEnd(XDocument response)
         {
-            var mappedMessage = GenericEp2Serializer.Deserialize<SessionEndMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<SessionEnd>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<SessionEndMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<SessionEnd>(versionedMessage);
         }
 
         public ResetTerminalNotification DeserializeResetTerminalNotification(XDocument response)
         {
-            var mappedMessage = GenericEp2Serializer.Deserialize<ResetTerminalNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ResetTerminalNotification>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<ResetTerminalNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<ResetTerminalNotification>(versionedMessage);
         }
 
         public ConfigDataRequest DeserializeConfigDataRequest(XDocument response)
         {
-            var mappedMessage = GenericEp2Serializer.Deserialize<ConfigDataRequestMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ConfigDataRequest>(mappedMessage);
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataRequestMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
+            return mapper.MapIncoming<ConfigDataRequest>(versionedMessage);
         }
 
         /// <summary>
