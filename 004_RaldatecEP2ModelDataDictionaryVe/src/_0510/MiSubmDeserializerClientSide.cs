@@ -49,8 +49,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
 
             // The versioned 5.10 message is mapped back to the unversioned business type so
             // callers stay version independent.
-            var dataSubmissionFileAck = this.mapper.MapIncoming<DataSubmissionFileAck>(dataSubmissionFileAckMessage);
-            return dataSubmissionFileAck;
+            return this.mapper.MapIncoming<DataSubmissionFileAck>(dataSubmissionFileAckMessage);
         }
     }
 }

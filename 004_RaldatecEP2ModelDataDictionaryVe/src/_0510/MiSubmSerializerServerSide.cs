@@ -126,8 +126,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
             // signed response.
             var dataSubmissionFileAckMessage = this.mapper.MapOutgoing<DataSubmissionFileAck, DataSubmissionFileAckMessage>(response);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, dataSubmissionFileAckMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, dataSubmissionFileAckMessage);
         }
     }
 }

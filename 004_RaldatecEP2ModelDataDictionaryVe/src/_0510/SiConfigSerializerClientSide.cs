@@ -59,8 +59,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
 
             // Mapping returns the unversioned notification so callers do not depend on the 5.10
             // message classes.
-            var versionedResponse = this.mapper.MapIncoming<ActivateConfigDataNotification>(activateConfigDataNotification);
-            return versionedResponse;
+            return this.mapper.MapIncoming<ActivateConfigDataNotification>(activateConfigDataNotification);
         }
 
         /// <inheritdoc />
@@ -74,8 +73,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
                 response,
                 new List<EncryptedDataElementExpanded>());
 
-            var configDataNotification = this.mapper.MapIncoming<ConfigDataNotification>(configDataNotificationMessage);
-            return configDataNotification;
+            return this.mapper.MapIncoming<ConfigDataNotification>(configDataNotificationMessage);
         }
 
         /// <inheritdoc />
@@ -87,8 +85,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
                 response,
                 new List<EncryptedDataElementExpanded>());
 
-            var removeConfigDataNotification = this.mapper.MapIncoming<RemoveConfigDataNotification>(removeConfigDataNotificationMessage);
-            return removeConfigDataNotification;
+            return this.mapper.MapIncoming<RemoveConfigDataNotification>(removeConfigDataNotificationMessage);
         }
 
         /// <inheritdoc />
@@ -101,8 +98,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
                 response,
                 new List<EncryptedDataElementExpanded>());
 
-            var sessionEnd = this.mapper.MapIncoming<SessionEnd>(sessionEndMessage);
-            return sessionEnd;
+            return this.mapper.MapIncoming<SessionEnd>(sessionEndMessage);
         }
 
         /// <inheritdoc />
@@ -116,8 +112,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
                 response, 
                 new List<EncryptedDataElementExpanded>());
 
-            var resetTerminalNotification = this.mapper.MapIncoming<ResetTerminalNotification>(resetTerminalNotificationMessage);
-            return resetTerminalNotification;
+            return this.mapper.MapIncoming<ResetTerminalNotification>(resetTerminalNotificationMessage);
         }
 
         /// <inheritdoc />
@@ -130,8 +125,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
                 response, 
                 new List<EncryptedDataElementExpanded>());
 
-            var configDataRequest = this.mapper.MapIncoming<ConfigDataRequest>(configDataRequestMessage);
-            return configDataRequest;
+            return this.mapper.MapIncoming<ConfigDataRequest>(configDataRequestMessage);
         }
 
         /// <inheritdoc />
@@ -141,8 +135,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
             // and signed through the generic serializer.
             var activateConfigDataAckMessage = this.mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, activateConfigDataAckMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, activateConfigDataAckMessage);
         }
 
         /// <inheritdoc />
@@ -150,8 +143,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
         {
             var configDataAckMessage = this.mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, configDataAckMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, configDataAckMessage);
         }
 
         /// <inheritdoc />
@@ -159,8 +151,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
         {
             var removeConfigDataAckMessage = this.mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, removeConfigDataAckMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, removeConfigDataAckMessage);
         }
 
         /// <inheritdoc />
@@ -170,8 +161,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
             // notification.
             var sessionStartMessage = this.mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, sessionStartMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, sessionStartMessage);
         }
 
         /// <inheritdoc />
@@ -179,8 +169,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
         {
             var resetTerminalAckMessage = this.mapper.MapOutgoing<ResetTerminalAck, ResetTerminalAckMessage>(resetTerminalAck);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, resetTerminalAckMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, resetTerminalAckMessage);
         }
 
         /// <inheritdoc />
@@ -190,8 +179,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510
             // map-then-serialize order.
             var configDataResponseMessage = this.mapper.MapOutgoing<ConfigDataResponse, ConfigDataResponseMessage>(configDataResponse);
 
-            var serializationResponse = GenericEp2Serializer.Serialize(this.logger, this.modelRepository, configDataResponseMessage);
-            return serializationResponse;
+            return GenericEp2Serializer.Serialize(this.logger, this.modelRepository, configDataResponseMessage);
         }
     }
 }

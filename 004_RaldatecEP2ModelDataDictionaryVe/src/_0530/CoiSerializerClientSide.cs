@@ -54,8 +54,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
             // An empty encrypted-item list is passed because client-side replies carry no
             // encrypted elements to expand here.
             var deserialized = GenericEp2Serializer.Deserialize<ConfigDataAckMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var ep2Message = mapper.MapIncoming<T>(deserialized);
-            return ep2Message;
+            return mapper.MapIncoming<T>(deserialized);
         }
 
         public ConfigDataResponse DeserializeConfigDataResponse(XDocument response)
@@ -71,8 +70,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
             where T : ConfigDataResponse, new()
         {
             var deserialized = GenericEp2Serializer.Deserialize<ConfigDataResponseMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var ep2Message = mapper.MapIncoming<T>(deserialized);
-            return ep2Message;
+            return mapper.MapIncoming<T>(deserialized);
         }
 
         public SerializationResponse SerializeConfigDataNotification(ConfigDataNotification configDataNotification)

@@ -49,8 +49,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
             where T : ConfigDataNotification, new()
         {
             var deserialized = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(logger, modelRepository, request, encryptedItems);
-            var ep2Message = mapper.MapIncoming<T>(deserialized);
-            return ep2Message;
+            return mapper.MapIncoming<T>(deserialized);
         }
 
         public ConfigDataRequest DeserializeConfigDataRequest(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
@@ -66,8 +65,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
             where T : ConfigDataRequest, new()
         {
             var deserialized = GenericEp2Serializer.Deserialize<ConfigDataRequestMessage>(logger, modelRepository, request, encryptedItems);
-            var ep2Message = mapper.MapIncoming<T>(deserialized);
-            return ep2Message;
+            return mapper.MapIncoming<T>(deserialized);
         }
 
         /// <summary>

@@ -34,8 +34,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 
             // No encrypted elements are expected, so an empty list is passed.
             var deserialized = GenericEp2Serializer.Deserialize<ErrorNotificationMessage>(logger, modelRepository, response, new List<Security.EncryptedDataElementExpanded>());
-            var ep2Message = mapper.MapIncoming<ErrorNotification>(deserialized);
-            return ep2Message;            
+            return mapper.MapIncoming<ErrorNotification>(deserialized);            
         }
 
         /// <summary>

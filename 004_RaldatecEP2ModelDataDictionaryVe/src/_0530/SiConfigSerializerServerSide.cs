@@ -50,36 +50,31 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 			var unmappedResult = GenericEp2Serializer.Deserialize<ActivateConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
 			// The mapping has to come after deserialization because the mapper works on the
 			// versioned message object, not on the XML.
-			var mappedResult = mapper.MapIncoming<ActivateConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ActivateConfigDataAck>(unmappedResult);
 		}
 
 		public ConfigDataAck DeserializeConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<ConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ConfigDataAck>(unmappedResult);
 		}
 
 		public ConfigDataResponse DeserializeConfigDataResponse(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ConfigDataResponseMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<ConfigDataResponse>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ConfigDataResponse>(unmappedResult);
 		}
 
 		public RemoveConfigDataAck DeserializeRemoveConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<RemoveConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<RemoveConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<RemoveConfigDataAck>(unmappedResult);
 		}
 
 		public ResetTerminalAck DeserializeResetTerminalAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ResetTerminalAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<ResetTerminalAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ResetTerminalAck>(unmappedResult);
 		}
 
 		/// <summary>
@@ -89,8 +84,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 		public SessionStart DeserializeSessionStart(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<SessionStartMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<SessionStart>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<SessionStart>(unmappedResult);
 		}
 
 		/// <summary>

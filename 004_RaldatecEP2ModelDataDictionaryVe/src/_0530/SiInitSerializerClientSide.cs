@@ -46,29 +46,25 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 			// A new list is created on each call, so anything the deserializer adds to it is never
 			// shared between calls.
 			var unmappedResult = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-			var mappedResult = mapper.MapIncoming<ActivateConfigDataNotification>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ActivateConfigDataNotification>(unmappedResult);
 		}
 
 		public ConfigDataNotification DeserializeConfigDataNotification(XDocument response)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-			var mappedResult = mapper.MapIncoming<ConfigDataNotification>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ConfigDataNotification>(unmappedResult);
 		}
 
 		public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(XDocument response)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-			var mappedResult = mapper.MapIncoming<RemoveConfigDataNotification>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<RemoveConfigDataNotification>(unmappedResult);
 		}
 
 		public SessionEnd DeserializeSessionEnd(XDocument response)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<SessionEndMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-			var mappedResult = mapper.MapIncoming<SessionEnd>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<SessionEnd>(unmappedResult);
 		}
 
 		/// <summary>
@@ -78,29 +74,25 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 		public SerializationResponse SerializeActivateConfigDataAck(ActivateConfigDataAck activateConfigDataAck)
 		{
 			var mappedRequest = mapper.MapOutgoing<ActivateConfigDataAck, ActivateConfigDataAckMessage>(activateConfigDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
-			return result;
+			return GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 		}
 
 		public SerializationResponse SerializeConfigDataAck(ConfigDataAck configDataAck)
 		{
 			var mappedRequest = mapper.MapOutgoing<ConfigDataAck, ConfigDataAckMessage>(configDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
-			return result;
+			return GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 		}
 
 		public SerializationResponse SerializeRemoveConfigDataAck(RemoveConfigDataAck removeConfigDataAck)
 		{
 			var mappedRequest = mapper.MapOutgoing<RemoveConfigDataAck, RemoveConfigDataAckMessage>(removeConfigDataAck);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
-			return result;
+			return GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 		}
 
 		public SerializationResponse SerializeSessionStart(SessionStart sessionStart)
 		{
 			var mappedRequest = mapper.MapOutgoing<SessionStart, SessionStartMessage>(sessionStart);
-			var result = GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
-			return result;
+			return GenericEp2Serializer.Serialize(logger, modelRepository, mappedRequest);
 		}
 	}
 }

@@ -62,22 +62,19 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 		public SessionStart DeserializeSessionStart(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<SessionStartMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<SessionStart>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<SessionStart>(unmappedResult);
 		}
 
 		public ConfigDataAck DeserializeConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<ConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ConfigDataAck>(unmappedResult);
 		}
 
 		public ActivateConfigDataAck DeserializeActivateConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<ActivateConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<ActivateConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<ActivateConfigDataAck>(unmappedResult);
 		}
 
 		/// <summary>
@@ -93,8 +90,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530
 		public RemoveConfigDataAck DeserializeRemoveConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
 		{
 			var unmappedResult = GenericEp2Serializer.Deserialize<RemoveConfigDataAckMessage>(logger, modelRepository, request, encryptedItems);
-			var mappedResult = mapper.MapIncoming<RemoveConfigDataAck>(unmappedResult);
-			return mappedResult;
+			return mapper.MapIncoming<RemoveConfigDataAck>(unmappedResult);
 		}
 	}
 }

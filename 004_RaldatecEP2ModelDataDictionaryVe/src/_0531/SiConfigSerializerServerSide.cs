@@ -110,10 +110,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
 
             // The SerializationResponse from the serializer is returned as is, with no further
             // handling here.
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeConfigDataNotification(ConfigDataNotification response)
@@ -122,10 +120,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
                 ConfigDataNotification,
                 _0531.Messages.SICONFIG.ConfigDataNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         /// <summary>
@@ -138,10 +134,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
                 ConfigDataRequest,
                 _0531.Messages.SICONFIG.ConfigDataRequestMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeRemoveConfigDataNotification(RemoveConfigDataNotification response)
@@ -150,10 +144,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
                 RemoveConfigDataNotification,
                 _0531.Messages.SICONFIG.RemoveConfigDataNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeResetTerminalNotification(ResetTerminalNotification response)
@@ -162,10 +154,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
                 ResetTerminalNotification,
                 _0531.Messages.SICONFIG.ResetTerminalNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeSessionEnd(SessionEnd response)
@@ -174,10 +164,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
                 SessionEnd,
                 _0531.Messages.SICONFIG.SessionEndMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
     }
 }

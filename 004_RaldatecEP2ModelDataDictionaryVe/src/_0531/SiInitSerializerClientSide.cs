@@ -76,10 +76,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedActivateConfigDataAck = this.mapper.MapOutgoing<ActivateConfigDataAck,
                 _0531.Messages.SIINIT.ActivateConfigDataAckMessage>(activateConfigDataAck);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedActivateConfigDataAck);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeConfigDataAck(ConfigDataAck configDataAck)
@@ -87,10 +85,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedConfigDataAck = this.mapper.MapOutgoing<ConfigDataAck,
                 _0531.Messages.SIINIT.ConfigDataAckMessage>(configDataAck);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedConfigDataAck);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeRemoveConfigDataAck(RemoveConfigDataAck removeConfigDataAck)
@@ -98,10 +94,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedRemoveConfigDataAck = this.mapper.MapOutgoing<RemoveConfigDataAck,
                 _0531.Messages.SIINIT.RemoveConfigDataAckMessage>(removeConfigDataAck);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedRemoveConfigDataAck);
-
-            return xDoc;
         }
 
         /// <summary>
@@ -113,10 +107,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedSessionStart = this.mapper.MapOutgoing<SessionStart,
                 _0531.Messages.SIINIT.SessionStartMessage>(sessionStart);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedSessionStart);
-
-            return xDoc;
         }
     }
 }

@@ -39,30 +39,24 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedResponse = this.mapper.MapOutgoing<
                 ConfigDataNotification, _0531.Messages.SIINIT.ConfigDataNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeActivateConfigDataNotification(ActivateConfigDataNotification response)
         {
             var mappedResponse = this.mapper.MapOutgoing<ActivateConfigDataNotification, _0531.Messages.SIINIT.ActivateConfigDataNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public SerializationResponse SerializeSessionEnd(SessionEnd response)
         {
             var mappedResponse = this.mapper.MapOutgoing<SessionEnd, _0531.Messages.SIINIT.SessionEndMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         /// <summary>
@@ -100,10 +94,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531
             var mappedResponse = this.mapper.MapOutgoing<
                 RemoveConfigDataNotification, _0531.Messages.SIINIT.RemoveConfigDataNotificationMessage>(response);
 
-            var xDoc = GenericEp2Serializer.Serialize(
+            return GenericEp2Serializer.Serialize(
                 this.logger, this.modelRepository, mappedResponse);
-
-            return xDoc;
         }
 
         public RemoveConfigDataAck DeserializeRemoveConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)

@@ -46,8 +46,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600
                 request,
                 new EmptyListOfEncyptedData());
 
-            T modelRequest = mapper.MapIncoming<T>(versionMesssage);
-            return modelRequest;
+            return mapper.MapIncoming<T>(versionMesssage);
         }
 
     }

@@ -39,8 +39,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600
                 response,
                 new EmptyListOfEncyptedData());
 
-            var model = mapper.MapIncoming<DataSubmissionFileAck>(versioned);
-            return model;
+            return mapper.MapIncoming<DataSubmissionFileAck>(versioned);
         }
     }
 }

@@ -40,8 +40,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600
             // The mapper converts the versioned 0600 message into the unversioned model type that
             // the rest of the program uses. Errors from parsing or mapping are not caught here, so
             // they reach the caller.
-            var unversionedMessage = this.mapper.MapIncoming<ActivateConfigDataNotification>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<ActivateConfigDataNotification>(versionedMessage);
         }
 
         public ConfigDataNotification DeserializeConfigDataNotification(XDocument response)
@@ -50,29 +49,25 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600
             // message type the document is parsed as. A document holding a different message does
             // not become this type.
             var versionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Serialization.GenericEp2Serializer.Deserialize<Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG.ConfigDataNotificationMessage>(this.logger, this.modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var unversionedMessage = this.mapper.MapIncoming<ConfigDataNotification>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<ConfigDataNotification>(versionedMessage);
         }
 
         public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(XDocument response)
         {
             var versionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Serialization.GenericEp2Serializer.Deserialize<Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG.RemoveConfigDataNotificationMessage>(this.logger, this.modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var unversionedMessage = this.mapper.MapIncoming<RemoveConfigDataNotification>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<RemoveConfigDataNotification>(versionedMessage);
         }
 
         public SessionEnd DeserializeSessionEnd(XDocument response)
         {
             var versionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Serialization.GenericEp2Serializer.Deserialize<Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG.SessionEndMessage>(this.logger, this.modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var unversionedMessage = this.mapper.MapIncoming<SessionEnd>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<SessionEnd>(versionedMessage);
         }
 
         public ResetTerminalNotification DeserializeResetTerminalNotification(XDocument response)
         {
             var versionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Serialization.GenericEp2Serializer.Deserialize<Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG.ResetTerminalNotificationMessage>(this.logger, this.modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var unversionedMessage = this.mapper.MapIncoming<ResetTerminalNotification>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<ResetTerminalNotification>(versionedMessage);
         }
 
         /// <summary>
@@ -82,8 +77,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600
         public ConfigDataRequest DeserializeConfigDataRequest(XDocument response)
         {
             var versionedMessage = Raldatec.EP2.Model.DataDictionary.Versioned.Serialization.GenericEp2Serializer.Deserialize<Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.SICONFIG.ConfigDataRequestMessage>(this.logger, this.modelRepository, response, new List<EncryptedDataElementExpanded>());
-            var unversionedMessage = this.mapper.MapIncoming<ConfigDataRequest>(versionedMessage);
-            return unversionedMessage;
+            return this.mapper.MapIncoming<ConfigDataRequest>(versionedMessage);
         }
 
         /// <summary>

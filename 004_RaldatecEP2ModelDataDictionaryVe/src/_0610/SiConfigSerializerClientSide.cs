@@ -55,9 +55,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.ActivateConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var activateConfigDataNotification = mapper.MapIncoming<ActivateConfigDataNotification>(messageToDeserialize);
-
-            return activateConfigDataNotification;
+            return mapper.MapIncoming<ActivateConfigDataNotification>(messageToDeserialize);
         }
 
         public ConfigDataNotification DeserializeConfigDataNotification(XDocument response)
@@ -67,9 +65,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.ConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var configDataNotification = mapper.MapIncoming<ConfigDataNotification>(messageToDeserialize);
-
-            return configDataNotification;
+            return mapper.MapIncoming<ConfigDataNotification>(messageToDeserialize);
         }
 
         public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(XDocument response)
@@ -77,9 +73,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.RemoveConfigDataNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var removeConfigDataNotification = mapper.MapIncoming<RemoveConfigDataNotification>(messageToDeserialize);
-
-            return removeConfigDataNotification;
+            return mapper.MapIncoming<RemoveConfigDataNotification>(messageToDeserialize);
         }
 
         public SessionEnd DeserializeSessionEnd(XDocument response)
@@ -87,9 +81,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.SessionEndMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var sessionEnd = mapper.MapIncoming<SessionEnd>(messageToDeserialize);
-
-            return sessionEnd;
+            return mapper.MapIncoming<SessionEnd>(messageToDeserialize);
         }
 
         public ResetTerminalNotification DeserializeResetTerminalNotification(XDocument response)
@@ -97,9 +89,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.ResetTerminalNotificationMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var resetTerminalNotification = mapper.MapIncoming<ResetTerminalNotification>(messageToDeserialize);
-
-            return resetTerminalNotification;
+            return mapper.MapIncoming<ResetTerminalNotification>(messageToDeserialize);
         }
 
 
@@ -110,9 +100,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
             var messageToDeserialize = GenericEp2Serializer.Deserialize<VersionedSiConfigM.ConfigDataRequestMessage>(logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
             // map message
-            var configDataRequest = mapper.MapIncoming<ConfigDataRequest>(messageToDeserialize);
-
-            return configDataRequest;
+            return mapper.MapIncoming<ConfigDataRequest>(messageToDeserialize);
         }
 
         public SerializationResponse SerializeActivateConfigDataAck(ActivateConfigDataAck activateConfigDataAck)

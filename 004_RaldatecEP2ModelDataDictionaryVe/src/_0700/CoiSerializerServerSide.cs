@@ -53,9 +53,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 			// available, then mapped to the version-neutral type T. Mapping needs the fully read
 			// message.
 			Messages.COI.ConfigDataNotificationMessage message = GenericEp2Serializer.Deserialize<Messages.COI.ConfigDataNotificationMessage>(this.logger, this.modelRepository, request, encryptedItems);
-			T response = this.mapper.MapIncoming<T>(message);
-
-			return response;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="ICoiSerializerServerSide.DeserializeConfigDataRequest(XDocument, IList{EncryptedDataElementExpanded})"/>
@@ -68,9 +66,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 		public T DeserializeConfigDataRequest<T>(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems) where T : ConfigDataRequest, new()
 		{
 			Messages.COI.ConfigDataRequestMessage message = GenericEp2Serializer.Deserialize<Messages.COI.ConfigDataRequestMessage>(this.logger, this.modelRepository, request, encryptedItems);
-			T response = this.mapper.MapIncoming<T>(message);
-
-			return response;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="ICoiSerializerServerSide.SerializeConfigDataAck(ConfigDataAck)"/>

@@ -55,9 +55,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 			// Deserializes with the caller's encrypted items and then maps to the requested
 			// response type.
 			Messages.FE.AuthorisationResponseMessage message = GenericEp2Serializer.Deserialize<Messages.FE.AuthorisationResponseMessage>(this.logger, this.modelRepository, response, encryptedItems);
-			T foundResponse = this.mapper.MapIncoming<T>(message);
-
-			return foundResponse;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="IFeSerializerClientSide.SerializeReversalNotification(ReversalNotification)"/>
@@ -78,9 +76,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 		public T DeserializeReversalAck<T>(XDocument response, IList<EncryptedDataElementExpanded> encryptedItems) where T : ReversalAck, new()
 		{
 			Messages.FE.ReversalAckMessage message = GenericEp2Serializer.Deserialize<Messages.FE.ReversalAckMessage>(this.logger, this.modelRepository, response, encryptedItems);
-			T foundResponse = this.mapper.MapIncoming<T>(message);
-
-			return foundResponse;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="IFeSerializerClientSide.SerializeDeferredAuthorisationRequest(AuthorisationRequest)"/>

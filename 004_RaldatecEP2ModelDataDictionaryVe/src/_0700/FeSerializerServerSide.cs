@@ -50,9 +50,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 			// The message is passed by ref and changed in place before mapping; swapping these two
 			// steps would map the request without the track-2 PAN and expiry.
 			ExtractTrack2DataAndPopulateToAuthorisation(ref message);
-			T foundRequest = this.mapper.MapIncoming<T>(message);
-
-			return foundRequest;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="IFeSerializerServerSide.DeserializeReversalNotification(XDocument,IList{EncryptedDataElementExpanded})"/>
@@ -67,9 +65,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 			// Unlike authorisation requests, reversal notifications get no track-2 extraction or
 			// PAN check before mapping.
 			Messages.FE.ReversalNotificationMessage message = GenericEp2Serializer.Deserialize<Messages.FE.ReversalNotificationMessage>(this.logger, this.modelRepository, request, encryptedItems);
-			T foundResponse = this.mapper.MapIncoming<T>(message);
-
-			return foundResponse;
+			return this.mapper.MapIncoming<T>(message);
 		}
 
 		/// <see cref="IFeSerializerServerSide.SerializeAuthorisationResponse(AuthorisationResponse)"/>

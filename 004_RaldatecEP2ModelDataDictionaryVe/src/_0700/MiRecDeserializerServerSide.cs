@@ -46,9 +46,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
 			// Reconciliation advice file requests are read without encrypted items and then mapped
 			// to the requested type T.
 			Messages.MIREC.ReconciliationAdviceFileRequestMessage message = GenericEp2Serializer.Deserialize<Messages.MIREC.ReconciliationAdviceFileRequestMessage>(this.logger, this.modelRepository, request, new List<EncryptedDataElementExpanded>());
-			T response = this.mapper.MapIncoming<T>(message);
-
-			return response;
+			return this.mapper.MapIncoming<T>(message);
 		}
 	}
 }

@@ -38,9 +38,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
             // The 0700 message type given here decides how the document is parsed; the result is
             // then mapped to the unversioned activate notification.
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.ActivateConfigDataNotificationMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.ActivateConfigDataNotification>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.ActivateConfigDataNotification>(ntfMsg);
         }
 
         /// <summary>
@@ -51,9 +49,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
         {
             IList<EncryptedDataElementExpanded> encryptedDataElementsExpanded = new List<EncryptedDataElementExpanded>();
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.ConfigDataNotificationMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.ConfigDataNotification>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.ConfigDataNotification>(ntfMsg);
         }
 
         /// <summary>
@@ -64,9 +60,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
         {
             IList<EncryptedDataElementExpanded> encryptedDataElementsExpanded = new List<EncryptedDataElementExpanded>();
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.RemoveConfigDataNotificationMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.RemoveConfigDataNotification>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.RemoveConfigDataNotification>(ntfMsg);
         }
 
         /// <summary>
@@ -77,9 +71,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
         {
             IList<EncryptedDataElementExpanded> encryptedDataElementsExpanded = new List<EncryptedDataElementExpanded>();
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.SessionEndMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.SessionEnd>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.SessionEnd>(ntfMsg);
         }
 
         /// <summary>
@@ -90,9 +82,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
         {
             IList<EncryptedDataElementExpanded> encryptedDataElementsExpanded = new List<EncryptedDataElementExpanded>();
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.ResetTerminalNotificationMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.ResetTerminalNotification>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.ResetTerminalNotification>(ntfMsg);
         }
 
         /// <summary>
@@ -103,9 +93,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700
         {
             IList<EncryptedDataElementExpanded> encryptedDataElementsExpanded = new List<EncryptedDataElementExpanded>();
             var ntfMsg = GenericEp2Serializer.Deserialize<Messages.SICONFIG.ConfigDataRequestMessage>(logger, modelRepository, response, encryptedDataElementsExpanded);
-            var ntf = mapper.MapIncoming<Unversioned.Messages.SICONFIG.ConfigDataRequest>(ntfMsg);
-
-            return ntf;
+            return mapper.MapIncoming<Unversioned.Messages.SICONFIG.ConfigDataRequest>(ntfMsg);
         }
 
         /// <summary>
