@@ -58,43 +58,43 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
             // A new empty list of encrypted items is passed on every client-side read, so
             // client-side reads never take encrypted items from the caller; each call gets its own
             // list and no state leaks between calls.
-            var obj = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
             // Deserialization runs first and mapping second: the mapper works on the
             // version-specific message object, never on the raw XML.
-            return mapper.MapIncoming<ActivateConfigDataNotification>(obj);
+            return mapper.MapIncoming<ActivateConfigDataNotification>(versionedMessage);
         }
 
         public ConfigDataNotification DeserializeConfigDataNotification(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ConfigDataNotification>(obj);
+            return mapper.MapIncoming<ConfigDataNotification>(versionedMessage);
         }
 
         public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<RemoveConfigDataNotification>(obj);
+            return mapper.MapIncoming<RemoveConfigDataNotification>(versionedMessage);
         }
 
         public SessionEnd DeserializeSessionEnd(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<SessionEndMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<SessionEndMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<SessionEnd>(obj);
+            return mapper.MapIncoming<SessionEnd>(versionedMessage);
         }
 
         public ResetTerminalNotification DeserializeResetTerminalNotification(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<ResetTerminalNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ResetTerminalNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ResetTerminalNotification>(obj);
+            return mapper.MapIncoming<ResetTerminalNotification>(versionedMessage);
         }
 
         public ConfigDataRequest DeserializeConfigDataRequest(
@@ -102,10 +102,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
         {
             // Unlike the other client-side reads, a config data request arrives here as well, so
             // the client side handles both requests and notifications from the system side.
-            var obj = GenericEp2Serializer.Deserialize<ConfigDataRequestMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataRequestMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
 
-            return mapper.MapIncoming<ConfigDataRequest>(obj);
+            return mapper.MapIncoming<ConfigDataRequest>(versionedMessage);
         }
 
         /// <summary>

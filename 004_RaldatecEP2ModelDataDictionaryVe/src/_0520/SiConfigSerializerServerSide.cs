@@ -59,18 +59,18 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
         public ActivateConfigDataAck DeserializeActivateConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
             // The same encryptedItems list is handed straight through, and no copy is made here.
-            var obj = GenericEp2Serializer.Deserialize<ActivateConfigDataAckMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ActivateConfigDataAckMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<ActivateConfigDataAck>(obj);
+            return mapper.MapIncoming<ActivateConfigDataAck>(versionedMessage);
         }
 
         public ConfigDataAck DeserializeConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
-            var obj = GenericEp2Serializer.Deserialize<ConfigDataAckMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataAckMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<ConfigDataAck>(obj);
+            return mapper.MapIncoming<ConfigDataAck>(versionedMessage);
         }
 
         /// <summary>
@@ -79,26 +79,26 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
         /// </summary>
         public ConfigDataResponse DeserializeConfigDataResponse(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
-            var obj = GenericEp2Serializer.Deserialize<ConfigDataResponseMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataResponseMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<ConfigDataResponse>(obj);
+            return mapper.MapIncoming<ConfigDataResponse>(versionedMessage);
         }
 
         public RemoveConfigDataAck DeserializeRemoveConfigDataAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
-            var obj = GenericEp2Serializer.Deserialize<RemoveConfigDataAckMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<RemoveConfigDataAckMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<RemoveConfigDataAck>(obj);
+            return mapper.MapIncoming<RemoveConfigDataAck>(versionedMessage);
         }
 
         public ResetTerminalAck DeserializeResetTerminalAck(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
-            var obj = GenericEp2Serializer.Deserialize<ResetTerminalAckMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ResetTerminalAckMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<ResetTerminalAck>(obj);
+            return mapper.MapIncoming<ResetTerminalAck>(versionedMessage);
         }
 
         /// <summary>
@@ -106,10 +106,10 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
         /// </summary>
         public SessionStart DeserializeSessionStart(XDocument request, IList<EncryptedDataElementExpanded> encryptedItems)
         {
-            var obj = GenericEp2Serializer.Deserialize<SessionStartMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<SessionStartMessage>(
                 logger, modelRepository, request, encryptedItems);
 
-            return mapper.MapIncoming<SessionStart>(obj);
+            return mapper.MapIncoming<SessionStart>(versionedMessage);
         }
 
         /// <summary>

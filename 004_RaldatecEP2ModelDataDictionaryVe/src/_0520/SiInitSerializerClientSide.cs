@@ -56,33 +56,33 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520
         {
             // Encrypted items are never taken from the caller here either; each read gets its own
             // fresh empty list.
-            var obj = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ActivateConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ActivateConfigDataNotification>(obj);
+            return mapper.MapIncoming<ActivateConfigDataNotification>(versionedMessage);
         }
 
         public ConfigDataNotification DeserializeConfigDataNotification(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<ConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<ConfigDataNotification>(obj);
+            return mapper.MapIncoming<ConfigDataNotification>(versionedMessage);
         }
 
         public RemoveConfigDataNotification DeserializeRemoveConfigDataNotification(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<RemoveConfigDataNotificationMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<RemoveConfigDataNotification>(obj);
+            return mapper.MapIncoming<RemoveConfigDataNotification>(versionedMessage);
         }
 
         public SessionEnd DeserializeSessionEnd(
             XDocument response)
         {
-            var obj = GenericEp2Serializer.Deserialize<SessionEndMessage>(
+            var versionedMessage = GenericEp2Serializer.Deserialize<SessionEndMessage>(
                 logger, modelRepository, response, new List<EncryptedDataElementExpanded>());
-            return mapper.MapIncoming<SessionEnd>(obj);
+            return mapper.MapIncoming<SessionEnd>(versionedMessage);
         }
 
         /// <summary>
