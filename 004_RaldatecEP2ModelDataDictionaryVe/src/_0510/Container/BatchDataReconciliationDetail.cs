@@ -140,15 +140,15 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container
         {
             public bool DoesApply(Ep2Container instance)
             {
-                var obj = instance as BatchDataReconciliationDetail;
+                var detail = instance as BatchDataReconciliationDetail;
 
                 // Any other container type never triggers the mandatory rule.
-                if (obj == null)
+                if (detail == null)
                 {
                     return false;
                 }
 
-                switch (obj.TransactionAcceptanceCode)
+                switch (detail.TransactionAcceptanceCode)
                 {
                     case 3:
                     case 4:
@@ -168,16 +168,16 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Container
         {
             public bool DoesApply(Ep2Container instance)
             {
-                var obj = instance as BatchDataReconciliationDetail;
+                var detail = instance as BatchDataReconciliationDetail;
 
                 // Any other container type never triggers the mandatory rule.
-                if (obj == null)
+                if (detail == null)
                 {
                     return false;
                 }
 
                 // Empty strings count as absent here, the same as null.
-                return string.IsNullOrEmpty(obj.SalesSlipIdentifier) && string.IsNullOrEmpty(obj.ContractPartnerNumber);
+                return string.IsNullOrEmpty(detail.SalesSlipIdentifier) && string.IsNullOrEmpty(detail.ContractPartnerNumber);
             }
         }
     }
