@@ -129,7 +129,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720
 			if (authRequest.AuthorisationRequest.ApplicationPan == null &&
 			    authRequest.AuthorisationRequest.ECommerceCardNumber == null)
 			{
-				// Not all transactions needs to have a PAN (e.g. Online Advice and Cashless Dispenser Payback (PEF-18060))
+				// Not all transactions needs to have a PAN (e.g. Online Advice and Cashless Dispenser Payback)
 				if ((authRequest.AuthorisationRequest.TransactionTypeExtension !=
 				     Convert.ToInt16(TransactionTypeExtension.OnlineAdvice))
 				    && (authRequest.AuthorisationRequest.PosEntryMode !=

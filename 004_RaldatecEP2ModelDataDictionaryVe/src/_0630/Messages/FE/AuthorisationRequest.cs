@@ -645,7 +645,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.FE
         public byte[] UnpredictableNumber { get; set; }
         #endregion
 
-        #region REMOTE-471
+        #region American Express verification value
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "AEVV")]
         [StringLength(28)]
@@ -653,7 +653,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.FE
         public string AmericanExpressVerificationValue { get; set; }
         #endregion
 
-        #region RC-
+        #region E-commerce cardholder authentication
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "CardAuthAttempt")]
         [StringLength(1)]
