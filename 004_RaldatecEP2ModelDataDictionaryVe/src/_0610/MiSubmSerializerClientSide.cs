@@ -106,11 +106,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610
 
             // A non-null return names an item type the stream serializer still expects, which
             // means the stream cannot be closed cleanly.
-            var ret = serializer.WriteToNextStreamItemOrEnd();
+            var expectedType = serializer.WriteToNextStreamItemOrEnd();
 
-            if (ret != null)
+            if (expectedType != null)
             {
-                throw new InvalidOperationException($"{serializer.GetType().FullName} still expects items of type {ret.FullName} to be serilized, but DsfNtf serialization is finished. {GetType().FullName} does not correspond the ep2 model used.");
+                throw new InvalidOperationException($"{serializer.GetType().FullName} still expects items of type {expectedType.FullName} to be serilized, but DsfNtf serialization is finished. {GetType().FullName} does not correspond the ep2 model used.");
             }
         }
 

@@ -100,11 +100,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710
 
             // Advances past the remaining stream items; a non-null result is the item type the
             // model still requires, so the file is incomplete.
-            Type t = this.serializer.WriteToNextStreamItemOrEnd();
+            Type expectedType = this.serializer.WriteToNextStreamItemOrEnd();
             // Finishing with required items still outstanding is treated as a mismatch between
             // this class and the model, not as a silent success.
-            if (t != null)
-                throw new System.InvalidOperationException(this.serializer.GetType().FullName + " still expects items of type " + t.FullName +
+            if (expectedType != null)
+                throw new System.InvalidOperationException(this.serializer.GetType().FullName + " still expects items of type " + expectedType.FullName +
                                                            " to be serilized, but DsfNtf serialization is finished. " + this.GetType().FullName + " does not correspond the ep2 model used.");
         }
         /// <summary>
