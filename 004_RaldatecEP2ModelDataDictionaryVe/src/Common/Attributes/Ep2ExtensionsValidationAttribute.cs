@@ -22,7 +22,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
                 return ValidationResult.Success;
             }
 
-            List<ValidationResult> results1 = new List<ValidationResult>();
+            List<ValidationResult> results = new List<ValidationResult>();
 
             foreach (var ext in exts)
             {
@@ -32,13 +32,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Common.Attributes
                     List<ValidationResult> subResults = new List<ValidationResult>() { result };
                     // The error names the extension by its instance type and XML namespace, since
                     // the dictionary key is not used.
-                    results1.Add(new CompositeValidationResult($"{validationContext.DisplayName}[{ext.Value.Instance.GetType().FullName} ({ext.Value.XmlNamespace})] invalid", new []{ $"{validationContext.DisplayName}[{ext.Value.Instance.GetType().FullName} ({ext.Value.XmlNamespace})]" }, subResults));
+                    results.Add(new CompositeValidationResult($"{validationContext.DisplayName}[{ext.Value.Instance.GetType().FullName} ({ext.Value.XmlNamespace})] invalid", new []{ $"{validationContext.DisplayName}[{ext.Value.Instance.GetType().FullName} ({ext.Value.XmlNamespace})]" }, subResults));
                 }
             }
 
-            if (results1.Any())
+            if (results.Any())
             {
-                return new CompositeValidationResult($"{validationContext.DisplayName} invalid", new []{ $"{validationContext.DisplayName}" }, results1);
+                return new CompositeValidationResult($"{validationContext.DisplayName} invalid", new []{ $"{validationContext.DisplayName}" }, results);
             }
 
             return ValidationResult.Success;
