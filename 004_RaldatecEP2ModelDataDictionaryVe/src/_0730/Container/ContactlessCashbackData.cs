@@ -49,13 +49,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
                 if (!(container is ContactlessConfigurationOptions))
                     return false;
 
-                Ep2Container container2 = container.ParentContainer;
-                if (!(container2 is TerminalContactlessApplicationConfigData))
+                Ep2Container grandParent = container.ParentContainer;
+                if (!(grandParent is TerminalContactlessApplicationConfigData))
                     return false;
 
                 // The kernel id is read from the grandparent, so this answer can change if the
                 // object is re-parented after it is built.
-                return ((TerminalContactlessApplicationConfigData)container2).ContactlessKernelId.IsKernel2();
+                return ((TerminalContactlessApplicationConfigData)grandParent).ContactlessKernelId.IsKernel2();
             }
         }
     }

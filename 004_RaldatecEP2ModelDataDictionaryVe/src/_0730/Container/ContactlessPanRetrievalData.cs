@@ -81,13 +81,13 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
                 if (!(container is ContactlessConfigurationOptions))
                     return false;
 
-                Ep2Container container2 = container.ParentContainer;
-                if (!(container2 is TerminalContactlessApplicationConfigData))
+                Ep2Container grandParent = container.ParentContainer;
+                if (!(grandParent is TerminalContactlessApplicationConfigData))
                     return false;
 
                 // Only the grandparent's kernel id decides; the intermediate
                 // ContactlessConfigurationOptions contributes nothing beyond being the right type.
-                return ((TerminalContactlessApplicationConfigData)container2).ContactlessKernelId.IsKernel2();
+                return ((TerminalContactlessApplicationConfigData)grandParent).ContactlessKernelId.IsKernel2();
             }
         }
     }
