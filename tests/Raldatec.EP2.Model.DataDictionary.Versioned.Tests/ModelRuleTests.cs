@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 {
-    public class ModelMendTests
+    public class ModelRuleTests
     {
 
         [Theory]

@@ -14,7 +14,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Tests
     /// <summary>
     /// Wizard steps of the pages, run on their own controls (the repository database is not needed for them).
     /// </summary>
-    public class PageMendTests
+    public class WizardPageTests
     {
         /// <summary>
         /// Step 3 of the item permission replicator with one item that has its own permissions and one that

@@ -10,7 +10,7 @@ using Neutral = Raldatec.EP2.Model.DataDictionary.Unversioned.Container;
 
 namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 {
-    public class ContainerMendTests
+    public class ContainerTests
     {
 
         private static readonly XNamespace Ep2 = "http://www.eftpos2000.ch";

@@ -19,7 +19,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Tests
     /// Session classes run on the sample farm of examples/spem-core (intranet root web with the "Shared Documents"
     /// library, the "Human Resources" sub-web at /hr, the "Projects" site collection).
     /// </summary>
-    public class SessionMendTests
+    public class SessionDataTests
     {
         private static readonly Guid IntranetSite = new Guid("5a000000-0000-4000-8000-000000000001");
         private static readonly Guid RootWeb = new Guid("5b000000-0000-4000-8000-000000000001");
@@ -30,7 +30,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Tests
         private static readonly Guid Announcements = new Guid("1c000000-0000-4000-8000-000000000003");
         private const int Budget = 3;
 
-        public SessionMendTests()
+        public SessionDataTests()
         {
             string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spem-core");
             SPFarm.Reload(Path.Combine(dir, "farm.xml"));
