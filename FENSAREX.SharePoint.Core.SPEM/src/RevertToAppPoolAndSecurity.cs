@@ -584,14 +584,6 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
             return false;
         }
 
-        private static string GetRoleNames(SPPolicy.SPPolicyRoleBindingCollection roleBindings)
-        {
-            List<string> roleNames = new List<string>();
-            foreach (SPPolicyRole role in roleBindings)
-                roleNames.Add(role.Name);
-            return String.Join(", ", roleNames.ToArray());
-        }
-
         public override DataTable GetDataTableWebAppPolicies(List<Guid> listWebApps)
         {
             // The table is always returned, with no rows when nothing matches, and is never null.

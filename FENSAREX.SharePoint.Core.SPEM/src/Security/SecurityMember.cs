@@ -333,6 +333,14 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
 
         #region Protected Internal Methods
         /// <summary>
+        /// The names of the bound policy roles, joined into one comma-separated value.
+        /// </summary>
+        protected static string GetRoleNames(Microsoft.SharePoint.Administration.SPPolicy.SPPolicyRoleBindingCollection roleBindings)
+        {
+            return string.Join(", ", roleBindings.Cast<Microsoft.SharePoint.Administration.SPPolicyRole>().Select(r => r.Name));
+        }
+
+        /// <summary>
         /// Sets the domain name of member groups to that of this SecurityMember.
         /// </summary>
         protected internal void SetGroupDomainName()
@@ -649,7 +657,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 _data_row["UserName"      ] = _web_policy.UserName;
                                 // The column is typed string, so the bound role names are joined
                                 // into one comma-separated value.
-                                _data_row["Roles"         ] = string.Join(", ", _web_policy.PolicyRoleBindings.Cast<Microsoft.SharePoint.Administration.SPPolicyRole>().Select(r => r.Name));
+                                _data_row["Roles"         ] = GetRoleNames(_web_policy.PolicyRoleBindings);
                                 _data_row["IsGrantPolicy" ] = _web_policy.IsGrantPolicy();
                                 _data_row["IsDenyPolicy"  ] = _web_policy.IsDenyPolicy();
                                 // False marks a policy matched on the user's own login. Group
@@ -681,7 +689,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                         _data_row["DisplayName"   ] = _web_group.DisplayName;
                                         _data_row["IsSystemUser"  ] = _web_group.IsSystemUser;
                                         _data_row["UserName"      ] = _web_group.UserName;
-                                        _data_row["Roles"         ] = string.Join(", ", _web_group.PolicyRoleBindings.Cast<Microsoft.SharePoint.Administration.SPPolicyRole>().Select(r => r.Name));
+                                        _data_row["Roles"         ] = GetRoleNames(_web_group.PolicyRoleBindings);
                                         _data_row["IsGrantPolicy" ] = _web_group.IsGrantPolicy();
                                         _data_row["IsDenyPolicy"  ] = _web_group.IsDenyPolicy();
                                         // True marks a row that applies through a directory group

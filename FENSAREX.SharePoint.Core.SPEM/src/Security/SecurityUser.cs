@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using System.DirectoryServices.AccountManagement;
 using System.Web;
 using System.Web.UI;
@@ -271,7 +270,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                 dataRow["UserName"] = userpolicy.UserName;
                                 // The column is typed string, so the bound role names are joined
                                 // into one comma-separated value.
-                                dataRow["Roles"] = string.Join(", ", userpolicy.PolicyRoleBindings.Cast<SPPolicyRole>().Select(r => r.Name));
+                                dataRow["Roles"] = GetRoleNames(userpolicy.PolicyRoleBindings);
                                 dataRow["IsGrantPolicy"] = userpolicy.IsGrantPolicy();
                                 dataRow["IsDenyPolicy"] = userpolicy.IsDenyPolicy();
                                 dataRow["IsDomainGroup"] = false;
@@ -300,7 +299,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                                         dataRow["DisplayName"] = userpolicyDomainGroup.DisplayName;
                                         dataRow["IsSystemUser"] = userpolicyDomainGroup.IsSystemUser;
                                         dataRow["UserName"] = userpolicyDomainGroup.UserName;
-                                        dataRow["Roles"] = string.Join(", ", userpolicyDomainGroup.PolicyRoleBindings.Cast<SPPolicyRole>().Select(r => r.Name));
+                                        dataRow["Roles"] = GetRoleNames(userpolicyDomainGroup.PolicyRoleBindings);
                                         dataRow["IsGrantPolicy"] = userpolicyDomainGroup.IsGrantPolicy();
                                         dataRow["IsDenyPolicy"] = userpolicyDomainGroup.IsDenyPolicy();
                                         dataRow["IsDomainGroup"] = true;
