@@ -137,7 +137,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                 // Add permission row
                 table.AddRow(1);
                 // The role name is HTML encoded before it is inserted.
-                table.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", SecurityElement.Escape(userRole.Name)));
+                table.SetCellValue(1, 0, string.Format("<span class='idf-labelheader2'>Permission Level:</span> {0}", System.Web.HttpUtility.HtmlEncode(userRole.Name)));
                 table.SetCellColumnSpan(1, 0, 3);
 
                 // Add header row
