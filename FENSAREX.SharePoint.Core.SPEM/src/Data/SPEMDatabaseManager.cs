@@ -719,12 +719,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
-                        string column = pageName.EndsWith("rpt_aspx") ? "AltSessionData" : "PriSessionData";
-                        if (dataRow.IsNull(column) || ((byte[])dataRow[column]).Length == 0) return null;
-
                         if (pageName.EndsWith("rpt_aspx"))
                         {
                             byte[] data = dataRow.GetBytesValue("AltSessionData");
+                            if (data == null || data.Length == 0) return null;
 
                             using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                             {
@@ -738,6 +736,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         else
                         {
                             byte[] data = dataRow.GetBytesValue("PriSessionData");
+                            if (data == null || data.Length == 0) return null;
 
                             using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                             {
@@ -785,12 +784,10 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
                         DataRow dataRow = dataTable.Rows[0];
 
-                        string column = pageName.EndsWith("rpt_aspx") ? "AltSessionData" : "PriSessionData";
-                        if (dataRow.IsNull(column) || ((byte[])dataRow[column]).Length == 0) return null;
-
                         if (pageName.EndsWith("rpt_aspx"))
                         {
                             byte[] data = dataRow.GetBytesValue("AltSessionData");
+                            if (data == null || data.Length == 0) return null;
 
                             using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                             {
@@ -804,6 +801,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         else
                         {
                             byte[] data = dataRow.GetBytesValue("PriSessionData");
+                            if (data == null || data.Length == 0) return null;
 
                             using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
                             {
