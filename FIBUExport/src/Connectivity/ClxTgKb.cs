@@ -140,8 +140,8 @@ namespace FIBUExport.Connectivity
 					endDate = options.EndDate;
 					// Both dates are formatted as day.month.year in the invariant culture. A
 					// null date becomes an empty string.
-					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + WebUtility.UrlEncode(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + WebUtility.UrlEncode(startDate.HasValue ? startDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) +
-						"&EndDate=" + WebUtility.UrlEncode(endDate.HasValue ? endDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) + "&Download=Abholen&output=xml";
+					url = "https://banking.tkb.ch/tgkbClientCustomer/ibf/root/datatransfer/mt940download?MT940AccountNumber=" + Uri.EscapeDataString(options.AccountNo.ToString()) + "&MT940DataType=oldMT940&StartDate=" + Uri.EscapeDataString(startDate.HasValue ? startDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) +
+						"&EndDate=" + Uri.EscapeDataString(endDate.HasValue ? endDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : string.Empty) + "&Download=Abholen&output=xml";
 				}
 			}
 
@@ -259,7 +259,7 @@ namespace FIBUExport.Connectivity
 			// NullReferenceException if initialize has not run first.
 			this.logonParams = logonParams;
 			string url = "https://banking.tkb.ch/softCertLogin/offlinetool/";
-			string enc_logonname = WebUtility.UrlEncode(logonParams.LogonName);
+			string enc_logonname = Uri.EscapeDataString(logonParams.LogonName);
 			string postData = "lang=" + logonParams.LanguageCode + "&password=" + enc_logonname;
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
@@ -316,7 +316,7 @@ namespace FIBUExport.Connectivity
 			this.storeCertificate(encryptedCredentials, plainUserPwd, cert);
 
 			string url = "https://banking.tkb.ch/softCertActivation/offlinetool/activation/";
-			string postData = "lang=de&codeA=" + WebUtility.UrlEncode(configData.ActivationA) + "&codeB=" + WebUtility.UrlEncode(configData.ActivationB);
+			string postData = "lang=de&codeA=" + Uri.EscapeDataString(configData.ActivationA) + "&codeB=" + Uri.EscapeDataString(configData.ActivationB);
 			byte[] byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// The activation request sets no cookie container. Only the following logon collects
@@ -353,7 +353,7 @@ namespace FIBUExport.Connectivity
 			string newPassword = parameters[LogonNameKey];
 
 			url = "https://banking.tkb.ch/softCertLogin/offlinetool/";
-			postData = "lang=DE&password=" + WebUtility.UrlEncode(configData.OldPwd) + "&new_password=" + WebUtility.UrlEncode(newPassword);
+			postData = "lang=DE&password=" + Uri.EscapeDataString(configData.OldPwd) + "&new_password=" + Uri.EscapeDataString(newPassword);
 			byteArray = Encoding.UTF8.GetBytes(postData);
 
 			// Second request of the activation: the logon that completes it, per the block above.
