@@ -234,7 +234,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Security
                 xmlDomainNode.Attributes.Append(CreateAttribute("DnsName", securityDomain.DnsName, xmlDocument));
                 xmlDomainNode.Attributes.Append(CreateAttribute("NetBiosName", securityDomain.NetBiosName, xmlDocument));
                 xmlDomainNode.Attributes.Append(CreateAttribute("UserName", securityDomain.UserName, xmlDocument));
-                xmlDomainNode.Attributes.Append(CreateAttribute("Password", securityDomain.Password, xmlDocument));
+                xmlDomainNode.Attributes.Append(CreateAttribute("Password", securityDomain.EncryptedPassword, xmlDocument));
             }
 
             // Return the current XML Structure as the outer XML configuration document

@@ -70,6 +70,11 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
 
             Assert.Equal(@"CONTOSO\reader", domain.UserName);
             Assert.Equal("s3cret", domain.Password);
+
+            SecurityConfig config = new SecurityConfig();
+            config.AddDomain("contoso.local", "CONTOSO", @"CONTOSO\reader", "s3cret");
+            doc.LoadXml(config.GetXmlString());
+            Assert.Equal("s3cret", CryptoUtils.Decrypt(doc.DocumentElement.FirstChild.Attributes["Password"].Value));
         }
     }
 }
