@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Raldatec.EMV.Common;
 using Raldatec.EMV.Session;
+using Raldatec.EP2.Client.GenericClientInterface.Templates;
 using Xunit;
 
 namespace Raldatec.EP2.Client.Tests
@@ -44,6 +45,23 @@ namespace Raldatec.EP2.Client.Tests
             session.EndTransaction(new byte[10], TerminalData, CryptogramInformationData.Tc, null);
 
             Assert.Equal(CryptogramInformationData.Aac, session.CryptogramInformationData);
+        }
+
+        [Fact]
+        public void CardStartTransaction_AdvancesTheCounterOncePerStartedTransaction()
+        {
+            var card = CardTemplates.EmvContactPinOnline(Guid.NewGuid(), "A0000000041010");
+            card.StartTransaction(TerminalData);
+            var firstCryptogram = card.CurrentEmvSession.Ac1;
+            card.StartTransaction(TerminalData);
+
+            Assert.Equal(2, card.Atc);
+            Assert.False(firstCryptogram.SequenceEqual(card.CurrentEmvSession.Ac1));
+
+            // A call that fails its checks leaves the counter as it was.
+            card.IssuerMasterKeyAc = null;
+            Assert.Throws<ApplicationException>(() => card.StartTransaction(TerminalData));
+            Assert.Equal(2, card.Atc);
         }
     }
 }

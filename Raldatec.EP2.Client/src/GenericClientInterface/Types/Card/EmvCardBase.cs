@@ -106,9 +106,9 @@ namespace Raldatec.EP2.Client.GenericClientInterface.Types.Card
         /// </summary>
         public void StartTransaction(CpaTerminalDataElementsForACGeneration terminalData, CryptogramInformationData cryptogramInformationData = CryptogramInformationData.Arqc1)
         {
-            // Post-increment: the session uses the current Atc, and the other overload then stores
-            // that value back. So the net effect is that Atc does not advance across calls.
-            StartTransaction(Atc++, terminalData, cryptogramInformationData);
+            // The session uses the next counter value, and the other overload stores it only once
+            // its checks pass, so Atc advances by one per started transaction.
+            StartTransaction((short)(Atc + 1), terminalData, cryptogramInformationData);
         }
 
         /// <summary>
