@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Ep2Host;
 using Raldatec.EP2.Client.GenericClientInterface.Coi;
 using Raldatec.EP2.Client.GenericClientInterface.SiConfig;
 using Raldatec.EP2.Client.GenericClientInterface.SiInit;
 using Raldatec.EP2.Client.GenericClientInterface.Templates;
 using Raldatec.EP2.Client.XmlMessageSender.Coi;
+using Raldatec.EP2.Model.DataDictionary.Common;
 using Raldatec.EP2.Common.Types;
 using Xunit;
 
@@ -68,6 +71,43 @@ namespace Raldatec.EP2.Client.Tests
             var initServer = response.Typed.AcquirerInitServerData.Single();
             Assert.Equal(HostFixture.AcquirerId, initServer.AcquirerId);
             Assert.Equal(fixture.Host.Port, initServer.InitServerCommunicationAddress.InternetPort);
+        }
+
+        [Fact]
+        public void RunConfiguration_AnswersAResetNotificationWithAResetAcknowledgement()
+        {
+            var store = Path.Combine(Path.GetTempPath(), "ep2host-test-" + Guid.NewGuid().ToString("N"));
+            using (var host = new Ep2HostServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "host-data.xml"), store))
+            {
+                host.Repository.RegisterRequestProcessorFactory(Ep2Interface.SiConfig, new ProcessorFactory(() => new ResetTerminalProcessor(host)));
+                host.Start();
+                var context = fixture.TerminalContext();
+                context.EndPoint = new System.Net.DnsEndPoint("127.0.0.1", host.Port);
+
+                var response = SiConfigClient.CreateInstance(context).SetTerminalId(HostFixture.TerminalId).RunConfiguration(1);
+
+                Assert.Null(response.ErrorNotification);
+                Assert.Equal(new[] { "sessstart", "resettrmack" }, host.Received.Select(x => x.Root.Elements().First().Name.LocalName));
+            }
+        }
+
+        /// <summary>
+        /// A service centre that asks the terminal to reset, then ends the session.
+        /// </summary>
+        private class ResetTerminalProcessor : SessionProcessorBase
+        {
+            public ResetTerminalProcessor(Ep2HostServer host) : base(host)
+            {
+            }
+
+            protected override IEnumerable<XDocument> Start(HostRequest request)
+            {
+                var ids = new object[] { new XElement(Ep2 + "SCID", 1), new XElement(Ep2 + "TrmID", HostFixture.TerminalId) };
+                yield return Message(request.Version, "resettrmntf", ids);
+                var now = DateTime.Now;
+                yield return Message(request.Version, "sessend", ids,
+                    new XElement(Ep2 + "LocDate", now.ToString("yyyyMMdd")), new XElement(Ep2 + "LocTime", now.ToString("HHmmss")));
+            }
         }
 
         [Fact]

@@ -359,7 +359,7 @@ namespace Raldatec.EP2.Client.XmlMessageSender.SiConfig
                                                     new XElement(ep2Namespace + "TrmID", request.TerminalId))));
                     break;
                 case SiConfigState.ResetTerminalAck:
-                    message = request.ActivateConfigDataAcknowledgeMessage ??
+                    message = request.ResetTerminalAcknowledgeMessage ??
                                         new XDocument(new XDeclaration(@"1.0", @"UTF-8", null),
                                             new XElement(ep2Namespace + "message",
                                                 new XAttribute(XNamespace.Xmlns + "ep2", ep2Namespace.NamespaceName),
