@@ -158,20 +158,20 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Serialization
 				throw new InvalidOperationException("No serialization context");
 			}
 
-			// Extensions are added once per context even though the loop below may resume it
-			// several times.
-			if (!currentContext.AdditionalExtensionsWritten)
-			{
-				foreach (var frontendMapper in modelRepository.GetEp2ExtensionFrontendMappersForAdditionalSerialization(currentContext.Container.GetType()))
-				{
-					frontendMapper.SetAdditionalExtensionsForSerialization(currentContext.Container);
-				}
-
-				currentContext.AdditionalExtensionsWritten = true;
-			}
-
 			do
 			{
+				// Extensions are added once per context, the root's and each child's, even though
+				// the loop may resume a context several times.
+				if (!currentContext.AdditionalExtensionsWritten)
+				{
+					foreach (var frontendMapper in modelRepository.GetEp2ExtensionFrontendMappersForAdditionalSerialization(currentContext.Container.GetType()))
+					{
+						frontendMapper.SetAdditionalExtensionsForSerialization(currentContext.Container);
+					}
+
+					currentContext.AdditionalExtensionsWritten = true;
+				}
+
 				// XML attributes must be written before any child content of the open element.
 				if (!currentContext.AttributesWritten)
 				{
