@@ -29,5 +29,22 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
 
             Assert.NotNull(mapper);
         }
+
+        /// <summary>
+        /// 0501 and older name the e-commerce communication type 6 where the model names it 7; a
+        /// config data request goes out with the old number and comes back with the model's.
+        /// </summary>
+        [Fact]
+        public void ConfigDataRequestCommunicationTypeTravelsIn0501Numbers()
+        {
+            var mapper = new _0501.Mapping.GenericMapper0501(ModelSetup.Log, ModelSetup.Extensions, ModelSetup.Internationalization);
+            var request = new Unversioned.Messages.COI.ConfigDataRequest { AcquirerId = 19, CommunicationType = 7, ConfigDataObject = "TRM", DataRequestType = 1, TerminalId = "ABCD1234" };
+
+            var versioned = mapper.MapOutgoing<Unversioned.Messages.COI.ConfigDataRequest, _0501.Messages.COI.ConfigDataRequestMessage>(request);
+            var back = mapper.MapIncoming<Unversioned.Messages.COI.ConfigDataRequest>(versioned);
+
+            Assert.Equal((short?)6, versioned.ConfigDataRequest.CommunicationType);
+            Assert.Equal((short?)7, back.CommunicationType);
+        }
     }
 }

@@ -32,11 +32,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Mapping.Messages.COI
                 .ForMember(dst => dst.Ep2Extensions, opt => { opt.Ignore(); })
                 .ForMember(dst => dst.ConfigDataRequest, opt => { opt.MapFrom(src => src); });
 
-            // Handles the nested part of that mapping. CommunicationType and ContactlessKernelId
-            // are not configured here, so they follow AutoMapper's default same-name matching.
+            // Handles the nested part of that mapping. CommunicationType goes back through the
+            // converter used on read; the other fields follow AutoMapper's default same-name matching.
             mapperCfg.CreateMap<Unversioned.Messages.COI.ConfigDataRequest, Versioned._0501.Messages.COI.ConfigDataRequest>()
                 .ForMember(dst => dst.ParentContainer, opt => { opt.Ignore(); })
-                .ForMember(dst => dst.Ep2Extensions, opt => { opt.Ignore(); });
+                .ForMember(dst => dst.Ep2Extensions, opt => { opt.Ignore(); })
+                .ForMember(dst => dst.CommunicationType, opt => { opt.MapFrom(src => Ep2CommunicationTypeConverter.Convert(src.CommunicationType, Ep2CommunicationTypeConverter.Direction.ToEp2Version0501OrLessFromInternal)); });
         }
     }
 }
