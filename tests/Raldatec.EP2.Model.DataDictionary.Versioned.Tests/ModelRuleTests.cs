@@ -74,6 +74,21 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
             Assert.Equal(5, notification.DsfSequenceCounter);
         }
 
+        [Theory]
+        [MemberData(nameof(ModelSetup.Versions), MemberType = typeof(ModelSetup))]
+        public void ErrorNotificationWithOutOfRangeCodeOrMalformedTerminalIdIsRejected(string version)
+        {
+            XNamespace ep2 = "http://www.eftpos2000.ch";
+            Func<string, string, XDocument> notification = (code, terminal) => new XDocument(new XElement(ep2 + "message",
+                new XAttribute(XNamespace.Xmlns + "ep2", ep2.NamespaceName), new XAttribute("specversion", version),
+                new XElement(ep2 + "errntf", new XElement(ep2 + "ErrCode", code), new XElement(ep2 + "TrmID", terminal))));
+            var serializer = ModelSetup.Client.Value.GetErrorNotificationSerializer(version);
+
+            Assert.Equal("12345678", serializer.DeserializeErrorNotification(notification("12", "12345678")).TerminalId);
+            Assert.Throws<Ep2ErrorException>(() => serializer.DeserializeErrorNotification(notification("12345", "12345678")));
+            Assert.Throws<Ep2ErrorException>(() => serializer.DeserializeErrorNotification(notification("12", "bad")));
+        }
+
         [Fact]
         public void AmountsOfDifferentCurrenciesAreUnequalAndEqualAmountsHashAlike()
         {

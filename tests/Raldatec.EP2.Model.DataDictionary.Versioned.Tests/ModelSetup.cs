@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Raldatec.EP2.Model.Extensions;
 using Raldatec.EP2.Model.Extensions.Configuration;
@@ -41,6 +42,9 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         // One client and one server repository, built once, for every test class.
         public static readonly Lazy<IEp2ModelRepositoryClientSide> Client = new Lazy<IEp2ModelRepositoryClientSide>(() => Factory().GetEp2ModelRepositoryClientSide());
         public static readonly Lazy<IEp2ModelRepositoryServerSide> Server = new Lazy<IEp2ModelRepositoryServerSide>(() => Factory().GetEp2ModelRepositoryServerSide());
+
+        // Every versioned model, for the theories that hold in each of them.
+        public static IEnumerable<object[]> Versions => new[] { "0501", "0510", "0520", "0530", "0531", "0600", "0610", "0620", "0630", "0700", "0710", "0720", "0730" }.Select(version => new object[] { version });
     }
 
     internal class ModelLog : IEp2ModelLogger, IEp2ModelExtensionLogger

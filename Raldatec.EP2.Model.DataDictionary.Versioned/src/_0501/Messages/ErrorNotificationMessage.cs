@@ -16,6 +16,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages
         /// The error payload is mandatory in both directions with no deviations, so a message
         /// without it is invalid.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

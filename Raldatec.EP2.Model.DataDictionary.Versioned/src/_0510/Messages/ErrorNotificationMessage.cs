@@ -23,6 +23,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages
         /// <summary>
         /// Retrieves or sets the 'ErrorNotification' element of type 'ErrorNotification'.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
         public ErrorNotification ErrorNotification { get; set; }
         #endregion

@@ -13,6 +13,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages
     [Ep2ResponseMessage]
     public class ErrorNotificationMessage : Message
     {
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory)]
         public ErrorNotification ErrorNotification { get; set; }
     }

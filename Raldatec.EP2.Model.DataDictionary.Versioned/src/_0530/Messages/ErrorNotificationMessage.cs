@@ -18,6 +18,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages
         /// ErrorNotification is mandatory in either direction, with no deviations, so a message
         /// without it does not meet this condition code.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

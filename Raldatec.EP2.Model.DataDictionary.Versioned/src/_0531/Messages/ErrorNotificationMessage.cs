@@ -16,6 +16,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages
         /// <summary>
         /// The error payload is mandatory in both directions.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Raldatec.EP2.Model.Common.Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
         public ErrorNotificationMessage() { }

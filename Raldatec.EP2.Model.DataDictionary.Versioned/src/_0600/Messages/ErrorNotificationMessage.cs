@@ -15,6 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages
 		/// <summary>
 		/// Mandatory in both directions, so a message without this element is not valid.
 		/// </summary>
+		[ValidateEp2Container]
 		[Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
 		public ErrorNotification ErrorNotification { get; set; }
 	}

@@ -17,6 +17,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages
       /// <summary>
       /// Gets or sets the error notification.
       /// </summary>
+      [ValidateEp2Container]
       [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
       public ErrorNotification ErrorNotification { get; set; }
 

@@ -15,6 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages
         /// <summary>
         /// The error payload is mandatory in both directions and has no deviations.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

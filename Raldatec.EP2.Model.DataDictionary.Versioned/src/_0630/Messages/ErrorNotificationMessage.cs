@@ -19,6 +19,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages
         /// <value>
         /// The error notification.
         /// </value>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

@@ -15,6 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages
         /// <summary>
         ///     Contains information about why the host is sending a premature error to the terminal.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviation.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

@@ -15,6 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Messages
         /// The error payload must be present in both directions. The message itself is sent without
         /// security encoding and is processed without streaming.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

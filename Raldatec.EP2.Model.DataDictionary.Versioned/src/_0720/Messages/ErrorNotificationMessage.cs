@@ -15,6 +15,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages
         /// <summary>
         /// The error payload is mandatory in either direction, with no deviations allowed.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }

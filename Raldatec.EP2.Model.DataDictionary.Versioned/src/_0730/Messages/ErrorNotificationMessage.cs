@@ -16,6 +16,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages
         /// <summary>
         /// The error notification is mandatory in either direction, with no deviations allowed.
         /// </summary>
+        [ValidateEp2Container]
         [Ep2ConditionCode(Ep2ConditionCode.Mandatory, Direction.Any, Deviations.None)]
         public ErrorNotification ErrorNotification { get; set; }
     }
