@@ -30,19 +30,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         /// the financial record before it.
         /// </summary>
         [Theory]
-        [InlineData("0501")]
-        [InlineData("0510")]
-        [InlineData("0520")]
-        [InlineData("0530")]
-        [InlineData("0531")]
-        [InlineData("0600")]
-        [InlineData("0610")]
-        [InlineData("0620")]
-        [InlineData("0630")]
-        [InlineData("0700")]
-        [InlineData("0710")]
-        [InlineData("0720")]
-        [InlineData("0730")]
+        [MemberData(nameof(ModelSetup.Versions), MemberType = typeof(ModelSetup))]
         public void OfflineAdviceCardDataIsReadFromTheOfflineAdvice(string version)
         {
             var xml = new XDocument(new XElement(Ep2 + "message", new XAttribute(XNamespace.Xmlns + "ep2", Ep2.NamespaceName), new XAttribute("specversion", version),
@@ -88,19 +76,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
         /// The last change date of the acquirer init server arrives as ep2 date text.
         /// </summary>
         [Theory]
-        [InlineData("0501")]
-        [InlineData("0510")]
-        [InlineData("0520")]
-        [InlineData("0530")]
-        [InlineData("0531")]
-        [InlineData("0600")]
-        [InlineData("0610")]
-        [InlineData("0620")]
-        [InlineData("0630")]
-        [InlineData("0700")]
-        [InlineData("0710")]
-        [InlineData("0720")]
-        [InlineData("0730")]
+        [MemberData(nameof(ModelSetup.Versions), MemberType = typeof(ModelSetup))]
         public void InitServerLastChangeDateIsReadAsAnEp2Date(string version)
         {
             var mapper = Mapper(version);
