@@ -131,6 +131,20 @@ public class ConfigurationTests
     }
 
     [Fact]
+    public void ParentAddedToACopiedChildIsNotAddedToTheOriginal()
+    {
+        SwiftBookingStructure structure = new SwiftBookingStructure();
+        SwiftBookingRuleChild child = new SwiftBookingRuleChild();
+        structure.AddBookingChildToParent(child, "rule-1");
+        SwiftBookingRuleChild copy = new SwiftBookingRuleChild(child);
+
+        structure.AddBookingChildToParent(copy, "rule-2");
+
+        Assert.Equal(new[] { "rule-1" }, child.ParentId);
+        Assert.Equal(new[] { "rule-1", "rule-2" }, copy.ParentId);
+    }
+
+    [Fact]
     public void NumberOfAnExistingVatCodeIsNotUnique()
     {
         VATCodeStructure codes = new VATCodeStructure();

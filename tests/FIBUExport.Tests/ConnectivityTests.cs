@@ -89,6 +89,43 @@ public class ConnectivityTests
     }
 
     [Fact]
+    public void WrongCommonPasswordLeavesTheConnectorOnTheCommonPassword()
+    {
+        Assert.NotNull(Fibu.Config);
+        Connector connector = new Connector { Guid = new Guid("0b9c4f6e-3d2a-4e1b-9f7c-5a6d8e2f1c30"), EncryptedBase64 = "AA==" };
+        connector.EncryptedConfig.encryptData(new byte[] { 1, 2, 3 }, "common-secret");
+
+        Assert.ThrowsAny<Exception>(() => connector.ChangePasswordLevel(false, "wrong-secret", "user-secret"));
+        Assert.False(connector.HasPassword);
+
+        connector.ChangePasswordLevel(false, "common-secret", "user-secret");
+        string password = null;
+        Assert.True(connector.DecodePassword("user-secret", ref password));
+        Assert.Equal(new byte[] { 1, 2, 3 }, connector.EncryptedConfig.decryptData(password));
+    }
+
+    [Fact]
+    public void ArchiveEntriesAreDecodedAndAFailingEntryIsReported()
+    {
+        Assert.NotNull(Fibu.Config);
+        string folder = Path.Combine(MasterConfiguration.Instance.FibuRootPath, "edocs-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        string statement = Path.Combine(folder, "2024-03-05-Kontoauszug.pdf"), note = Path.Combine(folder, "note.pdf");
+        File.WriteAllText(statement, "%PDF-1.4");
+        File.WriteAllText(note, "%PDF-1.4");
+        using (FileStream zip = File.Create(Path.Combine(folder, "docs.zip")))
+            new SevenZip.SevenZipCompressor().CompressFiles(zip, statement);
+        using (FileStream zip = File.Create(Path.Combine(folder, "docs-note.zip")))
+            new SevenZip.SevenZipCompressor().CompressFiles(zip, statement, note);
+
+        EDocuments documents = new EDocuments(EDocType.ZIP, folder);
+        documents.AddReceivedFile("docs.zip");
+        Assert.Equal(new[] { "Titel_Kontoauszug IBAN_CH2208704000000000000 BelDat_05.03.2024.pdf" }, documents.DecodedFiles);
+
+        Assert.ThrowsAny<Exception>(() => new EDocuments(EDocType.ZIP, folder).AddReceivedFile("docs-note.zip"));
+    }
+
+    [Fact]
     public void RejectionReasonWithoutAdditionalInformationIsMapped()
     {
         Assert.NotNull(Fibu.Config);

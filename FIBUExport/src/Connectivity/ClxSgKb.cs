@@ -77,12 +77,12 @@ namespace FIBUExport.Connectivity
 		/// <returns>Upload id or other information provided by connector</returns>
 		public object UploadFile(string fileName, FileFormat fileFormat)
 		{
-			// Only FileFormat.Undefined is accepted. Every other format throws before any network
-			// traffic.
-			if (fileFormat != FileFormat.Undefined) throw new NotImplementedException();
+			// Only FileFormat.DTA, the format Connector.UploadDtaFile passes, is accepted. Every
+			// other format throws before any network traffic.
+			if (fileFormat != FileFormat.DTA) throw new NotImplementedException();
 
-			string url = "https://www.onba.ch/root/datatransfer/dta-up-load?" +
-				"DTAFileName=" + fileName + "&Upload=Senden&" +
+			string url = "https://www.onba.ch/sgkbClientCustomer/ibf/root/datatransfer/dta-up-load?" +
+				"DTAFileName=" + Uri.EscapeDataString(Path.GetFileName(fileName)) + "&Upload=Senden&" +
 				"SignImmediate=1&Tool=1&DropOnError=1&" +
 				"DebitForm=1&output=xml&Mode=sync";
 
@@ -91,7 +91,20 @@ namespace FIBUExport.Connectivity
 			this.req = (HttpWebRequest)WebRequest.Create(url);
 			this.req.Method = "POST";
 			this.req.CookieContainer = this.cc;
-			this.req.ContentType = "multipart/form-data";
+			string boundary = "----" + Guid.NewGuid().ToString("N");
+			this.req.ContentType = "multipart/form-data; boundary=" + boundary;
+
+			// The file content goes into the body as the form's file part under its bare name.
+			byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"DTAFileName\"; filename=\"" +
+				Path.GetFileName(fileName) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+			byte[] content = File.ReadAllBytes(fileName);
+			byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+			using (Stream uploadStream = this.req.GetRequestStream())
+			{
+				uploadStream.Write(head, 0, head.Length);
+				uploadStream.Write(content, 0, content.Length);
+				uploadStream.Write(tail, 0, tail.Length);
+			}
 
 			// GetResponse throws WebException on an HTTP error status, so only successful statuses
 			// reach the return.

@@ -58,9 +58,9 @@ namespace FIBUExport.Connectivity
 				
 				case EDocType.ZIP:
 				{
-					// The extractor is opened with the bare file name, not fullSourceFile, so it
-					// depends on how Util.Get7ZipExtractor resolves it.
-					using (SevenZipExtractor extractor = Common.Util.Get7ZipExtractor(sourceFile))
+					// The extractor is opened with fullSourceFile, as the MIME case is, since the
+					// received file name is relative to the destination folder.
+					using (SevenZipExtractor extractor = Common.Util.Get7ZipExtractor(fullSourceFile))
 					{
 						try
 						{
@@ -93,8 +93,8 @@ namespace FIBUExport.Connectivity
 										string booking = Regex.Match(fileEntryName, "(_[0-9]{13}\\.pdf)").ToString();
 										// Assumes the fixed layout "yyyy-MM-dd_ZDF_" (15
 										// characters) followed by a six-digit yyMMdd date; shorter
-										// names throw here and end the whole loop in the catch
-										// below.
+										// names throw here, and the catch below passes the error
+										// on to the caller.
 										string bookingdate = fileEntryName.Substring(15, 6);
 										// Counts underscores; the extra underscores beyond five
 										// are the separators inside the title text, which become
@@ -256,7 +256,10 @@ namespace FIBUExport.Connectivity
 								decodedFiles.Add(Path.GetFileName(destFileName));
 							}
 						}
-						catch { }
+						catch
+						{
+							throw;
+						}
 					}
 					break;
 				}

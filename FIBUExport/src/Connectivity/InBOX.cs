@@ -76,7 +76,7 @@ namespace FIBUExport.Connectivity
 			if (result == Result.SUCCESS)
 			{
 				eDocuments.AddReceivedFile(archiveName);
-				// An archive whose entries were all skipped or failed is reported as NO_DATA.
+				// An archive whose entries were all skipped is reported as NO_DATA.
 				if (!eDocuments.HasFiles)
 				{ result = Result.NO_DATA; }
 			}

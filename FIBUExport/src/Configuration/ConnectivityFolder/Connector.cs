@@ -425,9 +425,11 @@ namespace FIBUExport.Configuration.ConnectivityFolder
                 randomConnectorPwd = GetRandomPassword();
                 // Decrypts with the common password that is currently in effect before
                 // re-encrypting with the new random one.
-                EncodePassword(randomConnectorPwd, individualUserPwd);
-
                 byte[] secureData = crypto.decryptData(commonPlainPwd);
+
+                // The random password is stored only once the data could be decrypted, so a
+                // wrong common password leaves the connector on the common one.
+                EncodePassword(randomConnectorPwd, individualUserPwd);
 
                 // Connector "salt" bound to the GUID of the connector,
                 // used for encrypting the secure data

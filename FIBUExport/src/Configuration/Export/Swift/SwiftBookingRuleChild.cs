@@ -56,9 +56,9 @@ namespace FIBUExport.Configuration.Export.Swift
             // The capture ids go into a new list, so changing the copy's capture rules leaves the
             // original's unchanged.
             this.dataCaptureRuleIds = new List<String>(ruleToCopy.DataCaptureRuleId.ToArray());            
-            // The parent id list is shared with the original rather than copied, so adding or
-            // removing a parent on one rule affects both.
-            this.parentIds = ruleToCopy.ParentId;            
+            // The parent ids go into a new list too, so adding or removing a parent on the copy
+            // leaves the original's parents unchanged.
+            this.parentIds = new List<String>(ruleToCopy.ParentId);            
         }
 
         public SwiftBookingRuleChild(SwiftBookingRuleChild ruleToCopy, String parentId)
