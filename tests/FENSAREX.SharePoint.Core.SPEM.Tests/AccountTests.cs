@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using FENSAREX.SharePoint.Core.SPEM.Extensions;
 using FENSAREX.SharePoint.Core.SPEM.Security;
 using Xunit;
 
@@ -46,6 +47,14 @@ namespace FENSAREX.SharePoint.Core.SPEM.Tests
             var policies = member.GetDataTableWebAppPolicies(new List<Guid> { Farm.IntranetApp });
 
             Assert.Equal("Full Read", policies.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["UserName"] == @"CONTOSO\spfarm")["Roles"]);
+        }
+
+        [Fact]
+        public void WebApplicationPolicyTableMarksUserAccountsAsSecurity()
+        {
+            var policies = Farm.Web(Farm.RootWeb).Site.WebApplication.GetDataTableSiteWebAppPolicies();
+
+            Assert.True((bool)policies.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["AccountName"] == @"CONTOSO\spfarm")["IsSecurity"]);
         }
 
         [Fact]

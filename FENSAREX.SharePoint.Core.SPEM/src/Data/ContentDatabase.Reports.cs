@@ -326,8 +326,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
         public void ReportDocCountBySize(Int64 minSize, Int64 maxSize, DataTable dataTable)
         {
             // Each column applies the same size formula as its matching DiskUsed column elsewhere,
-            // so a range report lines up with the per-extension totals. The VersionsFileCount
-            // column also excludes versions whose parent row is at Level 1.
+            // so a range report lines up with the per-extension totals.
             String queryString =
                 @"SELECT
 	                (SELECT
@@ -348,7 +347,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 		                COUNT(AllDocs.DirName) AS FileCount
 	                FROM
 		                dbo.AllDocVersions INNER JOIN dbo.AllDocs AS AllDocs ON dbo.AllDocVersions.Id = AllDocs.Id AND dbo.AllDocVersions.SiteId =  AllDocs.SiteId
-	                WHERE (dbo.AllDocVersions.DeleteTransactionId = 0) AND (NOT (AllDocs.[Level] = 1)) AND (NOT (AllDocs.ExtensionForFile = N'')) AND (NOT (AllDocs.ExtensionForFile = N'000'))
+	                WHERE (dbo.AllDocVersions.DeleteTransactionId = 0) AND (NOT (AllDocs.ExtensionForFile = N'')) AND (NOT (AllDocs.ExtensionForFile = N'000'))
 		                AND (ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) >= @MinSize)
 		                AND (ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) <= @MaxSize)) AS VersionsFileCount, 
 	                (SELECT

@@ -49,12 +49,12 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             object stateObj = null;
 
             // Pages whose type name ends in "rpt_aspx" read the alternate stored state and all
-            // other pages read the primary one, so each user keeps one saved state per group, not
-            // one per page.
+            // other pages read the primary one. The state is stored under the user and the page
+            // name, so each user keeps one saved state per page.
             if (CurrentPageName.EndsWith("rpt_aspx"))
-                stateObj = CurrentApplicationManager.SPEMDatabaseManager.GetAltViewState(CurrentUserLogin);
+                stateObj = CurrentApplicationManager.SPEMDatabaseManager.GetAltViewState(CurrentUserLogin + "|" + CurrentPageName);
             else
-                stateObj = CurrentApplicationManager.SPEMDatabaseManager.GetPriViewState(CurrentUserLogin);
+                stateObj = CurrentApplicationManager.SPEMDatabaseManager.GetPriViewState(CurrentUserLogin + "|" + CurrentPageName);
 
             // Anything that is not a Pair, including no stored state, is ignored and the page
             // starts with empty view and control state.
@@ -89,9 +89,9 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         // The same "rpt_aspx" suffix test as in Load picks the slot, so save and
                         // load of a page always use the same stored state.
                         if (CurrentPageName.EndsWith("rpt_aspx"))
-                            CurrentApplicationManager.SPEMDatabaseManager.UpdateAltViewState(CurrentUserLogin, stateByteArray);
+                            CurrentApplicationManager.SPEMDatabaseManager.UpdateAltViewState(CurrentUserLogin + "|" + CurrentPageName, stateByteArray);
                         else
-                            CurrentApplicationManager.SPEMDatabaseManager.UpdatePriViewState(CurrentUserLogin, stateByteArray);
+                            CurrentApplicationManager.SPEMDatabaseManager.UpdatePriViewState(CurrentUserLogin + "|" + CurrentPageName, stateByteArray);
                     }
                 }
             }

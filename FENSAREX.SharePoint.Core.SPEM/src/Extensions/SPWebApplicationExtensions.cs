@@ -249,8 +249,8 @@ namespace FENSAREX.SharePoint.Core.SPEM.Extensions {
                     }
                 }
 
-                // IsSecurity is true only when the object created here is a SecurityUser.
-                SecurityMember member = new SecurityMember(policy.UserName) ; 
+                // IsSecurity is true only when the account resolves to a SecurityUser.
+                SecurityMember member = new SecurityManager((System.Xml.XmlDocument)null).GetMember(policy.UserName, false) ; 
 
                 DataRow policyEntry = policies.NewRow();
                 // Every row gets the same user icon, whatever kind of account the policy names.
