@@ -178,6 +178,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                             #endregion
                             #region Export the PDF to folder
 
+                            // The file read for the folder is kept, as the response cannot be read
+                            // a second time for the email attachment.
+                            byte[] fileBytes = null;
+
                             if ((extendedFeatureSchedule.DestinationType & FeatureScheduleDestinationType.DocumentLibrary) == FeatureScheduleDestinationType.DocumentLibrary)
                             {
                                 using (SPSite spSite = new SPSite(extendedFeatureSchedule.DestinationAddress))
@@ -192,7 +196,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                                         ms.Write(buffer, 0, bytesRead);
                                     }
 
-                                    spWeb.UploadFileToFolder(extendedFeatureSchedule.DestinationAddress, fileName, ms.ToArray());
+                                    fileBytes = ms.ToArray();
+                                    spWeb.UploadFileToFolder(extendedFeatureSchedule.DestinationAddress, fileName, fileBytes);
                                     Logger.Instance.Info(string.Format("Report '{0}' successfully saved to '{1}'", fileName, extendedFeatureSchedule.DestinationAddress));
                                 }
                             }
@@ -228,7 +233,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                                 string messageBodyPart1 = string.Format(Assets.Resources.FarmManager.MessageBodyPart1Text, StaticStrings.ApplicationName, extendedFeatureSchedule.FeatureTitle,
                                     schedule.LastRunLocal);
                                 mail.Body = string.Format(Assets.Resources.FarmManager.MessageBodyText, messageBodyPart1, StaticStrings.ProductName, extendedFeatureSchedule.OwnerDisplayName);
-                                mail.Attachments.Add(new Attachment(respStream, fileName));
+                                mail.Attachments.Add(new Attachment(fileBytes != null ? new MemoryStream(fileBytes) : respStream, fileName));
 
                                 SmtpClient smtp = new SmtpClient(smtpServer);
                                 smtp.Send(mail);
@@ -284,7 +289,15 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
                 if (extendedFeatureSchedule.IsPermissionsSnapshotSchedule(CurrentApplicationManager, "PermissionsSnapshot"))
                 {
                     string emailBodyText = string.Format(Assets.Resources.PermissionsSnapshot.ErrorEmailBody, sch.Outcome, sch.Duration, sch.Message);
-                    this.EmailActionFeatureConfirmation(extendedFeatureSchedule, emailBodyText);
+                    try
+                    {
+                        this.EmailActionFeatureConfirmation(extendedFeatureSchedule, emailBodyText);
+                    }
+                    catch (Exception mailException)
+                    {
+                        // Left unhandled on this thread-pool thread, it would end the hosting process
+                        LogException(mailException, extendedFeatureSchedule, scheduleMessage);
+                    }
                 }
             }
 

@@ -536,14 +536,11 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Admin
                 user = CurrentAppManager.SPEMDatabaseManager.GetUserByID(userID, true);
                 if (user != null)
                 {
-                    // Schedules are disabled only when the user was already inactive before
-                    // deletion; the user is deleted either way.
+                    // Schedules are disabled before the deletion, active user or not: deleting
+                    // removes the user's features, and the owner lookup only finds schedules
+                    // whose feature the owner still has.
+                    this.DisableUserSchedules(user.Login);
                     CurrentAppManager.SPEMDatabaseManager.DeleteUser(user.ID);
-
-                    if (!user.Active)
-                    {
-                        this.DisableUserSchedules(user.Login);
-                    }
                 }
                 this.ShowPanelGrid();
             }
