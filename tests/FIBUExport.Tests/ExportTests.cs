@@ -162,4 +162,74 @@ public class ExportTests
         Assert.Equal(debit, ExportHelper.GetDebit("1091", "3200", amount, flag));
         Assert.Equal(credit, ExportHelper.GetCredit("1091", "3200", amount, flag));
     }
+
+    [Fact]
+    public void GefiCsvExportWritesTheDebitSideFirst()
+    {
+        string[] lines = Run(new FIBUExport.Transformation.Export.GenericCSVExport.GefiCSVExport()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.StartsWith("1;1;1;1091;", lines[0]);
+        Assert.StartsWith("1;1;2;3200;", lines[1]);
+        Assert.StartsWith("1;4;1;6840;", lines[6]);
+        Assert.StartsWith("1;4;2;1091;", lines[7]);
+    }
+
+    [Fact]
+    public void CutCsvCellKeepsItsClosingQuote()
+    {
+        Assert.Equal("\"Visa; 03\";", FIBUExport.Transformation.Export.GenericCSVExport.GenericCsvHelper.AppendCsv(new System.Text.StringBuilder(), "Visa; 03.03.2024", 8).ToString());
+        Assert.Equal("\"Visa; 03\";", FIBUExport.Transformation.Export.GenericCSVExport.GenericCsvHelperRecon.AppendCsvRecon(new System.Text.StringBuilder(), "Visa; 03.03.2024", 8).ToString());
+    }
+
+    [Fact]
+    public void SelectLineFiscalYearIsTheBookingsYear()
+    {
+        string[] lines = Run(new FIBUExport.Transformation.Export.SelectLineExport.SelectLineExport()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.All(lines, l => Assert.StartsWith("2024;", l));
+    }
+
+    [Theory]
+    [InlineData(typeof(FIBUExport.Transformation.Export.SimultanSBSExport.SimultanSBSExport))]
+    [InlineData(typeof(FIBUExport.Transformation.Export.SimultanSBSExportSpez.SimultanSBSExport))]
+    public void SimultanCompoundBookingTakesEachDetailsOwnInclusiveVat(Type type)
+    {
+        ImportEFT import = ImportedBookings();
+        Booking booking = (Booking)import.Bookings[0];
+        booking.DetailBookings.Add(((Booking)import.Bookings[1]).DetailBookings[0]);
+        ((Booking)import.Bookings[1]).Ignore = true;
+        booking.VATCode = Fibu.Config.VATCodeStructure.VATCodes[0];
+        booking.VATExclusive = false;
+        Export export = (Export)Activator.CreateInstance(type);
+        export.ImportStrategy = import;
+        string file = Fibu.Output("compound_" + type.FullName + export.FileNameExtension);
+        export.run(file, true, new List<MessageObject>());
+
+        string[] lines = File.ReadAllLines(file);
+        Assert.Contains("138.76", lines);
+        Assert.Contains("74.01", lines);
+    }
+
+    [Fact]
+    public void MufelExportRemovesItsFirstCopyWhenTheSecondCannotBeMade()
+    {
+        FIBUExport.Configuration.Export.MufelExportSettings settings = Fibu.Config.Settings.MufelExportSettings;
+        string taxGenerated = settings.PathMufelFileTaxGenerated, noTax = settings.PathMufelFileNoTax;
+        try
+        {
+            settings.PathMufelFileTaxGenerated = Fibu.Input("six_settlement.xml");
+            settings.PathMufelFileNoTax = Fibu.Input("six_settlement.xml");
+            File.Delete(Fibu.Output("mufel_TaxGenerated.xls"));
+            File.WriteAllText(Fibu.Output("mufel_NoTax.xls"), "earlier export");
+            FIBUExport.Transformation.Export.MufelXLSExport.MufelXLSExport export = new FIBUExport.Transformation.Export.MufelXLSExport.MufelXLSExport();
+            export.ImportStrategy = ImportedBookings();
+
+            Assert.ThrowsAny<Exception>(() => export.run(Fibu.Output("mufel.xls"), true, new List<MessageObject>()));
+            Assert.False(File.Exists(Fibu.Output("mufel_TaxGenerated.xls")));
+            Assert.Equal("earlier export", File.ReadAllText(Fibu.Output("mufel_NoTax.xls")));
+        }
+        finally
+        {
+            settings.PathMufelFileTaxGenerated = taxGenerated;
+            settings.PathMufelFileNoTax = noTax;
+        }
+    }
 }

@@ -105,11 +105,11 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
             
             if (inversedBooking)
             {
-                this.ApplyElements(booking);
+                ApplyElements(firstBooking);
             }
             else
             {
-                ApplyElements(firstBooking);
+                this.ApplyElements(booking);
             }
             
             sb.AppendCsv("1");
@@ -118,11 +118,11 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
             
             if (inversedBooking)
             {
-                ApplyElements(firstBooking);
+                ApplyElements(booking);
             }
             else
             {
-                ApplyElements(booking);
+                ApplyElements(firstBooking);
             }
         }
         // Booking side, always marked "D"; the one-argument ApplyElements overloads dispatch on

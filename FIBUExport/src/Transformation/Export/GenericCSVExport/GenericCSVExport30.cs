@@ -118,7 +118,7 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
             sb.AppendCsv(string.Empty);
             sb.AppendLine();
         }
-        // The line order is the opposite of GefiCSVExport: without inversion the booking goes on
+        // The line order is the same as in GefiCSVExport: without inversion the booking goes on
         // 201 and the first detail on 202. Only the first detail booking is exported.
         private void ApplyDebitCreditLines(Booking booking)
         {
@@ -205,11 +205,16 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
     {
         /// <summary>
         /// Quotes a cell only when it contains the separator, and doubles any quotes inside.
-        /// Truncation comes after quoting, so a long quoted cell can lose its closing quote.
+        /// Truncation comes before quoting, so a long quoted cell keeps its closing quote.
         /// </summary>
         public static StringBuilder AppendCsvRecon(this StringBuilder sb, object value, int maxLength = 50, char separator = ';')
         {
             var cell = value.ToString();
+
+            if (cell.Length > maxLength)
+            {
+                cell = cell.Substring(0, maxLength);
+            }
 
             if (cell.Contains(separator))
             {
@@ -219,11 +224,6 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
                 }
 
                 cell = "\"" + cell + "\"";
-            }
-
-            if (cell.Length > maxLength)
-            {
-                cell = cell.Substring(0, maxLength);
             }
 
             return sb.Append(cell + separator);

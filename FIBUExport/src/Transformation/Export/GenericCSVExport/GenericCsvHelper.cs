@@ -11,11 +11,16 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
     {
         /// <summary>
         /// Every cell ends with the separator. A null value throws. Example: maxLength 5 with
-        /// "a;b\"cdef" gives "\"a;b\"" (quoted, doubled, then cut).
+        /// "a;b\"cdef" gives "\"a;b\"\"c\"" (cut, then doubled and quoted).
         /// </summary>
         public static StringBuilder AppendCsv(this StringBuilder sb, object value, int maxLength = 50, char separator = ';')
         {
             var cell = value.ToString();
+
+            if (cell.Length > maxLength)
+            {
+                cell = cell.Substring(0, maxLength);
+            }
 
             if (cell.Contains(separator))
             {
@@ -25,11 +30,6 @@ namespace FIBUExport.Transformation.Export.GenericCSVExport
                 }
 
                 cell = "\"" + cell + "\"";
-            }
-
-            if (cell.Length > maxLength)
-            {
-                cell = cell.Substring(0, maxLength);
             }
 
             return sb.Append(cell + separator);

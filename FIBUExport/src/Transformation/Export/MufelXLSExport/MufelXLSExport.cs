@@ -51,6 +51,8 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 			string exportConnNoTax = string.Empty;
 			OleDbConnection exportConTaxGen = null;
 			OleDbConnection exportConNoTax = null;
+			bool copiedTaxGenerated = false;
+			bool copiedNoTax = false;
 
 			// Any failure below closes both connections and deletes both copied files before
 			// rethrowing, so a failed run leaves no half-filled journals behind.
@@ -87,7 +89,9 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 				// File.Copy without overwrite throws if the target file already exists, so an
 				// earlier export with the same name stops the run here.
 				copyFileToExportFolder(templateFileInfoTaxGenerated, exportFileTaxGenerated);
+				copiedTaxGenerated = true;
 				copyFileToExportFolder(templateFileInfoNoTax, exportFileNoTax);
+				copiedNoTax = true;
 
 				//Create connection
 				try
@@ -217,14 +221,20 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 				//Close and Dispose
 				try
 				{
-					// Either connection may still be null if the failure came before it opened;
-					// the surrounding empty catch swallows that together with delete errors.
-					exportConTaxGen.Close();
-					exportConNoTax.Close();
+					// Either connection may still be null if the failure came before it opened.
+					exportConTaxGen?.Close();
+					exportConNoTax?.Close();
 
-					// Deletes only the copies in the export folder; the templates stay untouched.
-					File.Delete(exportFileTaxGenerated.FullName);
-					File.Delete(exportFileNoTax.FullName);
+					// Deletes only the copies this run made in the export folder; the templates and
+					// an earlier export with the same name stay untouched.
+					if (copiedTaxGenerated)
+					{
+						File.Delete(exportFileTaxGenerated.FullName);
+					}
+					if (copiedNoTax)
+					{
+						File.Delete(exportFileNoTax.FullName);
+					}
 				}
 				catch {}
 

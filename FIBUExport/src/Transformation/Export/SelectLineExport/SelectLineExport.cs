@@ -73,7 +73,7 @@ namespace FIBUExport.Transformation.Export.SelectLineExport
 				booking.Amount, booking.DCFlag);
 
 			// Buchung einfuegen
-			sb.Append(DateTime.Today.ToString("yyyyMMdd"));
+			sb.Append(booking.BookingDate.ToString("yyyy"));
 			sb.Append(SEP); // GJAHR
 			sb.Append(booking.VoucherNumberString);
 			sb.Append(SEP); // BELNR

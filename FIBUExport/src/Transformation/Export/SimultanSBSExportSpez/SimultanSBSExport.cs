@@ -91,11 +91,11 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
                             }
                             else
                             {
-                                // The booking's VAT is subtracted from each detail amount. With
-                                // several details, each record loses the full booking VAT.
-                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - booking.GetAmountVAT(false)));
+                                // The booking's VAT rate is applied to each detail amount, so
+                                // with several details each record loses only its own share.
+                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                                 fileContent.AppendLine();
-                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - booking.GetAmountVAT(false)));
+                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                                 fileContent.AppendLine();
                             }
                         }
@@ -241,7 +241,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
                 }
                 else
                 {
-                    sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - booking.GetAmountVAT(false)));
+                    sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                     sb.AppendLine();
                 }
             }
@@ -271,7 +271,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
             {
                 if (booking.VATRequired)
                 {
-                    sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - booking.GetAmountVAT(false))); // Nettowert
+                    sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive))); // Nettowert
                     sb.AppendLine();
                 }
                 else
