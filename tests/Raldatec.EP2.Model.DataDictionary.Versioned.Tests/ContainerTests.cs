@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using Raldatec.EP2.Model.DataDictionary.Versioned.Mapping;
+using Raldatec.EP2.Model.DataDictionary.Versioned.Serialization;
 using Raldatec.EP2.Model.ModelRepository.Contract;
 using Raldatec.EP2.Model.Security;
 using Xunit;
@@ -87,6 +89,46 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
             var back = mapper.MapIncoming<Neutral.AcquirerInitServerData>(aisd);
 
             Assert.Equal(new DateTime(2026, 12, 14), back.DataLastChangeDate.Date);
+        }
+
+        /// <summary>
+        /// The loyalty authorisation result is optional: a container without it leaves the element
+        /// out and brings no result back, while a set result travels both ways.
+        /// </summary>
+        [Theory]
+        [InlineData("0610")]
+        [InlineData("0620")]
+        [InlineData("0630")]
+        [InlineData("0700")]
+        [InlineData("0710")]
+        [InlineData("0720")]
+        [InlineData("0730")]
+        public void LoyaltyAuthResultIsSentOnlyWhenSet(string version)
+        {
+            var mapper = Mapper(version);
+            var restrictions = new Neutral.RestrictionsPerAid { Aid = "A0000000041010", Item = new List<Neutral.Item>() };
+
+            var versioned = MapOutgoing<Common.Ep2Container>(mapper, restrictions, ModelType(version, "Container.RestrictionsPerAid"));
+            var xml = GenericEp2Serializer.Serialize(ModelSetup.Log, (IEp2ModelRepositorySerializer)ModelSetup.Server.Value, versioned).Xml;
+
+            Assert.DoesNotContain(xml.Descendants(), e => e.Name.LocalName == "LoyaltyAuthReslt");
+            Assert.Null(mapper.MapIncoming<Neutral.RestrictionsPerAid>(versioned).LoyaltyAuthReslt);
+
+            restrictions.LoyaltyAuthReslt = 3;
+            versioned = MapOutgoing<Common.Ep2Container>(mapper, restrictions, ModelType(version, "Container.RestrictionsPerAid"));
+            Assert.Equal((short?)3, mapper.MapIncoming<Neutral.RestrictionsPerAid>(versioned).LoyaltyAuthReslt);
+        }
+
+        /// <summary>
+        /// Terminal options left unset go out as an empty bitmap, which must read back as no
+        /// options.
+        /// </summary>
+        [Fact]
+        public void UnsetTerminalOptionsReadBackAsNoOptions()
+        {
+            Assert.False(_0710.Mapping.Converter.BitmapToTerminalOptionsConverter.Convert(_0710.Mapping.Converter.TerminalOptionsBitmapConverter.Convert(null)).DeferredAuthorisation);
+            Assert.False(_0720.Mapping.Converter.BitmapToTerminalOptionsConverter.Convert(_0720.Mapping.Converter.TerminalOptionsBitmapConverter.Convert(null)).DeferredAuthorisation);
+            Assert.False(_0730.Mapping.Converter.BitmapToTerminalOptionsConverter.Convert(_0730.Mapping.Converter.TerminalOptionsBitmapConverter.Convert(null)).DeferredAuthorisation);
         }
 
         private class NoKeyInfo : IKeyInfoProvider

@@ -89,6 +89,24 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned.Tests
             Assert.Throws<Ep2ErrorException>(() => serializer.DeserializeErrorNotification(notification("12", "bad")));
         }
 
+        /// <summary>
+        /// The payment system id of a RAF request is optional: a request built without it leaves
+        /// PMSID out instead of sending 0.
+        /// </summary>
+        [Theory]
+        [MemberData(nameof(ModelSetup.Versions), MemberType = typeof(ModelSetup))]
+        public void RafRequestWithoutPaymentSystemIdLeavesPmsIdOut(string version)
+        {
+            var request = (Versioned.Common.Ep2Container)Activator.CreateInstance(typeof(Versioned.Mapping.GenericMapper).Assembly.GetType($"Raldatec.EP2.Model.DataDictionary.Versioned._{version}.Messages.MIREC.RafRequest", true));
+            request.GetType().GetProperty("AcquirerId").SetValue(request, 1234L);
+            request.GetType().GetProperty("MerchantId").SetValue(request, "000003000000001");
+
+            var xml = Versioned.Serialization.GenericEp2Serializer.Serialize(ModelSetup.Log, (IEp2ModelRepositorySerializer)ModelSetup.Server.Value, request).Xml;
+
+            Assert.Equal("1234", xml.Descendants().Single(e => e.Name.LocalName == "AcqID").Value);
+            Assert.DoesNotContain(xml.Descendants(), e => e.Name.LocalName == "PMSID");
+        }
+
         [Fact]
         public void AmountsOfDifferentCurrenciesAreUnequalAndEqualAmountsHashAlike()
         {

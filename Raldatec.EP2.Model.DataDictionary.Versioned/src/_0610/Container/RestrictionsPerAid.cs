@@ -28,12 +28,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Container
         public List<Item> Item { get; set; }
 
         /// <summary>
-        /// Not nullable, so an unset value is 0. That value passes the 0–9 range even though the
-        /// field is marked optional.
+        /// Nullable, so an unset value stays null and is left out, as the field is marked optional.
         /// </summary>
         [Range(0, 9)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
-        public short LoyaltyAuthReslt { get; set; }
+        public short? LoyaltyAuthReslt { get; set; }
     }
 }

@@ -36,6 +36,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Container
         [Range(minimum: 0, maximum: 9)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
-        public short LoyaltyAuthReslt { get; set; }
+        public short? LoyaltyAuthReslt { get; set; }
     }
 }

@@ -30,11 +30,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Container
 	public System.Collections.Generic.List<Item> Item { get; set; }
 
     /// <summary>
-    /// Non-nullable short limited to 0 to 9; an unset value serialises as 0.
+    /// Nullable short limited to 0 to 9; an unset value is left out.
     /// </summary>
     [Ep2XmlItem("LoyaltyAuthReslt")]
     [Range(0, 9)]
 	[Ep2ConditionCode(Common.Enums.Ep2ConditionCode.Optional, Common.Enums.Direction.Any)]
-	public short LoyaltyAuthReslt { get; set; }
+	public short? LoyaltyAuthReslt { get; set; }
   }
 }

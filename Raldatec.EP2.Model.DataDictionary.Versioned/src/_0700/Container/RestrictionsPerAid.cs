@@ -32,13 +32,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Container
         }
 
         /// <summary>
-        /// Being a non-nullable short, it holds 0 when never set, which lies inside the 0–9 range,
-        /// so an unset value still validates.
+        /// Being a nullable short, it holds null when never set, so an unset value is left out.
         /// </summary>
         [Ep2ConditionCode(Ep2ConditionCode.Optional)]
         [Range(0, 9)]
         [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
-        public short LoyaltyAuthReslt
+        public short? LoyaltyAuthReslt
         {
             get;
             set;

@@ -35,6 +35,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Container
         [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
         [Range(0, 9)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
-        public short LoyaltyAuthReslt { get; set; }
+        public short? LoyaltyAuthReslt { get; set; }
     }
 }

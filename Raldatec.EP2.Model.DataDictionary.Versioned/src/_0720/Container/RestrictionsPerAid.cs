@@ -11,8 +11,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
   /// <summary>
   /// Serialized as RestrictionsAID. The AID (up to 16 bytes) and the item list are mandatory. The
   /// list holds at most 20 entries, each validated as a container itself. LoyaltyAuthReslt is a
-  /// non-nullable Int16, so it always has a value, defaulting to 0, which lies within the allowed
-  /// 0-9.
+  /// nullable Int16, so it is left out when unset; a set value lies within the allowed 0-9.
   /// </summary>
   [Ep2XmlItem(Name = "RestrictionsAID")]
   public class RestrictionsPerAid : Ep2Container
@@ -39,6 +38,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Container
     [Range(0, 9)]
     [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviation.None)]
     [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
-    public Int16 LoyaltyAuthReslt { get; set; }
+    public Int16? LoyaltyAuthReslt { get; set; }
   }
 }

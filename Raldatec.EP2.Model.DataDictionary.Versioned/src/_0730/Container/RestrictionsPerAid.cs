@@ -9,8 +9,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
     /// <summary>
     /// Wire element "RestrictionsAID". Aid and Item are mandatory. Item has no Ep2XmlItem name and
     /// is limited to 20 entries, each checked through ValidateEp2Container. LoyaltyAuthReslt is a
-    /// non-nullable short, so it defaults to 0 when unset, and 0 lies inside its Range of 0 to 9.
-    /// An unset value therefore cannot be told apart from an explicit 0.
+    /// nullable short, so it stays null and is left out when unset; a set value lies inside its
+    /// Range of 0 to 9.
     /// </summary>
     [Ep2XmlItem(Name = "RestrictionsAID")]
     public class RestrictionsPerAid : Ep2Container
@@ -41,6 +41,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Container
         [Range(0, 9)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "LoyaltyAuthReslt")]
-        public short LoyaltyAuthReslt { get; set; }
+        public short? LoyaltyAuthReslt { get; set; }
     }
 }

@@ -54,6 +54,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0501.Messages.MIREC
         [Range(0, 99999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "PMSID")]
-        public Int64 PmsId { get; set; }
+        public Int64? PmsId { get; set; }
     }
 }

@@ -51,12 +51,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0510.Messages.MIREC
         public string PeriodEndDate { get; set; }
 
         /// <summary>
-        /// Not nullable, so an omitted value stays 0, which the range allows.
+        /// Nullable, so an omitted value stays null and is left out.
         /// </summary>
         [Range(0, 99999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, direction: Direction.Any)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 
     [Ep2ResponseMessage]

@@ -47,12 +47,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0520.Messages.MIREC
         public string PeriodEndDate { get; set; }
         
         /// <summary>
-        /// Optional but not nullable, so an absent value reads as 0.
+        /// Optional and nullable, so an absent value reads as null.
         /// </summary>
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "PMSID")]
         [Range(0d, 99999999999d)]
-        public Int64 PmsId { get; set; }
+        public Int64? PmsId { get; set; }
 
         #endregion
     }

@@ -95,6 +95,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0530.Messages.MIREC
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "PMSID")]
         [Range(0, 99999999999)]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 }

@@ -44,12 +44,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0531.Messages.MIREC
         public string PeriodEndDate { get; set; }
 
         /// <summary>
-        /// Optional, yet a non-nullable long, so an absent value reads as zero.
+        /// Optional, and a nullable long, so an absent value reads as null.
         /// </summary>
         [Range(0d, 99999999999d)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
 
         #endregion
     }

@@ -55,6 +55,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0600.Messages.MIREC
         [Range(0, 99999999999L)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 }

@@ -43,11 +43,11 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0610.Messages.MIREC
         public string PeriodEndDate { get; set; }
 
         /// <summary>
-        /// Non-nullable, so when this optional field is left unset it holds 0.
+        /// Nullable, so when this optional field is left unset it holds null.
         /// </summary>
         [Range(0, 99_999_999_999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 }

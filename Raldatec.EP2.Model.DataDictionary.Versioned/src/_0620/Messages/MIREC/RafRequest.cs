@@ -51,6 +51,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0620.Messages.MIREC
 		[Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
 		[Range(0, 99999999999d)]
 		[Ep2XmlItem(Name = "PMSID")]
-		public long PmsId { get; set; }
+		public long? PmsId { get; set; }
 	}
 }

@@ -63,6 +63,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0630.Messages.MIREC
         [Range(000000000000, 99999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviation.None)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 }

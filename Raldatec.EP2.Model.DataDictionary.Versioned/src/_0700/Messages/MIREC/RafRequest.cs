@@ -50,12 +50,12 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0700.Messages.MIREC
         #region DataElement
 
         /// <summary>
-        /// Optional but non-nullable, so an unset value reads as 0 rather than absent.
+        /// Optional and nullable, so an unset value reads as absent rather than 0.
         /// </summary>
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any, Deviations.None)]
         [Ep2XmlItem(Name = "PMSID")]
         [Range(0, 99999999999)]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
 
         #endregion // DataElement
     }

@@ -30,8 +30,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Converter
         /// <returns>TerminalOptionsBitmap.</returns>
         public static TerminalOptionsBitmap Convert(byte[] source)
         {
-            // A null bitmap gives an object with every option false rather than null.
-            if (source == null)
+            // A null or empty bitmap gives an object with every option false rather than null.
+            if (source == null || source.Length == 0)
             {
                 return new TerminalOptionsBitmap();
             }
@@ -83,8 +83,8 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0710.Mapping.Converter
         /// <returns>System.Byte[].</returns>
         public static byte[] Convert(TerminalOptionsBitmap source)
         {
-            // A null bitmap gives an empty array, not six zero bytes, so it does not round-trip
-            // into an all-false bitmap of the same length.
+            // A null bitmap gives an empty array, not six zero bytes, which reads back as an
+            // all-false bitmap.
             if (source == null)
             {
                 return new byte[0];

@@ -15,15 +15,15 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Mapping.Converter
 
         public static TerminalOptionsBitmap Convert(byte[] source)
         {
-            // A null bitmap yields all options off instead of null.
-            if (source == null)
+            // A null or empty bitmap yields all options off instead of null.
+            if (source == null || source.Length == 0)
             {
                 return new TerminalOptionsBitmap();
             }
 
             // BitArray numbers bits from the least significant bit of the first byte, so bit 0 is
-            // the low bit of byte 0 and bits 12 to 15 lie in the second byte; an array shorter
-            // than two bytes throws on those Get calls.
+            // the low bit of byte 0 and bits 12 to 15 lie in the second byte; a non-empty array
+            // shorter than two bytes throws on those Get calls.
             var ba = new BitArray(source.ToArray());
 
             return new Unversioned.DataElements.TerminalOptionsBitmap

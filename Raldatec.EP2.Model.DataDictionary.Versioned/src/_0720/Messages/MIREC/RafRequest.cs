@@ -58,6 +58,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0720.Messages.MIREC
         [Range(0, 99999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional, Direction.Any)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
     }
 }

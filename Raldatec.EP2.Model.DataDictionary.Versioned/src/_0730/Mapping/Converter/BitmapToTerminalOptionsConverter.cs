@@ -18,16 +18,16 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Mapping.Converter
 
         public static TerminalOptionsBitmap Convert(byte[] source)
         {
-            // A null bitmap gives all flags false.
-            if (source == null)
+            // A null or empty bitmap gives all flags false.
+            if (source == null || source.Length == 0)
             {
                 // backwards compatibility
                 return new TerminalOptionsBitmap();
             }
 
             // BitArray indexes bits least significant first within each byte, so bits 0 to 7 come
-            // from byte 0 and bits 11 to 15 from byte 1. A source shorter than 2 bytes makes
-            // Get(15) throw.
+            // from byte 0 and bits 11 to 15 from byte 1. A non-empty source shorter than 2 bytes
+            // makes Get(15) throw.
             var bitArray = new BitArray(source.ToArray());
             return new TerminalOptionsBitmap()
             {

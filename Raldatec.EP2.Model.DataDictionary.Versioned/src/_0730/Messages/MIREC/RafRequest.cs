@@ -67,7 +67,7 @@ namespace Raldatec.EP2.Model.DataDictionary.Versioned._0730.Messages.MIREC
         [Range(0, 99999999999)]
         [Ep2ConditionCode(Ep2ConditionCode.Optional)]
         [Ep2XmlItem(Name = "PMSID")]
-        public long PmsId { get; set; }
+        public long? PmsId { get; set; }
 
         #endregion
     }

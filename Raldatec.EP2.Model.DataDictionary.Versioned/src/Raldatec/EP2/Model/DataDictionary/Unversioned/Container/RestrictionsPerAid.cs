@@ -20,6 +20,6 @@ namespace Raldatec.EP2.Model.DataDictionary.Unversioned.Container
         /// <summary>
         /// The restriction result.
         /// </summary>
-        public short LoyaltyAuthReslt { get; set; }
+        public short? LoyaltyAuthReslt { get; set; }
     }
 }
