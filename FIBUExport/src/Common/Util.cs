@@ -606,6 +606,27 @@ namespace FIBUExport.Common
             return BitConverter.ToString(GetSHA1BinHash(fileName)).Replace("-", "");
         }
 
+        /// <summary>
+        /// Sends the file as the request's multipart/form-data body, one file part under the
+        /// given field name and the file's bare name.
+        /// </summary>
+        public static void WriteMultipartFile(System.Net.HttpWebRequest request, string fieldName, string fileName)
+        {
+            string boundary = "----" + Guid.NewGuid().ToString("N");
+            request.ContentType = "multipart/form-data; boundary=" + boundary;
+
+            byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fieldName + "\"; filename=\"" +
+                Path.GetFileName(fileName) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            byte[] content = File.ReadAllBytes(fileName);
+            byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+            using (Stream uploadStream = request.GetRequestStream())
+            {
+                uploadStream.Write(head, 0, head.Length);
+                uploadStream.Write(content, 0, content.Length);
+                uploadStream.Write(tail, 0, tail.Length);
+            }
+        }
+
         public static string GetSaveFilename(string sourceFile, string destinationPath)
         {
             int counter = 1;

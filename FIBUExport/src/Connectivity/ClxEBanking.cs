@@ -91,20 +91,8 @@ namespace FIBUExport.Connectivity
 			this.req = (HttpWebRequest)WebRequest.Create(url);
 			this.req.Method = "POST";
 			this.req.CookieContainer = this.cc;
-			string boundary = "----" + Guid.NewGuid().ToString("N");
-			this.req.ContentType = "multipart/form-data; boundary=" + boundary;
-
 			// The file content goes into the body as the form's file part under its bare name.
-			byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"DTAFileName\"; filename=\"" +
-				Path.GetFileName(fileName) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-			byte[] content = File.ReadAllBytes(fileName);
-			byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
-			using (Stream uploadStream = this.req.GetRequestStream())
-			{
-				uploadStream.Write(head, 0, head.Length);
-				uploadStream.Write(content, 0, content.Length);
-				uploadStream.Write(tail, 0, tail.Length);
-			}
+			Common.Util.WriteMultipartFile(this.req, "DTAFileName", fileName);
 
 			// GetResponse throws WebException on an HTTP error status, so only successful statuses
 			// reach the return.
