@@ -246,6 +246,28 @@ public class ImportTests
         Assert.Equal(4, File.ReadAllLines(output).Length);
     }
 
+    [Fact]
+    public void RafFileWithTwoHeadsEmitsEachRecordOnce()
+    {
+        string input = Fibu.Output("raf_two_heads.xml"), output = Fibu.Output("raf_two_heads.csv");
+        string rsp = "<ep2:rafrsp><ep2:RAFHead><ep2:AcqID>00000000001</ep2:AcqID></ep2:RAFHead><ep2:RAFDet><ep2:bdrecdet><ep2:TrxAmt>{0}</ep2:TrxAmt><ep2:TrmID>{1}</ep2:TrmID></ep2:bdrecdet></ep2:RAFDet></ep2:rafrsp>";
+        File.WriteAllText(input, "<ep2:message xmlns:ep2=\"http://www.eftpos2000.ch\">" + string.Format(rsp, "1000", "T1") + string.Format(rsp, "2000", "T2") + "</ep2:message>");
+        Fibu.Config.ServerPool.GetServer("postfinance").FileConverter.Convert(input, output);
+
+        Assert.Equal(new[] { "T1", "T2" }, File.ReadAllLines(output).Where(l => l.StartsWith("TRX")).Select(l => l.Split(',')[8]).ToArray());
+    }
+
+    [Fact]
+    public void PolynormCashOfTheLastGroupAtEofGoesToTheGroupChangeAccounts()
+    {
+        IFileConverter converter = (IFileConverter)Activator.CreateInstance(Fibu.Config.ServerPool.GetServer("polynorm").FileConverter.GetType());
+        string input = Fibu.Output("polynorm_eof.txt"), output = Fibu.Output("polynorm_eof.csv");
+        File.WriteAllLines(input, new[] { "30;;1001;;;;1;20240304;;;1;CHF;10;;", "30;;1002;;;;1;20240304;;;1;CHF;20;;", "30;;1002;;;;1;20240304;;;1;EUR;5;;", "EOF" });
+        converter.Convert(input, output);
+
+        Assert.Equal(new[] { "30;20240304;1001;CHF;Bar;10;1014017", "30;20240304;1002;CHF;Bar;20;1014017", "30;20240304;1002;EUR;Bar;5;1014018" }, File.ReadAllLines(output));
+    }
+
     [Theory]
     [InlineData("aduno", "aduno.evg", 5, "3;C100;LOC00001000001;0001;EVR04")]
     [InlineData("polynorm", "polynorm.txt", 1, "20;20240304;1001;CHF;312;19.80;2050001")]

@@ -741,16 +741,13 @@ namespace FIBUExport.Transformation.Import
                                 //Write last AR Data to File
                                 if (amountbarchf != decimal.Zero)
                                 {
-                                    // The CHF and EUR cash lines written at "EOF" carry accounts
-                                    // 1014001 and 1014004. Lines written at a group change carry
-                                    // 1014017 and 1014018.
-                                    sb.AppendLine(string.Format("{0};{1};{2};{3};{4};{5};{6}", "30", date_save, filiale30, currency, "Bar", amountbarchf, "1014001"));
+                                    sb.AppendLine(string.Format("{0};{1};{2};{3};{4};{5};{6}", "30", date_save, filiale30, currency, "Bar", amountbarchf, "1014017"));
                                 }
                                 amountbarchf = decimal.Zero;
 
                                 if (amountbareur != decimal.Zero)
                                 {
-                                    sb.AppendLine(string.Format("{0};{1};{2};{3};{4};{5};{6}", "30", date_save, filiale30, "EUR", "Bar", amountbareur, "1014004"));
+                                    sb.AppendLine(string.Format("{0};{1};{2};{3};{4};{5};{6}", "30", date_save, filiale30, "EUR", "Bar", amountbareur, "1014018"));
                                 }
                                 amountbareur = decimal.Zero;
 

@@ -87,9 +87,8 @@ namespace FIBUExport.Transformation.Import
                         }
                     }
 
-                    // This searches the whole document, not only the current RAFHead. A file with
-                    // several RAFHead elements therefore emits every record once per head.
-                    foreach (XElement element2 in xdoc.Descendants(eft2000fds + "bdrecdet"))
+                    // The records of this head sit beside it, under the same parent (rafrsp).
+                    foreach (XElement element2 in element.Parent.Descendants(eft2000fds + "bdrecdet"))
                     {
                         var elements2 = element2.Elements();
 

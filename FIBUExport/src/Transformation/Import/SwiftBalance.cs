@@ -39,11 +39,12 @@ namespace FIBUExport.Transformation.Import
 		}
 
 		/// <summary>
-		/// Only the currency is set; the amount and all other fields keep their defaults.
+		/// Only the currency and the amount are set; all other fields keep their defaults.
 		/// </summary>
 		public SwiftBalance(SwiftMessage swiftMessage,String curr, long amount)
 		{
 			this.currencyType = curr;
+			this.amount = amount;
 		}
 		#endregion
 	

@@ -145,7 +145,7 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 							// absolute, so the sign is carried only by the column choice.
 							if (booking.DCFlag == DCFlagType.Debit)
 							{
-								if (booking.Amount >= 0)
+								if (detailBooking.Amount >= 0)
 								{
 									dcFlag = DCFlagType.Debit;
 								}
@@ -156,7 +156,7 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 							}
 							else
 							{
-								if (booking.Amount >= 0)
+								if (detailBooking.Amount >= 0)
 								{
 									dcFlag = DCFlagType.Credit;
 								}
@@ -178,7 +178,7 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
                                 rowNumberTaxGenerated++;
 
 	                            //Write first booking line according user settings
-				                writeMUFELRow(exportConTaxGen, rowNumberTaxGenerated, dcFlag, "XABRANT", bookingNumberTaxGenerated, booking.BookingDate, booking.Element1.AccountNo, booking.Element2, booking.Element3, booking.Element4, booking.Element5, booking.Element1.Currency.ToString(), booking.Amount, "A", booking.VATRequired ? booking.VATCode.Code : string.Empty, booking.VATRequired ? "I" : string.Empty, detailBooking.BookingText);
+				                writeMUFELRow(exportConTaxGen, rowNumberTaxGenerated, dcFlag, "XABRANT", bookingNumberTaxGenerated, booking.BookingDate, booking.Element1.AccountNo, booking.Element2, booking.Element3, booking.Element4, booking.Element5, booking.Element1.Currency.ToString(), detailBooking.Amount, "A", booking.VATRequired ? booking.VATCode.Code : string.Empty, booking.VATRequired ? "I" : string.Empty, detailBooking.BookingText);
 				                rowNumberTaxGenerated++;
 
 	                            //Write second booking line according user settings, oposite first booking line.
@@ -192,7 +192,7 @@ namespace FIBUExport.Transformation.Export.MufelXLSExport
 							else
 							{
 	                            //Write first booking line according user settings, no use VATRequired element.
-				                writeMUFELRow(exportConNoTax, rowNumberNoTax, dcFlag, "XABRANTTN", bookingNumberNoTax, booking.BookingDate, booking.Element1.AccountNo, booking.Element2, booking.Element3, booking.Element4, booking.Element5, booking.Element1.Currency.ToString(), booking.Amount, "A", booking.VATRequired ? booking.VATCode.Code : string.Empty, booking.VATRequired ? "I" : string.Empty, detailBooking.BookingText);
+				                writeMUFELRow(exportConNoTax, rowNumberNoTax, dcFlag, "XABRANTTN", bookingNumberNoTax, booking.BookingDate, booking.Element1.AccountNo, booking.Element2, booking.Element3, booking.Element4, booking.Element5, booking.Element1.Currency.ToString(), detailBooking.Amount, "A", booking.VATRequired ? booking.VATCode.Code : string.Empty, booking.VATRequired ? "I" : string.Empty, detailBooking.BookingText);
 				                rowNumberNoTax++;
 
 	                            //Write second booking line according user settings, oposite first booking line.
