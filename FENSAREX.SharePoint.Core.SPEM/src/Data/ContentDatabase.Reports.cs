@@ -52,7 +52,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                         FROM dbo.AllDocs WHERE (DeleteTransactionId = 0)) AS DiskUsedAllDocs, 
                     (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) AS BIGINT)), 0) AS DiskUsed
                         FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs ON dbo.AllDocVersions.Id = dbo.AllDocs.Id
-                            AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId WHERE (dbo.AllDocVersions.DeleteTransactionId = 0)) AS DiskUsedAllDocVersions, 
+                            AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId AND dbo.AllDocs.IsCurrentVersion = 1 WHERE (dbo.AllDocVersions.DeleteTransactionId = 0)) AS DiskUsedAllDocVersions, 
                     (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllUserData.tp_Size, 0) AS BIGINT)), 0) AS DiskUsed 
                         FROM dbo.AllUserData INNER JOIN dbo.AllLists ON dbo.AllUserData.tp_ListId = dbo.AllLists.tp_ID
                             WHERE (dbo.AllUserData.tp_DeleteTransactionId = 0)) AS DiskUsedAllUserData, 
@@ -204,7 +204,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
                     (SELECT ISNULL(SUM(CAST(ISNULL(Size, 0) AS BIGINT) + CAST(ISNULL(MetaInfoSize, 0) AS BIGINT) + CAST(ISNULL(UnVersionedMetaInfoSize, 0) AS BIGINT) + CAST(152 AS BIGINT)), 0) AS DiskUsed 
                         FROM dbo.AllDocs WHERE (DeleteTransactionId = 0)) AS DiskUsedAllDocs, 
                     (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) AS BIGINT)), 0) AS DiskUsed 
-                        FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs ON dbo.AllDocVersions.Id = dbo.AllDocs.Id AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId
+                        FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs ON dbo.AllDocVersions.Id = dbo.AllDocs.Id AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId AND dbo.AllDocs.IsCurrentVersion = 1
                         WHERE (dbo.AllDocVersions.DeleteTransactionId = 0)) AS DiskUsedAllDocVersions, 
                     (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllUserData.tp_Size, 0) AS BIGINT)), 0) AS DiskUsed 
                         FROM dbo.AllUserData INNER JOIN dbo.AllLists ON dbo.AllUserData.tp_ListId = dbo.AllLists.tp_ID
@@ -273,7 +273,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 
         /// <summary>
         /// Per-extension totals over document versions. The extension comes from the parent AllDocs
-        /// row, matched on Id and SiteId.
+        /// row, matched on Id and SiteId, its current row only (IsCurrentVersion = 1).
         /// </summary>
         public void ReportDocCompVersions(String tableName, DataSet dataSet)
         {
@@ -282,7 +282,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
             String queryString =
                 @"SELECT AllDocs.ExtensionForFile AS FileExtension, COUNT(AllDocs.DirName) AS FileCount, 
                     ISNULL(SUM(CAST(ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) AS BIGINT)), 0) AS DiskUsed
-	                FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs AS AllDocs ON dbo.AllDocVersions.Id = AllDocs.Id AND dbo.AllDocVersions.SiteId = AllDocs.SiteId
+	                FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs AS AllDocs ON dbo.AllDocVersions.Id = AllDocs.Id AND dbo.AllDocVersions.SiteId = AllDocs.SiteId AND AllDocs.IsCurrentVersion = 1
 	                WHERE (dbo.AllDocVersions.DeleteTransactionId = 0) AND (NOT (AllDocs.ExtensionForFile = N''))
 		                AND (NOT (AllDocs.ExtensionForFile = N'000')) GROUP BY AllDocs.ExtensionForFile";
 
@@ -346,7 +346,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 	                (SELECT
 		                COUNT(AllDocs.DirName) AS FileCount
 	                FROM
-		                dbo.AllDocVersions INNER JOIN dbo.AllDocs AS AllDocs ON dbo.AllDocVersions.Id = AllDocs.Id AND dbo.AllDocVersions.SiteId =  AllDocs.SiteId
+		                dbo.AllDocVersions INNER JOIN dbo.AllDocs AS AllDocs ON dbo.AllDocVersions.Id = AllDocs.Id AND dbo.AllDocVersions.SiteId =  AllDocs.SiteId AND AllDocs.IsCurrentVersion = 1
 	                WHERE (dbo.AllDocVersions.DeleteTransactionId = 0) AND (NOT (AllDocs.ExtensionForFile = N'')) AND (NOT (AllDocs.ExtensionForFile = N'000'))
 		                AND (ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) >= @MinSize)
 		                AND (ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) <= @MaxSize)) AS VersionsFileCount, 
@@ -403,7 +403,7 @@ namespace FENSAREX.SharePoint.Core.SPEM.Data
 	                (SELECT ISNULL(SUM(CAST(ISNULL(Size, 0) AS BIGINT) + CAST(ISNULL(MetaInfoSize, 0) AS BIGINT) + CAST(ISNULL(UnVersionedMetaInfoSize, 0) AS BIGINT) + CAST(152 AS BIGINT)), 0) AS DiskUsed 
 	                FROM dbo.AllDocs WHERE (DeleteTransactionId = 0) AND SiteId = @SiteGuid) AS DiskUsedAllDocs, 
 	                (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllDocVersions.Size, 0) + ISNULL(dbo.AllDocVersions.MetaInfoSize, 0) AS BIGINT)), 0) AS DiskUsed
-	                FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs ON dbo.AllDocVersions.Id = dbo.AllDocs.Id AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId
+	                FROM dbo.AllDocVersions INNER JOIN dbo.AllDocs ON dbo.AllDocVersions.Id = dbo.AllDocs.Id AND dbo.AllDocVersions.SiteId = dbo.AllDocs.SiteId AND dbo.AllDocs.IsCurrentVersion = 1
 	                WHERE (dbo.AllDocVersions.DeleteTransactionId = 0) AND AllDocs.SiteId = @SiteGuid) AS DiskUsedAllDocVersions, 
 	                (SELECT ISNULL(SUM(CAST(ISNULL(dbo.AllUserData.tp_Size, 0) AS BIGINT)), 0) AS DiskUsed 
 		                FROM dbo.AllUserData INNER JOIN dbo.AllLists ON dbo.AllUserData.tp_ListId = dbo.AllLists.tp_ID
