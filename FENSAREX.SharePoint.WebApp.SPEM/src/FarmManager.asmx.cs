@@ -70,6 +70,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         {
             ExecuteJobState execState = (ExecuteJobState)state;
             ExtendedFeatureSchedule extendedFeatureSchedule = Process.GetFeatureSchedule(execState.ScheduleId);
+            if (extendedFeatureSchedule == null) { return; }
             ScheduleBase schedule = extendedFeatureSchedule.Schedule;
             string scheduleMessage;
 
@@ -102,26 +103,25 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
             ExtendedScheduleHistory sch = new ExtendedScheduleHistory();
             sch.ScheduleId = schedule.ScheduleId;
             sch.ExecutionDate = DateTime.UtcNow;
-
-
-            UriBuilder uriBuilder = new UriBuilder(SPFarm.Local.Properties[StaticStrings.SPEMApplicationUrl].ToString());
-            uriBuilder.Path = "_layouts/spem/";
-
-
-            #region Encrypt the FeatureScheduleId and create URL
-
-            string encryptedFeatureScheduleId = CryptoUtils.Encrypt(execState.ScheduleId.ToString("D8"));
-            uriBuilder.Path += extendedFeatureSchedule.ReportUrl;
-            uriBuilder.Query = string.Format("{0}={1}&{2}={3}", "ScheduleId",
-                HttpUtility.UrlEncode(encryptedFeatureScheduleId),
-                "ExportUserName",
-                HttpUtility.UrlEncode(CryptoUtils.Encrypt(schedule.Owner)));
-
-            #endregion
             string operationOutcome = "succeeded";
 
             try
             {
+                UriBuilder uriBuilder = new UriBuilder(SPFarm.Local.Properties[StaticStrings.SPEMApplicationUrl].ToString());
+                uriBuilder.Path = "_layouts/spem/";
+
+
+                #region Encrypt the FeatureScheduleId and create URL
+
+                string encryptedFeatureScheduleId = CryptoUtils.Encrypt(execState.ScheduleId.ToString("D8"));
+                uriBuilder.Path += extendedFeatureSchedule.ReportUrl;
+                uriBuilder.Query = string.Format("{0}={1}&{2}={3}", "ScheduleId",
+                    HttpUtility.UrlEncode(encryptedFeatureScheduleId),
+                    "ExportUserName",
+                    HttpUtility.UrlEncode(CryptoUtils.Encrypt(schedule.Owner)));
+
+                #endregion
+
                 WebRequest req = WebRequest.Create(uriBuilder.Uri);
                 req.UseDefaultCredentials = true;
                 req.Timeout = CurrentApplicationManager.FeatureScheduleTimeoutMinutes * 60 * 1000;

@@ -875,8 +875,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM
         }
 
         /// <summary>
-        /// Writes the set as XML with a download header. This output is not passed through the
-        /// encryption that the import path reverses with Decrypt.
+        /// Writes the set, encrypted by GetXmlString, with a download header. The import path
+        /// reverses that encryption with Decrypt.
         /// </summary>
         protected void DxButtonSavePermissionsSet_Click(object sender, EventArgs e)
         {

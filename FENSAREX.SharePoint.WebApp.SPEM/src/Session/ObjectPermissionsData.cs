@@ -2891,9 +2891,8 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
 					foreach(SPGroup group in web.Groups)
 					{
 						
-						// The role assignment is looked up on the group's parent web, not
-						// necessarily the web being audited.
-						SPRoleAssignment roleAssign = group.ParentWeb.GetRoleAssignmentForMember(group);
+						// The role assignment is looked up on the web being audited.
+						SPRoleAssignment roleAssign = web.GetRoleAssignmentForMember(group);
 						string strPermissions = roleAssign.GetPermissionsString();
 						
 						AuditSharePointGroup spGroup = new AuditSharePointGroup(group);

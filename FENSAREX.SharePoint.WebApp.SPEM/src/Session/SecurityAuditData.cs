@@ -744,10 +744,10 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
             if (ShowSharePointGroups)
             {
                 // Every SharePoint group in the web's Groups collection is listed, each with its
-                // permissions on its parent web.
+                // permissions on this web.
                 foreach (SPGroup oGroup in web.Groups)
                 {
-                    SPRoleAssignment roleAssignment = oGroup.ParentWeb.GetRoleAssignmentForMember(oGroup);
+                    SPRoleAssignment roleAssignment = web.GetRoleAssignmentForMember(oGroup);
                     string permissions = roleAssignment.GetPermissionsString();
                     AuditSharePointGroup auditSPGroup = new AuditSharePointGroup(oGroup);
                     auditSPGroup.Permissions = permissions;

@@ -1123,7 +1123,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
         }
         /// <summary>
         /// Lists every group in the web's Groups collection, with the permission text of the
-        /// group's assignment on its parent web.
+        /// group's assignment on this web.
         /// </summary>
         private void ProcessSharePointGroups(SPWeb web)
         {
@@ -1133,7 +1133,7 @@ namespace FENSAREX.SharePoint.WebApp.SPEM.Session
                 {
                     //Member values
                     string strPermissions = "";
-                    SPRoleAssignment spRoleAssignment = spGroup.ParentWeb.GetRoleAssignmentForMember(spGroup);
+                    SPRoleAssignment spRoleAssignment = web.GetRoleAssignmentForMember(spGroup);
                     strPermissions = spRoleAssignment.GetPermissionsString();
 
                     AuditSharePointGroup auditSharePointGroup = new AuditSharePointGroup(spGroup);
