@@ -90,9 +90,9 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExport
 							}
 							else
 							{
-								sb.Append(ExportHelper.FormatAmount(subBooking.Amount - ExportHelper.GeAmountVAT(subBooking.Amount, booking.VATCode, booking.VATExclusive)));
+								sb.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(subBooking.Amount, booking.VATCode, booking.VATExclusive)));
 								sb.AppendLine();
-								sb.Append(ExportHelper.FormatAmount(subBooking.Amount - ExportHelper.GeAmountVAT(subBooking.Amount, booking.VATCode, booking.VATExclusive)));
+								sb.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(subBooking.Amount, booking.VATCode, booking.VATExclusive)));
 								sb.AppendLine();
 							}					
 						}
@@ -242,7 +242,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExport
 				}
 				else
 				{
-					sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
+					sb.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
 					sb.AppendLine();
 				}					
 				sb.Append(booking.VATCode.Code);
@@ -281,7 +281,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExport
 				if (booking.VATRequired)
 				{
 					// alles VAT-Exclusive
-					sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
+					sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
 					sb.AppendLine();
 				}
 				else

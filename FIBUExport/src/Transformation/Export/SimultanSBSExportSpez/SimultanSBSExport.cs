@@ -93,9 +93,9 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
                             {
                                 // The booking's VAT rate is applied to each detail amount, so
                                 // with several details each record loses only its own share.
-                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
+                                fileContent.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                                 fileContent.AppendLine();
-                                fileContent.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
+                                fileContent.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                                 fileContent.AppendLine();
                             }
                         }
@@ -241,7 +241,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
                 }
                 else
                 {
-                    sb.Append(ExportHelper.FormatAmount(detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
+                    sb.Append(ExportHelper.FormatAmount(ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive)));
                     sb.AppendLine();
                 }
             }
@@ -271,7 +271,7 @@ namespace FIBUExport.Transformation.Export.SimultanSBSExportSpez
             {
                 if (booking.VATRequired)
                 {
-                    sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : detailBooking.Amount - ExportHelper.GeAmountVAT(detailBooking.Amount, booking.VATCode, booking.VATExclusive))); // Nettowert
+                    sb.Append(ExportHelper.FormatAmount(booking.VATExclusive ? detailBooking.Amount : ExportHelper.GetAmountVATExclusive(detailBooking.Amount, booking.VATCode, booking.VATExclusive))); // Nettowert
                     sb.AppendLine();
                 }
                 else
